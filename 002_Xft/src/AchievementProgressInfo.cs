@@ -1,0 +1,5 @@
+public struct AchievementProgressInfo
+{
+	public int[] progress;
+	public AchievementInfo ach;
+}

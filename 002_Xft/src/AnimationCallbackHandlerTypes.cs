@@ -1,0 +1,2 @@
+public delegate void CurrentlyPlayingCallbackHandler( string animName );
+public delegate void AnimationCompleteCallbackHandler( string animName );

@@ -1,0 +1,13 @@
+public enum BATTLE_QUEST_ACTIONS
+{
+	CAST				= 0,
+	PICKUP_ITEM			= 1,
+	KILL				= 2,
+	GEAR_USE			= 3,
+	GEAR_USE_ON_MOB		= 4,
+	TILE_MATCH			= 5,
+	TILE_CLICK			= 6,
+	HEALTH_CHANGE		= 7,
+	THING_DESTROYED		= 8,
+	MISC				= 9
+};

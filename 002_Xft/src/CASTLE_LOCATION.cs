@@ -1,0 +1,6 @@
+public enum CASTLE_LOCATION
+{
+	LEFT=0,
+	RIGHT,
+	CENTER
+}

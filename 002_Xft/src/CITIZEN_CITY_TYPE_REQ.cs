@@ -1,0 +1,8 @@
+public enum CITIZEN_CITY_TYPE_REQ
+{
+	NONE		= 0,
+	REPUBLIC	= 1,
+	MARTIAL		= 2,
+	ELEMENTAL	= 3,
+	DRUIDIC		= 4
+};

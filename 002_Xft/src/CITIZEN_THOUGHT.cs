@@ -1,0 +1,18 @@
+public enum CITIZEN_THOUGHT
+{
+	NULL		= 0,
+	BLACKNESS	= 1,
+	EXCITEMENT	= 2,
+	HAPPINESS	= 3,
+	LOVE		= 4,
+	QUERY		= 5,
+	WORKING		= 6,
+	SOCIAL		= 7,
+	SAD			= 8,
+	BLAH		= 9,
+	MARTIAL		= 10,
+	ELEMENTAL	= 11,
+	DRUIDIC		= 12,
+	REPUBLIC	= 13,
+	NONE		= 14
+};

@@ -1,0 +1,6 @@
+public enum CitizenActionRequestError
+{
+	UNKNOWN=0,
+	TIMEOUT,
+	MINIMUM_CITIZENS
+}

@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public delegate bool CollisionResultsInExplosion(Collision collision, GameObject myObj=null);

@@ -1,0 +1,3 @@
+using System.IO;
+
+public delegate Pather.Path ContinueOnNewPath();

@@ -1,0 +1,6 @@
+public enum DIFFICULTY_LEVELS
+{
+	NORMAL,
+	EASY,
+	HARD
+}

@@ -1,0 +1,6 @@
+public enum ExtraSiteName
+{
+	None=0,
+	Big_Fish,
+	iWin
+}

@@ -1,0 +1,7 @@
+public enum FIRE_DIRECTION
+{
+	LEFT,
+	RIGHT,
+	FORWARD,
+	BACKWARD
+}

@@ -1,0 +1,6 @@
+public struct FireData
+{
+public string tileval;
+public float missileDamage;
+public LaunchMissileCallbackHandler callback;
+};

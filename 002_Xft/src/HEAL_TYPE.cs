@@ -1,0 +1,6 @@
+public enum HEAL_TYPE
+{
+	RUNE,
+	TROOP,
+	SPELL
+}

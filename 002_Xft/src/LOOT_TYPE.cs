@@ -1,0 +1,6 @@
+public enum LOOT_TYPE
+{
+	SCROLL=0,
+	TREASURE_CHEST,
+	COIN_PILE
+}

@@ -1,0 +1,1 @@
+public delegate void LaunchMissileCallbackHandler(UnityEngine.GameObject missle);

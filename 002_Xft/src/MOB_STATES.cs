@@ -1,0 +1,19 @@
+public enum MOB_STATES
+{
+	WALKING	= 0,
+	IDLE,
+	DIEING,
+	ATTACKING,
+	TAKING_DAMAGE
+}
+		
+public enum MOB_STATE
+{
+	WALKING	= 0,
+	IDLE,
+	DIEING,
+	ATTACKING,
+	TAKING_DAMAGE,
+	DEAD,
+    KNOCKBACK
+}

@@ -1,0 +1,15 @@
+namespace Match3
+{
+	public enum TILE_STATE
+	{
+		AT_REST=0,
+		MOVING_TO_Y,
+		DIEING,
+		DEAD,
+		SWAPPING,
+		NEW_TILE_MOVE_TO_Y,
+		NULL_TILE,
+		NULL_TILE_ALLOW_PASS,
+		IN_MOTION
+	}
+}

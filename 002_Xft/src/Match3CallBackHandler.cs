@@ -1,0 +1,3 @@
+using System.Collections.Generic;
+
+public delegate void Match3CallBackHandler(List<MatchedTileGroup> tiles, List<Match3TileScript> replacementTiles);

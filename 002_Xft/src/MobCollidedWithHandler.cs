@@ -1,0 +1,1 @@
+public delegate bool MobCollidedWithHandler(UnityEngine.Collision collision, string collidedWith);

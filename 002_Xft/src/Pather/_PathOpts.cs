@@ -1,0 +1,7 @@
+namespace Pather{
+	public enum _PathOpts
+	{
+		None=0,
+		AddPoint=1
+	}
+}

@@ -1,0 +1,6 @@
+public enum PerformActionSide
+{
+	TOWER,
+	FIELD,
+	Mid
+}

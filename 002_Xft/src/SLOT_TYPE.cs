@@ -1,0 +1,7 @@
+public enum SLOT_TYPE
+{
+	NONE=0,
+	GEAR,
+	SPELL,
+	TROOP
+}

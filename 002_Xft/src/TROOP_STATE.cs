@@ -1,0 +1,12 @@
+public enum TROOP_STATE
+{
+	SPACING_OUT			= 0,
+	WALKING,
+	FACE_WALL,
+	FACE_FORWARD,
+	BECOME_USEFUL,
+	BEING_USEFUL,
+	TAKING_DAMAGE,
+	DIEING,
+	DEAD			//Future proofing for edge cases
+}

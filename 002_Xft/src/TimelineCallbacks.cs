@@ -1,0 +1,5 @@
+/// <summary>
+/// Signature callbacks available in the timeline
+/// </summary>
+
+public delegate void TimelineCompleteCallbackHandler(UnityEngine.Object script);

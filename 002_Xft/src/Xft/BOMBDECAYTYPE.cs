@@ -1,0 +1,8 @@
+namespace Xft{
+public enum BOMBDECAYTYPE
+{
+	None,
+	Linear,
+	Exponential
+}
+}

@@ -1,0 +1,8 @@
+namespace Xft{
+public enum BOMBTYPE
+{
+	Planar,
+	Spherical,
+	Cylindrical
+}
+}

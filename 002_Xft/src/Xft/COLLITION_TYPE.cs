@@ -1,0 +1,7 @@
+namespace Xft{
+public enum COLLITION_TYPE
+{
+	Sphere,
+	CollisionLayer
+}
+}

@@ -1,0 +1,10 @@
+namespace Xft
+{
+public enum COLOR_GRADUAL_TYPE
+{
+	CLAMP,
+	LOOP,
+	REVERSE,
+	CURVE
+}
+}

@@ -1,0 +1,9 @@
+namespace Xft{
+public enum DIRECTION_TYPE
+{
+	Planar,
+	Cone,
+	Sphere,
+	Cylindrical
+}
+}

@@ -1,0 +1,8 @@
+namespace Xft{
+public enum EEmitWay
+{
+	ByRate,
+	ByDistance,
+	ByCurve,
+}
+}

@@ -1,0 +1,12 @@
+namespace Xft
+{
+public enum EMITTYPE
+{
+	POINT,
+	BOX,
+	SPHERE,
+	CIRCLE,
+	LINE,
+	Mesh,
+}
+}

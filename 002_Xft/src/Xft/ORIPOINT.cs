@@ -1,0 +1,15 @@
+namespace Xft
+{
+public enum ORIPOINT
+{
+	CENTER,
+	LEFT_UP,
+	LEFT_BOTTOM,
+	RIGHT_BOTTOM,
+	RIGHT_UP,
+	BOTTOM_CENTER,
+	TOP_CENTER,
+	LEFT_CENTER,
+	RIGHT_CENTER,
+}
+}

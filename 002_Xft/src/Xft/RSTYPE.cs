@@ -1,0 +1,9 @@
+namespace Xft
+{
+public enum RSTYPE
+{
+	NONE = 0,
+	SIMPLE = 1,
+	CURVE = 2,
+}
+}

@@ -1,0 +1,9 @@
+namespace Xft
+{
+public enum STYPE
+{
+	BILLBOARD=0,
+	BILLBOARD_SELF,
+	XZ,	
+}
+}
