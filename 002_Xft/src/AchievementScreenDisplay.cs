@@ -34,7 +34,7 @@ public class AchievementScreenDisplay : TOEMonoBehavior
 	}
 	
 	/// <summary>
-	/// On BOTTOM_LEFT the notices sit on the right side, otherwise on the left. startX sets where
+	/// On LEFT the notices sit on the right side, otherwise on the left. startX sets where
 	/// new items spawn.
 	/// </summary>
 	public void setBattleFieldSide(CASTLE_LOCATION loc)
@@ -46,7 +46,7 @@ public class AchievementScreenDisplay : TOEMonoBehavior
 			return;
 		}
 		
-		if(loc == CASTLE_LOCATION.BOTTOM_LEFT)
+		if(loc == CASTLE_LOCATION.LEFT)
 		{
 			anchor.side = UIAnchor.Side.Right;
 			startX = 37f;

@@ -124,9 +124,9 @@ public class BlockedTileGenerator : LevelLogicBase
 				List<Match3TileScript> candidateTiles = new List<Match3TileScript>();
 				int gx = rndTile.gridX;
 				int gy = rndTile.gridY;
-				// Spreading only happens when the chosen blocked tile is in the normal state;
+				// Spreading only happens when the chosen blocked tile is at rest;
 				// otherwise there are no candidates.
-				if(rndTile.tileState == Match3.TILE_STATES.NORMAL)
+				if(rndTile.tileState == Match3.TILE_STATE.AT_REST)
 				{
 					Match3TileScript tile = TilesManager.getTileAtXY(gx-1, gy);
 
@@ -225,7 +225,7 @@ public class BlockedTileGenerator : LevelLogicBase
 	}
 	
 	/// <summary>
-	/// Only plain element runes may become blocked. They must be normal type and state, not
+	/// Only plain element runes may become blocked. They must be normal type and at rest, not
 	/// mid-swap, and have one of five values, compared case-insensitively.
 	/// </summary>
 	bool isValidToBlock(Match3TileScript ms)
@@ -234,7 +234,7 @@ public class BlockedTileGenerator : LevelLogicBase
 		if(ms != null
 			&& ms.tileType == Match3.TILE_TYPES.NORMAL
 			&& ms.swappedWithTile == null
-			&& ms.tileState == Match3.TILE_STATES.NORMAL)
+			&& ms.tileState == Match3.TILE_STATE.AT_REST)
 		{
 			//only block main runes
 			string tileValue = ms.tileValue.ToLower();

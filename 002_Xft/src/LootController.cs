@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// A coin, chest or light rune dropped on the battlefield. It falls to the ground, is collected by
+/// A coin, chest or scroll dropped on the battlefield. It falls to the ground, is collected by
 /// a click, and expires after LIFE_MAX seconds unless infiniteLife is set.
 /// </summary>
 public class LootController : TOEMonoBehavior {
@@ -95,7 +95,7 @@ public class LootController : TOEMonoBehavior {
             lootQuantity = 5 + towerLevel * 2 + UnityEngine.Random.Range(1, (towerLevel + 1) * 5);
             lootQuantity = Mathf.FloorToInt(lootQuantity * getPlayerData().goldDropBonus);
         }
-        else if (lootType == LOOT_TYPE.LIGHT_RUNE)
+        else if (lootType == LOOT_TYPE.SCROLL)
         {
             lootQuantity = 1;
         }
@@ -159,7 +159,7 @@ public class LootController : TOEMonoBehavior {
 			return;
 		}
 		
-		string clipName = "Sounds/battle/" + ((lootType == LOOT_TYPE.LIGHT_RUNE) ? "loot_collection" : "coin_collection");
+		string clipName = "Sounds/battle/" + ((lootType == LOOT_TYPE.SCROLL) ? "loot_collection" : "coin_collection");
 		AudioSceneController.getController("sound").playClip(clipName, -1,0,0);
 	}
 }

@@ -26,7 +26,7 @@ public class TileLocker : LevelLogicBase
 			randomStartCount = 3;
 			break;
 		case 26:
-			// Only tiles in the normal state and of normal type get locked.
+			// Only tiles at rest and of normal type get locked.
 			lockBottomRows(2);
 			lockTopRows(2);
 			lockRandomWhenDestroyed = new int[]{10,20};
@@ -71,7 +71,7 @@ public class TileLocker : LevelLogicBase
 		List<Match3TileScript> tiles = TilesManager.getBottomRows(rowcnt);
 		foreach(Match3TileScript tile in tiles)
 		{
-			if(tile.tileState == Match3.TILE_STATES.NORMAL && tile.tileType == Match3.TILE_TYPES.NORMAL)
+			if(tile.tileState == Match3.TILE_STATE.AT_REST && tile.tileType == Match3.TILE_TYPES.NORMAL)
 			{
 				tile.setType(Match3.TILE_TYPES.LOCKED);
 			}
@@ -83,7 +83,7 @@ public class TileLocker : LevelLogicBase
 		List<Match3TileScript> tiles = TilesManager.getAllTilesXYWH(0, TilesManager.gameBoardHeight - rowcnt, TilesManager.gameBoardWidth, rowcnt, true);
 		foreach(Match3TileScript tile in tiles)
 		{
-			if(tile.tileState == Match3.TILE_STATES.NORMAL && tile.tileType == Match3.TILE_TYPES.NORMAL)
+			if(tile.tileState == Match3.TILE_STATE.AT_REST && tile.tileType == Match3.TILE_TYPES.NORMAL)
 			{
 				tile.setType(Match3.TILE_TYPES.LOCKED);
 			}

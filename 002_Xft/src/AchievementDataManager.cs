@@ -1,0 +1,7 @@
+using System;
+using UnityEngine;
+
+public class AchievementDataManager
+{
+	public AchievementInfo getByName(string name) { throw new NotImplementedException(); }
+}

@@ -1,0 +1,4 @@
+using System;
+using UnityEngine;
+
+public class AltEnter_Watcher : MonoBehaviour { }

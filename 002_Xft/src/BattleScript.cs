@@ -1,0 +1,7 @@
+using System;
+using UnityEngine;
+
+public class BattleScript : MonoBehaviour
+{
+	public void Execute() { throw new NotImplementedException(); }
+}

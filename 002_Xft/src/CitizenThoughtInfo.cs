@@ -1,0 +1,7 @@
+using System;
+using UnityEngine;
+
+public class CitizenThoughtInfo : InfoBase
+{
+	public string getVoiceOver(string gender) { throw new NotImplementedException(); }
+}

@@ -1,0 +1,9 @@
+using System;
+using UnityEngine;
+
+public class Match3BoardLayout
+{
+	public Rect[] regions;
+	public int boardWidth;
+	public int boardHeight;
+}

@@ -1,0 +1,7 @@
+using System;
+using UnityEngine;
+
+public static class NavMenuManager
+{
+	public static bool SliderOut;
+}

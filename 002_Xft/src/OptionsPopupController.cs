@@ -1,0 +1,7 @@
+using System;
+using UnityEngine;
+
+public class OptionsPopupController : TOEMonoBehavior
+{
+	public void cancelChanges() { throw new NotImplementedException(); }
+}

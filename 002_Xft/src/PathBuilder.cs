@@ -1,0 +1,7 @@
+using System;
+using UnityEngine;
+
+public class PathBuilder : MonoBehaviour
+{
+	public Pather.Path[] paths;
+}

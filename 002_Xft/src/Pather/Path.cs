@@ -1,0 +1,6 @@
+namespace Pather
+{
+	public class Path
+	{
+	}
+}

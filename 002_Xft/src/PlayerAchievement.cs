@@ -1,0 +1,7 @@
+using System;
+using UnityEngine;
+
+public class PlayerAchievement
+{
+	public string name;
+}

@@ -1,0 +1,7 @@
+using System;
+using UnityEngine;
+
+public static class SceneMusicManager
+{
+	public static void StartPlaying() { throw new NotImplementedException(); }
+}

@@ -1,0 +1,7 @@
+using System;
+using UnityEngine;
+
+public class SpellInfo : ItemInfo
+{
+	public int runesToMatch;
+}

@@ -1,0 +1,7 @@
+using System;
+using UnityEngine;
+
+public class TooltipBackgroundScaler : MonoBehaviour
+{
+	public void ResetBackgroundScale() { throw new NotImplementedException(); }
+}

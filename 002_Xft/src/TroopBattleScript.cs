@@ -1,0 +1,4 @@
+using System;
+using UnityEngine;
+
+public class TroopBattleScript : BattleScript { }

@@ -1,0 +1,7 @@
+using System;
+using UnityEngine;
+
+public class hookObject : MonoBehaviour
+{
+	public string hookName;
+}
