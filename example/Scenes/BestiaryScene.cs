@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public static class BestiaryScene
+{
+	public static void Build()
+	{
+	}
+}

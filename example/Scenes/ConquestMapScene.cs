@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public static class ConquestMapScene
+{
+	public static void Build()
+	{
+	}
+}

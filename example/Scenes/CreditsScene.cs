@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public static class CreditsScene
+{
+	public static void Build()
+	{
+	}
+}

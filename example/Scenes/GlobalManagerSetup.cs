@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>The prefabs/_GlobalManager prefab that GlobalManagerInstancer instantiates.</summary>
+public static class GlobalManagerSetup
+{
+	public static void RegisterPrefab()
+	{
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public static class HomeCityScene
+{
+	public static void Build()
+	{
+	}
+}

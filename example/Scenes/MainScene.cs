@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public static class MainScene
+{
+	public static void Build()
+	{
+	}
+}

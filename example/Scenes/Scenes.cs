@@ -1,0 +1,30 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The scenes of the game as the host builds them: Application.LoadLevel(name) and the host's
+/// "load" command both come here. Each scene's objects are built by its own file.
+/// </summary>
+public static class Scenes
+{
+	public static int battleLevel = 1;
+	public static bool battleInfinity = false;
+
+	public static readonly string[] Names = {
+		Strings.SCENE_MAIN, Strings.SCENE_CITY, Strings.SCENE_CONQUEST, Strings.SCENE_BATTLE,
+		Strings.SCENE_BESTIARY, Strings.SCENE_CREDITS, Strings.SCENE_CITY_CREATE, Strings.SCENE_CITY_MANAGE };
+
+	/// <summary>Builds the objects of a scene; false for a name that is no scene of the game.</summary>
+	public static bool Build(string name)
+	{
+		if (name == Strings.SCENE_MAIN) MainScene.Build();
+		else if (name == Strings.SCENE_CITY) HomeCityScene.Build();
+		else if (name == Strings.SCENE_CONQUEST) ConquestMapScene.Build();
+		else if (name == Strings.SCENE_BATTLE) BattleScene.Build(battleLevel, battleInfinity);
+		else if (name == Strings.SCENE_BESTIARY) BestiaryScene.Build();
+		else if (name == Strings.SCENE_CREDITS) CreditsScene.Build();
+		else if (name != Strings.SCENE_CITY_CREATE && name != Strings.SCENE_CITY_MANAGE) return false;
+		return true;
+	}
+}
