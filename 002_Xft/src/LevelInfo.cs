@@ -1,6 +1,10 @@
 using System;
 using UnityEngine;
 
+/// <summary>
+/// A conquest level, made from LevelData (GameDataManager.levelData). boss is the boss mob's name
+/// or null.
+/// </summary>
 public class LevelInfo : InfoBase
 {
 	public int level;

@@ -1,9 +1,68 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// The city's answers to the policies of the policies sheet. A policy is asked once the player
+/// has beaten its spawn level.
+/// </summary>
+[Serializable]
 public class PolicyManager
 {
 	public string lockedCulture;
-	public int unansweredPolicyCount() { throw new NotImplementedException(); }
-	public float getTownhallCostBonus() { throw new NotImplementedException(); }
+	public List<PolicyDecision> decisions = new List<PolicyDecision>();
+	[NonSerialized]
+	private PlayerInfo player;
+
+	public void setPlayer(PlayerInfo owner)
+	{
+		player = owner;
+	}
+
+	public int unansweredPolicyCount()
+	{
+		int count = 0;
+		foreach (StaticPolicyData policy in GameDataManager.Instance().policyData)
+		{
+			if (policy.spawnLevel <= player.stats.getHighestLevelBeaten()
+				&& !decisions.Exists(d => d.policyName == policy.policyName))
+			{
+				count++;
+			}
+		}
+		return count;
+	}
+
+	/// <summary>The answered policies with their static data.</summary>
+	private List<PlayerPolicyData> getAnswers()
+	{
+		List<PlayerPolicyData> answers = new List<PlayerPolicyData>();
+		foreach (StaticPolicyData policy in GameDataManager.Instance().policyData)
+		{
+			PolicyDecision d = decisions.Find(x => x.policyName == policy.policyName);
+			if (d != null && d.policyAnswer >= 0 && d.policyAnswer < policy.answers.Length)
+			{
+				PlayerPolicyData ppd = new PlayerPolicyData();
+				ppd.policy = policy;
+				ppd.playerAnswer = policy.answers[d.policyAnswer];
+				answers.Add(ppd);
+			}
+		}
+		return answers;
+	}
+
+	/// <summary>The sum of the "townhallCostBonus=x" entries of the chosen answers' meta data.</summary>
+	public float getTownhallCostBonus()
+	{
+		float bonus = 0;
+		foreach (PlayerPolicyData ppd in getAnswers())
+		{
+			string meta = ppd.playerAnswer == null ? null : ppd.playerAnswer.metaData;
+			if (meta != null && meta.StartsWith("townhallCostBonus="))
+			{
+				bonus += float.Parse(meta.Substring("townhallCostBonus=".Length), System.Globalization.CultureInfo.InvariantCulture);
+			}
+		}
+		return bonus;
+	}
 }
