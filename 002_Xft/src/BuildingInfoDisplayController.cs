@@ -112,7 +112,7 @@ public class BuildingInfoDisplayController : TOEMonoBehavior
                 this.getGM().savePlayerData();
 
                 // The level-up is broadcast to ancestors, and no receiver is required.
-                base.gameObject.SendMessageUpwards("onBuildingLevelUp", SendMessageOptions.DontRequireReceiver);
+                base.gameObject.SendMessageUpwards("onBuildingLevelUp", this.currentBuilding, SendMessageOptions.DontRequireReceiver);
             }
             else
             {

@@ -75,7 +75,7 @@ public class LeftPanelController : TOEMonoBehavior
                 // save
                 getGM().savePlayerData();
 
-                base.gameObject.SendMessageUpwards("onBuildingLevelUp", SendMessageOptions.DontRequireReceiver);
+                base.gameObject.SendMessageUpwards("onBuildingLevelUp", currentBuilding, SendMessageOptions.DontRequireReceiver);
             }
             else
             {

@@ -1,9 +1,34 @@
 using UnityEngine;
 
-/// <summary>The city's building and unit panels (upgrade, unit costs, Town Hall icons).</summary>
+/// <summary>
+/// The city's simple building panel (LeftPanelController: info, one upgrade button). It sits
+/// under the HUD so that its level-up reaches BuildingHUDManager. The building info, unit-cost
+/// and Town Hall views live in HomeCityScene's building popups.
+/// </summary>
 public static class CityPanels
 {
 	public static void Add(Transform uiRoot)
 	{
+		Transform hud = uiRoot.Find("HUD");
+		GameObject panel = new GameObject("LeftPanel");
+		panel.transform.parent = hud != null ? hud : uiRoot;
+		LeftPanelController left = panel.AddComponent<LeftPanelController>();
+		left.headerLabel = Child(panel, "Header").AddComponent<UILabel>();
+		left.midSectionLabel = Child(panel, "Info").AddComponent<UILabel>();
+		left.bottomLabel = Child(panel, "Bottom").AddComponent<UILabel>();
+		GameObject button = Child(panel, "UpgradeButton");
+		button.AddComponent<BoxCollider>();
+		button.AddComponent<UIImageButton>();
+		UIButtonMessage message = button.AddComponent<UIButtonMessage>();
+		message.target = panel;
+		message.functionName = "OnUpgradeBuilding";
+		Child(button, "Label").AddComponent<UILabel>().text = "Upgrade";
+	}
+
+	static GameObject Child(GameObject parent, string name)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent.transform;
+		return go;
 	}
 }
