@@ -187,7 +187,7 @@ public class DataTests
 		Assert.Equal(2, data.citizenDataManager.GetCitizenActionInfo("TALKING").citizenCount_min);
 		Assert.Equal(CITIZEN_CITY_TYPE_REQ.MARTIAL, data.citizenDataManager.GetCitizenActionInfo("WALKING_ARMED").requiredCityType);
 		Assert.Equal(2, data.policyData.Length);
-		Assert.Equal("female_happy", data.citizenDataManager.thoughtData[0].getVoiceOver("Female"));
+		Assert.Equal("female_happy", data.citizenDataManager.GetCitizenThoughtInfo("HAPPINESS").getVoiceOver("Female"));
 
 		Assert.Equal(55, data.levelData.Length);
 		Assert.Equal("The Old Tower", data.getLevelInfo(3).name);

@@ -1,30 +1,19 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The citizens' data: actions, thoughts, body parts and names, read from their sheets.
+/// The citizens' data: actions, thoughts and body parts, read from their sheets on first use.
 /// </summary>
 public class CitizenDataManager
 {
-	public BuildCitizenManager citizenBuilder;
-	public CitizenThoughtInfo[] thoughtData;
 	private CitizenActionInfo[] actionData;
-	private ArrayList names;
-
-	public CitizenDataManager()
-	{
-		citizenBuilder = new BuildCitizenManager();
-		citizenBuilder.MakeCitizenData(GameDataManager.loadSheet("citizenBuild"));
-		thoughtData = GameDataManager.makeRows<CitizenThoughtInfo>("thoughts");
-		names = GameDataManager.loadSheet("citizenNames");
-	}
+	private CitizenThoughtInfo[] thoughtData;
+	private BuildCitizenManager builder;
 
 	/// <summary>The action row whose name, upper-cased with '_' for ' ', is the action (e.g. "WALKING_ARMED"); or null.</summary>
 	public CitizenActionInfo GetCitizenActionInfo(string action)
 	{
-		// Read on first use: the rows' city types are parsed by CitizenManager.
 		if (actionData == null)
 			actionData = GameDataManager.makeRows<CitizenActionInfo>("citizenActions");
 		foreach (CitizenActionInfo info in actionData)
@@ -34,15 +23,26 @@ public class CitizenDataManager
 		return null;
 	}
 
-	/// <summary>A random name of the citizen-names sheet for "Male" or "Female" (any case).</summary>
-	public string getRandomName(string gender)
+	/// <summary>The thoughts-sheet row of a CITIZEN_THOUGHT name (any case), or null.</summary>
+	public CitizenThoughtInfo GetCitizenThoughtInfo(string thought)
 	{
-		List<string> matching = new List<string>();
-		for (int i = 1; i < names.Count; i++)
+		if (thoughtData == null)
+			thoughtData = GameDataManager.makeRows<CitizenThoughtInfo>("thoughts");
+		foreach (CitizenThoughtInfo info in thoughtData)
 		{
-			ArrayList row = names[i] as ArrayList;
-			if (((string)row[1]).ToLower() == gender.ToLower()) matching.Add((string)row[0]);
+			if (info.name.ToUpper() == thought.ToUpper()) return info;
 		}
-		return matching[UnityEngine.Random.Range(0, matching.Count)];
+		return null;
+	}
+
+	/// <summary>The body parts of the citizenBuild sheet.</summary>
+	public BuildCitizenManager getCitizenBuilder()
+	{
+		if (builder == null)
+		{
+			builder = new BuildCitizenManager();
+			builder.MakeCitizenData(GameDataManager.loadSheet("citizenBuild"));
+		}
+		return builder;
 	}
 }

@@ -11,8 +11,6 @@ public class PolicyManager
 {
 	public string lockedCulture;
 	public List<PolicyDecision> decisions = new List<PolicyDecision>();
-	/// <summary>Culture points (lower-case culture name to points) the city holds besides its answers.</summary>
-	public Dictionary<string, int> cultureBias = new Dictionary<string, int>();
 	[NonSerialized]
 	private PlayerInfo player;
 
@@ -53,11 +51,11 @@ public class PolicyManager
 		return answers;
 	}
 
-	/// <summary>The city's points in a culture: its bias plus the chosen answers' values; 0 for none (null).</summary>
+	/// <summary>The city's points in a culture: the sum of its chosen answers' values; 0 for none (null).</summary>
 	public int getCultureValue(string culture)
 	{
 		if (culture == null) return 0;
-		int value = cultureBias.ContainsKey(culture.ToLower()) ? cultureBias[culture.ToLower()] : 0;
+		int value = 0;
 		foreach (PlayerPolicyData ppd in getAnswers())
 		{
 			value += ppd.playerAnswer.getCultureValue(culture);
