@@ -12,6 +12,7 @@ public class DataTests
 	public static string NewWorld(string saveFolder = null)
 	{
 		EngineHost.Reset();
+		EngineHost.ResourcesFolder = null;
 		EngineHost.PersistentDataPath = saveFolder ?? Path.Combine(Path.GetTempPath(), "dataplayer-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(EngineHost.PersistentDataPath);
 		typeof(GlobalManager).GetField("instanced", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
