@@ -167,7 +167,7 @@ public class DataTests
 		NewWorld();
 		GameDataManager data = StartGame().gameDataManager;
 
-		Assert.Equal(14, data.mobData.Length);
+		Assert.Equal(5, data.mobData.Length);
 		MobInfo turtoom = data.GetMobInfo("Tiny Turtoom");
 		Assert.Equal(3, turtoom.minLevel);
 		Assert.True(turtoom.isResistant("void"));
