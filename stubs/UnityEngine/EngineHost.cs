@@ -1,6 +1,7 @@
 // Stand-in for what the Unity engine itself does and no script can: the host-facing side of the
 // UnityEngine stand-in (steps frames, sets input, registers prefabs, builds a scene on LoadLevel).
 using System;
+using System.IO;
 
 namespace UnityEngine
 {
@@ -14,20 +15,58 @@ namespace UnityEngine
 		public static Action<string> SceneBuilder;
 		/// <summary>Every Debug.Log line, as it is written.</summary>
 		public static event Action<string> Logged;
+		/// <summary>True once a script called Application.Quit (cleared by Reset).</summary>
+		public static bool QuitRequested { get { return Application.s_quitRequested; } }
+
+		internal static string ResourcesFolderOrDefault
+		{
+			get { return string.IsNullOrEmpty(ResourcesFolder) ? Path.Combine(AppContext.BaseDirectory, "Resources") : ResourcesFolder; }
+		}
+		internal static void RaiseLogged(string line)
+		{
+			Action<string> h = Logged;
+			if (h != null) h(line);
+		}
 
 		/// <summary>Destroys every object (persistent ones too), forgets prefabs, input and time.</summary>
-		public static void Reset() { throw new NotImplementedException(); }
+		public static void Reset()
+		{
+			World.Reset();
+			Input.Reset();
+			Time.Reset();
+			Screen.Reset();
+			Cursor.Reset();
+			QualitySettings.s_level = 3;
+			Application.s_loadedLevelName = "";
+			Application.s_loadedLevel = 0;
+			Application.s_quitRequested = false;
+		}
 		/// <summary>Runs one frame of the given deltaTime (scaled by Time.timeScale).</summary>
-		public static void Step(float deltaTime) { throw new NotImplementedException(); }
+		public static void Step(float deltaTime) { World.Step(deltaTime); }
 		/// <summary>Runs n frames of the given deltaTime.</summary>
-		public static void RunFrames(int n, float deltaTime) { throw new NotImplementedException(); }
+		public static void RunFrames(int n, float deltaTime)
+		{
+			for (int i = 0; i < n; i++) World.Step(deltaTime);
+		}
 		/// <summary>Presses (true) or releases (false) a key from the next frame on.</summary>
-		public static void SetKey(KeyCode key, bool held) { throw new NotImplementedException(); }
-		public static void SetMouseButton(int button, bool held) { throw new NotImplementedException(); }
-		public static void SetMousePosition(Vector3 position) { throw new NotImplementedException(); }
+		public static void SetKey(KeyCode key, bool held) { Input.SetKey(key, held); }
+		public static void SetMouseButton(int button, bool held) { Input.SetMouseButton(button, held); }
+		public static void SetMousePosition(Vector3 position) { Input.SetMousePosition(position); }
 		/// <summary>A new prefab asset (outside the scene: no Awake/Start/Update) that Resources.Load(path) returns.</summary>
-		public static GameObject NewPrefab(string path) { throw new NotImplementedException(); }
+		public static GameObject NewPrefab(string path)
+		{
+			GameObject go = new GameObject(Path.GetFileName(path));
+			go.m_asset = true;
+			World.prefabs[path] = go;
+			return go;
+		}
 		/// <summary>Registers an existing object as the prefab under path (it leaves the scene).</summary>
-		public static void RegisterPrefab(string path, GameObject prefab) { throw new NotImplementedException(); }
+		public static void RegisterPrefab(string path, GameObject prefab)
+		{
+			if (prefab.transform.parent != null) prefab.transform.parent = null;
+			prefab.m_asset = true;
+			World.RefreshTree(prefab);
+			World.prefabs[path] = prefab;
+		}
 	}
 }

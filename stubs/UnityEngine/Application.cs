@@ -1,0 +1,166 @@
+// Stand-in for the Unity engine (UnityEngine 4.x): Application (levels, folders, screenshots, quit), Debug
+// (writes to the console and EngineHost.Logged), Screen, Resources (prefabs registered by the host, text files
+// of the Resources folder), TextAsset, QualitySettings and Cursor.
+using System;
+using System.IO;
+
+namespace UnityEngine
+{
+	public static class Application
+	{
+		internal static string s_loadedLevelName = "";
+		internal static int s_loadedLevel;
+		internal static bool s_quitRequested;
+
+		public static string loadedLevelName { get { return s_loadedLevelName; } }
+		/// <summary>The level's index: levels are numbered in the order they are first loaded (0, 1, ...).</summary>
+		public static int loadedLevel { get { return s_loadedLevel; } }
+
+		/// <summary>Destroys the scene's objects except DontDestroyOnLoad ones, builds the named scene through
+		/// EngineHost.SceneBuilder, then sends OnLevelWasLoaded(index) to every active object. Called during a frame, this
+		/// happens at the end of that frame; otherwise at once.</summary>
+		public static void LoadLevel(string name)
+		{
+			if (World.inFrame) World.pendingLevel = name;
+			else World.LoadLevel(name);
+		}
+
+		/// <summary>EngineHost.PersistentDataPath (created if missing).</summary>
+		public static string persistentDataPath
+		{
+			get
+			{
+				string p = EngineHost.PersistentDataPath;
+				if (string.IsNullOrEmpty(p)) p = Path.Combine(AppContext.BaseDirectory, "PersistentData");
+				Directory.CreateDirectory(p);
+				return p;
+			}
+		}
+		public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/', '\\'); } }
+		public static bool isEditor { get { return false; } }
+		public static RuntimePlatform platform { get { return RuntimePlatform.WindowsPlayer; } }
+
+		/// <summary>Sends OnApplicationQuit to every active object and marks the quit for the host (EngineHost.QuitRequested).</summary>
+		public static void Quit()
+		{
+			World.SendToAll("OnApplicationQuit");
+			s_quitRequested = true;
+		}
+
+		/// <summary>Writes a PNG of a blank (opaque black) screen of Screen.width x Screen.height to filename at once.</summary>
+		public static void CaptureScreenshot(string filename)
+		{
+			Texture2D shot = new Texture2D(Screen.width, Screen.height);
+			Color32[] black = new Color32[Screen.width * Screen.height];
+			for (int i = 0; i < black.Length; i++) black[i] = new Color32(0, 0, 0, 255);
+			shot.SetPixels32(black);
+			string dir = Path.GetDirectoryName(Path.GetFullPath(filename));
+			if (!string.IsNullOrEmpty(dir)) Directory.CreateDirectory(dir);
+			File.WriteAllBytes(filename, shot.EncodeToPNG());
+		}
+	}
+
+	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, LinuxPlayer = 13 }
+
+	public static class Debug
+	{
+		public static bool isDebugBuild { get { return true; } }
+		/// <summary>Writes the message's text as one line and passes it to EngineHost.Logged.</summary>
+		public static void Log(object message) { Write(Text(message)); }
+		public static void Log(object message, Object context) { Write(Text(message)); }
+		public static void LogWarning(object message) { Write("Warning: " + Text(message)); }
+		public static void LogWarning(object message, Object context) { Write("Warning: " + Text(message)); }
+		public static void LogError(object message) { Write("Error: " + Text(message)); }
+		public static void LogError(object message, Object context) { Write("Error: " + Text(message)); }
+		public static void LogException(Exception exception) { Write("Error: " + exception); }
+		static string Text(object message) { return message == null ? "Null" : message.ToString(); }
+		static void Write(string line)
+		{
+			Console.Out.WriteLine(line);
+			EngineHost.RaiseLogged(line);
+		}
+	}
+
+	public static class Screen
+	{
+		internal static int s_width = 1280, s_height = 720;
+		internal static bool s_fullScreen;
+		public static int width { get { return s_width; } }
+		public static int height { get { return s_height; } }
+		public static bool fullScreen { get { return s_fullScreen; } set { s_fullScreen = value; } }
+		/// <summary>The monitor's modes (4:3, 16:10 and 16:9 sizes), smallest first, as Unity lists them.</summary>
+		public static Resolution[] resolutions
+		{
+			get
+			{
+				int[,] sizes = { { 800, 600 }, { 1024, 768 }, { 1280, 720 }, { 1280, 800 }, { 1280, 960 }, { 1366, 768 }, { 1600, 900 }, { 1680, 1050 }, { 1920, 1080 } };
+				Resolution[] r = new Resolution[sizes.GetLength(0)];
+				for (int i = 0; i < r.Length; i++) r[i] = new Resolution { width = sizes[i, 0], height = sizes[i, 1], refreshRate = 60 };
+				return r;
+			}
+		}
+		/// <summary>The desktop's mode (the largest of resolutions).</summary>
+		public static Resolution currentResolution { get { return new Resolution { width = 1920, height = 1080, refreshRate = 60 }; } }
+		public static void SetResolution(int width, int height, bool fullscreen)
+		{
+			s_width = width;
+			s_height = height;
+			s_fullScreen = fullscreen;
+		}
+		internal static void Reset() { s_width = 1280; s_height = 720; s_fullScreen = false; }
+	}
+
+	public static class Resources
+	{
+		/// <summary>The prefab the host registered under path; otherwise the text file &lt;EngineHost.ResourcesFolder&gt;/path.txt
+		/// as a TextAsset named after the file; otherwise null.</summary>
+		public static Object Load(string path)
+		{
+			GameObject prefab;
+			if (World.prefabs.TryGetValue(path, out prefab) && prefab) return prefab;
+			string file = Path.Combine(EngineHost.ResourcesFolderOrDefault, path + ".txt");
+			if (File.Exists(file)) return new TextAsset(File.ReadAllText(file), Path.GetFileNameWithoutExtension(file));
+			return null;
+		}
+		/// <summary>Load(path) when the result is of the type, else null.</summary>
+		public static Object Load(string path, Type systemTypeInstance)
+		{
+			Object o = Load(path);
+			return o != null && systemTypeInstance.IsInstanceOfType(o) ? o : null;
+		}
+	}
+
+	public class TextAsset : Object
+	{
+		readonly string m_text;
+		internal TextAsset(string text, string name) { m_text = text; this.name = name; }
+		public string text { get { return m_text; } }
+		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(m_text); } }
+		public override string ToString() { return m_text; }
+	}
+
+	public static class QualitySettings
+	{
+		static readonly string[] s_names = { "Fastest", "Fast", "Simple", "Good", "Beautiful", "Fantastic" };
+		internal static int s_level = 3;
+		public static string[] names { get { return (string[])s_names.Clone(); } }
+		public static int GetQualityLevel() { return s_level; }
+		public static void SetQualityLevel(int index) { s_level = Mathf.Clamp(index, 0, s_names.Length - 1); }
+		public static void SetQualityLevel(int index, bool applyExpensiveChanges) { SetQualityLevel(index); }
+	}
+
+	public enum CursorMode { Auto = 0, ForceSoftware = 1 }
+
+	public static class Cursor
+	{
+		/// <summary>The cursor image last set (null: the system cursor) and its hotspot.</summary>
+		public static Texture2D currentTexture { get; private set; }
+		public static Vector2 currentHotspot { get; private set; }
+		public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode cursorMode)
+		{
+			currentTexture = texture;
+			currentHotspot = hotspot;
+		}
+		internal static void Reset() { currentTexture = null; currentHotspot = Vector2.zero; }
+	}
+}

@@ -1,0 +1,235 @@
+// Stand-in for the Unity engine (UnityEngine 4.x): plain state holders for components that animate or draw
+// in Unity (Animation with its clips and states, Animator with parameters and a current state tag,
+// ParticleSystem, GUIText, Font, Collision). Nothing is drawn; what scripts observe (isPlaying, parameters,
+// state tags) is kept and advanced with the frames.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+
+	public sealed class AnimationClip : Object
+	{
+		float m_length;
+		public AnimationClip() { }
+		/// <summary>Host helper: a clip of the given length in seconds (Unity computes it from the curves).</summary>
+		public AnimationClip(string name, float length) { this.name = name; m_length = length; }
+		public float length { get { return m_length; } }
+		public WrapMode wrapMode { get; set; }
+	}
+
+	public sealed class AnimationState
+	{
+		internal bool m_playing;
+		public string name { get; set; }
+		public AnimationClip clip { get; internal set; }
+		public float length { get { return clip != null ? clip.length : 0f; } }
+		public float time { get; set; }
+		public float speed { get; set; }
+		public WrapMode wrapMode { get; set; }
+		public bool enabled { get { return m_playing; } set { m_playing = value; } }
+		public float normalizedTime { get { return length > 0 ? time / length : 0f; } set { time = value * length; } }
+		/// <summary>The state's own wrap mode, else its clip's.</summary>
+		internal WrapMode EffectiveWrap { get { return wrapMode != WrapMode.Default ? wrapMode : (clip != null ? clip.wrapMode : WrapMode.Default); } }
+		internal AnimationState Copy() { return (AnimationState)MemberwiseClone(); }
+	}
+
+	/// <summary>Plays named clips: a playing state advances by deltaTime * speed each frame and stops at its clip's length,
+	/// unless its wrap mode (or its clip's) is Loop, PingPong or ClampForever. Clips are added with AddClip.</summary>
+	public class Animation : Behaviour, IEnumerable
+	{
+		List<AnimationState> m_states = new List<AnimationState>();
+		/// <summary>The default clip (Play() plays it; played when the object starts if playAutomatically).</summary>
+		public AnimationClip clip { get; set; }
+		public bool playAutomatically = true;
+		public WrapMode wrapMode { get; set; }
+
+		internal override Object CloneAsset()
+		{
+			Animation a = (Animation)base.CloneAsset();
+			a.m_states = m_states.ConvertAll(s => s.Copy());
+			return a;
+		}
+
+		/// <summary>Adds (or replaces) the state newName playing clip.</summary>
+		public void AddClip(AnimationClip clip, string newName)
+		{
+			AnimationState s = this[newName];
+			if (s == null) { s = new AnimationState { name = newName, speed = 1f }; m_states.Add(s); }
+			s.clip = clip;
+			s.time = 0f;
+		}
+		public int GetClipCount() { return m_states.Count; }
+		public AnimationState this[string name]
+		{
+			get
+			{
+				foreach (AnimationState s in m_states) if (s.name == name) return s;
+				return null;
+			}
+		}
+		public IEnumerator GetEnumerator() { return m_states.ToArray().GetEnumerator(); }
+
+		public bool isPlaying { get { return m_states.Exists(s => s.m_playing); } }
+		public bool IsPlaying(string name)
+		{
+			AnimationState s = this[name];
+			return s != null && s.m_playing;
+		}
+		/// <summary>Plays the default clip (its state is added under the clip's name if missing); false without one.</summary>
+		public bool Play()
+		{
+			if (clip == null) return false;
+			AnimationState s = null;
+			foreach (AnimationState st in m_states) if (st.clip == clip) { s = st; break; }
+			if (s == null) { AddClip(clip, clip.name); s = this[clip.name]; }
+			return Play(s.name);
+		}
+		/// <summary>Stops the other states and plays this one from the start; false (and an error) for an unknown name.</summary>
+		public bool Play(string animation)
+		{
+			AnimationState s = this[animation];
+			if (s == null)
+			{
+				Debug.LogError("The animation state " + animation + " could not be played because it couldn't be found!");
+				return false;
+			}
+			foreach (AnimationState o in m_states) o.m_playing = false;
+			s.time = 0f;
+			s.m_playing = true;
+			return true;
+		}
+		public void Stop()
+		{
+			foreach (AnimationState s in m_states) { s.m_playing = false; s.time = 0f; }
+		}
+		public void Stop(string name)
+		{
+			AnimationState s = this[name];
+			if (s != null) { s.m_playing = false; s.time = 0f; }
+		}
+
+		void Start()
+		{
+			if (playAutomatically && clip != null && !isPlaying) Play();
+		}
+		// Called by the engine each frame like a script's Update.
+		void Update()
+		{
+			foreach (AnimationState s in m_states)
+			{
+				if (!s.m_playing) continue;
+				s.time += Time.deltaTime * s.speed;
+				WrapMode w = s.EffectiveWrap != WrapMode.Default ? s.EffectiveWrap : wrapMode;
+				if (s.time >= s.length && w != WrapMode.Loop && w != WrapMode.PingPong && w != WrapMode.ClampForever)
+				{
+					s.time = 0f;
+					s.m_playing = false;
+				}
+			}
+		}
+	}
+
+	/// <summary>Returned by Animator.GetCurrentAnimatorStateInfo: the current state's tag.</summary>
+	public struct AnimatorStateInfo
+	{
+		readonly string m_tag;
+		internal AnimatorStateInfo(string tag) { m_tag = tag; }
+		public bool IsTag(string tag) { return m_tag != null && m_tag == tag; }
+	}
+
+	/// <summary>Holds the parameters scripts set and read. There is no state machine: the current state's tag and the
+	/// transition flag are set by the host (SetCurrentStateTag, SetInTransition), standing in for the controller asset.</summary>
+	public class Animator : Behaviour
+	{
+		Dictionary<string, object> m_parameters = new Dictionary<string, object>();
+		string m_stateTag = "";
+		bool m_inTransition;
+		public float speed = 1f;
+
+		internal override Object CloneAsset()
+		{
+			Animator a = (Animator)base.CloneAsset();
+			a.m_parameters = new Dictionary<string, object>(m_parameters);
+			return a;
+		}
+
+		/// <summary>Host helper: the tag of the state the controller is in now (layer 0).</summary>
+		public void SetCurrentStateTag(string tag) { m_stateTag = tag; }
+		/// <summary>Host helper: whether the controller is between states now.</summary>
+		public void SetInTransition(bool inTransition) { m_inTransition = inTransition; }
+
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(m_stateTag); }
+		public bool IsInTransition(int layerIndex) { return m_inTransition; }
+
+		public void SetBool(string name, bool value) { m_parameters[name] = value; }
+		public void SetInteger(string name, int value) { m_parameters[name] = value; }
+		public void SetFloat(string name, float value) { m_parameters[name] = value; }
+		/// <summary>The parameter's value; false/0 when it was never set.</summary>
+		public bool GetBool(string name) { object v; return m_parameters.TryGetValue(name, out v) && v is bool && (bool)v; }
+		public int GetInteger(string name) { object v; return m_parameters.TryGetValue(name, out v) && v is int ? (int)v : 0; }
+		public float GetFloat(string name) { object v; return m_parameters.TryGetValue(name, out v) && v is float ? (float)v : 0f; }
+	}
+
+	/// <summary>Plays (playOnAwake: when the object first becomes active) for duration seconds, or for ever when loop.
+	/// Stop ends playing at once (no particles linger).</summary>
+	public class ParticleSystem : Component
+	{
+		public float startSize = 1f;
+		public float startSpeed = 5f;
+		public float duration = 5f;
+		public bool loop = true;
+		public bool playOnAwake = true;
+		public float time { get; private set; }
+		bool m_playing;
+
+		public bool isPlaying { get { return m_playing; } }
+		public bool isStopped { get { return !m_playing; } }
+		public void Play() { Play(true); }
+		/// <summary>Plays from the start (also the particle systems of the children when withChildren).</summary>
+		public void Play(bool withChildren)
+		{
+			foreach (ParticleSystem ps in Targets(withChildren)) { ps.m_playing = true; ps.time = 0f; }
+		}
+		public void Stop() { Stop(true); }
+		public void Stop(bool withChildren)
+		{
+			foreach (ParticleSystem ps in Targets(withChildren)) ps.m_playing = false;
+		}
+		ParticleSystem[] Targets(bool withChildren)
+		{
+			return withChildren ? gameObject.GetComponentsInChildren<ParticleSystem>(true) : new ParticleSystem[] { this };
+		}
+
+		void Awake() { if (playOnAwake) { m_playing = true; time = 0f; } }
+		// Called by the engine each frame like a script's Update.
+		void Update()
+		{
+			if (!m_playing) return;
+			time += Time.deltaTime;
+			if (!loop && time >= duration) m_playing = false;
+		}
+	}
+
+	public class GUIText : Behaviour
+	{
+		public string text { get; set; }
+		public int fontSize { get; set; }
+		public Font font { get; set; }
+		public Color color { get; set; }
+	}
+
+	public class Font : Object
+	{
+		public Font() { }
+		public Font(string name) { this.name = name; }
+	}
+
+	/// <summary>Collision details passed to OnCollisionEnter (the stand-in has no physics, so the host builds them).</summary>
+	public class Collision
+	{
+		public GameObject gameObject { get; set; }
+	}
+}
