@@ -1,6 +1,9 @@
 using System;
 using UnityEngine;
 
+/// <summary>
+/// What the next level of a building costs.
+/// </summary>
 public class BuildingUpgradeCosts
 {
 	public int wood;

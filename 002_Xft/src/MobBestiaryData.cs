@@ -1,6 +1,10 @@
 using System;
 using UnityEngine;
 
+/// <summary>
+/// The player's counts for one mob, shown in the bestiary.
+/// </summary>
+[Serializable]
 public class MobBestiaryData
 {
 	public int spawnCount;
