@@ -38,7 +38,7 @@ public class TroopInfo : ItemInfo
 			troopType = (TroopType)System.Enum.Parse(typeof(TroopType), val);
 		else if (ndx == 8)
 		{
-			// Column 8 holds entries separated by ';', each "name=value". Names containing "range"
+			// Column 8 holds entries separated by ';', each "name=value". Names containing "range" (any case)
 			// take "min-max", e.g. "attackRange=2-5" becomes Vector2(2, 5). Other names take one
 			// float, e.g. "damage=3" becomes 3f.
 			string[] data = new string[0];
@@ -133,7 +133,7 @@ public class TroopInfo : ItemInfo
 		string[] split = inCode.Split('=');
 		dat.dataName = split[0];
 		
-		if (dat.dataName.Contains("range"))
+		if (dat.dataName.ToLower().Contains("range"))
 		{
 			Vector2 range = Vector2.zero;
 			string[] nums = split[1].Split('-');

@@ -50,6 +50,7 @@ namespace CricketsUtilities {
 			int wdx= 1;
 			foreach(string str in wordList) {
 				if((str == "a" || str == "of" || str == "the") && wdx > 1) {
+					outStr += " " + str;
 				} else {
 					char[] ch= str.ToCharArray();
 					ch[0]= ch[0].ToString().ToUpper().ToCharArray()[0];
@@ -95,7 +96,7 @@ namespace CricketsUtilities {
 					}
 				}
 
-				searchText= searchText.Remove(sPos, ePos-sPos);
+				searchText= searchText.Remove(sPos, (ePos-sPos)+1);
 				retList.Add(retStr);
 			}
 
