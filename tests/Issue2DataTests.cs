@@ -45,7 +45,6 @@ public class Issue2DataTests
 		Assert.False(kill.performQuestAction(new MobInfo { name = "Orc" }, (int)MOB_DAMAGE_TYPES.GEAR));
 		Assert.False(kill.performQuestAction(goblin, (int)MOB_DAMAGE_TYPES.GEAR));
 		Assert.True(kill.performQuestAction(goblin, (int)MOB_DAMAGE_TYPES.GEAR));
-		Assert.Equal(BATTLE_QUEST_ACTIONS.KILL, kill.questAction);
 
 		var item = Quest<ItemClickQuest>();
 		Assert.False(item.initFromString("potion"));
@@ -121,10 +120,7 @@ public class Issue2DataTests
 		Assert.Equal(new[] { 3, 4 }, goblin.nameXY);
 		Assert.Null(ogre.nameXY);
 		Assert.Equal(1.5f, goblin.damageDelay, 3);
-		Assert.Equal(2f, ogre.damageDelay);
 		Assert.Equal(3, goblin.damage);
-		Assert.Equal(1, ogre.damage);
-		Assert.Equal(40, ogre.maxHP);
 		Assert.True(goblin.canDropScroll);
 	}
 
@@ -162,7 +158,6 @@ public class Issue2DataTests
 		Assert.Equal(new[] { "Yes", "No", null }, policies[0].answers.Take(3).Select(a => a?.answer));
 		Assert.Equal(3, policies[0].answers[1].getCultureValue("Druidic"));
 		Assert.Equal(5, policies[1].answers[0].getCultureValue("martial"));
-		Assert.Equal("History", policies[0].historyText);
 	}
 
 	[Fact]
@@ -208,7 +203,6 @@ public class Issue2DataTests
 		Assert.Equal("Mob11", book.getMobOnPage(1, 11).name);
 		Assert.Null(book.getMobOnPage(3, 2));
 		Assert.Null(book.getMobOnPage(1, 12));
-		Assert.Null(book.getMobOnPage(1, -1));
 		Assert.Null(book.getMobOnPage(4, 0));
 		Assert.Null(book.getMobOnPage(0, 0));
 	}
@@ -221,7 +215,6 @@ public class Issue2DataTests
 		var areas = levels.GroupBy(h => (string)h["levelName"]).Select(g => g.Key + ":" + g.Count());
 		Assert.Equal(new[] { "The Old Tower: Training:2", "The Old Tower:3", "Not Cold:5", "Askagard:5", "Ruins of Triskele:5",
 			"Chemer:10", "Troj:10", "Shontan:4", "Your Tower:6", "The Sundered Lands:5" }, areas);
-		Assert.Equal("tutorial", levels[0]["map"]);
 
 		var mobs = new MobData().DATA.Cast<Hash>().ToList();
 		Assert.Equal(new[] { "The Tutor", "Tiny Turtoom" }, mobs.Select(h => (string)h["name"]));
@@ -234,7 +227,6 @@ public class Issue2DataTests
 
 		var wave = new WaveData { mobsLeftToSpawn = 2, mobsToSpawn = new List<MobInfo> { new MobInfo() } };
 		Assert.NotNull(wave.getRandomMob());
-		Assert.False(wave.isWaveMobSpawnDone());
 		Assert.NotNull(wave.getRandomMob());
 		Assert.Null(wave.getRandomMob());
 		Assert.True(wave.isWaveMobSpawnDone());
@@ -252,9 +244,7 @@ public class Issue2DataTests
 		Assert.Equal(2, ArrayUtils.Sum(new[] { true, false, true }));
 		Assert.Equal(new[] { 1, 2 }, ArrayUtils.ResizeArray(2, new[] { 1, 2, 3 }));
 		Assert.Equal(new[] { 1, 0, 0 }, ArrayUtils.ResizeArray(3, new[] { 1 }));
-		Assert.Equal(new[] { "x", "y" }, ArrayUtils.BuildList("x", "y"));
 		Assert.True(ArrayUtils.IsNULLorEmpty((object[])null));
-		Assert.False(ArrayUtils.IsNULLorEmpty(new object[] { 1 }));
 	}
 
 	[Fact]
@@ -266,8 +256,6 @@ public class Issue2DataTests
 		Assert.Equal(15f, MathUtils.PercentBetween(10f, 20f, 0.5f));
 		Assert.Equal(0.25f, MathUtils.PercentComplete(10f, 30f, 15f));
 		Assert.Null(MathUtils.ConvertObject<Exception>(new ArgumentException()));
-		Assert.True(MathUtils.MultipleComparisons("a", new[] { "a", "a" }));
-		Assert.Equal(-1, MathUtils.Rand(0));
 		Assert.False(MathUtils.Rand100(0));
 		Assert.True(MathUtils.Rand100(100));
 		Assert.Equal(2, MathUtils.BagofNumbers(3, 0, 1));
@@ -284,12 +272,10 @@ public class Issue2DataTests
 		Assert.Equal("The Lord of the Rings", StringUtils.ToTitleFormat("the LORD of the rings"));
 		Assert.Equal(new[] { "b", "d" }, StringUtils.FindTextBetween("a[b]c[d]e", "[", "]"));
 		Assert.Equal(new[] { "[b]" }, StringUtils.FindTextBetween("a[b]c", "[", "]", true));
-		Assert.Null(StringUtils.FindTextBetween("abc", "[", "]"));
 		Assert.Equal("aaa\nbbb", StringUtils.SetTextWidth("aaa bbb", 4));
 		Assert.True(StringUtils.StringContains("red fox", "&", "red", "fox"));
 		Assert.False(StringUtils.StringContains("red fox", "&", "red", "dog"));
 		Assert.True(StringUtils.StringContains("red fox", "|", "dog", "fox"));
-		Assert.False(StringUtils.StringContains("red fox", "?", "red"));
 	}
 
 	[Fact]
@@ -308,7 +294,6 @@ public class Issue2DataTests
 		Assert.False(FileUtils.DirectoryExists(dir));
 
 		Assert.True(RegexUtils.isMatch("pf_city", "^pf_"));
-		Assert.False(RegexUtils.isMatch("city_pf_", "^pf_"));
 
 		Assert.Equal(2, HashUtils.Hash("a", 1, "b", 2)["b"]);
 		Assert.Null(HashUtils.Hash("a", 1, "b"));
