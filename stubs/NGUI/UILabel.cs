@@ -1,5 +1,7 @@
-// Stands in for NGUI's UILabel (NGUI 2.x): holds its text; nothing is drawn.
+// Stands in for NGUI's UILabel (NGUI 2.x): holds its text (empty at first, as in NGUI); nothing is drawn.
 public class UILabel : UIWidget
 {
-	public string text { get; set; }
+	string mText = "";
+
+	public string text { get { return mText; } set { mText = value; } }
 }
