@@ -1,12 +1,204 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Text;
 using UnityEngine;
 
-// The start: does Unity's part (builds a scene's objects, runs frames) for this game's scripts.
+/// <summary>
+/// The start: does Unity's part for this game's scripts and no more. It builds the objects of a
+/// scene (example/Scenes), runs frames, and reads typed commands from standard input so that a
+/// user can act as the player. The game's Debug.Log lines are printed as they come.
+/// </summary>
 public static class Program
 {
+	public const float FRAME_TIME = 1f / 30f;
+
 	public static int Main(string[] args)
 	{
-		Console.WriteLine("Host: not written yet");
+		string saves = args.Length > 0 ? args[0] : Path.Combine(Directory.GetCurrentDirectory(), "saves");
+		Run(Console.In, Console.Out, saves);
 		return 0;
+	}
+
+	/// <summary>Starts at the main scene, then runs commands until "quit" or the end of input.</summary>
+	public static void Run(TextReader input, TextWriter output, string saveFolder)
+	{
+		EngineHost.Reset();
+		EngineHost.PersistentDataPath = saveFolder;
+		Action<string> log = line => output.WriteLine(line);
+		EngineHost.Logged += log;
+		EngineHost.SceneBuilder = name => Scenes.Build(name);
+		GlobalManagerSetup.RegisterPrefab();
+		output.WriteLine("Saves in " + saveFolder + ". Type 'help' for the commands.");
+		try
+		{
+			Application.LoadLevel(Strings.SCENE_MAIN);
+			EngineHost.Step(FRAME_TIME);
+			string line;
+			while ((line = input.ReadLine()) != null)
+			{
+				line = line.Trim();
+				if (line.Length == 0 || line.StartsWith("#")) continue;
+				output.WriteLine("> " + line);
+				if (line == "quit") break;
+				try
+				{
+					output.WriteLine(Execute(line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries)));
+				}
+				catch (Exception e)
+				{
+					output.WriteLine("error: " + e.GetType().Name + ": " + e.Message);
+				}
+			}
+		}
+		finally
+		{
+			EngineHost.Logged -= log;
+		}
+	}
+
+	const string HELP =
+		"load <scene> [level] [infinity]   build a scene (" + "Main, HomeCity, ConquestMap, Battle, Bestiary, Credits, CityCreate, CityManage)\n" +
+		"frames <n>                        run n frames of 1/30 s\n" +
+		"key <key>[+<key>...]              press keys for one frame, then release (e.g. key Escape, key LeftAlt+D)\n" +
+		"keydown <key> | keyup <key>       hold or release a key\n" +
+		"click <path>                      mouse press, release and click on an object\n" +
+		"press <path> down|up              mouse press or release on an object\n" +
+		"hover <path> on|off               mouse over an object (hover, enter/exit, tooltip)\n" +
+		"mouse <x> <y>                     move the mouse to a screen position\n" +
+		"dump [path]                       the scene's objects (or one object's subtree)\n" +
+		"quit";
+
+	static string Execute(string[] cmd)
+	{
+		switch (cmd[0])
+		{
+		case "help":
+			return HELP;
+		case "load":
+			if (cmd.Length < 2 || Array.IndexOf(Scenes.Names, cmd[1]) < 0)
+				return "unknown scene; scenes: " + string.Join(", ", Scenes.Names);
+			if (cmd.Length > 2) Scenes.battleLevel = int.Parse(cmd[2]);
+			Scenes.battleInfinity = cmd.Length > 3 && cmd[3] == "infinity";
+			Application.LoadLevel(cmd[1]);
+			EngineHost.Step(FRAME_TIME);
+			return "loaded " + Application.loadedLevelName;
+		case "frames":
+			int n = cmd.Length > 1 ? int.Parse(cmd[1]) : 1;
+			EngineHost.RunFrames(n, FRAME_TIME);
+			return "ran " + n + " frames";
+		case "key":
+		case "keydown":
+		case "keyup":
+			if (cmd.Length < 2) return "which key?";
+			List<KeyCode> keys = new List<KeyCode>();
+			foreach (string k in cmd[1].Split('+'))
+			{
+				KeyCode code;
+				if (!Enum.TryParse(k, true, out code)) return "unknown key " + k;
+				keys.Add(code);
+			}
+			foreach (KeyCode k in keys) if (cmd[0] != "keyup") EngineHost.SetKey(k, true);
+			foreach (KeyCode k in keys) if (cmd[0] == "keyup") EngineHost.SetKey(k, false);
+			EngineHost.Step(FRAME_TIME);
+			if (cmd[0] == "key")
+			{
+				foreach (KeyCode k in keys) EngineHost.SetKey(k, false);
+				EngineHost.Step(FRAME_TIME);
+			}
+			return cmd[0] + " " + cmd[1];
+		case "mouse":
+			if (cmd.Length < 3) return "mouse <x> <y>";
+			EngineHost.SetMousePosition(new Vector3(float.Parse(cmd[1]), float.Parse(cmd[2]), 0));
+			EngineHost.Step(FRAME_TIME);
+			return "mouse at " + cmd[1] + "," + cmd[2];
+		case "click":
+		case "press":
+		case "hover":
+			if (cmd.Length < 2) return cmd[0] + " needs an object path";
+			GameObject go = FindPath(cmd[1]);
+			if (go == null) return "no object at " + cmd[1];
+			bool on = cmd.Length < 3 || cmd[2] == "down" || cmd[2] == "on";
+			if (cmd[0] == "hover")
+			{
+				Send(go, on ? "OnMouseEnter" : "OnMouseExit", null);
+				Send(go, "OnHover", on);
+				Send(go, "OnTooltip", on);
+			}
+			else
+			{
+				if (cmd[0] == "click" || on) { Send(go, "OnPress", true); Send(go, "OnMouseDown", null); }
+				if (cmd[0] == "click" || !on) { Send(go, "OnPress", false); Send(go, "OnMouseUp", null); }
+				if (cmd[0] == "click") { Send(go, "OnMouseUpAsButton", null); Send(go, "OnClick", null); }
+			}
+			EngineHost.Step(FRAME_TIME);
+			return cmd[0] + " " + cmd[1];
+		case "dump":
+			StringBuilder sb = new StringBuilder();
+			if (cmd.Length > 1)
+			{
+				GameObject root = FindPath(cmd[1]);
+				if (root == null) return "no object at " + cmd[1];
+				Dump(root.transform, PathOf(root.transform.parent), sb);
+			}
+			else
+			{
+				sb.AppendLine("scene " + Application.loadedLevelName);
+				foreach (GameObject r in EngineHost.RootObjects()) Dump(r.transform, "", sb);
+			}
+			return sb.ToString().TrimEnd();
+		}
+		return "unknown command " + cmd[0] + " (help lists them)";
+	}
+
+	static void Send(GameObject go, string message, object value)
+	{
+		if (go == null) return;
+		if (value == null) go.SendMessage(message, SendMessageOptions.DontRequireReceiver);
+		else go.SendMessage(message, value, SendMessageOptions.DontRequireReceiver);
+	}
+
+	/// <summary>An object by its path from a root ("UI/Menu/Play"), active or not.</summary>
+	public static GameObject FindPath(string path)
+	{
+		string[] parts = path.Split(new char[] { '/' }, 2);
+		foreach (GameObject r in EngineHost.RootObjects())
+		{
+			if (r.name != parts[0]) continue;
+			if (parts.Length == 1) return r;
+			Transform t = r.transform.Find(parts[1]);
+			if (t != null) return t.gameObject;
+		}
+		return null;
+	}
+
+	static string PathOf(Transform t)
+	{
+		return t == null ? "" : PathOf(t.parent) + t.name + "/";
+	}
+
+	static readonly string[] SHOWN = { "text", "spriteName", "isChecked", "isEnabled", "selection" };
+
+	static void Dump(Transform t, string prefix, StringBuilder sb)
+	{
+		string path = prefix + t.name;
+		sb.Append(path).Append(t.gameObject.activeSelf ? "" : " (inactive)").Append(" :");
+		foreach (Component c in EngineHost.Components(t.gameObject))
+		{
+			if (c is Transform) continue;
+			sb.Append(' ').Append(c.GetType().Name);
+			List<string> values = new List<string>();
+			foreach (string member in SHOWN)
+			{
+				PropertyInfo p = c.GetType().GetProperty(member);
+				FieldInfo f = p == null ? c.GetType().GetField(member) : null;
+				object v = p != null ? p.GetValue(c, null) : f != null ? f.GetValue(c) : null;
+				if (v != null) values.Add(member + "=\"" + v + "\"");
+			}
+			if (values.Count > 0) sb.Append('[').Append(string.Join(" ", values)).Append(']');
+		}
+		sb.AppendLine();
+		foreach (Transform child in t) Dump(child, path + "/", sb);
 	}
 }

@@ -1,6 +1,7 @@
 // Stand-in for what the Unity engine itself does and no script can: the host-facing side of the
 // UnityEngine stand-in (steps frames, sets input, registers prefabs, builds a scene on LoadLevel).
 using System;
+using System.Collections.Generic;
 using System.IO;
 
 namespace UnityEngine
@@ -41,6 +42,13 @@ namespace UnityEngine
 			Application.s_loadedLevel = 0;
 			Application.s_quitRequested = false;
 		}
+		/// <summary>The scene's root objects (persistent ones too), active or not, in creation order.</summary>
+		public static List<GameObject> RootObjects()
+		{
+			return World.SceneObjects().FindAll(go => go.transform.parent == null);
+		}
+		/// <summary>An object's components, as Unity's inspector lists them.</summary>
+		public static List<Component> Components(GameObject go) { return new List<Component>(go.m_components); }
 		/// <summary>Runs one frame of the given deltaTime (scaled by Time.timeScale).</summary>
 		public static void Step(float deltaTime) { World.Step(deltaTime); }
 		/// <summary>Runs n frames of the given deltaTime.</summary>
