@@ -1,6 +1,11 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// The battle's logic on the _GameLogic object: builds the level's board, adds the level rules to
+/// itself and hands them (and the quests) the board's events.
+/// </summary>
 public class BattleFieldLogic : MonoBehaviour
 {
 	public static BattleFieldLogic instance;
@@ -10,6 +15,100 @@ public class BattleFieldLogic : MonoBehaviour
 	public BattleHUD battleHUD;
 	public BattleLevel battleLevel;
 	public bool isInfinityTower;
-	public void PauseGame(bool pause) { throw new NotImplementedException(); }
-	public void restartLevel() { throw new NotImplementedException(); }
+	/// <summary>The LevelData level to fight, set when the scene is built.</summary>
+	public int level = 1;
+	
+	private List<LevelLogicBase> levelRules = new List<LevelLogicBase>();
+	private const int HEAL_RUNE_HP = 10;
+	private const int TRIAD_RUNE_TRIADS = 5;
+	private const int TREASURE_RUNE_TRIADS = 25;
+	
+	void Awake()
+	{
+		instance = this;
+	}
+	
+	void Start()
+	{
+		battleLevel = new BattleLevel(level);
+		// Each rule's own switch decides whether it acts on this level.
+		addLevelRule<TileFreezer>();
+		addLevelRule<TileLocker>();
+		addLevelRule<TileCorruptor>();
+		addLevelRule<BlockedTileGenerator>();
+		addLevelRule<PowerWellManager>();
+		addLevelRule<SpecialTileGenerator>();
+		battleLevel.loadBoardLayout();
+		tilesManager.tilesMatched = tilesMatched;
+		tilesManager.consumableTileClicked = consumableTileClicked;
+		tilesManager.buildBoard(battleLevel.gameBoardLayout, new TileSet("Prefabs/battle/tiles/"));
+	}
+	
+	/// <summary>Adds a rule to this object; its Start runs after the board is built.</summary>
+	public T addLevelRule<T>() where T : LevelLogicBase
+	{
+		T rule = gameObject.AddComponent<T>();
+		rule.TilesManager = tilesManager;
+		rule.setBattleLevel(battleLevel);
+		levelRules.Add(rule);
+		return rule;
+	}
+	
+	void tilesMatched(List<MatchedTileGroup> groups, List<Match3TileScript> newTiles)
+	{
+		foreach(LevelLogicBase rule in levelRules)
+		{
+			rule.NewTilesIncoming(newTiles);
+		}
+		foreach(MatchedTileGroup group in groups)
+		{
+			foreach(LevelLogicBase rule in levelRules)
+			{
+				if(group.playerMatchedGroup)
+				{
+					rule.PlayerTilesMatched(group);
+				}
+				else
+				{
+					rule.CascadeTilesMatched(group);
+				}
+			}
+			if(questManager != null)
+			{
+				questManager.questAction(BATTLE_QUEST_ACTIONS.TILE_MATCH, group);
+			}
+		}
+	}
+	
+	/// <summary>A special rune used up: the heal rune heals the tower, triad and treasure runes give triads (bombs are the board's).</summary>
+	void consumableTileClicked(Match3TileScript tile)
+	{
+		foreach(LevelLogicBase rule in levelRules)
+		{
+			rule.ConsumableTileClicked(tile);
+		}
+		if(questManager != null)
+		{
+			questManager.questAction(BATTLE_QUEST_ACTIONS.TILE_CLICK, tile.specialValue);
+		}
+		if(tile.specialValue == Strings.SPECIAL_TILE_HEAL)
+		{
+			battleLevel.towerHP = Math.Min(battleLevel.towerHP + HEAL_RUNE_HP, battleLevel.towerHPMax);
+		}
+		else if(tile.specialValue == Strings.SPECIAL_TILE_TRIAD || tile.specialValue == Strings.SPECIAL_TILE_TREASURE)
+		{
+			TOEMonoBehavior.GLOBAL_MANAGER.playerData.triadsOwned += (tile.specialValue == Strings.SPECIAL_TILE_TRIAD) ? TRIAD_RUNE_TRIADS : TREASURE_RUNE_TRIADS;
+		}
+	}
+	
+	public void PauseGame(bool pause)
+	{
+		TOEMonoBehavior.isGamePaused = pause;
+	}
+	
+	/// <summary>Loads the battle scene again; the host builds it for the same level.</summary>
+	public void restartLevel()
+	{
+		Application.LoadLevel(Strings.SCENE_BATTLE);
+	}
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>The level being fought: its row of LevelData and its board layout.</summary>
 public class BattleLevel
 {
 	public Match3BoardLayout gameBoardLayout;
@@ -19,5 +20,49 @@ public class BattleLevel
 	public int mobCountPerWave;
 	public List<MobInfo> levelMobs;
 	public CASTLE_LOCATION castleLocation;
+	
+	/// <summary>Level 1 to 55 of LevelData; its "map" names the board layout.</summary>
+	public BattleLevel(int lvl)
+	{
+		Boo.Lang.Hash row = (Boo.Lang.Hash)new LevelData().LEVELS[lvl - 1];
+		level = lvl;
+		levelInfo = new LevelInfo();
+		levelInfo.level = lvl;
+		levelInfo.name = (string)row["levelName"];
+		boardLayoutName = (string)row["map"];
+	}
+	
+	/// <summary>
+	/// Sets gameBoardLayout from the row of Data/boardlayouts named boardLayoutName (columns name,
+	/// width, height, regions as "x,y,w,h" separated by spaces; no regions means the whole board).
+	/// </summary>
+	public void loadBoardLayout()
+	{
+		TextAsset data = Resources.Load("Data/boardlayouts") as TextAsset;
+		foreach(string line in data.text.Split('\n'))
+		{
+			string[] cells = line.TrimEnd('\r').Split('\t');
+			if(cells[0] != boardLayoutName)
+			{
+				continue;
+			}
+			gameBoardLayout = new Match3BoardLayout();
+			gameBoardLayout.boardWidth = int.Parse(cells[1]);
+			gameBoardLayout.boardHeight = int.Parse(cells[2]);
+			if(cells.Length > 3 && cells[3].Trim() != "")
+			{
+				string[] rects = cells[3].Trim().Split(' ');
+				gameBoardLayout.regions = new Rect[rects.Length];
+				for(int i = 0; i < rects.Length; ++i)
+				{
+					string[] v = rects[i].Split(',');
+					gameBoardLayout.regions[i] = new Rect(int.Parse(v[0]), int.Parse(v[1]), int.Parse(v[2]), int.Parse(v[3]));
+				}
+			}
+			return;
+		}
+		throw new ArgumentException("No board layout named " + boardLayoutName);
+	}
+	
 	public void setTowerSide(string side) { throw new NotImplementedException(); }
 }

@@ -1,6 +1,10 @@
 using System;
 using UnityEngine;
 
+/// <summary>
+/// One rune on the board: its cell, type (normal, locked, frozen, blocked), state and rune value.
+/// A click goes to onClicked, which the tiles manager sets.
+/// </summary>
 public class Match3TileScript : MonoBehaviour
 {
 	public int gridX;
@@ -11,8 +15,42 @@ public class Match3TileScript : MonoBehaviour
 	public string tileValue;
 	public string specialValue;
 	public bool ClickConsumeTile;
-	public void setType(Match3.TILE_TYPES type) { throw new NotImplementedException(); }
-	public bool isNeighbor(Match3TileScript other) { throw new NotImplementedException(); }
-	public void setSpecialValue(string value, bool b) { throw new NotImplementedException(); }
-	public bool isAffected(string effect) { throw new NotImplementedException(); }
+	public TileClickedHandler onClicked;
+	
+	void OnMouseDown()
+	{
+		if(onClicked != null)
+		{
+			onClicked(this);
+		}
+	}
+	
+	public void setType(Match3.TILE_TYPES type)
+	{
+		tileType = type;
+		TileStateDisplay disp = GetComponent<TileStateDisplay>();
+		if(disp != null)
+		{
+			disp.updateDisplay(this);
+		}
+	}
+	
+	/// <summary>True for the four tiles that share an edge with this one.</summary>
+	public bool isNeighbor(Match3TileScript other)
+	{
+		return other != null && Math.Abs(other.gridX - gridX) + Math.Abs(other.gridY - gridY) == 1;
+	}
+	
+	/// <summary>Makes this a special rune; a consumable one is used up by a click instead of matching.</summary>
+	public void setSpecialValue(string value, bool consumable)
+	{
+		specialValue = value;
+		ClickConsumeTile = consumable;
+	}
+	
+	public bool isAffected(string effect)
+	{
+		RuneAffectHandler raff = GetComponent<RuneAffectHandler>();
+		return raff != null && raff.effects.Contains(effect);
+	}
 }

@@ -1,7 +1,18 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>The effects (Strings.TILE_EFFECT_*) that lie on a tile.</summary>
 public class RuneAffectHandler : MonoBehaviour
 {
-	public void setCorrupt(bool b) { throw new NotImplementedException(); }
+	public List<string> effects = new List<string>();
+	
+	public void setCorrupt(bool b)
+	{
+		effects.Remove(Strings.TILE_EFFECT_CORRUPT);
+		if(b)
+		{
+			effects.Add(Strings.TILE_EFFECT_CORRUPT);
+		}
+	}
 }

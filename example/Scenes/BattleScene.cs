@@ -1,9 +1,58 @@
 using UnityEngine;
 
+/// <summary>
+/// The battle: _GameLogic (BattleFieldLogic, the board's Match3TileManagerScript, the special-rune
+/// cheat), the tiles parent, the camera and the tile prefabs; the rest comes from BattleSceneParts.
+/// </summary>
 public static class BattleScene
 {
+	public const string TILES = "Prefabs/battle/tiles/";
+	
 	public static void Build(int level, bool infinity)
 	{
+		// Kept so that Application.LoadLevel (restart) builds the same battle again.
+		Scenes.battleLevel = level;
+		Scenes.battleInfinity = infinity;
+		
+		NewTilePrefab("Rune", null);
+		foreach (string special in new string[] { Strings.SPECIAL_TILE_HEAL, Strings.SPECIAL_TILE_TRIAD,
+			Strings.SPECIAL_TILE_TREASURE, Strings.SPECIAL_TILE_SMALL_BOMB, Strings.SPECIAL_TILE_ULTRA_BOMB })
+		{
+			NewTilePrefab(special, special);
+		}
+		EngineHost.NewPrefab("Prefabs/battle/PowerWellItem").AddComponent<ParticleSystem>();
+		
+		GameObject cam = new GameObject("Main Camera");
+		cam.AddComponent<Camera>();
+		cam.transform.position = new Vector3(3.5f, 10, 3);
+		cam.transform.LookAt(new Vector3(3.5f, 0, 3));
+		
+		GameObject logic = new GameObject("_GameLogic");
+		BattleFieldLogic bfl = logic.AddComponent<BattleFieldLogic>();
+		bfl.level = level;
+		bfl.isInfinityTower = infinity;
+		bfl.tilesManager = logic.AddComponent<Match3TileManagerScript>();
+		bfl.tilesManager.tilesParent = new GameObject("Tiles");
+		logic.AddComponent<CheatsKeyPressScript>();
+		
 		BattleSceneParts.Add();
+	}
+	
+	/// <summary>A tile: rune script, display sprite, effects and a collider for clicks; specials replay a particle.</summary>
+	static void NewTilePrefab(string name, string special)
+	{
+		GameObject go = EngineHost.NewPrefab(TILES + name);
+		Match3TileScript tile = go.AddComponent<Match3TileScript>();
+		go.AddComponent<TileStateDisplay>();
+		go.AddComponent<RuneAffectHandler>();
+		go.AddComponent<UISprite>();
+		go.AddComponent<BoxCollider>();
+		if (special != null)
+		{
+			tile.tileValue = special;
+			tile.setSpecialValue(special, true);
+			go.AddComponent<ParticleSystem>();
+			go.AddComponent<PFX_SpecialTileReplay>();
+		}
 	}
 }
