@@ -58,7 +58,10 @@ public class BattleFieldLogic : MonoBehaviour
 	{
 		foreach(LevelLogicBase rule in levelRules)
 		{
-			rule.NewTilesIncoming(newTiles);
+			if(newTiles.Count > 0)
+			{
+				rule.NewTilesIncoming(newTiles);
+			}
 		}
 		foreach(MatchedTileGroup group in groups)
 		{
