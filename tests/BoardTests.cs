@@ -79,7 +79,7 @@ public class BoardTests
 	public void TileCorruptor_Level11_CorruptsOneTileAtStart()
 	{
 		Battle(11);
-		Assert.Single(All().Where(t => t.isAffected(Strings.TILE_EFFECT_CORRUPT)));
+		Assert.Single(All(), t => t.isAffected(Strings.TILE_EFFECT_CORRUPT));
 	}
 
 	[Fact]
@@ -160,7 +160,7 @@ public class BoardTests
 		EngineHost.Step(0.02f);
 		EngineHost.SetKey(KeyCode.DownArrow, false);
 		EngineHost.RunFrames(2, 0.02f);
-		Assert.Single(All().Where(t => t.specialValue == Strings.SPECIAL_TILE_HEAL));
+		Assert.Single(All(), t => t.specialValue == Strings.SPECIAL_TILE_HEAL);
 		Assert.Equal(tm.gameBoardWidth * tm.gameBoardHeight, All().Count);
 
 		ParticleSystem ps = At(2, 2).GetComponent<ParticleSystem>();
