@@ -1,7 +1,36 @@
-using System;
 using UnityEngine;
 
+/// <summary>
+/// The scene change: fades out over fadeTime seconds, then loads the level.
+/// </summary>
 public class FadeBetweenScenes : MonoBehaviour
 {
-	public void FadeTo(string level) { throw new NotImplementedException(); }
+	public float fadeTime = 0.5f;
+	// 0 at the start of the fade, 1 when the screen is dark.
+	public float fade { get; private set; }
+	private string level;
+	private float elapsed;
+
+	public void FadeTo(string level)
+	{
+		this.level = level;
+		elapsed = 0f;
+		fade = 0f;
+	}
+
+	void Update()
+	{
+		if (level == null)
+		{
+			return;
+		}
+		elapsed += Time.deltaTime;
+		fade = Mathf.Clamp01(elapsed / fadeTime);
+		if (elapsed >= fadeTime)
+		{
+			string next = level;
+			level = null;
+			Application.LoadLevel(next);
+		}
+	}
 }

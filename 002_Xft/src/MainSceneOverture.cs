@@ -1,7 +1,10 @@
-using System;
-using UnityEngine;
-
 public static class MainSceneOverture
 {
-	public static void StartOverture() { throw new NotImplementedException(); }
+	/// <summary>
+	/// The main scene's opening music.
+	/// </summary>
+	public static void StartOverture()
+	{
+		SceneMusicManager.playMusic(SceneMusicManager.MUSIC_PATH + "Overture");
+	}
 }

@@ -1,7 +1,64 @@
 using System;
 using UnityEngine;
 
+/// <summary>
+/// The options popup: resolution list, quality buttons (these may change the quality live) and the
+/// citizen voice toggle. OK applies and saves the settings; cancel puts the quality back and closes.
+/// </summary>
 public class OptionsPopupController : TOEMonoBehavior
 {
-	public void cancelChanges() { throw new NotImplementedException(); }
+	public ResolutionOptions resolutionOptions;
+	public RadioButtons qualityButtons;
+	public UICheckbox voiceCheckbox;
+
+	private string oldQuality;
+
+	void Start()
+	{
+		GlobalData gd = getGM().globalData;
+		oldQuality = gd.quality;
+		if (oldQuality != null)
+		{
+			qualityButtons.SetSelected(oldQuality);
+		}
+		voiceCheckbox.isChecked = gd.ctznVoiceOn;
+	}
+
+	public void OnOKButton()
+	{
+		GlobalData gd = getGM().globalData;
+		if (qualityButtons.selectedButton != null)
+		{
+			gd.quality = qualityButtons.selectedButton.gameObject.name.Replace("Checkbox", string.Empty);
+			setQualityLevel(gd.quality);
+		}
+		gd.ctznVoiceOn = voiceCheckbox.isChecked;
+		AudioSceneController.getController("voice").UpdateVolume();
+
+		// The list holds "1024x768" style sizes.
+		string[] size = resolutionOptions.popupList.selection.Split('x');
+		Screen.SetResolution(int.Parse(size[0]), int.Parse(size[1]), Screen.fullScreen);
+
+		getGM().save();
+		closeModal();
+	}
+
+	public void cancelChanges()
+	{
+		if (oldQuality != null)
+		{
+			qualityButtons.SetSelected(oldQuality);
+			setQualityLevel(oldQuality);
+		}
+		closeModal();
+	}
+
+	private static void setQualityLevel(string name)
+	{
+		int i = Array.IndexOf(QualitySettings.names, name);
+		if (i >= 0)
+		{
+			QualitySettings.SetQualityLevel(i);
+		}
+	}
 }
