@@ -15,23 +15,16 @@ public class OptionsPopupController : TOEMonoBehavior
 
 	void Start()
 	{
-		GlobalData gd = getGM().globalData;
-		oldQuality = gd.quality;
-		if (oldQuality != null)
-		{
-			qualityButtons.SetSelected(oldQuality);
-		}
-		voiceCheckbox.isChecked = gd.ctznVoiceOn;
+		oldQuality = QualitySettings.names[QualitySettings.GetQualityLevel()];
+		qualityButtons.SetSelected(oldQuality);
+		voiceCheckbox.isChecked = getGM().globalData.ctznVoiceOn;
 	}
 
 	public void OnOKButton()
 	{
 		GlobalData gd = getGM().globalData;
-		if (qualityButtons.selectedButton != null)
-		{
-			gd.quality = qualityButtons.selectedButton.gameObject.name.Replace("Checkbox", string.Empty);
-			setQualityLevel(gd.quality);
-		}
+		gd.quality = qualityButtons.selectedButton.gameObject.name.Replace("Checkbox", string.Empty);
+		setQualityLevel(gd.quality);
 		gd.ctznVoiceOn = voiceCheckbox.isChecked;
 		AudioSceneController.getController("voice").UpdateVolume();
 
@@ -45,11 +38,8 @@ public class OptionsPopupController : TOEMonoBehavior
 
 	public void cancelChanges()
 	{
-		if (oldQuality != null)
-		{
-			qualityButtons.SetSelected(oldQuality);
-			setQualityLevel(oldQuality);
-		}
+		qualityButtons.SetSelected(oldQuality);
+		setQualityLevel(oldQuality);
 		closeModal();
 	}
 

@@ -38,6 +38,12 @@ public class SystemMenuController : TOEMonoBehavior
     private void Start()
     {
         _instance = this;
+        // The main scene shows its menu from the start, without a modal.
+        if (Application.loadedLevelName == Strings.SCENE_MAIN)
+        {
+            openSystemMenu(true);
+            fixupMainScene(this.transform.Find("SystemMenu"));
+        }
         tutorialCheck();
     }
 

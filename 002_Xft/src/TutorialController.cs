@@ -57,7 +57,11 @@ public class TutorialController : TOEMonoBehavior {
         BackButton.isEnabled = false;
         ndx = 0;
 
-        openModal(this.gameObject);
+        // Inside a TutorialPopup the popup holds the modal; opening another would close the popup.
+        if (!(currentModal is TutorialPopupController))
+        {
+            openModal(this.gameObject);
+        }
 
         Debug.Log(Application.loadedLevelName);
 

@@ -1,8 +1,130 @@
 using UnityEngine;
 
+/// <summary>
+/// The main scene: a camera, the GlobalManagerInstancer (its prefabs/_GlobalManager is registered by
+/// GlobalManagerSetup) and the system menu, which shows Play and the general buttons here.
+/// AddSystemMenu and AddTutorialPanel serve the other scenes' builders too.
+/// </summary>
 public static class MainScene
 {
 	public static void Build()
 	{
+		AddCamera("Main Camera");
+		new GameObject("GlobalManagerInstancer").AddComponent<GlobalManagerInstancer>();
+		AddSystemMenu();
+	}
+
+	public static Camera AddCamera(string name)
+	{
+		GameObject cam = new GameObject(name);
+		cam.tag = "MainCamera";
+		return cam.AddComponent<Camera>();
+	}
+
+	/// <summary>
+	/// A UI camera holding the SystemMenuController with its menu, button, popup and modal-plane
+	/// prefabs, and the tutorial popup prefab that SystemMenuController.tutorialCheck loads.
+	/// </summary>
+	public static SystemMenuController AddSystemMenu()
+	{
+		GameObject uiCam = new GameObject("UI Camera");
+		uiCam.AddComponent<Camera>();
+		uiCam.AddComponent<UICamera>();
+		SystemMenuController smc = Child(uiCam, "SystemMenuController").AddComponent<SystemMenuController>();
+
+		GameObject menu = EngineHost.NewPrefab("Prefabs/SystemMenu");
+		menu.AddComponent<SystemMenu>();
+		Child(Child(menu, "ButtonPanel"), "MenuBackground");
+		smc.SystemMenuRef = menu;
+
+		GameObject button = EngineHost.NewPrefab("Prefabs/MenuButton");
+		button.AddComponent<ButtonUI>();
+		button.AddComponent<UIImageButton>();
+		Child(button, "Label").AddComponent<UILabel>();
+		smc.MenuButtonRef = button;
+
+		GameObject confirm = EngineHost.NewPrefab("Prefabs/ConfirmationPopup");
+		ConfirmationPopupController cpc = confirm.AddComponent<ConfirmationPopupController>();
+		cpc.Title = Child(confirm, "Title").AddComponent<UILabel>();
+		cpc.Message = Child(confirm, "Message").AddComponent<UILabel>();
+		cpc.Button1Label = Child(Button(confirm, "OKButton", confirm, "OKClicked"), "Label").AddComponent<UILabel>();
+		cpc.Button2Label = Child(Button(confirm, "CancelButton", confirm, "CancelClicked"), "Label").AddComponent<UILabel>();
+		smc.ConfirmationPopup = confirm;
+
+		smc.OptionsPopup = OptionsPopup();
+		smc.ProfilePopup = EngineHost.NewPrefab("Prefabs/ProfilePopup");
+		smc.ProfilePopup.AddComponent<TOEMonoBehavior>();
+		smc.modalPlane = EngineHost.NewPrefab("Prefabs/ModalPlane");
+
+		GameObject tut = EngineHost.NewPrefab("Prefabs/Tutorial/TutorialPopup");
+		TutorialPopupController tpc = tut.AddComponent<TutorialPopupController>();
+		tpc.TutorialTitle = Child(tut, "Title").AddComponent<UILabel>();
+		tpc.TutorialContainer = Child(tut, "Container");
+		// Close reaches the popup (TutorialClosed to _GameLogic) and the panel inside it (closes the modal).
+		Button(tut, "CloseButton", tut, "OnCloseButton").GetComponent<UIButtonMessage>().includeChildren = true;
+		return smc;
+	}
+
+	/// <summary>
+	/// The options popup: the resolution list, a quality checkbox per quality level ("GoodCheckbox"...),
+	/// the citizen voice checkbox, OK and Cancel.
+	/// </summary>
+	static GameObject OptionsPopup()
+	{
+		GameObject pop = EngineHost.NewPrefab("Prefabs/OptionsPopup");
+		OptionsPopupController opc = pop.AddComponent<OptionsPopupController>();
+		GameObject res = Child(pop, "Resolution");
+		opc.resolutionOptions = res.AddComponent<ResolutionOptions>();
+		opc.resolutionOptions.popupList = Child(res, "PopupList").AddComponent<UIPopupList>();
+
+		GameObject quality = Child(pop, "Quality");
+		opc.qualityButtons = quality.AddComponent<RadioButtons>();
+		opc.qualityButtons.liveChanges = true;
+		string[] names = QualitySettings.names;
+		opc.qualityButtons.buttons = new UICheckbox[names.Length];
+		for (int i = 0; i < names.Length; i++)
+		{
+			opc.qualityButtons.buttons[i] = Button(quality, names[i] + "Checkbox", quality, "ButtonClicked").AddComponent<UICheckbox>();
+		}
+		opc.voiceCheckbox = Child(pop, "VoiceCheckbox").AddComponent<UICheckbox>();
+		Button(pop, "OKButton", pop, "OnOKButton");
+		Button(pop, "CancelButton", pop, "cancelChanges");
+		return pop;
+	}
+
+	/// <summary>
+	/// Registers the tutorial panel "Prefabs/Tutorial/Tut_Panel_" + name with sections Content1..N,
+	/// and Next and Back buttons; the popup around it has the Close button.
+	/// </summary>
+	public static GameObject AddTutorialPanel(string name, int sections)
+	{
+		GameObject panel = EngineHost.NewPrefab("Prefabs/Tutorial/Tut_Panel_" + name);
+		TutorialController tc = panel.AddComponent<TutorialController>();
+		tc.PanelContainer = Child(panel, "Panel").AddComponent<UIPanel>();
+		for (int i = 1; i <= sections; i++)
+		{
+			Child(tc.PanelContainer.gameObject, "Content" + i);
+		}
+		tc.NextButton = Button(panel, "NextButton", panel, "OnNextButton").AddComponent<UIImageButton>();
+		tc.BackButton = Button(panel, "BackButton", panel, "OnBackButton").AddComponent<UIImageButton>();
+		return panel;
+	}
+
+	/// <summary>A child object; under a prefab it stays outside the scene.</summary>
+	public static GameObject Child(GameObject parent, string name)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent.transform;
+		return go;
+	}
+
+	/// <summary>A child that sends functionName to target when clicked.</summary>
+	public static GameObject Button(GameObject parent, string name, GameObject target, string functionName)
+	{
+		GameObject go = Child(parent, name);
+		UIButtonMessage msg = go.AddComponent<UIButtonMessage>();
+		msg.target = target;
+		msg.functionName = functionName;
+		return go;
 	}
 }
