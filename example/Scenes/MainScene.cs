@@ -84,7 +84,10 @@ public static class MainScene
 		opc.qualityButtons.buttons = new UICheckbox[names.Length];
 		for (int i = 0; i < names.Length; i++)
 		{
-			opc.qualityButtons.buttons[i] = Button(quality, names[i] + "Checkbox", quality, "ButtonClicked").AddComponent<UICheckbox>();
+			GameObject box = Child(quality, names[i] + "Checkbox");
+			// The checkbox turns on before RadioButtons hears of the click.
+			opc.qualityButtons.buttons[i] = box.AddComponent<UICheckbox>();
+			Message(box, quality, "ButtonClicked");
 		}
 		opc.voiceCheckbox = Child(pop, "VoiceCheckbox").AddComponent<UICheckbox>();
 		Button(pop, "OKButton", pop, "OnOKButton");
@@ -121,7 +124,11 @@ public static class MainScene
 	/// <summary>A child that sends functionName to target when clicked.</summary>
 	public static GameObject Button(GameObject parent, string name, GameObject target, string functionName)
 	{
-		GameObject go = Child(parent, name);
+		return Message(Child(parent, name), target, functionName);
+	}
+
+	static GameObject Message(GameObject go, GameObject target, string functionName)
+	{
 		UIButtonMessage msg = go.AddComponent<UIButtonMessage>();
 		msg.target = target;
 		msg.functionName = functionName;

@@ -1,0 +1,238 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// Issue 8: the system menu, options, tutorials, sound and scene changes, in scenes built as the host builds them.
+public class MenuTests
+{
+	const float DT = 0.02f;
+	static readonly BindingFlags STATIC = BindingFlags.NonPublic | BindingFlags.Static;
+
+	/// <summary>A fresh world and save folder (or the given one), then the scene, before its first frame.</summary>
+	static void Load(string scene, string saves = null)
+	{
+		EngineHost.Reset();
+		typeof(GlobalManager).GetField("instanced", STATIC).SetValue(null, false);
+		((System.Collections.IList)typeof(ScreenshotHandler).GetField("triggers", STATIC).GetValue(null)).Clear();
+		TOEMonoBehavior.GLOBAL_MANAGER = null;
+		TOEMonoBehavior.currentModal = null;
+		TOEMonoBehavior.IS_MODAL_ON = false;
+		TOEMonoBehavior.isGamePaused = false;
+		if (saves == null)
+		{
+			saves = Path.Combine(Path.GetTempPath(), "menus-" + Guid.NewGuid().ToString("N"));
+		}
+		EngineHost.PersistentDataPath = saves;
+		EngineHost.SceneBuilder = name => Scenes.Build(name);
+		GlobalManagerSetup.RegisterPrefab();
+		Application.LoadLevel(scene);
+	}
+
+	static PlayerInfo Player { get { return TOEMonoBehavior.GLOBAL_MANAGER.playerData; } }
+	static SystemMenuController Menu { get { return SystemMenuController.instance; } }
+
+	static void Tap(KeyCode key)
+	{
+		EngineHost.SetKey(key, true);
+		EngineHost.Step(DT);
+		EngineHost.SetKey(key, false);
+		EngineHost.Step(DT);
+	}
+
+	/// <summary>A left click on the object at path under the system menu's object, as NGUI sends it.</summary>
+	static void Click(string path)
+	{
+		GameObject go = Menu.transform.Find(path).gameObject;
+		EngineHost.SetMouseButton(0, true);
+		EngineHost.Step(DT);
+		EngineHost.SetMouseButton(0, false);
+		EngineHost.Step(DT);
+		go.SendMessage("OnClick");
+		EngineHost.Step(DT);
+	}
+
+	static string[] Buttons()
+	{
+		Transform panel = Menu.transform.Find("SystemMenu/ButtonPanel");
+		if (panel == null) return new string[0];
+		return panel.GetComponentsInChildren<ButtonUI>().Select(b => b.val).ToArray();
+	}
+
+	[Fact]
+	public void EscapeOpensTheBattleMenuAndPausesWithATwoFrameCooldown()
+	{
+		Load(Strings.SCENE_BATTLE);
+		EngineHost.Step(DT);
+		Tap(KeyCode.Escape);
+		Assert.Equal(new[] { "Resume", "Surrender", "Main Menu", "Options", "Profile", "Quit" }, Buttons());
+		Assert.True(TOEMonoBehavior.isGamePaused);
+
+		// Released within the two frames after the one that opened the menu: ignored.
+		Tap(KeyCode.Escape);
+		Assert.NotEmpty(Buttons());
+		Tap(KeyCode.Escape);
+		EngineHost.Step(DT);
+		Assert.Empty(Buttons());
+		Assert.False(TOEMonoBehavior.isGamePaused);
+	}
+
+	[Fact]
+	public void ABattleWithoutALevelDropsMainMenuForThatOpeningOnly()
+	{
+		Load(Strings.SCENE_BATTLE);
+		EngineHost.Step(DT);
+		BattleFieldLogic bfl = GameObject.Find("_GameLogic").GetComponent<BattleFieldLogic>();
+		BattleLevel level = bfl.battleLevel;
+		bfl.battleLevel = null;
+		Tap(KeyCode.Escape);
+		Assert.Equal(new[] { "Resume", "Surrender", "Options", "Profile", "Quit" }, Buttons());
+		Click("SystemMenu/ButtonPanel/Button_Resume");
+		Assert.Empty(Buttons());
+		bfl.battleLevel = level;
+		Menu.openSystemMenu();
+		Assert.Contains("Main Menu", Buttons());
+	}
+
+	[Fact]
+	public void QuitAsksFirstAndCancelClosesAndUnpauses()
+	{
+		Load(Strings.SCENE_MAIN);
+		EngineHost.Step(DT);
+		Assert.Equal(new[] { "Play", "Options", "Profile", "Quit" }, Buttons());
+		Click("SystemMenu/ButtonPanel/Button_Quit");
+		Transform popup = Menu.transform.Find("ConfirmationPopup(Clone)");
+		Assert.Equal("Quit", popup.GetComponent<ConfirmationPopupController>().Title.text);
+		Assert.True(TOEMonoBehavior.isGamePaused);
+		Assert.NotNull(GameObject.Find("Main Camera/ModalPlane"));
+
+		popup.Find("CancelButton").gameObject.SendMessage("OnClick");
+		EngineHost.Step(DT);
+		EngineHost.Step(DT);
+		Assert.Null(Menu.transform.Find("ConfirmationPopup(Clone)"));
+		Assert.False(TOEMonoBehavior.isGamePaused);
+		Assert.Null(GameObject.Find("Main Camera/ModalPlane"));
+		Assert.NotEmpty(Buttons());
+	}
+
+	[Fact]
+	public void PlayWithoutACityFadesIntoCityCreation()
+	{
+		Load(Strings.SCENE_MAIN);
+		EngineHost.Step(DT);
+		Click("SystemMenu/ButtonPanel/Button_Play");
+		FadeBetweenScenes fade = GameObject.FindObjectOfType<FadeBetweenScenes>();
+		EngineHost.RunFrames((int)(fade.fadeTime / DT) - 2, DT);
+		Assert.Equal(Strings.SCENE_MAIN, Application.loadedLevelName);
+		EngineHost.RunFrames(3, DT);
+		Assert.Equal(Strings.SCENE_CITY_CREATE, Application.loadedLevelName);
+		Assert.Equal(Strings.SCENE_MAIN, TOEMonoBehavior.GLOBAL_MANAGER.previousScene);
+	}
+
+	[Fact]
+	public void ProfileIsEnabledOnlyWithACityName()
+	{
+		Load(Strings.SCENE_MAIN);
+		EngineHost.Step(DT);
+		Assert.False(Menu.transform.Find("SystemMenu/ButtonPanel/Button_Profile").GetComponent<UIImageButton>().isEnabled);
+		Load(Strings.SCENE_MAIN);
+		Player.cityName = "Rome";
+		EngineHost.Step(DT);
+		Assert.True(Menu.transform.Find("SystemMenu/ButtonPanel/Button_Profile").GetComponent<UIImageButton>().isEnabled);
+	}
+
+	[Fact]
+	public void OptionsListTheDisplayableSizesAndOkSavesTheSettings()
+	{
+		Load(Strings.SCENE_MAIN);
+		EngineHost.Step(DT);
+		Click("SystemMenu/ButtonPanel/Button_Options");
+		Transform pop = Menu.transform.Find("OptionsPopup(Clone)");
+		UIPopupList list = pop.GetComponentInChildren<UIPopupList>();
+		// 4:3 and 16:9 sizes of at least 1024x768; the current 1280x720 is not one, so the last is chosen.
+		Assert.Equal(new[] { "1024x768", "1280x960", "1600x900", "1920x1080" }, list.items);
+		Assert.Equal("1920x1080", list.selection);
+
+		Click("OptionsPopup(Clone)/Quality/FastestCheckbox");
+		Assert.Equal(0, QualitySettings.GetQualityLevel());
+		Click("OptionsPopup(Clone)/VoiceCheckbox");
+		bool voice = pop.Find("VoiceCheckbox").GetComponent<UICheckbox>().isChecked;
+		Click("OptionsPopup(Clone)/OKButton");
+		Assert.Equal(1920, Screen.width);
+		GlobalData saved = TOEMonoBehavior.GLOBAL_MANAGER.gameDataManager.loadSystemData();
+		Assert.Equal("Fastest", saved.quality);
+		Assert.Equal(voice, saved.ctznVoiceOn);
+		Assert.Null(TOEMonoBehavior.currentModal);
+	}
+
+	[Fact]
+	public void EscapeOnTheOptionsCancelsTheQualityChange()
+	{
+		Load(Strings.SCENE_BATTLE);
+		EngineHost.Step(DT);
+		Menu.openOptions();
+		EngineHost.Step(DT);
+		int before = QualitySettings.GetQualityLevel();
+		Click("OptionsPopup(Clone)/Quality/FantasticCheckbox");
+		Assert.Equal(5, QualitySettings.GetQualityLevel());
+		Tap(KeyCode.Escape);
+		EngineHost.Step(DT);
+		Assert.Equal(before, QualitySettings.GetQualityLevel());
+		Assert.Null(Menu.transform.Find("OptionsPopup(Clone)"));
+		Assert.False(TOEMonoBehavior.isGamePaused);
+	}
+
+	[Fact]
+	public void AltDWritesTheScreenshotAndItsSystemLog()
+	{
+		Load(Strings.SCENE_MAIN);
+		Player.cityName = "New Rome";
+		string shot = null;
+		Action<string> grab = line => { if (line.StartsWith("Screenshot Captured")) shot = line.Split('\n')[1]; };
+		string home = Environment.GetEnvironmentVariable("HOME");
+		Environment.SetEnvironmentVariable("HOME", EngineHost.PersistentDataPath);
+		EngineHost.Logged += grab;
+		try
+		{
+			EngineHost.Step(DT);
+			EngineHost.SetKey(KeyCode.LeftAlt, true);
+			Tap(KeyCode.D);
+		}
+		finally
+		{
+			EngineHost.Logged -= grab;
+			Environment.SetEnvironmentVariable("HOME", home);
+		}
+		Assert.EndsWith("New_Rome-Reignmaker_Screenshot_0.png", shot);
+		Assert.True(File.Exists(shot));
+		Assert.Contains("Operating System", File.ReadAllText(shot.Replace(".png", "_Log.txt")));
+	}
+
+	[Fact]
+	public void AltEnterSwitchesFullScreen()
+	{
+		Load(Strings.SCENE_MAIN);
+		EngineHost.Step(DT);
+		Tap(KeyCode.Return);
+		Assert.False(Screen.fullScreen);
+		EngineHost.SetKey(KeyCode.RightAlt, true);
+		Tap(KeyCode.Return);
+		Assert.True(Screen.fullScreen);
+		Tap(KeyCode.Return);
+		Assert.False(Screen.fullScreen);
+	}
+
+	[Fact]
+	public void TheMainSceneOpensWithTheOvertureAndOtherScenesWithTheirMusic()
+	{
+		Load(Strings.SCENE_MAIN);
+		EngineHost.Step(DT);
+		Assert.Equal("Sounds/Music/Overture", AudioSceneController.getController("music").clip);
+		Load(Strings.SCENE_CITY);
+		EngineHost.Step(DT);
+		Assert.Equal("Sounds/Music/" + Strings.SCENE_CITY, AudioSceneController.getController("music").clip);
+	}
+}
