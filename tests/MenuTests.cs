@@ -124,7 +124,7 @@ public class MenuTests
 		Load(Strings.SCENE_MAIN);
 		EngineHost.Step(DT);
 		Click("SystemMenu/ButtonPanel/Button_Play");
-		FadeBetweenScenes fade = (FadeBetweenScenes)Object.FindObjectOfType(typeof(FadeBetweenScenes));
+		FadeBetweenScenes fade = (FadeBetweenScenes)UnityEngine.Object.FindObjectOfType(typeof(FadeBetweenScenes));
 		EngineHost.RunFrames((int)(fade.fadeTime / DT) - 2, DT);
 		Assert.Equal(Strings.SCENE_MAIN, Application.loadedLevelName);
 		EngineHost.RunFrames(3, DT);
