@@ -1,7 +1,91 @@
-using System;
 using UnityEngine;
 
-public class BattleScript : MonoBehaviour
+/// <summary>
+/// The battle action of a battle-bar slot's item (added by SpellTroopGearButtonController under
+/// the item's name). Execute does nothing while the slot is locked or cooling down; otherwise it
+/// does the item's effect, spends one gear item or troop, starts the cooldown and tells the quests.
+/// </summary>
+public abstract class BattleScript : TOEMonoBehavior
 {
-	public void Execute() { throw new NotImplementedException(); }
+	/// <summary>Cooldown of items whose data gives none (spells, troops).</summary>
+	public static float DEFAULT_COOLDOWN = 5f;
+
+	public void Execute()
+	{
+		SpellTroopGearButtonController slot = GetComponent<SpellTroopGearButtonController>();
+		CooldownController cd = GetComponent<CooldownController>();
+		if(isGamePaused || slot == null || slot.equippedItem == null || (cd != null && !cd.isReady))
+		{
+			return;
+		}
+		ItemInfo item = slot.equippedItem;
+		PlayerInfo pi = getPlayerData();
+		if((slot.slotType == SLOT_TYPE.GEAR && pi.getGearCount(item.name) <= 0)
+			|| (slot.slotType == SLOT_TYPE.TROOP && pi.getTroopCount(item.name) <= 0) || !useItem(item))
+		{
+			return;
+		}
+		if(slot.slotType == SLOT_TYPE.GEAR)
+		{
+			pi.addGearItem(item.name, -1);
+		}
+		else if(slot.slotType == SLOT_TYPE.TROOP)
+		{
+			pi.addTroops(item.name, -1);
+		}
+		GearInfo gear = item as GearInfo;
+		if(cd != null)
+		{
+			cd.startCooldown((gear != null) ? gear.cooldown : DEFAULT_COOLDOWN);
+		}
+		questAction(slot.slotType == SLOT_TYPE.SPELL ? BATTLE_QUEST_ACTIONS.CAST : BATTLE_QUEST_ACTIONS.GEAR_USE, item.name);
+		slot.updateView();
+	}
+
+	/// <summary>The item's effect; false when it cannot act now (nothing is spent then).</summary>
+	protected abstract bool useItem(ItemInfo item);
+
+	protected MobLaneManager lanes
+	{
+		get { return BattleFieldLogic.instance.LaneManager; }
+	}
+
+	protected void questAction(BATTLE_QUEST_ACTIONS action, params object[] args)
+	{
+		if(BattleFieldLogic.instance.questManager != null)
+		{
+			BattleFieldLogic.instance.questManager.questAction(action, args);
+		}
+	}
+
+	/// <summary>Damages every live mob (the first one only when all is false); false when none.</summary>
+	protected bool damageMobs(float damage, MOB_DAMAGE_TYPES how, bool all)
+	{
+		bool hit = false;
+		foreach(MobController mob in lanes.liveMobs)
+		{
+			mob.takeDamage(damage, how, null);
+			hit = true;
+			if(!all)
+			{
+				break;
+			}
+		}
+		return hit;
+	}
+
+	/// <summary>Heals the tower up to its maximum; the quests see the change.</summary>
+	protected bool healTower(int amount, HEAL_TYPE how)
+	{
+		BattleLevel bl = BattleFieldLogic.instance.battleLevel;
+		int healed = Mathf.Min(amount, bl.towerHPMax - bl.towerHP);
+		if(healed <= 0)
+		{
+			return false;
+		}
+		bl.towerHP += healed;
+		Debug.Log("Tower healed by " + healed + " (" + how + ")");
+		questAction(BATTLE_QUEST_ACTIONS.HEALTH_CHANGE, healed.ToString());
+		return true;
+	}
 }

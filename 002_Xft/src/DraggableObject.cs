@@ -1,7 +1,15 @@
-using System;
 using UnityEngine;
 
+/// <summary>
+/// A battle-bar slot that can be dragged onto another slot (see DropTarget); an empty slot is
+/// locked and carries nothing.
+/// </summary>
 public class DraggableObject : MonoBehaviour
 {
-	public void LockEquipped(bool b) { throw new NotImplementedException(); }
+	public bool isLocked { get; private set; }
+
+	public void LockEquipped(bool b)
+	{
+		isLocked = b;
+	}
 }

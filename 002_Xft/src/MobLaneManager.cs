@@ -1,8 +1,290 @@
-using System;
+using System.Collections.Generic;
 using UnityEngine;
 
-public class MobLaneManager : MonoBehaviour
+/// <summary>
+/// The battlefield beside the board: places the castle and the lane spawners on their sides,
+/// spawns the level's waves, flies the missiles into the mobs, drops and collects loot, and ends
+/// the level (victory once every wave is spawned and no mob is left, defeat at 0 tower HP).
+/// </summary>
+public class MobLaneManager : TOEMonoBehavior
 {
+	public static float FIELD_X = 6f;
+	public static float LANE_GAP = 1f;
+	public static float FIRST_WAVE_DELAY = 3f;
+	public static float MISSILE_SPEED = 20f;
+
 	public LaneSpawner[] SpawnerScripts;
-	public bool spawnMob(MobInfo mob) { throw new NotImplementedException(); }
+	public Transform Castle;
+	public GameObject MissilePrefab;
+	public GameObject LootPrefab;
+
+	private List<MobController> mobs = new List<MobController>();
+	private List<MissileController> missiles = new List<MissileController>();
+	private WaveData wave;
+	private float waveTimer = FIRST_WAVE_DELAY;
+	private bool fieldReady;
+
+	public int waveNumber { get; private set; }
+	public bool isLevelOver { get; private set; }
+	/// <summary>+1 when the castle is on the left (missiles fly right), -1 when on the right.</summary>
+	public float fireSign { get; private set; }
+
+	public float castleX
+	{
+		get { return Castle.position.x; }
+	}
+
+	BattleLevel level
+	{
+		get { return BattleFieldLogic.instance.battleLevel; }
+	}
+
+	/// <summary>Live mobs, nearest to the castle first.</summary>
+	public List<MobController> liveMobs
+	{
+		get
+		{
+			mobs.RemoveAll(m => m == null || !m.isAlive);
+			mobs.Sort((a, b) => (fireSign * a.transform.position.x).CompareTo(fireSign * b.transform.position.x));
+			return new List<MobController>(mobs);
+		}
+	}
+
+	/// <summary>
+	/// Done on the first frame, after the level rules (InfinityTower may move the castle) had
+	/// their setBattleLevel.
+	/// </summary>
+	void setupField()
+	{
+		fieldReady = true;
+		fireSign = (level.castleLocation == CASTLE_LOCATION.RIGHT) ? -1f : 1f;
+		Castle.position = new Vector3(-fireSign * FIELD_X, 0, 0);
+		for(int i = 0; i < SpawnerScripts.Length; i++)
+		{
+			SpawnerScripts[i].transform.position = new Vector3(fireSign * FIELD_X, 0, i * LANE_GAP);
+			SpawnerScripts[i].spawnedCallback = mobSpawned;
+		}
+	}
+
+	void Update()
+	{
+		if(isGamePaused || isLevelOver || BattleFieldLogic.instance == null || level == null)
+		{
+			return;
+		}
+		if(!fieldReady)
+		{
+			setupField();
+		}
+		moveMissiles();
+		if(level.towerHP <= 0)
+		{
+			endLevel(false);
+			return;
+		}
+		waveTimer -= Time.deltaTime;
+		if(wave == null)
+		{
+			if(waveTimer <= 0)
+			{
+				startWave();
+			}
+		}
+		else if(!wave.isWaveMobSpawnDone())
+		{
+			if(waveTimer <= 0)
+			{
+				spawnMob(wave.getRandomMob());
+				waveTimer = wave.getSpawnTimeRandom() * 0.001f;
+			}
+		}
+		else if(liveMobs.Count == 0)
+		{
+			foreach(LevelLogicBase rule in rules())
+			{
+				rule.WaveEnded(waveNumber);
+			}
+			if(waveNumber >= level.totalWaves)
+			{
+				endLevel(true);
+			}
+			else
+			{
+				startWave();
+			}
+		}
+	}
+
+	LevelLogicBase[] rules()
+	{
+		return BattleFieldLogic.instance.gameObject.GetComponentsInChildren<LevelLogicBase>();
+	}
+
+	/// <summary>A boss level's wave holds no other mobs: it ends when the boss dies.</summary>
+	void startWave()
+	{
+		waveNumber++;
+		wave = new WaveData();
+		wave.mobsToSpawn = level.levelMobs;
+		bool hasMobs = level.levelMobs != null && level.levelMobs.Count > 0;
+		wave.mobsLeftToSpawn = (level.hasBoss || !hasMobs) ? 0 : level.mobCountPerWave;
+		waveTimer = 0;
+		Debug.Log("Wave " + waveNumber + " of " + level.totalWaves + " started");
+		foreach(LevelLogicBase rule in rules())
+		{
+			rule.WaveStarted(waveNumber);
+		}
+	}
+
+	void endLevel(bool isVictory)
+	{
+		isLevelOver = true;
+		Debug.Log("Level " + level.level + " ended: " + (isVictory ? "victory" : "defeat"));
+		foreach(LevelLogicBase rule in rules())
+		{
+			rule.LevelEnded(isVictory);
+		}
+	}
+
+	/// <summary>Spawns a copy of the mob at a random lane; false when it cannot.</summary>
+	public bool spawnMob(MobInfo mob)
+	{
+		if(mob == null || isLevelOver || SpawnerScripts == null || SpawnerScripts.Length == 0)
+		{
+			return false;
+		}
+		if(!fieldReady)
+		{
+			setupField();
+		}
+		GameObject go = SpawnerScripts[Random.Range(0, SpawnerScripts.Length)].spawn(mob);
+		MobController mc = (go == null) ? null : go.GetComponent<MobController>();
+		if(mc == null)
+		{
+			return false;
+		}
+		mc.init(mob.clone(), this);
+		mc.lootDropCallback = lootDropped;
+		mobs.Add(mc);
+		level.totalMobsSpawned++;
+		getPlayerData().bestiary.getBeast(mob.name, true).spawnCount++;
+		return true;
+	}
+
+	void mobSpawned(GameObject spawned)
+	{
+		Debug.Log("Mob spawned: " + spawned.name);
+	}
+
+	public void damageTower(MobController mob)
+	{
+		int dmg = mob.mobInfo.damage;
+		level.towerHP -= dmg;
+		getPlayerData().bestiary.getBeast(mob.mobInfo.name, true).totalTowerDamage += dmg;
+		questAction(BATTLE_QUEST_ACTIONS.HEALTH_CHANGE, (-dmg).ToString());
+	}
+
+	public void mobKilled(MobController mob, MOB_DAMAGE_TYPES how)
+	{
+		MobInfo info = mob.mobInfo;
+		if(info.isBoss)
+		{
+			level.bossInPlay = false;
+		}
+		getPlayerData().bestiary.getBeast(info.name, true).beastKills++;
+		questAction(BATTLE_QUEST_ACTIONS.KILL, info, (int)how);
+
+		int roll = Random.Range(0, 100);
+		if(LootPrefab == null || roll >= 60 || (roll >= 50 && !info.canDropScroll))
+		{
+			return;
+		}
+		Vector3 pos = mob.transform.position;
+		GameObject go = Instantiate(LootPrefab, new Vector3(pos.x, 1, pos.z), Quaternion.identity) as GameObject;
+		LootController loot = go.GetComponent<LootController>();
+		loot.lootType = (roll < 40) ? LOOT_TYPE.COIN_PILE : ((roll < 50) ? LOOT_TYPE.TREASURE_CHEST : LOOT_TYPE.SCROLL);
+		loot.init(info, level.level);
+		if(mob.lootDropCallback != null)
+		{
+			mob.lootDropCallback(go);
+		}
+	}
+
+	void lootDropped(GameObject loot)
+	{
+		loot.GetComponent<LootController>().lootClickedHandler = lootClicked;
+	}
+
+	/// <summary>Coins and chests add triads; a scroll goes into the mob's bestiary page.</summary>
+	public void lootClicked(LootController loot)
+	{
+		PlayerInfo pi = getPlayerData();
+		if(loot.lootType == LOOT_TYPE.SCROLL)
+		{
+			pi.bestiary.getBeast(loot.droppedByMob.name, true).scrollsFound += loot.lootQuantity;
+		}
+		else
+		{
+			pi.triadsOwned += loot.lootQuantity;
+			pi.totalTriads += loot.lootQuantity;
+		}
+		questAction(BATTLE_QUEST_ACTIONS.PICKUP_ITEM, loot.lootType.ToString().ToLower(), loot.lootQuantity);
+		Destroy(loot.gameObject);
+	}
+
+	/// <summary>Fires a missile of the rune's element from the castle toward the mobs.</summary>
+	public void launchMissile(string rune, float damage)
+	{
+		if(MissilePrefab == null || isLevelOver)
+		{
+			return;
+		}
+		if(!fieldReady)
+		{
+			setupField();
+		}
+		GameObject go = Instantiate(MissilePrefab, Castle.position, Quaternion.identity) as GameObject;
+		MissileController mc = go.GetComponent<MissileController>();
+		FireData fd = new FireData();
+		fd.tileval = rune;
+		fd.missileDamage = damage;
+		fd.callback = missileLaunched;
+		mc.fireData = fd;
+		mc.StartLaunch(fireSign > 0 ? FIRE_DIRECTION.RIGHT : FIRE_DIRECTION.LEFT, MISSILE_SPEED);
+		fd.callback(go);
+	}
+
+	void missileLaunched(GameObject missile)
+	{
+		missiles.Add(missile.GetComponent<MissileController>());
+	}
+
+	/// <summary>A missile hits the first live mob it has reached.</summary>
+	void moveMissiles()
+	{
+		missiles.RemoveAll(m => m == null);
+		foreach(MissileController m in missiles.ToArray())
+		{
+			foreach(MobController mob in liveMobs)
+			{
+				if(fireSign * (m.transform.position.x - mob.transform.position.x) >= 0)
+				{
+					mob.takeDamage(m.fireData.missileDamage, MOB_DAMAGE_TYPES.MISSILE, m.fireData.tileval);
+					m.MissileHit();
+					missiles.Remove(m);
+					Destroy(m.gameObject);
+					break;
+				}
+			}
+		}
+	}
+
+	void questAction(BATTLE_QUEST_ACTIONS action, params object[] args)
+	{
+		QuestManager qm = BattleFieldLogic.instance.questManager;
+		if(qm != null)
+		{
+			qm.questAction(action, args);
+		}
+	}
 }
