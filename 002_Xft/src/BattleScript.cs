@@ -78,7 +78,11 @@ public abstract class BattleScript : TOEMonoBehavior
 	protected bool healTower(int amount, HEAL_TYPE how)
 	{
 		BattleLevel bl = BattleFieldLogic.instance.battleLevel;
-		int healed = Mathf.Min(amount, bl.towerHPMax - bl.towerHP);
+		int healed = bl.towerHPMax - bl.towerHP;
+		if(amount < healed)
+		{
+			healed = amount;
+		}
 		if(healed <= 0)
 		{
 			return false;

@@ -5,5 +5,104 @@ public static class BattleSceneParts
 {
 	public static void Add()
 	{
+		// Lanes: the castle, three spawners and the prefabs the field instantiates.
+		GameObject lanes = new GameObject("Lanes");
+		MobLaneManager lm = lanes.AddComponent<MobLaneManager>();
+		lm.Castle = Child(lanes, "Castle").transform;
+		lm.SpawnerScripts = new LaneSpawner[3];
+		GameObject mob = EngineHost.NewPrefab("Prefabs/Mob");
+		mob.AddComponent<MobController>();
+		for (int i = 0; i < 3; i++)
+		{
+			lm.SpawnerScripts[i] = Child(lanes, "Spawner" + i).AddComponent<LaneSpawner>();
+			lm.SpawnerScripts[i].MobPrefab = mob;
+		}
+		GameObject missile = EngineHost.NewPrefab("Prefabs/Missile");
+		MissileController mc = missile.AddComponent<MissileController>();
+		mc.AirParticle = Blank("Air"); mc.VoidParticle = Blank("Void"); mc.EarthParticle = Blank("Earth");
+		mc.WaterParticle = Blank("Water"); mc.FireParticle = Blank("Fire");
+		mc.OnHitAirParticle = Blank("HitAir"); mc.OnHitVoidParticle = Blank("HitVoid"); mc.OnHitEarthParticle = Blank("HitEarth");
+		mc.OnHitWaterParticle = Blank("HitWater"); mc.OnHitFireParticle = Blank("HitFire");
+		lm.MissilePrefab = missile;
+		lm.LootPrefab = EngineHost.NewPrefab("Prefabs/Loot");
+		lm.LootPrefab.AddComponent<LootController>();
+		lm.LootPrefab.AddComponent<BoxCollider>();
+		EngineHost.NewPrefab("Prefabs/pfx/CollectLoot");
+		GameObject troop = EngineHost.NewPrefab("Prefabs/Troop");
+		troop.AddComponent<Animator>();
+		troop.AddComponent<AnimatorController>();
+
+		// HUD with the tower's HP and the floating labels.
+		GameObject hudObj = new GameObject("BattleHUD");
+		BattleHUD hud = hudObj.AddComponent<BattleHUD>();
+		hud.TowerHPLabel = Child(hudObj, "TowerHP").AddComponent<UILabel>();
+		hud.DamageLabelPrefab = EngineHost.NewPrefab("Prefabs/UI/DamageLabel");
+		hud.DamageLabelPrefab.AddComponent<UILabel>();
+		hud.DamageLabelPrefab.AddComponent<FloatingDamageLabelController>();
+
+		// Quest manager and its banner.
+		GameObject questObj = new GameObject("QuestManager");
+		QuestManager qm = questObj.AddComponent<QuestManager>();
+		GameObject questUIObj = Child(hudObj, "QuestUI");
+		UIQuestManager qui = questUIObj.AddComponent<UIQuestManager>();
+		qui.QuestPanel = Child(questUIObj, "QuestPanel").AddComponent<UIPanel>();
+		qui.QuestName = Child(qui.QuestPanel.gameObject, "QuestName").AddComponent<UILabel>();
+		qui.QuestDescription = Child(qui.QuestPanel.gameObject, "QuestDescription").AddComponent<UILabel>();
+		qui.QuestSprite = Child(qui.QuestPanel.gameObject, "QuestSprite").AddComponent<UISprite>();
+		qui.QuestTimerPanel = Child(qui.QuestPanel.gameObject, "QuestTimer").AddComponent<UIPanel>();
+		qui.QuestTimerPanel.clipRange = new Vector4(0, 0, 200, 20);
+		qm.questUI = qui;
+
+		// Battle bar: 6 gear, 6 spell and 2 troop slots.
+		GameObject barObj = new GameObject("BattleBar");
+		BattleBarController bar = barObj.AddComponent<BattleBarController>();
+		bar.GearButtonsPanel = Child(barObj, "GearButtons").AddComponent<UIPanel>();
+		bar.SpellButtonsPanel = Child(barObj, "SpellButtons").AddComponent<UIPanel>();
+		bar.TroopsButtonsPanel = Child(barObj, "TroopButtons").AddComponent<UIPanel>();
+		bar.GearButton = SlotButton("Prefabs/UI/GearButton");
+		bar.SpellButton = SlotButton("Prefabs/UI/SpellButton");
+		bar.TroopButton = SlotButton("Prefabs/UI/TroopButton");
+
+		// The tutorial popup SystemMenuController.tutorialCheck loads.
+		GameObject tut = EngineHost.NewPrefab("Prefabs/Tutorial/TutorialPopup");
+		TutorialPopupController tpc = tut.AddComponent<TutorialPopupController>();
+		tpc.TutorialTitle = Child(tut, "Title").AddComponent<UILabel>();
+		tpc.TutorialContainer = Child(tut, "Container");
+
+		GameObject logic = GameObject.Find("_GameLogic");
+		if (logic != null)
+		{
+			BattleFieldLogic bfl = logic.GetComponent<BattleFieldLogic>();
+			bfl.LaneManager = lm;
+			bfl.battleHUD = hud;
+			bfl.questManager = qm;
+		}
+	}
+
+	static GameObject Child(GameObject parent, string name)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent.transform;
+		return go;
+	}
+
+	static GameObject Blank(string name)
+	{
+		return EngineHost.NewPrefab("Prefabs/pfx/Missile" + name);
+	}
+
+	static GameObject SlotButton(string path)
+	{
+		GameObject b = EngineHost.NewPrefab(path);
+		b.AddComponent<UIButtonMessage>();
+		SpellTroopGearButtonController c = b.AddComponent<SpellTroopGearButtonController>();
+		c.sprite = Child(b, "Sprite").AddComponent<UISprite>();
+		c.label = Child(b, "Label").AddComponent<UILabel>();
+		c.gearCountLabel = Child(b, "Count").AddComponent<UILabel>();
+		b.AddComponent<CooldownController>();
+		b.AddComponent<UIDragObject>();
+		b.AddComponent<DropTarget>();
+		b.AddComponent<DraggableObject>();
+		return b;
 	}
 }
