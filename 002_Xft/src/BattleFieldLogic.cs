@@ -38,6 +38,15 @@ public class BattleFieldLogic : MonoBehaviour
 		addLevelRule<BlockedTileGenerator>();
 		addLevelRule<PowerWellManager>();
 		addLevelRule<SpecialTileGenerator>();
+		// battle: a boss level and an Infinity Tower run have their own rules
+		if(!string.IsNullOrEmpty(battleLevel.levelInfo.boss))
+		{
+			addLevelRule<BossLevelLogic>();
+		}
+		if(isInfinityTower)
+		{
+			addLevelRule<InfinityTower>();
+		}
 		battleLevel.loadBoardLayout();
 		tilesManager.tilesMatched = tilesMatched;
 		tilesManager.consumableTileClicked = consumableTileClicked;
@@ -77,6 +86,11 @@ public class BattleFieldLogic : MonoBehaviour
 			{
 				questManager.questAction(BATTLE_QUEST_ACTIONS.TILE_MATCH, group);
 			}
+			// battle: each player match fires a missile of its rune at the mobs
+			if(group.playerMatchedGroup && LaneManager != null)
+			{
+				LaneManager.launchMissile(group.groupValue, group.getAllCount());
+			}
 		}
 	}
 	
@@ -104,6 +118,12 @@ public class BattleFieldLogic : MonoBehaviour
 	public void PauseGame(bool pause)
 	{
 		TOEMonoBehavior.isGamePaused = pause;
+	}
+	
+	/// <summary>battle: the tutorial popup closed (TutorialPopupController's message).</summary>
+	void TutorialClosed(string tutName)
+	{
+		PauseGame(false);
 	}
 	
 	/// <summary>Loads the battle scene again; the host builds it for the same level.</summary>

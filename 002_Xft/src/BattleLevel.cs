@@ -30,6 +30,13 @@ public class BattleLevel
 		levelInfo.level = lvl;
 		levelInfo.name = (string)row["levelName"];
 		boardLayoutName = (string)row["map"];
+		// battle: the tower, the waves and the castle side
+		towerHP = (int)row["towerhp"];
+		towerHPMax = towerHP;
+		totalWaves = (int)row["waves"];
+		mobCountPerWave = (int)row["mobcount"];
+		levelInfo.towerSpawnSide = "left";
+		setTowerSide(levelInfo.towerSpawnSide);
 	}
 	
 	/// <summary>
@@ -64,5 +71,10 @@ public class BattleLevel
 		throw new ArgumentException("No board layout named " + boardLayoutName);
 	}
 	
-	public void setTowerSide(string side) { throw new NotImplementedException(); }
+	/// <summary>The castle on "left" or "right"; the mobs come from the other side.</summary>
+	public void setTowerSide(string side)
+	{
+		castleLocation = (side == "right") ? CASTLE_LOCATION.RIGHT : CASTLE_LOCATION.LEFT;
+		mobSpawnSides = (side == "right") ? MOB_SPAWN_SIDE.LEFT : MOB_SPAWN_SIDE.RIGHT;
+	}
 }

@@ -8,8 +8,6 @@ using UnityEngine;
 /// </summary>
 public class MobLaneManager : TOEMonoBehavior
 {
-	public static float FIELD_X = 6f;
-	public static float LANE_GAP = 1f;
 	public static float FIRST_WAVE_DELAY = 3f;
 	public static float MISSILE_SPEED = 20f;
 
@@ -51,18 +49,28 @@ public class MobLaneManager : TOEMonoBehavior
 	}
 
 	/// <summary>
-	/// Done on the first frame, after the level rules (InfinityTower may move the castle) had
-	/// their setBattleLevel.
+	/// Done on the first frame, after the level rules had their setBattleLevel (InfinityTower may
+	/// put the castle on the right): the castle and the spawners swap sides when the castle is not
+	/// on the level's side.
 	/// </summary>
 	void setupField()
 	{
 		fieldReady = true;
-		fireSign = (level.castleLocation == CASTLE_LOCATION.RIGHT) ? -1f : 1f;
-		Castle.position = new Vector3(-fireSign * FIELD_X, 0, 0);
-		for(int i = 0; i < SpawnerScripts.Length; i++)
+		Vector3 c = Castle.position;
+		float sx = SpawnerScripts[0].transform.position.x;
+		if((level.castleLocation == CASTLE_LOCATION.RIGHT) == (c.x < sx))
 		{
-			SpawnerScripts[i].transform.position = new Vector3(fireSign * FIELD_X, 0, i * LANE_GAP);
-			SpawnerScripts[i].spawnedCallback = mobSpawned;
+			Castle.position = new Vector3(sx, c.y, c.z);
+			foreach(LaneSpawner ls in SpawnerScripts)
+			{
+				Vector3 p = ls.transform.position;
+				ls.transform.position = new Vector3(c.x, p.y, p.z);
+			}
+		}
+		fireSign = (Castle.position.x < SpawnerScripts[0].transform.position.x) ? 1f : -1f;
+		foreach(LaneSpawner ls in SpawnerScripts)
+		{
+			ls.spawnedCallback = mobSpawned;
 		}
 	}
 
@@ -120,10 +128,24 @@ public class MobLaneManager : TOEMonoBehavior
 		return BattleFieldLogic.instance.gameObject.GetComponentsInChildren<LevelLogicBase>();
 	}
 
-	/// <summary>A boss level's wave holds no other mobs: it ends when the boss dies.</summary>
+	/// <summary>
+	/// The level's mobs (those whose level range holds the level) unless a rule set others; a boss
+	/// level's wave holds no other mobs: it ends when the boss dies.
+	/// </summary>
 	void startWave()
 	{
 		waveNumber++;
+		if(level.levelMobs == null)
+		{
+			level.levelMobs = new List<MobInfo>();
+			foreach(MobInfo mi in getGameData().mobData)
+			{
+				if(!mi.isBoss && mi.minLevel <= level.level && level.level <= mi.maxLevel)
+				{
+					level.levelMobs.Add(mi);
+				}
+			}
+		}
 		wave = new WaveData();
 		wave.mobsToSpawn = level.levelMobs;
 		bool hasMobs = level.levelMobs != null && level.levelMobs.Count > 0;
