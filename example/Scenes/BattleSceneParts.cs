@@ -1,6 +1,9 @@
 using UnityEngine;
 
-/// <summary>The battle's objects around the board: lanes, HUD, quests, battle bar.</summary>
+/// <summary>
+/// The battle's objects around the board: lanes with their spawners and the castle, the HUD, the
+/// quest manager and its banner, the battle bar, the system menu; the prefabs they instantiate.
+/// </summary>
 public static class BattleSceneParts
 {
 	public static void Add()
@@ -66,11 +69,10 @@ public static class BattleSceneParts
 		bar.SpellButton = SlotButton("Prefabs/UI/SpellButton");
 		bar.TroopButton = SlotButton("Prefabs/UI/TroopButton");
 
-		// The tutorial popup SystemMenuController.tutorialCheck loads.
-		GameObject tut = EngineHost.NewPrefab("Prefabs/Tutorial/TutorialPopup");
-		TutorialPopupController tpc = tut.AddComponent<TutorialPopupController>();
-		tpc.TutorialTitle = Child(tut, "Title").AddComponent<UILabel>();
-		tpc.TutorialContainer = Child(tut, "Container");
+		// The global manager (when the battle is the first scene), the system menu (Surrender,
+		// Restart) and the tutorial popup it loads.
+		new GameObject("GlobalManagerInstancer").AddComponent<GlobalManagerInstancer>();
+		MainScene.AddSystemMenu();
 
 		GameObject logic = GameObject.Find("_GameLogic");
 		if (logic != null)
