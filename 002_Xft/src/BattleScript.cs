@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -58,20 +59,26 @@ public abstract class BattleScript : TOEMonoBehavior
 		}
 	}
 
-	/// <summary>Damages every live mob (the first one only when all is false); false when none.</summary>
-	protected bool damageMobs(float damage, MOB_DAMAGE_TYPES how, bool all)
+	/// <summary>
+	/// Damages the live mob nearest the castle, the mobs of its lane, or every live mob; false when
+	/// there is none. An element spares the mobs resistant to it.
+	/// </summary>
+	protected bool damageMobs(float damage, MOB_DAMAGE_TYPES how, string element, bool lane, bool all)
 	{
-		bool hit = false;
-		foreach(MobController mob in lanes.liveMobs)
+		List<MobController> mobs = lanes.liveMobs;
+		if(mobs.Count == 0)
 		{
-			mob.takeDamage(damage, how, null);
-			hit = true;
-			if(!all)
+			return false;
+		}
+		float laneZ = mobs[0].transform.position.z;
+		foreach(MobController mob in mobs)
+		{
+			if(mob == mobs[0] || all || (lane && Mathf.Abs(mob.transform.position.z - laneZ) < 0.01f))
 			{
-				break;
+				mob.takeDamage(damage, how, element);
 			}
 		}
-		return hit;
+		return true;
 	}
 
 	/// <summary>Heals the tower up to its maximum; the quests see the change.</summary>

@@ -45,6 +45,15 @@ public class MobController : TOEMonoBehavior
 			}
 			return;
 		}
+		if(state == MOB_STATE.IDLE)
+		{
+			timer -= Time.deltaTime;
+			if(timer <= 0)
+			{
+				state = MOB_STATE.WALKING;
+			}
+			return;
+		}
 		Vector3 pos = transform.position;
 		float dist = Mathf.Abs(laneManager.castleX - pos.x) - ATTACK_RANGE;
 		if(state == MOB_STATE.WALKING)
@@ -71,8 +80,18 @@ public class MobController : TOEMonoBehavior
 		}
 	}
 
+	/// <summary>Stands still for the given seconds, then walks on.</summary>
+	public void stop(float seconds)
+	{
+		if(isAlive)
+		{
+			state = MOB_STATE.IDLE;
+			timer = seconds;
+		}
+	}
+
 	/// <summary>
-	/// A missile (element set) does nothing to a mob resistant to its element. True when this
+	/// An element (a missile's, a spell's) does nothing to a mob resistant to it. True when this
 	/// damage killed the mob.
 	/// </summary>
 	public bool takeDamage(float amount, MOB_DAMAGE_TYPES how, string element)

@@ -1,10 +1,9 @@
-using System;
 using UnityEngine;
 
 /// <summary>
 /// The level's battle quest: adds the quest component named by the level's quest row, shows it on
-/// the quest banner, times it, hands it the battle's actions of its kind, and pays the reward when
-/// it is done (or shows the failure on time-out).
+/// the quest banner, times it, hands it the battle's actions of its kind, and pays the reward (triads)
+/// when it is done (or shows the failure on time-out).
 /// </summary>
 public class QuestManager : TOEMonoBehavior
 {
@@ -24,9 +23,9 @@ public class QuestManager : TOEMonoBehavior
 			return;
 		}
 		quest = gameObject.AddComponent(currentQuest.questClass) as BattleQuestBase;
-		if(quest == null || !quest.initFromString(currentQuest.questParams))
+		if(quest == null || !quest.initFromString(currentQuest.initString))
 		{
-			Debug.Log("Bad quest " + currentQuest.name + ": " + currentQuest.questClass + " " + currentQuest.questParams);
+			Debug.Log("Bad quest " + currentQuest.name + ": " + currentQuest.questClass + " " + currentQuest.initString);
 			quest = null;
 			questUI.setData(null);
 			return;
@@ -35,9 +34,11 @@ public class QuestManager : TOEMonoBehavior
 		questUI.setData(currentQuest);
 	}
 
+	/// <summary>The quests take turns: level n has row (n - 1) of the quests sheet, round again.</summary>
 	BattleQuestInfo findQuest(int level)
 	{
-		throw new NotImplementedException();
+		BattleQuestInfo[] quests = getGameData().questData;
+		return (quests == null || quests.Length == 0) ? null : quests[(level - 1) % quests.Length];
 	}
 
 	/// <summary>A time limit of 0 or less gives the quest all the battle.</summary>
@@ -64,28 +65,10 @@ public class QuestManager : TOEMonoBehavior
 			return;
 		}
 		isQuestOver = true;
-		string res = currentQuest.rewardResource;
-		int amount = currentQuest.rewardAmount;
 		PlayerInfo pi = getPlayerData();
-		string r = res.ToLower();
-		if(r == "triads")
-		{
-			pi.triadsOwned += amount;
-			pi.totalTriads += amount;
-		}
-		else if(r == "food")
-		{
-			pi.foodOwned += amount;
-		}
-		else if(r == "ore")
-		{
-			pi.oreOwned += amount;
-		}
-		else if(r == "wood")
-		{
-			pi.woodOwned += amount;
-		}
-		Debug.Log("Quest complete: " + currentQuest.name + " +" + amount + " " + res);
-		questUI.questOver(true, res, amount);
+		pi.triadsOwned += currentQuest.reward;
+		pi.totalTriads += currentQuest.reward;
+		Debug.Log("Quest complete: " + currentQuest.name + " +" + currentQuest.reward + " Triads");
+		questUI.questOver(true, "Triads", currentQuest.reward);
 	}
 }

@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// Deploys the slot's troop in front of the castle. Each troop walks out (Walk), then does its
 /// type's special every few seconds (Archer FireBow, Stoner ThrowBoulder, Scout BlowTrumpet on the
-/// first mob in its "range"; Healer and Druid Casting: the Healer heals the tower by "heal", the
+/// first mob in its "attackrange"; Healer and Druid Casting: the Healer heals the tower by "heal", the
 /// Druid hits the mob), takes the damage of mobs that reach it, and dies (Death).
 /// </summary>
 public class TroopBattleScript : BattleScript
@@ -112,7 +112,7 @@ public class TroopBattleScript : BattleScript
 			t.anim.Play("Casting");
 			return true;
 		}
-		Vector2 range = (Vector2)t.info.getBattleDataValue("range", new Vector2(0, 4));
+		Vector2 range = (Vector2)t.info.getBattleDataValue("attackrange", new Vector2(0, 4));
 		foreach(MobController mob in lanes.liveMobs)
 		{
 			float dist = lanes.fireSign * (mob.transform.position.x - pos.x);

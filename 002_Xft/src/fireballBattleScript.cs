@@ -1,11 +1,10 @@
-/// <summary>Spell "Fire Ball": a fire missile from the tower.</summary>
+/// <summary>Spell "Fire Ball": burns the mobs in the lead mob's lane (fire-resistant ones excepted).</summary>
 public class fireballBattleScript : BattleScript
 {
 	public static float DAMAGE = 5f;
 
 	protected override bool useItem(ItemInfo item)
 	{
-		lanes.launchMissile("fire", DAMAGE);
-		return true;
+		return damageMobs(DAMAGE, MOB_DAMAGE_TYPES.MISSILE, "fire", true, false);
 	}
 }
