@@ -10,6 +10,7 @@ public class MobLaneManager : TOEMonoBehavior
 {
 	public static float FIRST_WAVE_DELAY = 3f;
 	public static float MISSILE_SPEED = 20f;
+	public static float RUNE_DAMAGE = 2f;
 
 	public LaneSpawner[] SpawnerScripts;
 	public Transform Castle;
@@ -254,8 +255,11 @@ public class MobLaneManager : TOEMonoBehavior
 		Destroy(loot.gameObject);
 	}
 
-	/// <summary>Fires a missile of the rune's element from the castle toward the mobs.</summary>
-	public void launchMissile(string rune, float damage)
+	/// <summary>
+	/// Fires a missile of the rune's element from the castle toward the mobs, doing RUNE_DAMAGE
+	/// for each rune matched.
+	/// </summary>
+	public void launchMissile(string rune, int runeCount)
 	{
 		if(MissilePrefab == null || isLevelOver)
 		{
@@ -269,7 +273,7 @@ public class MobLaneManager : TOEMonoBehavior
 		MissileController mc = go.GetComponent<MissileController>();
 		FireData fd = new FireData();
 		fd.tileval = rune;
-		fd.missileDamage = damage;
+		fd.missileDamage = runeCount * RUNE_DAMAGE;
 		fd.callback = missileLaunched;
 		mc.fireData = fd;
 		mc.StartLaunch(fireSign > 0 ? FIRE_DIRECTION.RIGHT : FIRE_DIRECTION.LEFT, MISSILE_SPEED);

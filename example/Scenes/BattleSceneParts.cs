@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The battle's objects around the board: lanes with their spawners and the castle, the HUD, the
-/// quest manager and its banner, the battle bar, the system menu; the prefabs they instantiate.
+/// quest manager and its banner, the battle bar, the system menu and the battle tutorial; the prefabs they instantiate.
 /// </summary>
 public static class BattleSceneParts
 {
@@ -73,6 +73,7 @@ public static class BattleSceneParts
 		// Restart) and the tutorial popup it loads.
 		new GameObject("GlobalManagerInstancer").AddComponent<GlobalManagerInstancer>();
 		MainScene.AddSystemMenu();
+		MainScene.AddTutorialPanel("Battle", 2);
 
 		GameObject logic = GameObject.Find("_GameLogic");
 		if (logic != null)

@@ -1,0 +1,330 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The battle around the board (issue 6), through battles built as the host builds them.</summary>
+public class BattleTests
+{
+	const float DT = 0.05f;
+	static List<string> log = new List<string>();
+
+	static BattleTests()
+	{
+		EngineHost.Logged += line => log.Add(line);
+	}
+
+	/// <summary>Loads the battle scene for a fresh player; prepare runs before the first frame.</summary>
+	static MobLaneManager Battle(int level, bool infinity = false, Action<PlayerInfo> prepare = null, bool tutorialSeen = true)
+	{
+		EngineHost.Reset();
+		typeof(GlobalManager).GetField("instanced", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+		TOEMonoBehavior.GLOBAL_MANAGER = null;
+		TOEMonoBehavior.currentModal = null;
+		TOEMonoBehavior.isGamePaused = false;
+		BattleFieldLogic.instance = null;
+		EngineHost.PersistentDataPath = Path.Combine(Path.GetTempPath(), "battletests" + Guid.NewGuid());
+		GlobalManagerSetup.RegisterPrefab();
+		EngineHost.SceneBuilder = name => Scenes.Build(name);
+		Scenes.battleLevel = level;
+		Scenes.battleInfinity = infinity;
+		Application.LoadLevel(Strings.SCENE_BATTLE);
+		if (tutorialSeen) Player.setTutorialViewed("Battle");
+		if (prepare != null) prepare(Player);
+		log.Clear();
+		EngineHost.Step(DT);
+		return BattleFieldLogic.instance.LaneManager;
+	}
+
+	static PlayerInfo Player { get { return TOEMonoBehavior.GLOBAL_MANAGER.playerData; } }
+	static GameDataManager Data { get { return TOEMonoBehavior.GLOBAL_MANAGER.gameDataManager; } }
+	static BattleLevel Level { get { return BattleFieldLogic.instance.battleLevel; } }
+	static void Run(float seconds) { EngineHost.RunFrames((int)Math.Round(seconds / DT), DT); }
+	static int Logged(string text) { return log.FindAll(l => l.Contains(text)).Count; }
+
+	static MobController Spawn(MobLaneManager lm, string name)
+	{
+		Assert.True(lm.spawnMob(Data.GetMobInfo(name)));
+		List<MobController> mobs = lm.liveMobs;
+		return mobs.Find(m => m.mobInfo.name == name);
+	}
+
+	static void Press(KeyCode key)
+	{
+		EngineHost.SetKey(key, true);
+		EngineHost.Step(DT);
+		EngineHost.SetKey(key, false);
+		EngineHost.Step(DT);
+	}
+
+	static SpellTroopGearButtonController Slot(string panel, int i)
+	{
+		return GameObject.Find("BattleBar").transform.Find(panel).GetChild(i).GetComponent<SpellTroopGearButtonController>();
+	}
+
+	[Fact]
+	public void PlayerFireMatch_MissileKillsGoblin_CountsForKillQuestAndBestiary()
+	{
+		MobLaneManager lm = Battle(1);
+		Assert.Equal("KillQuest", BattleFieldLogic.instance.questManager.currentQuest.questClass);
+		MobController goblin = Spawn(lm, "Goblin");
+		Match3TileManagerScript board = BattleFieldLogic.instance.tilesManager;
+		board.getTileAtXY(0, 0).tileValue = "fire";
+		board.getTileAtXY(1, 0).tileValue = "fire";
+		board.getTileAtXY(2, 0).tileValue = "water";
+		board.getTileAtXY(2, 1).tileValue = "fire";
+		board.tileClicked(board.getTileAtXY(2, 0));
+		board.tileClicked(board.getTileAtXY(2, 1));
+		MissileController missile = UnityEngine.Object.FindObjectOfType(typeof(MissileController)) as MissileController;
+		Assert.Equal("fire", missile.fireData.tileval);
+		Assert.StartsWith("MissileFire", missile.transform.GetChild(0).name);
+		Run(1f);
+		Assert.True(goblin == null || !goblin.isAlive);
+		Assert.Equal(1, Player.bestiary.getBeast("Goblin", false).beastKills);
+		Assert.True(BattleFieldLogic.instance.questManager.isQuestOver);
+		Assert.Equal("ResourceIconBasicTriads", GameObject.Find("QuestSprite").GetComponent<UISprite>().spriteName);
+		Assert.Equal(1, Logged("Quest complete: Goblin Hunt"));
+	}
+
+	[Fact]
+	public void Resistances_MissilesAndSpellsSpareResistantMobs()
+	{
+		MobLaneManager lm = Battle(4);
+		MobController turtoom = Spawn(lm, "Tiny Turtoom");
+		lm.launchMissile("water", 3);
+		Run(1f);
+		Assert.Equal(3f, turtoom.mobInfo.currentHP);
+		Assert.Empty(UnityEngine.Object.FindObjectsOfType(typeof(MissileController)));
+		MobController golem = Spawn(lm, "Stone Golem");
+		Assert.False(golem.takeDamage(5, MOB_DAMAGE_TYPES.MISSILE, "earth"));
+		Assert.False(golem.takeDamage(5, MOB_DAMAGE_TYPES.GEAR, null));
+		Assert.True(golem.takeDamage(7, MOB_DAMAGE_TYPES.MISSILE, "fire"));
+		Assert.False(golem.takeDamage(7, MOB_DAMAGE_TYPES.MISSILE, "fire"));
+		Assert.Equal(1, Player.bestiary.getBeast("Stone Golem", false).beastKills);
+	}
+
+	[Fact]
+	public void CoinPileClicked_AddsQuantityToTriads_WithFloatingLabel()
+	{
+		MobLaneManager lm = Battle(3);
+		int triads = Player.triadsOwned;
+		GameObject go = UnityEngine.Object.Instantiate(lm.LootPrefab, new Vector3(3, 1, 3), Quaternion.identity) as GameObject;
+		LootController loot = go.GetComponent<LootController>();
+		loot.lootType = LOOT_TYPE.COIN_PILE;
+		loot.init(Data.GetMobInfo("Goblin"), 3);
+		loot.lootClickedHandler = lm.lootClicked;
+		Run(1f);
+		EngineHost.SetMousePosition(Camera.main.WorldToScreenPoint(go.transform.position));
+		EngineHost.SetMouseButton(0, true);
+		EngineHost.Step(DT);
+		EngineHost.SetMouseButton(0, false);
+		Assert.Equal(triads + loot.lootQuantity, Player.triadsOwned);
+		Assert.InRange(loot.lootQuantity, 9, 11);
+		FloatingDamageLabelController label = UnityEngine.Object.FindObjectOfType(typeof(FloatingDamageLabelController)) as FloatingDamageLabelController;
+		Assert.Equal("[FFCC33]" + loot.lootQuantity, label.GetComponent<UILabel>().text);
+		float y = label.transform.position.y;
+		EngineHost.Step(DT);
+		Assert.True(label.transform.position.y > y);
+		Run(1.5f);
+		Assert.True(label == null && go == null);
+	}
+
+	[Fact]
+	public void LootQuantity_ByTowerLevelAndBonus()
+	{
+		MobLaneManager lm = Battle(3);
+		Player.goldDropBonus = 1.5f;
+		for (int i = 0; i < 20; i++)
+		{
+			LootController coin = (UnityEngine.Object.Instantiate(lm.LootPrefab) as GameObject).GetComponent<LootController>();
+			coin.lootType = LOOT_TYPE.COIN_PILE;
+			coin.init(Data.GetMobInfo("Goblin"), 3);
+			Assert.InRange(coin.lootQuantity, 13, 16);
+			LootController chest = (UnityEngine.Object.Instantiate(lm.LootPrefab) as GameObject).GetComponent<LootController>();
+			chest.lootType = LOOT_TYPE.TREASURE_CHEST;
+			chest.init(Data.GetMobInfo("Goblin"), 3);
+			Assert.InRange(chest.lootQuantity, 18, 45);
+			Assert.True(chest.transform.position.x <= lm.SpawnerScripts[0].transform.position.x - 0.66f);
+		}
+	}
+
+	[Fact]
+	public void TowerAtZeroHP_EndsTheLevelAsDefeatOnce()
+	{
+		MobLaneManager lm = Battle(1);
+		Level.towerHP = 2;
+		MobController goblin = Spawn(lm, "Goblin");
+		Run(12f);
+		Assert.Equal(MOB_STATE.ATTACKING, goblin.state);
+		Assert.True(lm.isLevelOver);
+		Assert.Equal(1, Logged("ended: defeat"));
+		Assert.Equal(0, Logged("ended: victory"));
+		Assert.Equal(2, Player.bestiary.getBeast("Goblin", false).totalTowerDamage);
+	}
+
+	[Fact]
+	public void Waves_SpawnUntilDone_ThenVictoryWhenNoMobIsLeft()
+	{
+		MobLaneManager lm = Battle(2);
+		Run(2.5f);
+		Assert.Equal(0, lm.waveNumber);
+		Run(6f);
+		Assert.Equal(1, lm.waveNumber);
+		Assert.Equal(5, Level.totalMobsSpawned);
+		Assert.Equal(1, Logged("Wave 1 of 1 started"));
+		Run(1f);
+		Assert.Equal(5, Level.totalMobsSpawned);
+		foreach (MobController mob in lm.liveMobs) mob.takeDamage(100, MOB_DAMAGE_TYPES.GEAR, null);
+		Run(0.5f);
+		Assert.Equal(1, Logged("ended: victory"));
+	}
+
+	[Fact]
+	public void BossLevel_SpawnsItsBossAfterTwoSeconds()
+	{
+		MobLaneManager lm = Battle(12);
+		Level.levelInfo.boss = "Grak the Destroyer";
+		BattleFieldLogic.instance.addLevelRule<BossLevelLogic>();
+		Run(1.8f);
+		Assert.False(Level.hasBoss);
+		Run(0.4f);
+		Assert.True(Level.bossInPlay);
+		Assert.Equal(1, Level.totalWaves);
+		Assert.Contains(lm.liveMobs, m => m.mobInfo.isBoss);
+		Run(2f);
+		Assert.Single(lm.liveMobs);
+	}
+
+	[Fact]
+	public void InfinityRunAtLevel10_IsABossLevelWithTowerHP134()
+	{
+		MobLaneManager lm = Battle(1, true, p => p.infinityLevel = 10);
+		Assert.Equal(134, Level.towerHP);
+		Assert.Equal(134, Level.towerHPMax);
+		Assert.NotNull(BattleFieldLogic.instance.GetComponent<InfinityTower>());
+		Run(1.2f);
+		Assert.True(Level.hasBoss);
+		MobController boss = Assert.Single(lm.liveMobs);
+		Assert.Equal("Grak the Destroyer", boss.mobInfo.name);
+		float side = lm.SpawnerScripts[0].transform.position.x - lm.Castle.position.x;
+		Assert.Equal(Level.castleLocation == CASTLE_LOCATION.LEFT, side > 0);
+	}
+
+	[Fact]
+	public void Key1_RunsTheFirstGearSlot_AndStartsItsCooldown()
+	{
+		MobLaneManager lm = Battle(3, false, p => {
+			p.inventory.equipInSlot(Array.Find(Data.gearData, g => g.name == "Catapult"), 0, SLOT_TYPE.GEAR);
+			p.addGearItem("Catapult", 2);
+		});
+		SpellTroopGearButtonController slot = Slot("GearButtons", 0);
+		Assert.Equal("1", slot.label.text);
+		Assert.IsType<catapultBattleScript>(slot.battleScript);
+		MobController goblin = Spawn(lm, "Goblin");
+		Press(KeyCode.Alpha1);
+		Assert.Equal(0f, goblin.mobInfo.currentHP);
+		Assert.Equal(1, Player.getGearCount("Catapult"));
+		CooldownController cd = slot.GetComponent<CooldownController>();
+		Assert.Equal("8s", cd.GetTooltip());
+		Spawn(lm, "Goblin");
+		Press(KeyCode.Keypad1);
+		Assert.Equal(1, Player.getGearCount("Catapult"));
+		Run(8f);
+		Assert.Equal(string.Empty, cd.GetTooltip());
+		Press(KeyCode.Alpha1);
+		Assert.Equal(0, Player.getGearCount("Catapult"));
+		Assert.True(cd.Locked);
+		Run(9f);
+		goblin = Spawn(lm, "Goblin");
+		Press(KeyCode.Alpha1);
+		Assert.Equal(4f, goblin.mobInfo.currentHP);
+	}
+
+	[Fact]
+	public void DeployedArcher_PlaysWalkThenFireBow()
+	{
+		MobLaneManager lm = Battle(3, false, p => {
+			p.inventory.equipInSlot(Array.Find(Data.troopData, t => t.name == "Archer"), 0, SLOT_TYPE.TROOP);
+			p.addTroops("Archer", 1);
+		});
+		MobController goblin = Spawn(lm, "Goblin");
+		Press(KeyCode.Alpha7);
+		Run(0.2f);
+		Assert.Equal(0, Player.getTroopCount("Archer"));
+		Animator archer = GameObject.Find("Archer").GetComponent<Animator>();
+		Assert.True(archer.GetBool("Walk"));
+		Run(2.5f);
+		Assert.False(archer.GetBool("Walk"));
+		Assert.True(archer.GetBool("FireBow"));
+		Assert.Equal(2f, goblin.mobInfo.currentHP);
+	}
+
+	[Fact]
+	public void Quest_TimesOutAsAFailure()
+	{
+		Battle(4);
+		QuestManager qm = BattleFieldLogic.instance.questManager;
+		Assert.Equal("Fire Runes", qm.currentQuest.name);
+		Assert.Equal("Fire Runes", GameObject.Find("QuestName").GetComponent<UILabel>().text);
+		UIPanel timer = GameObject.Find("QuestTimer").GetComponent<UIPanel>();
+		Run(30f);
+		Assert.InRange(timer.clipRange.x, -80f, -70f);
+		Run(31f);
+		Assert.True(qm.isQuestOver);
+		Assert.Equal("QuestIcon_Fail", GameObject.Find("QuestSprite").GetComponent<UISprite>().spriteName);
+		qm.questAction(BATTLE_QUEST_ACTIONS.TILE_MATCH, new object[] { null });
+		Assert.Equal(0, Logged("Quest complete"));
+	}
+
+	[Fact]
+	public void Tutorial_PausesTheBattle_UntilClosed()
+	{
+		MobLaneManager lm = Battle(2, false, null, false);
+		TutorialPopupController tut = UnityEngine.Object.FindObjectOfType(typeof(TutorialPopupController)) as TutorialPopupController;
+		Assert.True(TOEMonoBehavior.isGamePaused);
+		Run(5f);
+		Assert.Equal(0, lm.waveNumber);
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType(typeof(TutorialController)));
+		tut.transform.Find("CloseButton").gameObject.SendMessage("OnClick");
+		EngineHost.Step(DT);
+		Assert.False(TOEMonoBehavior.isGamePaused);
+		Run(5f);
+		Assert.Equal(1, lm.waveNumber);
+	}
+
+	[Fact]
+	public void SystemMenu_RestartRebuildsTheBattle_SurrenderLeavesForTheConquestMap()
+	{
+		MobLaneManager lm = Battle(2);
+		Level.towerHP = 50;
+		SystemMenuController menu = SystemMenuController.instance;
+		ButtonUI button = new GameObject("b").AddComponent<ButtonUI>();
+		button.val = Strings.MENU_RESTART;
+		menu.OnButtonClick(button);
+		EngineHost.Step(DT);
+		Assert.Equal(100, Level.towerHP);
+		Assert.NotSame(lm, BattleFieldLogic.instance.LaneManager);
+		button = new GameObject("b").AddComponent<ButtonUI>();
+		button.val = Strings.MENU_SURRENDER;
+		SystemMenuController.instance.OnButtonClick(button);
+		EngineHost.Step(DT);
+		(UnityEngine.Object.FindObjectOfType(typeof(ConfirmationPopupController)) as ConfirmationPopupController).OKClicked();
+		EngineHost.Step(DT);
+		Assert.Equal(Strings.SCENE_CONQUEST, Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void KeyLabels()
+	{
+		Assert.Equal("A", OptionsKeydownSnag.KeyCodeCharacter(KeyCode.A));
+		Assert.Equal("1", OptionsKeydownSnag.KeyCodeCharacter(KeyCode.Alpha1));
+		Assert.Equal("3", OptionsKeydownSnag.KeyCodeCharacter(KeyCode.Keypad3));
+		Assert.Equal("Invalid", OptionsKeydownSnag.KeyCodeCharacter(KeyCode.F1));
+		Assert.Equal("Invalid", OptionsKeydownSnag.KeyCodeCharacter(KeyCode.KeypadEnter));
+		Assert.Equal("Invalid", OptionsKeydownSnag.KeyCodeCharacter(KeyCode.Escape));
+		Battle(3);
+		Assert.Equal("Q", Slot("SpellButtons", 0).label.text);
+	}
+}
