@@ -285,6 +285,7 @@ public class BattleTests
 	public void Tutorial_PausesTheBattle_UntilClosed()
 	{
 		MobLaneManager lm = Battle(2, false, null, false);
+		EngineHost.Step(DT);
 		TutorialPopupController tut = UnityEngine.Object.FindObjectOfType(typeof(TutorialPopupController)) as TutorialPopupController;
 		Assert.True(TOEMonoBehavior.isGamePaused);
 		Run(5f);
@@ -314,7 +315,7 @@ public class BattleTests
 		SystemMenuController.instance.OnButtonClick(button);
 		EngineHost.Step(DT);
 		(UnityEngine.Object.FindObjectOfType(typeof(ConfirmationPopupController)) as ConfirmationPopupController).OKClicked();
-		EngineHost.Step(DT);
+		Run(1f);
 		Assert.Equal(Strings.SCENE_CONQUEST, Application.loadedLevelName);
 	}
 
@@ -327,7 +328,8 @@ public class BattleTests
 		Assert.Equal("Invalid", OptionsKeydownSnag.KeyCodeCharacter(KeyCode.F1));
 		Assert.Equal("Invalid", OptionsKeydownSnag.KeyCodeCharacter(KeyCode.KeypadEnter));
 		Assert.Equal("Invalid", OptionsKeydownSnag.KeyCodeCharacter(KeyCode.Escape));
-		Battle(3);
+		Battle(3, false, p => p.inventory.equipInSlot(Array.Find(Data.spellData, i => i.name == "Fire Ball"), 0, SLOT_TYPE.SPELL));
 		Assert.Equal("Q", Slot("SpellButtons", 0).label.text);
+		Assert.IsType<fireballBattleScript>(Slot("SpellButtons", 0).battleScript);
 	}
 }
