@@ -32,6 +32,14 @@ public class MenuTests
 		Application.LoadLevel(scene);
 	}
 
+	/// <summary>The battle, its tutorial already seen, after its first frame.</summary>
+	static void LoadBattle()
+	{
+		Load(Strings.SCENE_BATTLE);
+		Player.setTutorialViewed(Strings.SCENE_BATTLE);
+		EngineHost.Step(DT);
+	}
+
 	static PlayerInfo Player { get { return TOEMonoBehavior.GLOBAL_MANAGER.playerData; } }
 	static SystemMenuController Menu { get { return SystemMenuController.instance; } }
 
@@ -65,8 +73,7 @@ public class MenuTests
 	[Fact]
 	public void EscapeOpensTheBattleMenuAndPausesWithATwoFrameCooldown()
 	{
-		Load(Strings.SCENE_BATTLE);
-		EngineHost.Step(DT);
+		LoadBattle();
 		Tap(KeyCode.Escape);
 		Assert.Equal(new[] { "Resume", "Surrender", "Main Menu", "Options", "Profile", "Quit" }, Buttons());
 		Assert.True(TOEMonoBehavior.isGamePaused);
@@ -83,8 +90,7 @@ public class MenuTests
 	[Fact]
 	public void ABattleWithoutALevelDropsMainMenuForThatOpeningOnly()
 	{
-		Load(Strings.SCENE_BATTLE);
-		EngineHost.Step(DT);
+		LoadBattle();
 		BattleFieldLogic bfl = GameObject.Find("_GameLogic").GetComponent<BattleFieldLogic>();
 		BattleLevel level = bfl.battleLevel;
 		bfl.battleLevel = null;
@@ -171,8 +177,7 @@ public class MenuTests
 	[Fact]
 	public void EscapeOnTheOptionsCancelsTheQualityChange()
 	{
-		Load(Strings.SCENE_BATTLE);
-		EngineHost.Step(DT);
+		LoadBattle();
 		Menu.openOptions();
 		EngineHost.Step(DT);
 		int before = QualitySettings.GetQualityLevel();
@@ -193,7 +198,9 @@ public class MenuTests
 		string shot = null;
 		Action<string> grab = line => { if (line.StartsWith("Screenshot Captured")) shot = line.Split('\n')[1]; };
 		string home = Environment.GetEnvironmentVariable("HOME");
+		// Screenshots go under My Documents, taken from HOME when it has a Documents folder.
 		Environment.SetEnvironmentVariable("HOME", EngineHost.PersistentDataPath);
+		Directory.CreateDirectory(Path.Combine(EngineHost.PersistentDataPath, "Documents"));
 		EngineHost.Logged += grab;
 		try
 		{
@@ -206,7 +213,7 @@ public class MenuTests
 			EngineHost.Logged -= grab;
 			Environment.SetEnvironmentVariable("HOME", home);
 		}
-		Assert.EndsWith("New_Rome-Reignmaker_Screenshot_0.png", shot);
+		Assert.Equal(Path.Combine(EngineHost.PersistentDataPath, "Documents/Calvatec/Reignmaker/Screenshots/New_Rome/New_Rome-Reignmaker_Screenshot_0.png"), shot);
 		Assert.True(File.Exists(shot));
 		Assert.Contains("Operating System", File.ReadAllText(shot.Replace(".png", "_Log.txt")));
 	}
@@ -231,8 +238,7 @@ public class MenuTests
 		Load(Strings.SCENE_MAIN);
 		EngineHost.Step(DT);
 		Assert.Equal("Sounds/Music/Overture", AudioSceneController.getController("music").clip);
-		Load(Strings.SCENE_CITY);
-		EngineHost.Step(DT);
-		Assert.Equal("Sounds/Music/" + Strings.SCENE_CITY, AudioSceneController.getController("music").clip);
+		LoadBattle();
+		Assert.Equal("Sounds/Music/" + Strings.SCENE_BATTLE, AudioSceneController.getController("music").clip);
 	}
 }

@@ -31,6 +31,7 @@ public class OptionsPopupController : TOEMonoBehavior
 		// The list holds "1024x768" style sizes.
 		string[] size = resolutionOptions.popupList.selection.Split('x');
 		Screen.SetResolution(int.Parse(size[0]), int.Parse(size[1]), Screen.fullScreen);
+		gd.UpdateResolutionDisplay(true);
 
 		getGM().save();
 		closeModal();
