@@ -39,6 +39,12 @@ public class BuildingHUDManager : TOEMonoBehavior
                                  Strings.BUILDING_GRANARY,
                                  Strings.BUILDING_ARMORY,
                                  Strings.BUILDING_LIBRARY };
+        for (int i = 0; i < buttons.Length; i++)
+        {
+            ButtonUI button = NGUITools.AddChild(BuildBarPanel.gameObject, BuildBarButtonRef).GetComponent<ButtonUI>();
+            button.setText(buttons[i]);
+            button.buttonClickHandler = buildBarButtonCallback;
+        }
         
         OrderWatcher.ClearWatchList();
 	}

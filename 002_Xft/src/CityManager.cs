@@ -1,7 +1,17 @@
-using System;
 using UnityEngine;
 
+/// <summary>
+/// The city's building lots; they stay closed until the library first reaches level 1.
+/// </summary>
 public class CityManager : MonoBehaviour
 {
-	public void openAllLots() { throw new NotImplementedException(); }
+	public GameObject[] lots;
+
+	public void openAllLots()
+	{
+		for (int i = 0; i < lots.Length; i++)
+		{
+			lots[i].SetActive(true);
+		}
+	}
 }

@@ -1,6 +1,7 @@
-using System;
-using UnityEngine;
-
+/// <summary>
+/// One path of a FlyPath_Multiple.
+/// </summary>
+[System.Serializable]
 public class FlyPathEntry
 {
 	public Pather.Path path;

@@ -1,8 +1,68 @@
-using System;
 using UnityEngine;
 
+/// <summary>
+/// Moves its object through a path's points (local to its parent) at speed units a second, then
+/// reports the end once and removes itself.
+/// </summary>
 public class PokkaFlight : MonoBehaviour
 {
 	public bool _IgnoreRotation;
-	public void SetPath(Pather.Path path) { throw new NotImplementedException(); }
+	public float speed = .5f;
+	public PokkaMovementStoppedCallbackHandler movementStopped;
+	public FlightCompleteCallbackHandler flightComplete;
+
+	private Pather.Path path;
+	private int nextPoint;
+
+	/// <summary>
+	/// Starts at the path's first point.
+	/// </summary>
+	public void SetPath(Pather.Path path)
+	{
+		this.path = path;
+		nextPoint = 0;
+		if (path.points.Count > 0)
+		{
+			transform.localPosition = path.points[0];
+		}
+	}
+
+	void Update()
+	{
+		if (path == null)
+		{
+			return;
+		}
+
+		if (nextPoint < path.points.Count)
+		{
+			Vector3 target = path.points[nextPoint];
+			Vector3 cur = transform.localPosition;
+			float dist = Vector3.Distance(cur, target);
+			float step = speed * Time.deltaTime;
+			if (dist <= step)
+			{
+				transform.localPosition = target;
+				nextPoint++;
+				return;
+			}
+			transform.localPosition = Vector3.Lerp(cur, target, step / dist);
+			if (!_IgnoreRotation)
+			{
+				transform.LookAt(transform.position + (target - cur));
+			}
+			return;
+		}
+
+		path = null;
+		if (movementStopped != null)
+		{
+			movementStopped();
+		}
+		if (flightComplete != null)
+		{
+			flightComplete();
+		}
+		Destroy(this);
+	}
 }
