@@ -1,8 +1,141 @@
+using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// The bestiary: the desk (_GameLogic with the scene and HUD controllers, the pedestal, the gem
+/// buttons and lights), the book (BestiaryController, its opening animation, the page prefab, the
+/// card atlas and the click colliders) and the mob prefabs that the pedestal shows.
+/// </summary>
 public static class BestiaryScene
 {
+	public const int CARD_W = 216, CARD_H = 256, ATLAS_COLS = 2, ATLAS_ROWS = 8;
+	public static readonly Color32 PAGE_COLOR = new Color32(255, 255, 255, 255);
+
 	public static void Build()
 	{
+		new GameObject("_GlobalManagerInstancer").AddComponent<GlobalManagerInstancer>();
+
+		GameObject camObj = new GameObject("Main Camera");
+		Camera cam = camObj.AddComponent<Camera>();
+		camObj.transform.position = new Vector3(0f, 0.304f, -0.79f);
+
+		// The desk.
+		GameObject logic = new GameObject("_GameLogic");
+		BestiarySceneController scene = logic.AddComponent<BestiarySceneController>();
+		BestiaryHUDController hud = logic.AddComponent<BestiaryHUDController>();
+		scene.mainCam = cam;
+		GameObject pedestal = Child(logic, "MobPedestal");
+		pedestal.transform.localPosition = new Vector3(0f, 0.25f, 0.3f);
+		scene.MobPedestal = pedestal.transform;
+		scene.MobContainer = Child(pedestal, "MobContainer").transform;
+		hud.MobInfoPanel = Child(logic, "MobInfoPanel").AddComponent<UIPanel>();
+		hud.MobName = Child(hud.MobInfoPanel.gameObject, "MobName").AddComponent<UILabel>();
+		hud.MobDesc = Child(hud.MobInfoPanel.gameObject, "MobDesc").AddComponent<UILabel>();
+		foreach (string gem in new string[] { "Idle", "Walk", "Attack", "Death" })
+			Child(logic, "GemSelection_" + gem);
+		foreach (string button in new string[] { "gem1", "gem2", "gem3", "gem4", "gem7", "RotateLeft", "RotateRight" })
+		{
+			GameObject b = Child(logic, button);
+			b.AddComponent<BoxCollider>();
+			b.AddComponent<DeskButtonHandler>();
+		}
+
+		// The book. Its colliders are children, so their clicks reach the controller upwards.
+		GameObject bookObj = new GameObject("Bestiary");
+		BestiaryController book = bookObj.AddComponent<BestiaryController>();
+		book.TheBook = Child(bookObj, "Book");
+		Animation opening = book.TheBook.AddComponent<Animation>();
+		opening.clip = new AnimationClip("OpenBook", 1f);
+		opening.playAutomatically = false;
+		book.TurnablePage = PagePrefab();
+		book.BlankPage = Filled(new Texture2D(1024, 1024), PAGE_COLOR);
+		book.CardMaterial = new Material("CardMaterial");
+		book.CardTexture = new Texture2D(1, 1);
+		book.MobNames = new Texture2D(1, 1);
+		book.MobCardAtlas = Child(bookObj, "MobCardAtlas");
+		book.ColliderItems = Child(bookObj, "ColliderItems");
+		Child(book.ColliderItems, "TurnPages").AddComponent<BoxCollider>();
+		for (int i = 1; i <= 6; i++)
+		{
+			Child(book.ColliderItems, "CardLeft" + i).AddComponent<BoxCollider>();
+			Child(book.ColliderItems, "CardRight" + i).AddComponent<BoxCollider>();
+		}
+		foreach (BoxCollider c in book.ColliderItems.GetComponentsInChildren<BoxCollider>())
+			c.gameObject.AddComponent<BookClickHandler>();
+
+		// The card atlas: 2048 rows high as the page painter reads it; each sprite gets one of the
+		// grid's cards, a card being one plain colour (CardColor).
+		List<string> sprites = new List<string>();
+		for (int i = 1; i <= 14; i++)
+			sprites.Add("Unknown_Sketch" + i);
+		foreach (MobInfo mob in GameDataManager.Instance().mobData)
+		{
+			if (mob == null || !mob.canDropScroll)
+				continue;
+			sprites.Add(mob.cardSpriteName);
+			MobPrefab(mob.prefabName);
+		}
+		UIAtlas atlas = book.MobCardAtlas.AddComponent<UIAtlas>();
+		Texture2D atlasTex = new Texture2D(CARD_W * ATLAS_COLS, 2048);
+		Color32[] px = new Color32[atlasTex.width * atlasTex.height];
+		for (int i = 0; i < px.Length; i++)
+		{
+			int cell = (2048 - 1 - i / atlasTex.width) / CARD_H * ATLAS_COLS + (i % atlasTex.width) / CARD_W;
+			px[i] = CardColor(cell);
+		}
+		atlasTex.SetPixels32(px);
+		atlas.texture = atlasTex;
+		for (int i = 0; i < sprites.Count; i++)
+		{
+			int cell = i % (ATLAS_COLS * ATLAS_ROWS);
+			UIAtlas.Sprite s = new UIAtlas.Sprite();
+			s.name = sprites[i];
+			s.outer = new Rect((cell % ATLAS_COLS) * CARD_W, (cell / ATLAS_COLS) * CARD_H, CARD_W, CARD_H);
+			atlas.spriteList.Add(s);
+		}
+	}
+
+	/// <summary>The colour of the atlas card in a grid cell (row from the top, then column).</summary>
+	public static Color32 CardColor(int cell)
+	{
+		return new Color32((byte)(16 * cell), 64, 128, 255);
+	}
+
+	/// <summary>A turnable page: its curl and turn clips and the page renderer that gets the cards.</summary>
+	static GameObject PagePrefab()
+	{
+		GameObject page = EngineHost.NewPrefab("Prefabs/Bestiary/TurnablePage");
+		page.AddComponent<TurnPageController>();
+		Animation anim = page.AddComponent<Animation>();
+		foreach (string clip in new string[] { "CurlRightPage", "CurlLeftPage", "TurnRightPage", "TurnPageLeft" })
+			anim.AddClip(new AnimationClip(clip, 0.5f), clip);
+		MeshRenderer r = Child(page, "TurnPage").AddComponent<MeshRenderer>();
+		r.materials = new Material[] { new Material("PageMaterial") };
+		return page;
+	}
+
+	/// <summary>A mob model for the pedestal with the four clips that the desk gems play.</summary>
+	static void MobPrefab(string prefabName)
+	{
+		GameObject mob = EngineHost.NewPrefab("Prefabs/Mobs/" + prefabName);
+		Animation anim = mob.AddComponent<Animation>();
+		foreach (string clip in new string[] { "Idle", "Walk", "Attack", "Death" })
+			anim.AddClip(new AnimationClip(clip, 1f), clip);
+	}
+
+	static Texture2D Filled(Texture2D tex, Color32 color)
+	{
+		Color32[] px = new Color32[tex.width * tex.height];
+		for (int i = 0; i < px.Length; i++)
+			px[i] = color;
+		tex.SetPixels32(px);
+		return tex;
+	}
+
+	static GameObject Child(GameObject parent, string name)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent.transform;
+		return go;
 	}
 }

@@ -1,0 +1,285 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// The conquest map, the bestiary and the credits, in scenes built as the host builds them.
+public class BookTests
+{
+	const float DT = 0.1f;
+	List<string> loads = new List<string>();
+
+	void Load(string scene)
+	{
+		EngineHost.Reset();
+		typeof(GlobalManager).GetField("instanced", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+		TOEMonoBehavior.GLOBAL_MANAGER = null;
+		TOEMonoBehavior.currentModal = null;
+		TOEMonoBehavior.isGamePaused = false;
+		CitizenManager.instance = null;
+		EngineHost.PersistentDataPath = Path.Combine(Path.GetTempPath(), "booktests-" + Guid.NewGuid());
+		Directory.CreateDirectory(EngineHost.PersistentDataPath);
+		GlobalManagerSetup.RegisterPrefab();
+		EngineHost.SceneBuilder = s => { loads.Add(s); Scenes.Build(s); };
+		Application.LoadLevel(scene);
+		EngineHost.Step(DT);
+	}
+
+	static T Find<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
+	static void Send(string name, string msg) { GameObject.Find(name).SendMessage(msg, SendMessageOptions.DontRequireReceiver); }
+	static PlayerInfo Player { get { return TOEMonoBehavior.GLOBAL_MANAGER.playerData; } }
+
+	static void StepUntil(Func<bool> done, int max = 1000)
+	{
+		for (int i = 0; i < max && !done(); i++) EngineHost.Step(DT);
+		Assert.True(done());
+	}
+
+	// --- bestiary ---
+
+	List<MobInfo> minions;
+
+	/// <summary>The bestiary with its first page added and the camera zoomed in on the book.</summary>
+	void Bestiary(params int[] ownedMinions)
+	{
+		Load(Strings.SCENE_BESTIARY);
+		minions = TOEMonoBehavior.GLOBAL_MANAGER.gameDataManager.mobData
+			.Where(m => m != null && m.canDropScroll && !m.isBoss).ToList();
+		foreach (int i in ownedMinions) Player.bestiary.getBeast(minions[i].name, true).beastKills = 7 + i;
+		StepUntil(() => Find<BestiarySceneController>("_GameLogic").zoomedIn && GameObject.Find("PageRightSide") != null);
+	}
+
+	void Mouse(float screenX)
+	{
+		EngineHost.SetMousePosition(new Vector3(Screen.width * screenX, Screen.height * 0.5f, 0f));
+		EngineHost.Step(DT);
+	}
+
+	static bool Gem(string name) { return GameObject.Find("_GameLogic").transform.Find("GemSelection_" + name).gameObject.activeSelf; }
+
+	static Texture2D PageTexture(string page)
+	{
+		Material[] mats = GameObject.Find(page).transform.Find("TurnPage").renderer.materials;
+		return (Texture2D)mats[mats.Length - 1].GetTexture("_MainTex");
+	}
+
+	[Fact]
+	public void Bestiary_FirstPagePaintsTwelveCards_ClickOnOwnedCardShowsMobWithKills()
+	{
+		Bestiary(0);
+		Assert.True(minions.Count >= 13);
+		Texture2D page = PageTexture("PageRightSide");
+		int[,] slots = { { 572, 632 }, { 788, 632 }, { 572, 336 }, { 788, 336 }, { 572, 40 }, { 788, 40 },
+			{ 40, 632 }, { 256, 632 }, { 40, 336 }, { 256, 336 }, { 40, 40 }, { 256, 40 } };
+		for (int i = 0; i < 12; i++)
+			Assert.NotEqual((Color)BestiaryScene.PAGE_COLOR, page.GetPixel(slots[i, 0] + 5, slots[i, 1] + 5));
+		Assert.Equal((Color)BestiaryScene.PAGE_COLOR, page.GetPixel(20, 20));
+
+		// An unowned card does nothing; the owned one is shown on the pedestal with its statistics.
+		Send("CardRight2", "OnMouseDown");
+		EngineHost.Step(DT);
+		Assert.Equal(0, Find<Transform>("MobContainer").childCount);
+		Send("CardRight1", "OnMouseDown");
+		EngineHost.Step(DT);
+		Assert.Equal(1, Find<Transform>("MobContainer").childCount);
+		Assert.Equal(minions[0].name, Find<UILabel>("MobName").text);
+		Assert.Contains("Mob Kills: 7", Find<UILabel>("MobDesc").text);
+		Assert.Equal(1f, Find<UIPanel>("MobInfoPanel").alpha);
+	}
+
+	[Fact]
+	public void Bestiary_EdgeClicksTurnPages_CardCollidersMapToTheOpenPages()
+	{
+		Bestiary(6, 12);
+		// The middle of the book is no edge.
+		Mouse(0.5f);
+		Send("TurnPages", "OnMouseDown");
+		EngineHost.RunFrames(10, DT);
+		Assert.Null(GameObject.Find("PageLeftSide"));
+
+		Mouse(0.9f);
+		Send("TurnPages", "OnMouseDown");
+		EngineHost.RunFrames(10, DT);
+		Assert.NotNull(GameObject.Find("PageLeftSide"));
+		Assert.NotNull(GameObject.Find("PageRightSide"));
+
+		// Left cards are the left page's slots 6 to 11, right cards the right page's 0 to 5.
+		Send("CardLeft1", "OnMouseDown");
+		EngineHost.Step(DT);
+		Assert.Equal(minions[6].name, Find<UILabel>("MobName").text);
+		Find<BestiarySceneController>("_GameLogic").ZoomChangeUp();
+		StepUntil(() => Find<BestiarySceneController>("_GameLogic").zoomedIn);
+		Send("CardRight1", "OnMouseDown");
+		EngineHost.Step(DT);
+		Assert.Equal(minions[12].name, Find<UILabel>("MobName").text);
+
+		// A left-edge click turns the page back.
+		Mouse(0.1f);
+		Send("TurnPages", "OnMouseDown");
+		EngineHost.RunFrames(10, DT);
+		Assert.Null(GameObject.Find("PageLeftSide"));
+	}
+
+	[Fact]
+	public void Bestiary_DeskGemsPlayTheMobsAnimations_RotateButtonsTurnThePedestal()
+	{
+		Bestiary(0);
+		Send("CardRight1", "OnMouseDown");
+		EngineHost.Step(DT);
+		Animation anim = Find<Transform>("MobContainer").GetChild(0).GetComponent<Animation>();
+		Send("gem2", "OnMouseDown");
+		Assert.True(anim.IsPlaying("Walk"));
+		Assert.True(Gem("Walk"));
+		Send("gem4", "OnMouseDown");
+		Assert.True(anim.IsPlaying("Death"));
+		Assert.False(Gem("Walk"));
+		Assert.True(Gem("Death"));
+
+		Transform pedestal = Find<Transform>("MobPedestal");
+		float y0 = pedestal.localEulerAngles.y;
+		Send("RotateLeft", "OnMouseDown");
+		for (int i = 0; i < 3; i++) { Send("RotateLeft", "OnMouseOver"); EngineHost.Step(DT); }
+		Send("RotateLeft", "OnMouseUp");
+		Send("RotateLeft", "OnMouseOver");
+		Assert.Equal(y0 + 30f, pedestal.localEulerAngles.y, 1);
+
+		// gem7 goes back to the book; there the gems are ignored.
+		Send("gem7", "OnMouseDown");
+		Assert.True(Find<BestiarySceneController>("_GameLogic").zoomedIn);
+		Send("gem1", "OnMouseDown");
+		Assert.True(anim.IsPlaying("Death"));
+		Assert.False(Gem("Idle") || Gem("Death"));
+	}
+
+	// --- credits ---
+
+	[Fact]
+	public void Credits_ImageFliesInRests7_5sFadesAndHandsOnToTheNext()
+	{
+		Load(Strings.SCENE_CREDITS);
+		CreditsImageSequence seq = Find<CreditsImageSequence>("UI Root");
+		CreditsImageInfo first = seq.images[0];
+		UITexture tex = Find<UITexture>("CreditsImage0");
+		Assert.Same(first.image, tex.mainTexture);
+		Assert.Equal(CreditsScene.IMAGE_TEXTS[0], Find<UILabel>("CreditsLabel0").text);
+		Assert.NotEqual(Vector3.zero, tex.transform.localPosition);
+
+		StepUntil(() => first.currentState == CreditsImageInfo.ImageState.AT_REST);
+		Assert.Equal(Vector3.zero, tex.transform.localPosition);
+		Assert.Equal(Vector3.zero, Find<Transform>("CreditsLabel0").localPosition);
+		int rest = 0;
+		while (first.currentState == CreditsImageInfo.ImageState.AT_REST) { EngineHost.Step(DT); rest++; }
+		Assert.InRange(rest, 74, 76);
+
+		// Half faded, the next image starts on the other texture; the first fades out completely.
+		StepUntil(() => Find<UILabel>("CreditsLabel1").text == CreditsScene.IMAGE_TEXTS[1], 60);
+		Assert.InRange(tex.alpha, 0.45f, 0.51f);
+		StepUntil(() => first.currentState == CreditsImageInfo.ImageState.COMPLETE, 60);
+		Assert.True(tex.alpha <= 0f);
+		Assert.Equal(CreditsImageInfo.ImageState.MOVING_ONSCREEN, seq.images[1].currentState);
+	}
+
+	[Fact]
+	public void Credits_EscapeLeavesForTheMainMenu_OtherKeysOnlyShowTheHint()
+	{
+		Load(Strings.SCENE_CREDITS);
+		EngineHost.SceneBuilder = s => loads.Add(s);
+		EngineHost.SetKey(KeyCode.Space, true);
+		EngineHost.Step(DT);
+		EngineHost.SetKey(KeyCode.Space, false);
+		EngineHost.RunFrames(3, DT);
+		Assert.True(Find<UILabel>("EscapeLabel").alpha > 0f);
+		Assert.Equal(new[] { Strings.SCENE_CREDITS }, loads);
+
+		EngineHost.SetKey(KeyCode.Escape, true);
+		EngineHost.Step(DT);
+		EngineHost.SetKey(KeyCode.Escape, false);
+		EngineHost.RunFrames(30, DT);
+		Assert.Equal(Strings.SCENE_MAIN, loads.Last());
+	}
+
+	[Fact]
+	public void Credits_RegionsStackIntoAWallFacingTheCamera_CameraFliesInThenLoops()
+	{
+		Load(Strings.SCENE_CREDITS);
+		FillRegion[] regions = Find<CreditsCitizenManager>("_CitizenManager").regionFillers;
+		for (int r = 0; r < regions.Length; r++)
+		{
+			Assert.Equal(1.2f * r, regions[r].transform.localPosition.y, 3);
+			Assert.InRange(regions[r].regionPopulation.Count, 2, 4);
+			Assert.All(regions[r].regionPositions, p => Assert.Equal(new Vector3(0f, 0f, 10.62184f), p.initFacingPosition));
+		}
+		Assert.Same(CitizenManager.instance, Find<CreditsCitizenManager>("_CitizenManager"));
+
+		FollowPath mover = Find<FollowPath>("Main Camera");
+		CreditsFlyCameraSetup fly = Find<CreditsFlyCameraSetup>("_FlyCamera");
+		Assert.Same(fly.intoPath.paths[0], mover.path);
+		StepUntil(() => mover.path == fly.loopPath.paths[0]);
+		Assert.Equal(new Vector3(0f, 1.8f, -4f), mover.transform.position);
+		StepUntil(() => mover.transform.position == new Vector3(-1f, 2.4f, -4f));
+		StepUntil(() => mover.transform.position == new Vector3(0f, 1.8f, -4f));
+		StepUntil(() => mover.transform.position == new Vector3(1f, 1.8f, -4f));
+		Assert.Same(fly.loopPath.paths[0], mover.path);
+	}
+
+	[Fact]
+	public void FollowPath_AsksForTheNextPathAtEachEnd_StopsWithoutACallback()
+	{
+		EngineHost.Reset();
+		FollowPath mover = new GameObject("Mover").AddComponent<FollowPath>();
+		Pather.Path a = new Pather.Path(), b = new Pather.Path();
+		a.points.Add(new Vector3(1, 0, 0));
+		b.points.AddRange(new[] { new Vector3(1, 1, 0), new Vector3(1, 2, 0) });
+		mover.path = a;
+		mover.speed = 5f;
+		EngineHost.RunFrames(3, DT);
+		Assert.Equal(Vector3.zero, mover.transform.position);
+
+		List<Pather.Path> asked = new List<Pather.Path>();
+		mover.pathEndedCallback = () => { asked.Add(mover.path); return b; };
+		mover.Pause = false;
+		EngineHost.RunFrames(3, DT);
+		Assert.Equal(new[] { a }, asked);
+		Assert.Same(b, mover.path);
+		EngineHost.RunFrames(5, DT);
+		Assert.Equal(new[] { a, b }, asked);
+
+		mover.pathEndedCallback = null;
+		EngineHost.RunFrames(10, DT);
+		Assert.True(mover.Pause);
+		Assert.Equal(new Vector3(1, 2, 0), mover.transform.position);
+	}
+
+	// --- conquest map ---
+
+	[Fact]
+	public void Conquest_TowerPopupFadesInWithTheLevelsRewards_BattleBarSlotsCannotBeDragged()
+	{
+		Load(Strings.SCENE_CONQUEST);
+		TowerInfoPopupController popup = Find<TowerInfoPopupController>("TowerInfoPopup");
+		UIPanel panel = Find<UIPanel>("TowerInfoPopup");
+		Assert.Equal(0f, panel.alpha);
+
+		LevelInfo level = new LevelInfo();
+		level.name = "Level Three";
+		level.level = 3;
+		popup.setLevelData(level);
+		List<string> rewards = Player.getBattleRewardsInfo(level, null);
+		Assert.NotEmpty(rewards);
+		Assert.Equal("Level Three", Find<UILabel>("Header").text);
+		Assert.Equal("Level 3\nRewards:\n" + string.Join("\n", rewards) + "\nClick for Report!", Find<UILabel>("LevelInfo").text);
+		EngineHost.RunFrames(4, DT);
+		Assert.Equal(1f, panel.alpha);
+		popup.setLevelData(null);
+		EngineHost.RunFrames(4, DT);
+		Assert.Equal(0f, panel.alpha);
+		Assert.Equal("Level Three", Find<UILabel>("Header").text);
+
+		SpellTroopGearButtonController[] slots = Find<BattleBarController>("BattleBar").GetComponentsInChildren<SpellTroopGearButtonController>();
+		Assert.Equal(14, slots.Length);
+		Assert.All(slots, s => Assert.False(s.GetComponent<DraggableObject>().enabled || s.GetComponent<DropTarget>().enabled));
+	}
+}
