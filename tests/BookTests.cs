@@ -25,6 +25,7 @@ public class BookTests
 		GlobalManagerSetup.RegisterPrefab();
 		EngineHost.SceneBuilder = s => { loads.Add(s); Scenes.Build(s); };
 		Application.LoadLevel(scene);
+		Player.setTutorialViewed(scene);
 		EngineHost.Step(DT);
 	}
 
@@ -66,16 +67,21 @@ public class BookTests
 		return (Texture2D)mats[mats.Length - 1].GetTexture("_MainTex");
 	}
 
+	static readonly int[,] SLOTS = { { 572, 632 }, { 788, 632 }, { 572, 336 }, { 788, 336 }, { 572, 40 }, { 788, 40 },
+		{ 40, 632 }, { 256, 632 }, { 40, 336 }, { 256, 336 }, { 40, 40 }, { 256, 40 } };
+
 	[Fact]
-	public void Bestiary_FirstPagePaintsTwelveCards_ClickOnOwnedCardShowsMobWithKills()
+	public void Bestiary_FirstPagePaintsItsCardSlots_ClickOnOwnedCardShowsMobWithKills()
 	{
 		Bestiary(0);
-		Assert.True(minions.Count >= 13);
+		// Slot i of the page holds minion i; the slots past the last minion stay blank.
 		Texture2D page = PageTexture("PageRightSide");
-		int[,] slots = { { 572, 632 }, { 788, 632 }, { 572, 336 }, { 788, 336 }, { 572, 40 }, { 788, 40 },
-			{ 40, 632 }, { 256, 632 }, { 40, 336 }, { 256, 336 }, { 40, 40 }, { 256, 40 } };
 		for (int i = 0; i < 12; i++)
-			Assert.NotEqual((Color)BestiaryScene.PAGE_COLOR, page.GetPixel(slots[i, 0] + 5, slots[i, 1] + 5));
+		{
+			Color px = page.GetPixel(SLOTS[i, 0] + 5, SLOTS[i, 1] + 5);
+			if (i < minions.Count) Assert.NotEqual((Color)BestiaryScene.PAGE_COLOR, px);
+			else Assert.Equal((Color)BestiaryScene.PAGE_COLOR, px);
+		}
 		Assert.Equal((Color)BestiaryScene.PAGE_COLOR, page.GetPixel(20, 20));
 
 		// An unowned card does nothing; the owned one is shown on the pedestal with its statistics.
@@ -93,34 +99,40 @@ public class BookTests
 	[Fact]
 	public void Bestiary_EdgeClicksTurnPages_CardCollidersMapToTheOpenPages()
 	{
-		Bestiary(6, 12);
+		Bestiary(0);
+		MobInfo boss = TOEMonoBehavior.GLOBAL_MANAGER.gameDataManager.mobData.First(m => m.isBoss);
+		Player.bestiary.getBeast(boss.name, true).beastKills = 2;
 		// The middle of the book is no edge.
 		Mouse(0.5f);
 		Send("TurnPages", "OnMouseDown");
 		EngineHost.RunFrames(10, DT);
 		Assert.Null(GameObject.Find("PageLeftSide"));
 
+		// The minions' page turns to the left and the bosses' page is added on the right.
 		Mouse(0.9f);
 		Send("TurnPages", "OnMouseDown");
 		EngineHost.RunFrames(10, DT);
 		Assert.NotNull(GameObject.Find("PageLeftSide"));
-		Assert.NotNull(GameObject.Find("PageRightSide"));
+		Assert.NotEqual((Color)BestiaryScene.PAGE_COLOR, PageTexture("PageRightSide").GetPixel(SLOTS[0, 0] + 5, SLOTS[0, 1] + 5));
 
-		// Left cards are the left page's slots 6 to 11, right cards the right page's 0 to 5.
+		// Right cards are the right page's slots 0 to 5, left cards the left page's 6 to 11.
 		Send("CardLeft1", "OnMouseDown");
 		EngineHost.Step(DT);
-		Assert.Equal(minions[6].name, Find<UILabel>("MobName").text);
-		Find<BestiarySceneController>("_GameLogic").ZoomChangeUp();
-		StepUntil(() => Find<BestiarySceneController>("_GameLogic").zoomedIn);
+		Assert.Equal(0, Find<Transform>("MobContainer").childCount);
 		Send("CardRight1", "OnMouseDown");
 		EngineHost.Step(DT);
-		Assert.Equal(minions[12].name, Find<UILabel>("MobName").text);
+		Assert.Equal(boss.name, Find<UILabel>("MobName").text);
 
-		// A left-edge click turns the page back.
-		Mouse(0.1f);
+		// The book holds its two pages only: turning the last one adds none.
 		Send("TurnPages", "OnMouseDown");
 		EngineHost.RunFrames(10, DT);
+		Assert.Null(GameObject.Find("PageRightSide"));
+
+		// Left-edge clicks turn the pages back.
+		Mouse(0.1f);
+		for (int i = 0; i < 2; i++) { Send("TurnPages", "OnMouseDown"); EngineHost.RunFrames(10, DT); }
 		Assert.Null(GameObject.Find("PageLeftSide"));
+		Assert.Equal(2, Find<Transform>("Book").GetComponentsInChildren<TurnPageController>(true).Length);
 	}
 
 	[Fact]

@@ -13,10 +13,12 @@ public static class BestiaryScene
 
 	public static void Build()
 	{
-		new GameObject("_GlobalManagerInstancer").AddComponent<GlobalManagerInstancer>();
+		new GameObject("GlobalManagerInstancer").AddComponent<GlobalManagerInstancer>();
+		MainScene.AddSystemMenu();
+		MainScene.AddTutorialPanel("Bestiary", 1);
 
-		GameObject camObj = new GameObject("Main Camera");
-		Camera cam = camObj.AddComponent<Camera>();
+		Camera cam = MainScene.AddCamera("Main Camera");
+		GameObject camObj = cam.gameObject;
 		camObj.transform.position = new Vector3(0f, 0.304f, -0.79f);
 
 		// The desk.

@@ -8,10 +8,10 @@ public static class ConquestMapScene
 {
 	public static void Build()
 	{
-		new GameObject("_GlobalManagerInstancer").AddComponent<GlobalManagerInstancer>();
-		GameObject cam = new GameObject("Main Camera");
-		cam.AddComponent<Camera>();
-		cam.AddComponent<UICamera>();
+		new GameObject("GlobalManagerInstancer").AddComponent<GlobalManagerInstancer>();
+		MainScene.AddSystemMenu();
+		MainScene.AddTutorialPanel("ConquestMap", 1);
+		MainScene.AddCamera("Main Camera");
 
 		GameObject popupObj = new GameObject("TowerInfoPopup");
 		TowerInfoPopupController popup = popupObj.AddComponent<TowerInfoPopupController>();

@@ -12,9 +12,10 @@ public static class CreditsScene
 
 	public static void Build()
 	{
-		new GameObject("_GlobalManagerInstancer").AddComponent<GlobalManagerInstancer>();
-		GameObject camObj = new GameObject("Main Camera");
-		Camera cam = camObj.AddComponent<Camera>();
+		new GameObject("GlobalManagerInstancer").AddComponent<GlobalManagerInstancer>();
+		MainScene.AddSystemMenu();
+		Camera cam = MainScene.AddCamera("Main Camera");
+		GameObject camObj = cam.gameObject;
 		camObj.transform.position = new Vector3(0f, 2f, -10f);
 
 		// The citizens' wall: three regions stacked upwards, four spots each.
