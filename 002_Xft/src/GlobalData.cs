@@ -48,7 +48,7 @@ public class GlobalData : SaveableData
 
 	/// <summary>
 	/// Applies the saved resolution to the screen, or with keepCurrent records the screen's
-	/// present one instead. Nothing is applied before a resolution is recorded.
+	/// present one (and its full-screen state) instead. Nothing is applied before a resolution is recorded.
 	/// </summary>
 	public void UpdateResolutionDisplay(bool keepCurrent)
 	{
@@ -56,6 +56,7 @@ public class GlobalData : SaveableData
 		{
 			resolutionWidth = Screen.width;
 			resolutionHeight = Screen.height;
+			fullScreen = Screen.fullScreen;
 		}
 		else if (resolutionWidth > 0 && resolutionHeight > 0)
 		{
