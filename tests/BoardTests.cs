@@ -174,6 +174,7 @@ public class BoardTests
 	{
 		Battle(2);
 		int w = tm.gameBoardWidth, h = tm.gameBoardHeight;
+		Assert.Equal(new[] { 6, 6 }, new[] { w, h });
 		Assert.Null(tm.getTileAtXY(-1, 0));
 		Assert.Null(tm.getTileAtXY(w, 0));
 		Assert.Null(tm.getTileAtXY(0, h));
@@ -241,6 +242,16 @@ public class BoardTests
 		Click(locked); Click(At(2, 0));
 		Assert.Same(locked, At(2, 1));
 		Assert.Empty(groups);
+
+		// While the game is paused, clicks do nothing.
+		locked.setType(TT.NORMAL);
+		bfl.PauseGame(true);
+		Click(locked);
+		Assert.Same(locked, At(2, 1));
+		Assert.Empty(groups);
+		bfl.PauseGame(false);
+		Click(locked);
+		Assert.NotEmpty(groups);
 	}
 
 	[Fact]
