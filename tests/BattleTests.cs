@@ -88,6 +88,7 @@ public class BattleTests
 		Assert.Equal(1, Player.bestiary.getBeast("Goblin", false).beastKills);
 		Assert.True(BattleFieldLogic.instance.questManager.isQuestOver);
 		Assert.Equal("ResourceIconBasicTriads", GameObject.Find("QuestSprite").GetComponent<UISprite>().spriteName);
+		Assert.Equal("+20 Triads", GameObject.Find("QuestDescription").GetComponent<UILabel>().text);
 		Assert.Equal(1, Logged("Quest complete: Goblin Hunt"));
 	}
 
@@ -95,11 +96,18 @@ public class BattleTests
 	public void Resistances_MissilesAndSpellsSpareResistantMobs()
 	{
 		MobLaneManager lm = Battle(4);
+		lm.launchMissile("air", 3);
+		Run(0.5f);
+		Assert.Single(UnityEngine.Object.FindObjectsOfType(typeof(MissileController)));
+		Run(1f);
+		Assert.Empty(UnityEngine.Object.FindObjectsOfType(typeof(MissileController)));
+		Assert.Null(GameObject.Find("MissileHitAir(Clone)"));
 		MobController turtoom = Spawn(lm, "Tiny Turtoom");
 		lm.launchMissile("water", 3);
 		Run(1f);
 		Assert.Equal(3f, turtoom.mobInfo.currentHP);
 		Assert.Empty(UnityEngine.Object.FindObjectsOfType(typeof(MissileController)));
+		Assert.NotNull(GameObject.Find("MissileHitWater(Clone)"));
 		MobController golem = Spawn(lm, "Stone Golem");
 		Assert.False(golem.takeDamage(5, MOB_DAMAGE_TYPES.MISSILE, "earth"));
 		Assert.False(golem.takeDamage(5, MOB_DAMAGE_TYPES.GEAR, null));
@@ -132,6 +140,17 @@ public class BattleTests
 		Assert.True(label.transform.position.y > y);
 		Run(1.5f);
 		Assert.True(label == null && go == null);
+		LootController scroll = (UnityEngine.Object.Instantiate(lm.LootPrefab, new Vector3(3, 1, 3), Quaternion.identity) as GameObject).GetComponent<LootController>();
+		scroll.lootType = LOOT_TYPE.SCROLL;
+		scroll.init(Data.GetMobInfo("Goblin"), 3);
+		lm.lootClicked(scroll);
+		Assert.Equal(1, Player.bestiary.getBeast("Goblin", false).scrollsFound);
+		GameObject left = UnityEngine.Object.Instantiate(lm.LootPrefab, new Vector3(3, 1, 3), Quaternion.identity) as GameObject;
+		left.GetComponent<LootController>().init(Data.GetMobInfo("Goblin"), 3);
+		Run(6.5f);
+		Assert.Equal(0f, left.transform.position.y);
+		Run(1f);
+		Assert.True(left == null);
 	}
 
 	[Fact]
@@ -243,6 +262,20 @@ public class BattleTests
 		goblin = Spawn(lm, "Goblin");
 		Press(KeyCode.Alpha1);
 		Assert.Equal(4f, goblin.mobInfo.currentHP);
+	}
+
+	[Fact]
+	public void GearSlotDroppedOnAnotherSlot_EquipsItThere()
+	{
+		Battle(3, false, p => p.inventory.equipInSlot(Array.Find(Data.gearData, g => g.name == "Ballista"), 0, SLOT_TYPE.GEAR));
+		Slot("GearButtons", 2).SendMessage("OnDrop", Slot("GearButtons", 0).gameObject);
+		Assert.Equal("Ballista", Player.inventory.getEquippedItem(2, SLOT_TYPE.GEAR).name);
+		Assert.Null(Player.inventory.getEquippedItem(0, SLOT_TYPE.GEAR));
+		Assert.Equal("Ballista", Slot("GearButtons", 2).equippedItem.name);
+		Slot("GearButtons", 1).SendMessage("OnDrop", Slot("GearButtons", 0).gameObject);
+		Slot("SpellButtons", 0).SendMessage("OnDrop", Slot("GearButtons", 2).gameObject);
+		Assert.Null(Player.inventory.getEquippedItem(1, SLOT_TYPE.GEAR));
+		Assert.Null(Player.inventory.getEquippedItem(0, SLOT_TYPE.SPELL));
 	}
 
 	[Fact]
