@@ -26,9 +26,6 @@ public class BattleTests
 		TOEMonoBehavior.isGamePaused = false;
 		BattleFieldLogic.instance = null;
 		EngineHost.PersistentDataPath = Path.Combine(Path.GetTempPath(), "battletests" + Guid.NewGuid());
-		// The game's Resources reach the test output as 002_Xft/Resources.
-		string res = Path.Combine(AppContext.BaseDirectory, "002_Xft", "Resources");
-		if (Directory.Exists(res)) EngineHost.ResourcesFolder = res;
 		GlobalManagerSetup.RegisterPrefab();
 		EngineHost.SceneBuilder = name => Scenes.Build(name);
 		Scenes.battleLevel = level;
