@@ -181,6 +181,7 @@ public class BattleTests
 		Assert.Equal(1, Logged("ended: defeat"));
 		Assert.Equal(0, Logged("ended: victory"));
 		Assert.Equal(2, Player.bestiary.getBeast("Goblin", false).totalTowerDamage);
+		Assert.Equal(1, Player.stats.getCount("defeats"));
 	}
 
 	[Fact]
@@ -198,6 +199,7 @@ public class BattleTests
 		foreach (MobController mob in lm.liveMobs) mob.takeDamage(100, MOB_DAMAGE_TYPES.GEAR, null);
 		Run(0.5f);
 		Assert.Equal(1, Logged("ended: victory"));
+		Assert.Equal(2, Player.stats.getHighestLevelBeaten());
 	}
 
 	[Fact]

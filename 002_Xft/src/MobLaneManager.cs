@@ -159,10 +159,27 @@ public class MobLaneManager : TOEMonoBehavior
 		}
 	}
 
+	/// <summary>
+	/// Every rule hears of the end once (InfinityTower records its own run); a conquest level
+	/// records the player's defeat or the highest level beaten, and saves.
+	/// </summary>
 	void endLevel(bool isVictory)
 	{
 		isLevelOver = true;
 		Debug.Log("Level " + level.level + " ended: " + (isVictory ? "victory" : "defeat"));
+		PlayerStats stats = getPlayerData().stats;
+		if(!BattleFieldLogic.instance.isInfinityTower)
+		{
+			if(!isVictory)
+			{
+				stats.addCount("defeats", 1);
+			}
+			else if(level.level > stats.getHighestLevelBeaten())
+			{
+				stats.addCount("levels", level.level - stats.getHighestLevelBeaten());
+			}
+			getGM().savePlayerData();
+		}
 		foreach(LevelLogicBase rule in rules())
 		{
 			rule.LevelEnded(isVictory);
