@@ -241,4 +241,77 @@ public class MenuTests
 		LoadBattle();
 		Assert.Equal("Sounds/Music/" + Strings.SCENE_BATTLE, AudioSceneController.getController("music").clip);
 	}
+
+	[Fact]
+	public void ASceneTutorialShowsOnceAndIsSavedAsSeen()
+	{
+		Load(Strings.SCENE_BATTLE);
+		Player.cityName = "Rome";
+		EngineHost.RunFrames(2, DT);
+		Transform pop = Menu.transform.Find("TutorialPopup(Clone)");
+		TutorialPopupController tpc = pop.GetComponent<TutorialPopupController>();
+		Assert.Equal("Defend the Tower", tpc.TutorialTitle.text);
+		Assert.Same(tpc, TOEMonoBehavior.currentModal);
+		Assert.NotNull(pop.GetComponentInChildren<TutorialController>());
+		Assert.True(TOEMonoBehavior.isGamePaused);
+
+		pop.Find("CloseButton").gameObject.SendMessage("OnClick");
+		EngineHost.Step(DT);
+		Assert.Null(Menu.transform.Find("TutorialPopup(Clone)"));
+		Assert.False(TOEMonoBehavior.isGamePaused);
+
+		Load(Strings.SCENE_BATTLE, EngineHost.PersistentDataPath);
+		EngineHost.RunFrames(2, DT);
+		Assert.Null(Menu.transform.Find("TutorialPopup(Clone)"));
+	}
+
+	[Fact]
+	public void TheTutorialsNextAndBackStopAtTheEnds()
+	{
+		Load(Strings.SCENE_BATTLE);
+		MainScene.AddTutorialPanel(Strings.SCENE_BATTLE, 3);
+		EngineHost.RunFrames(2, DT);
+		TutorialController tc = Menu.GetComponentInChildren<TutorialController>();
+		Func<string> shown = () => string.Join(",", tc.ContentSections.Where(g => g.activeSelf).Select(g => g.name));
+		Assert.Equal("Content1", shown());
+		Assert.False(tc.BackButton.isEnabled);
+		for (int i = 0; i < 3; i++) tc.NextButton.gameObject.SendMessage("OnClick");
+		Assert.Equal("Content3", shown());
+		Assert.False(tc.NextButton.isEnabled);
+		Assert.True(tc.BackButton.isEnabled);
+		for (int i = 0; i < 3; i++) tc.BackButton.gameObject.SendMessage("OnClick");
+		Assert.Equal("Content1", shown());
+		Assert.False(tc.BackButton.isEnabled);
+		Assert.True(tc.NextButton.isEnabled);
+	}
+
+	[Fact]
+	public void TheMainSceneRecoversCitySavesMissingFromTheIndex()
+	{
+		Load(Strings.SCENE_MAIN);
+		Player.cityName = "Rome";
+		EngineHost.Step(DT);
+		GlobalManager gm = TOEMonoBehavior.GLOBAL_MANAGER;
+		gm.savePlayerData();
+		gm.globalData.playerDataFiles.Clear();
+		gm.save();
+
+		Load(Strings.SCENE_MAIN, EngineHost.PersistentDataPath);
+		EngineHost.Step(DT);
+		gm = TOEMonoBehavior.GLOBAL_MANAGER;
+		Assert.Equal("Rome", gm.globalData.playerDataFiles["pf_rome"]);
+		Assert.True(gm.gameDataManager.loadSystemData().playerDataFiles.ContainsKey("pf_rome"));
+	}
+
+	[Fact]
+	public void AClipOfExactLengthStopsAfterIt()
+	{
+		Load(Strings.SCENE_MAIN);
+		AudioSceneController voice = AudioSceneController.getController("voice");
+		voice.playClipExactLength("Sounds/voice_over/male_murmur", 3f);
+		EngineHost.RunFrames(29, 0.1f);
+		Assert.True(voice.isPlaying);
+		EngineHost.RunFrames(2, 0.1f);
+		Assert.Null(voice.clip);
+	}
 }
