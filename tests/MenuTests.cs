@@ -22,6 +22,9 @@ public class MenuTests
 		TOEMonoBehavior.currentModal = null;
 		TOEMonoBehavior.IS_MODAL_ON = false;
 		TOEMonoBehavior.isGamePaused = false;
+		BattleFieldLogic.instance = null;
+		Scenes.battleLevel = 1;
+		Scenes.battleInfinity = false;
 		if (saves == null)
 		{
 			saves = Path.Combine(Path.GetTempPath(), "menus-" + Guid.NewGuid().ToString("N"));
@@ -33,10 +36,11 @@ public class MenuTests
 	}
 
 	/// <summary>The battle, its tutorial already seen, after its first frame.</summary>
-	static void LoadBattle()
+	static void LoadBattle(Action<PlayerInfo> prepare = null)
 	{
 		Load(Strings.SCENE_BATTLE);
 		Player.setTutorialViewed(Strings.SCENE_BATTLE);
+		if (prepare != null) prepare(Player);
 		EngineHost.Step(DT);
 	}
 
@@ -313,5 +317,21 @@ public class MenuTests
 		Assert.True(voice.isPlaying);
 		EngineHost.RunFrames(2, 0.1f);
 		Assert.Null(voice.clip);
+	}
+
+	[Fact]
+	public void HoveringABattleBarItemShowsItsNameAndTooltip()
+	{
+		LoadBattle(p => p.inventory.equipInSlot(Array.Find(p.gameDataManager.gearData, g => g.name == "Catapult"), 0, SLOT_TYPE.GEAR));
+		SpellTroopGearButtonController item = UnityEngine.Object.FindObjectsOfType(typeof(SpellTroopGearButtonController))
+			.Cast<SpellTroopGearButtonController>().First(b => b.equippedItem != null);
+		UITooltip_Title tip = Menu.transform.parent.GetComponentInChildren<UITooltip_Title>();
+		item.gameObject.SendMessage("OnTooltip", true);
+		Assert.Equal(item.equippedItem.name, tip.title.text);
+		Assert.StartsWith("\n" + item.equippedItem.battleBarToolTip.Split(' ')[0], tip.text.text);
+		Assert.Equal(1f, tip.text.alpha);
+		item.gameObject.SendMessage("OnTooltip", false);
+		Assert.Equal("", tip.title.text);
+		Assert.Equal(0f, tip.text.alpha);
 	}
 }

@@ -22,8 +22,8 @@ public static class MainScene
 	}
 
 	/// <summary>
-	/// A UI camera holding the SystemMenuController with its menu, button, popup and modal-plane
-	/// prefabs, and the tutorial popup prefab that SystemMenuController.tutorialCheck loads.
+	/// A UI camera holding the scene's tooltip and the SystemMenuController with its menu, button,
+	/// popup and modal-plane prefabs, and the tutorial popup prefab that SystemMenuController.tutorialCheck loads.
 	/// </summary>
 	public static SystemMenuController AddSystemMenu()
 	{
@@ -31,6 +31,12 @@ public static class MainScene
 		uiCam.AddComponent<Camera>();
 		uiCam.AddComponent<UICamera>();
 		SystemMenuController smc = Child(uiCam, "SystemMenuController").AddComponent<SystemMenuController>();
+
+		// The scene's tooltip: a title and, in its sub panel, the text.
+		UITooltip_Title tip = Child(uiCam, "Tooltip").AddComponent<UITooltip_Title>();
+		tip.uiCamera = uiCam.GetComponent<Camera>();
+		tip.title = Child(tip.gameObject, "Title").AddComponent<UILabel>();
+		tip.text = Child(Child(tip.gameObject, "Panel"), "Text").AddComponent<UILabel>();
 
 		GameObject menu = EngineHost.NewPrefab("Prefabs/SystemMenu");
 		menu.AddComponent<SystemMenu>();
