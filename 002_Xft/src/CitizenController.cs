@@ -88,13 +88,14 @@ public class CitizenController : TOEMonoBehavior
 	}
 
 	/// <summary>
-	/// The region hands out paths a few seconds apart, so a walker keeps asking until it gets one.
+	/// The region hands out paths a few seconds apart, so a walker keeps asking until it gets one;
+	/// a citizen taken out of its region meanwhile stops asking.
 	/// </summary>
 	private void RequestWalk()
 	{
 		PokkaFlight flight;
 		float timeToEnterScene;
-		if (!ctzn.region.WalkPathRequest(ctzn, out flight, out timeToEnterScene))
+		if (ctzn.region == null || !ctzn.region.WalkPathRequest(ctzn, out flight, out timeToEnterScene))
 		{
 			wantsWalk = false;
 			return;
@@ -112,6 +113,7 @@ public class CitizenController : TOEMonoBehavior
 	private void WalkEnded()
 	{
 		enterScreenIn = -1f;
+		ctzn.DestroyCurrentAction();
 		ctzn.region.WalkCompleted(ctzn);
 	}
 }

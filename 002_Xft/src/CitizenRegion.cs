@@ -61,7 +61,7 @@ public class CitizenRegion : TOEMonoBehavior {
 	}
 	
 	// Update is called once per frame
-	void Update () {
+	protected void Update () {
 		if (isGamePaused) {return;}
 	
 		float dTime = Time.deltaTime;

@@ -37,6 +37,7 @@ public class PortalRegion : CitizenRegion {
 
   // Update is called once per frame
   void Update () {
+    base.Update();
     if (!enabled || isGamePaused) {
       return;
     }

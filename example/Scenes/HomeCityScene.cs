@@ -1,8 +1,277 @@
+using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// The home city: camera, the HUD (counters, build bar, building popups, policy window, lots) and
+/// the citizens' regions with the prefabs the citizens are built from.
+/// </summary>
 public static class HomeCityScene
 {
 	public static void Build()
 	{
+		GlobalManagerSetup.RegisterPrefab();
+		new GameObject("GlobalManagerInstancer").AddComponent<GlobalManagerInstancer>();
+		MainScene.AddCamera("Main Camera").transform.position = new Vector3(0f, 1f, -10f);
+		MainScene.AddSystemMenu();
+
+		GameObject uiRoot = new GameObject("UI Root");
+		BuildHUD(uiRoot);
+		CityPanels.Add(uiRoot.transform);
+
+		BuildCitizenPrefabs();
+		BuildRegions();
+	}
+
+	static void BuildHUD(GameObject uiRoot)
+	{
+		GameObject hudGo = Child(uiRoot, "HUD");
+		BuildingHUDManager hud = hudGo.AddComponent<BuildingHUDManager>();
+		hud.UIHUD = hudGo;
+		hud.CityNameLabel = Child(hudGo, "CityName").AddComponent<UILabel>();
+		hud.TriadsDisplay = Counter(hudGo, "Triads");
+		hud.FoodDisplay = Counter(hudGo, "Food");
+		hud.LumberDisplay = Counter(hudGo, "Lumber");
+		hud.OreDisplay = Counter(hudGo, "Ore");
+		hud.PopulationDisplay = Counter(hudGo, "Population");
+
+		hud.BuildBarPanel = Child(hudGo, "BuildBar").AddComponent<UIPanel>();
+		GameObject button = EngineHost.NewPrefab("Prefabs/City/BuildBarButton");
+		button.AddComponent<BoxCollider>();
+		button.AddComponent<ButtonUI>();
+		Child(button, "Label").AddComponent<UILabel>();
+		hud.BuildBarButtonRef = button;
+
+		GameObject policyButton = Child(hudGo, "PolicyButton");
+		policyButton.AddComponent<BoxCollider>();
+		UIButtonMessage message = policyButton.AddComponent<UIButtonMessage>();
+		message.target = hudGo;
+		message.functionName = "ShowPolicyWindow";
+		hud.PolicyPopupButton = policyButton;
+		hud.PolicyPopup = EngineHost.NewPrefab("Prefabs/City/PolicyPopup");
+		Child(hud.PolicyPopup, "Label").AddComponent<UILabel>();
+		hud.PolicyNotify = EngineHost.NewPrefab("Prefabs/City/PolicyNotify");
+		Child(hud.PolicyNotify, "Label").AddComponent<UILabel>();
+
+		BuildRightPanelViews();
+		hud.BuildingProductionResourcesPop = Popup("BuildingProductionResourcesPop", false);
+		hud.BuildingResearchPop = Popup("BuildingResearchPop", false);
+		hud.BuildingItemPurchasePop = Popup("BuildingItemPurchasePop", true);
+
+		EngineHost.NewPrefab("Prefabs/Tutorial/ConquestArrow").AddComponent<ConquestArrowBounce>();
+
+		List<GameObject> lots = new List<GameObject>();
+		for (int i = 0; i < 3; i++)
+		{
+			GameObject lot = new GameObject("Lot" + i);
+			lot.SetActive(false);
+			lots.Add(lot);
+		}
+		hudGo.AddComponent<CityManager>().lots = lots.ToArray();
+	}
+
+	/// <summary>
+	/// A building popup: its items in the middle panel with the item detail beside them, and the
+	/// right panel for the building's info and an item's costs.
+	/// </summary>
+	static GameObject Popup(string name, bool townHall)
+	{
+		GameObject pop = EngineHost.NewPrefab("Prefabs/City/" + name);
+		ResourceCreateController rcc = pop.AddComponent<ResourceCreateController>();
+		if (townHall)
+		{
+			pop.AddComponent<TownHallController>();
+		}
+		rcc.MiddlePanelContainer = Child(pop, "MiddlePanel");
+		rcc.ResourceIconDisplay = Icon(EngineHost.NewPrefab("Prefabs/City/ResourceIcon"));
+
+		BuildingRightPanelItemDetail detail = rcc.MiddlePanelContainer.AddComponent<BuildingRightPanelItemDetail>();
+		detail.slideOutPanel = Child(pop, "ItemDetail").transform;
+		detail.bigDisplayItem = Icon(Child(detail.slideOutPanel.gameObject, "BigItem"));
+		detail.itemName = Child(detail.slideOutPanel.gameObject, "ItemName").AddComponent<UILabel>();
+		detail.itemDesc = Child(detail.slideOutPanel.gameObject, "ItemDesc").AddComponent<UILabel>();
+		detail.selectorItem = Child(pop, "Selector").AddComponent<UISprite>();
+
+		rcc.rightPanel = Child(pop, "RightPanel").AddComponent<RightPanelController>();
+		rcc.rightPanel.BuildingDisplayInfo = infoPanel;
+		rcc.rightPanel.UnitCostDisplay = costPanel;
+		return pop;
+	}
+
+	static GameObject infoPanel, costPanel;
+
+	/// <summary>The right panel's two views: a building's info and upgrade costs, an item's costs.</summary>
+	static void BuildRightPanelViews()
+	{
+		infoPanel = EngineHost.NewPrefab("Prefabs/City/BuildingInfoDisplay");
+		BuildingInfoDisplayController info = infoPanel.AddComponent<BuildingInfoDisplayController>();
+		info.UpgradeSection = Child(infoPanel, "UpgradeSection");
+		info.headerLabel = Child(infoPanel, "Header").AddComponent<UILabel>();
+		info.midSectionLabel = Child(infoPanel, "Info").AddComponent<UILabel>();
+		info.bottomLabel = Child(infoPanel, "Bottom").AddComponent<UILabel>();
+		info.OreCost = Counter(info.UpgradeSection, "OreCost");
+		info.WoodCost = Counter(info.UpgradeSection, "WoodCost");
+		info.PopCost = Counter(info.UpgradeSection, "PopCost");
+		info.TriadCost = Counter(info.UpgradeSection, "TriadCost");
+		info.UpgradeLabel = Child(info.UpgradeSection, "UpgradeLabel").AddComponent<UILabel>();
+		GameObject buy = Child(info.UpgradeSection, "BuyButton");
+		buy.AddComponent<UIImageButton>();
+		info.BuyButtonlabel = Child(buy, "Label").AddComponent<UILabel>();
+		info.enoughOre = Child(info.UpgradeSection, "NoOre").AddComponent<UISprite>();
+		info.enoughWood = Child(info.UpgradeSection, "NoWood").AddComponent<UISprite>();
+		info.enoughPop = Child(info.UpgradeSection, "NoPop").AddComponent<UISprite>();
+		info.enoughCoin = Child(info.UpgradeSection, "NoCoin").AddComponent<UISprite>();
+
+		costPanel = EngineHost.NewPrefab("Prefabs/City/UnitCostInfo");
+		UnitCostInfoController cost = costPanel.AddComponent<UnitCostInfoController>();
+		cost.DescriptionLabel = Child(costPanel, "Description").AddComponent<UILabel>();
+		cost.ItemNameLabel = Child(costPanel, "ItemName").AddComponent<UILabel>();
+		cost.CostTypeLabel = Child(costPanel, "CostType").AddComponent<UILabel>();
+		cost.UnitCostsContainer = Child(costPanel, "Costs").transform;
+		cost.bigDisplayItem = Icon(Child(costPanel, "BigItem"));
+		cost.UnitCostsRenderer = EngineHost.NewPrefab("Prefabs/City/UnitCostRenderer");
+		cost.UnitCostsRenderer.AddComponent<UnitCostRendererController>();
+		Child(cost.UnitCostsRenderer, "Sprite").AddComponent<UISprite>();
+		Child(cost.UnitCostsRenderer, "Label").AddComponent<UILabel>();
+	}
+
+	/// <summary>An item icon: its sprite, count, hover and lock indicators and a collider for clicks.</summary>
+	public static ResourceIconDisplay Icon(GameObject go)
+	{
+		go.AddComponent<BoxCollider>();
+		ResourceIconDisplay icon = go.AddComponent<ResourceIconDisplay>();
+		icon.sprite = Child(go, "Sprite").AddComponent<UISprite>();
+		icon.selectedIndicator = Child(go, "Selected").AddComponent<UISprite>();
+		icon.IndicatorLocked = Child(go, "Locked").AddComponent<UISprite>();
+		icon.ItemCount = Child(go, "Count").AddComponent<UILabel>();
+		return icon;
+	}
+
+	/// <summary>
+	/// The citizen (collider for hovering, the animations its actions name, head hook for bubbles
+	/// and plate), the body parts of the citizen data, the thought bubble and the shared name plate.
+	/// </summary>
+	static void BuildCitizenPrefabs()
+	{
+		CitizenDataManager data = GameDataManager.Instance().citizenDataManager;
+		GameObject citizen = EngineHost.NewPrefab("Prefabs/CitizensTroops/Citizen");
+		citizen.AddComponent<Citizen>();
+		BoxCollider box = citizen.AddComponent<BoxCollider>();
+		box.center = new Vector3(0f, 1f, 0f);
+		box.size = new Vector3(1f, 2f, 1f);
+		Animation anim = citizen.AddComponent<Animation>();
+		foreach (CITIZEN_ACTION action in System.Enum.GetValues(typeof(CITIZEN_ACTION)))
+		{
+			CitizenActionInfo info = data.GetCitizenActionInfo(action.ToString());
+			if (info != null)
+			{
+				anim.AddClip(new AnimationClip(info.animationName, 1f), info.animationName);
+			}
+		}
+		foreach (CitizenBodyPartInfo part in data.getCitizenBuilder().INFO)
+		{
+			EngineHost.NewPrefab(part.prefab);
+		}
+		GameObject head = Child(citizen, "head root");
+		head.AddComponent<hookObject>().hookName = "head root";
+		head.transform.localPosition = new Vector3(0f, 1.8f, 0f);
+
+		GameObject bubble = EngineHost.NewPrefab("Prefabs/CitizensTroops/ThoughtBubble");
+		bubble.AddComponent<ThoughtBubble>();
+		bubble.AddComponent<FaceCamera>();
+		Child(bubble, "Label").AddComponent<UILabel>();
+
+		GameObject plate = EngineHost.NewPrefab("Prefabs/CitizensTroops/NamePlate");
+		plate.AddComponent<UIPanel>();
+		UILabel label = Child(plate, "Label").AddComponent<UILabel>();
+		Child(plate, "Background").AddComponent<TooltipBackgroundScaler>().label = label;
+	}
+
+	/// <summary>
+	/// Every culture has the plaza (three walkers, two paths) and the market (an idler and a talker);
+	/// the elemental city adds two portals.
+	/// </summary>
+	static void BuildRegions()
+	{
+		GameObject managerGo = new GameObject("CitizenManager");
+		CitizenManager manager = managerGo.AddComponent<CitizenManager>();
+		RegionContainer container = managerGo.AddComponent<RegionContainer>();
+		manager.regionContainer = container;
+
+		CitizenRegion plaza = Region<CitizenRegion>("Plaza", new Vector3(0f, 0f, 0f), 3,
+			new[] { CITIZEN_ACTION.WALKING, CITIZEN_ACTION.WALKING, CITIZEN_ACTION.WALKING },
+			Path(new Vector3(-3f, 0f, 0f), new Vector3(3f, 0f, 0f)), Path(new Vector3(0f, 0f, -2f), new Vector3(0f, 0f, 2f)));
+		CitizenRegion market = Region<CitizenRegion>("Market", new Vector3(6f, 0f, 0f), 2,
+			new[] { CITIZEN_ACTION.IDLE, CITIZEN_ACTION.TALKING },
+			Path(new Vector3(0f, 0f, 0f), new Vector3(2f, 0f, 0f)), Path(new Vector3(0f, 0f, 1f), new Vector3(2f, 0f, 1f)));
+		PortalRegion portalA = Region<PortalRegion>("PortalA", new Vector3(-6f, 0f, 0f), 1,
+			new[] { CITIZEN_ACTION.WALKING },
+			Path(new Vector3(0f, 0f, 2f), new Vector3(0f, 0f, 0f)), Path(new Vector3(-2f, 0f, 2f), new Vector3(2f, 0f, 2f)));
+		PortalRegion portalB = Region<PortalRegion>("PortalB", new Vector3(-6f, 0f, 6f), 1,
+			new[] { CITIZEN_ACTION.WALKING },
+			Path(new Vector3(0f, 0f, 2f), new Vector3(0f, 0f, 0f)), Path(new Vector3(-2f, 0f, 2f), new Vector3(2f, 0f, 2f)));
+
+		List<CultureRegions> cultures = new List<CultureRegions>();
+		foreach (CITIZEN_CITY_TYPE_REQ culture in System.Enum.GetValues(typeof(CITIZEN_CITY_TYPE_REQ)))
+		{
+			CultureRegions entry = new CultureRegions();
+			entry.cultureType = culture;
+			entry.regions = (culture == CITIZEN_CITY_TYPE_REQ.ELEMENTAL) ? new[] { plaza, market, portalA, portalB } : new[] { plaza, market };
+			entry.maxCitizens = 9;
+			cultures.Add(entry);
+		}
+		container.regions = cultures.ToArray();
+	}
+
+	/// <summary>
+	/// A region of pop citizens at the given positions' actions, walking the given paths. Unity's
+	/// serializer gives a scene object's lists; here the builder does. A portal is its own
+	/// teleporter and carries the portal's particle system.
+	/// </summary>
+	static T Region<T>(string name, Vector3 position, int pop, CITIZEN_ACTION[] actions, params Pather.Path[] paths) where T : CitizenRegion
+	{
+		GameObject go = new GameObject(name);
+		go.transform.position = position;
+		FlyPath_Multiple fly = go.AddComponent<FlyPath_Multiple>();
+		fly.paths = System.Array.ConvertAll(paths, p => new FlyPathEntry { path = p });
+		T region = go.AddComponent<T>();
+		region.regionPopulation = new List<Citizen>();
+		region._overwriteRegions = new List<CitizenRegion>();
+		region.Min_Pop = region.Max_Pop = pop;
+		region.regionPositions = new CitizenRegionPosition[actions.Length];
+		for (int i = 0; i < actions.Length; i++)
+		{
+			region.regionPositions[i] = new CitizenRegionPosition { position = new Vector3(i, 0f, 0f), preferredAction = actions[i], walkSpeed = 2f };
+		}
+		PortalRegion portal = region as PortalRegion;
+		if (portal != null)
+		{
+			portal.teleporter = portal;
+			portal.Portal = Child(go, "Portal").AddComponent<ParticleSystem>();
+			portal.Portal.playOnAwake = false;
+		}
+		return region;
+	}
+
+	static Pather.Path Path(params Vector3[] points)
+	{
+		Pather.Path path = new Pather.Path();
+		path.points.AddRange(points);
+		return path;
+	}
+
+	static ResourceDisplayItem Counter(GameObject parent, string name)
+	{
+		GameObject go = Child(parent, name);
+		ResourceDisplayItem item = go.AddComponent<ResourceDisplayItem>();
+		item.valueDisplay = go.AddComponent<UILabel>();
+		return item;
+	}
+
+	/// <summary>A new object under parent (a prefab's child stays out of the scene).</summary>
+	public static GameObject Child(GameObject parent, string name)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent.transform;
+		return go;
 	}
 }

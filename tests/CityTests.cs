@@ -1,0 +1,326 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The home city built by HomeCityScene: its HUD, popups and citizens.</summary>
+public class CityTests
+{
+	const float DT = 0.1f;
+
+	/// <summary>A fresh city of the given culture and culture value, its citizens not yet started.</summary>
+	static PlayerInfo NewCity(string culture, int cultureValue)
+	{
+		EngineHost.Reset();
+		UnityEngine.Random.seed = 7;
+		EngineHost.PersistentDataPath = Path.Combine(Path.GetTempPath(), "citytests-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(EngineHost.PersistentDataPath);
+		typeof(GlobalManager).GetField("instanced", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+		typeof(Citizen).GetField("aNamePlateIsUp", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+		TOEMonoBehavior.GLOBAL_MANAGER = null;
+		TOEMonoBehavior.currentModal = null;
+		TOEMonoBehavior.IS_MODAL_ON = false;
+		TOEMonoBehavior.isGamePaused = false;
+		HomeCityScene.Build();
+		PlayerInfo player = TOEMonoBehavior.GLOBAL_MANAGER.playerData;
+		SetCulture(player, culture, cultureValue);
+		return player;
+	}
+
+	static void SetCulture(PlayerInfo player, string culture, int value)
+	{
+		player.policies.lockedCulture = culture;
+		if (culture == null) return;
+		StaticPolicyData policy = GameDataManager.Instance().policyData[0];
+		StaticPolicyAnswer answer = policy.answers[0];
+		answer.republicValue = culture == "Republic" ? value : 0;
+		answer.elementalValue = culture == "Elemental" ? value : 0;
+		answer.martialValue = answer.druidicValue = 0;
+		player.policies.decisions.Add(new PolicyDecision { policyName = policy.policyName, policyAnswer = 0 });
+	}
+
+	static T Find<T>(string name) where T : Component
+	{
+		return GameObject.Find(name).GetComponent<T>();
+	}
+
+	static List<Citizen> Citizens(CitizenRegion region)
+	{
+		return new List<Citizen>(region.GetComponentsInChildren<Citizen>());
+	}
+
+	[Fact]
+	public void RepublicCityFillsARegionAndReleasesItsWalkersApart()
+	{
+		NewCity("Republic", 2500);
+		EngineHost.Step(DT);
+		CitizenRegion plaza = Find<CitizenRegion>("Plaza");
+		Assert.True(CitizenManager.citySet);
+		Assert.True(plaza.RegionFull);
+
+		List<Citizen> walkers = Citizens(plaza);
+		Dictionary<Citizen, float> released = new Dictionary<Citizen, float>();
+		for (float t = 0; t < 12f; t += DT)
+		{
+			foreach (Citizen c in walkers)
+				if (!released.ContainsKey(c) && c.currentAction != null) released[c] = t;
+			EngineHost.Step(DT);
+		}
+		List<float> times = new List<float>(released.Values);
+		times.Sort();
+		Assert.Equal(3, times.Count);
+		for (int i = 1; i < times.Count; i++)
+			Assert.InRange(times[i] - times[i - 1], 2.5f - DT, 5.5f + DT);
+	}
+
+	[Fact]
+	public void AnIdleNeighbourJoinsATwoCitizenActionAndBothPerformIt()
+	{
+		NewCity("Republic", 0);
+		EngineHost.RunFrames(3, DT);
+		List<Citizen> market = Citizens(Find<CitizenRegion>("Market"));
+		Assert.Equal(2, market.Count);
+		Assert.Same(market[0].currentAction, market[1].currentAction);
+		Assert.Equal(CITIZEN_ACTION.TALKING, market[0].currentAction.action);
+		Assert.Equal(2, market[0].currentAction.confirmedCitizens.Count);
+		foreach (Citizen c in market)
+			Assert.True(c.GetComponent<Animation>().IsPlaying("talk"));
+	}
+
+	[Fact]
+	public void HoveringACitizenShowsItsNamePlate()
+	{
+		NewCity("Republic", 0);
+		EngineHost.RunFrames(2, DT);
+		Citizen ctzn = Citizens(Find<CitizenRegion>("Market"))[0];
+		EngineHost.SetMousePosition(Camera.main.WorldToScreenPoint(ctzn.transform.position + new Vector3(0f, 1f, 0f)));
+		EngineHost.RunFrames(2, DT);
+		Assert.NotNull(Citizen.NameplateManager);
+		Assert.Equal(ctzn.cName, Citizen.NameplateManager._label.text);
+		Assert.Equal(1f, Citizen.NameplateManager._panel.alpha);
+
+		EngineHost.SetMousePosition(new Vector3(0f, 0f, 0f));
+		EngineHost.RunFrames(2, DT);
+		Assert.Equal(0f, Citizen.NameplateManager._panel.alpha);
+	}
+
+	[Theory]
+	[InlineData("Elemental", 4000, PortalRegion.PortalState.Duo)]
+	[InlineData("Elemental", 3000, PortalRegion.PortalState.Solo)]
+	[InlineData("Elemental", 2999, PortalRegion.PortalState.Inactive)]
+	[InlineData("Republic", 4000, PortalRegion.PortalState.Inactive)]
+	public void PortalsOpenByCultureValueInElementalCitiesOnly(string culture, int value, PortalRegion.PortalState state)
+	{
+		NewCity(culture, value);
+		PortalRegion portal = Find<PortalRegion>("PortalA");
+		EngineHost.RunFrames(3, DT);
+		Assert.Equal(state, portal.portalState);
+		Assert.Equal(state != PortalRegion.PortalState.Inactive, portal.enabled);
+	}
+
+	[Fact]
+	public void ADuoPortalSendsItsWalkerThroughToTheOtherPortal()
+	{
+		NewCity("Elemental", 4000);
+		EngineHost.Step(DT);
+		Citizen walker = Citizens(Find<PortalRegion>("PortalA"))[0];
+		PortalRegion other = Find<PortalRegion>("PortalB");
+		for (int i = 0; i < 120 && walker.transform.parent != other.transform; i++)
+			EngineHost.Step(DT);
+		Assert.Equal(other.transform, walker.transform.parent);
+		Assert.Contains(walker, other.regionPopulation);
+	}
+
+	/// <summary>Clicks a building's build-bar button with the left mouse button; returns the popup opened.</summary>
+	static ResourceCreateController ClickBuildBar(string building)
+	{
+		EngineHost.SetMouseButton(0, true);
+		EngineHost.Step(DT);
+		EngineHost.SetMouseButton(0, false);
+		EngineHost.Step(DT);
+		foreach (ButtonUI b in GameObject.Find("BuildBar").GetComponentsInChildren<ButtonUI>())
+			if (b.val == building) b.SendMessage("OnClick");
+		return GameObject.Find("HUD").GetComponentInChildren<ResourceCreateController>();
+	}
+
+	[Fact]
+	public void TheHUDCountsThePlayersResources()
+	{
+		PlayerInfo player = NewCity(null, 0);
+		player.triadsOwned = 120;
+		player.oreOwned = 7;
+		EngineHost.Step(DT);
+		Assert.Equal("120", Find<ResourceDisplayItem>("Triads").valueDisplay.text);
+		Assert.Equal("7", Find<ResourceDisplayItem>("Ore").valueDisplay.text);
+		Assert.Equal(player.cityName, Find<UILabel>("CityName").text);
+	}
+
+	[Fact]
+	public void TheFarmsBuildBarButtonOpensItsPopupWithItsInfo()
+	{
+		PlayerInfo player = NewCity(null, 0);
+		EngineHost.Step(DT);
+		ResourceCreateController popup = ClickBuildBar(Strings.BUILDING_FARM);
+		Assert.NotNull(popup);
+		Assert.Same(Find<BuildingHUDManager>("HUD"), popup.hudManager);
+		BuildingInfo farm = player.getBuilding(BuildingTypes.FARM);
+		BuildingInfoDisplayController info = popup.GetComponentInChildren<BuildingInfoDisplayController>();
+		Assert.Equal(farm.purpose, info.headerLabel.text);
+		Assert.Equal(farm.getInfoString(), info.midSectionLabel.text);
+		Assert.Empty(popup.MiddlePanelContainer.GetComponentsInChildren<ResourceIconDisplay>());
+
+		ClickBuildBar(Strings.BUILDING_LIBRARY);
+		EngineHost.Step(DT);
+		Assert.Single(GameObject.Find("HUD").GetComponentsInChildren<ResourceCreateController>());
+	}
+
+	[Fact]
+	public void TheTownHallShowsItsUnitsAndAClickedIconShowsItsCosts()
+	{
+		PlayerInfo player = NewCity(null, 0);
+		EngineHost.Step(DT);
+		ResourceCreateController popup = ClickBuildBar(Strings.BUILDING_TOWNHALL);
+		GameDataManager data = TOEMonoBehavior.GLOBAL_MANAGER.gameDataManager;
+		ResourceIconDisplay[] icons = popup.MiddlePanelContainer.GetComponentsInChildren<ResourceIconDisplay>();
+		Assert.Equal(data.workerData.Length + data.troopData.Length, icons.Length);
+
+		icons[0].OnPress(true);
+		UnitCostInfoController costs = popup.GetComponentInChildren<UnitCostInfoController>();
+		Assert.Equal(icons[0].itemData.name, costs.ItemNameLabel.text);
+		Assert.Equal("Per Unit Costs:", costs.CostTypeLabel.text);
+		Assert.Equal(icons[0].itemData.name, popup.GetComponentInChildren<BuildingRightPanelItemDetail>().itemName.text);
+	}
+
+	[Fact]
+	public void TheLibraryListsSpellsLockedAboveItsLevel()
+	{
+		PlayerInfo player = NewCity(null, 0);
+		EngineHost.Step(DT);
+		ResourceCreateController popup = ClickBuildBar(Strings.BUILDING_LIBRARY);
+		SpellInfo[] spells = TOEMonoBehavior.GLOBAL_MANAGER.gameDataManager.spellData;
+		ResourceIconDisplay[] icons = popup.MiddlePanelContainer.GetComponentsInChildren<ResourceIconDisplay>();
+		Assert.Equal(spells.Length, icons.Length);
+		int level = player.getBuilding(BuildingTypes.LIBRARY).buildingLevel;
+		for (int i = 0; i < icons.Length; i++)
+			Assert.Equal(level < spells[i].tierUnlocked ? RESOURCE_ICON_DISPLAY_STATE.LOCKED : RESOURCE_ICON_DISPLAY_STATE.NORMAL, icons[i].currentState);
+		icons[0].OnPress(true);
+		Assert.Equal("Research Cost:", popup.GetComponentInChildren<UnitCostInfoController>().CostTypeLabel.text);
+	}
+
+	[Fact]
+	public void TheLibraryAtLevelOneOpensAllLotsAndShowsTheConquestArrowOnce()
+	{
+		PlayerInfo player = NewCity(null, 0);
+		EngineHost.Step(DT);
+		BuildingHUDManager hud = Find<BuildingHUDManager>("HUD");
+		foreach (GameObject lot in hud.GetComponent<CityManager>().lots)
+			Assert.False(lot.activeSelf);
+		BuildingInfo library = player.getBuilding(BuildingTypes.LIBRARY);
+		library.buildingLevel = 1;
+		hud.onBuildingLevelUp(library);
+		hud.onBuildingLevelUp(library);
+		foreach (GameObject lot in hud.GetComponent<CityManager>().lots)
+			Assert.True(lot.activeSelf);
+		Assert.Single(hud.GetComponentsInChildren<ConquestArrowBounce>());
+	}
+
+	[Fact]
+	public void ThePolicyButtonOpensThePolicyWindowAndTheNoticeShowsWhileAPolicyIsUnanswered()
+	{
+		PlayerInfo player = NewCity(null, 0);
+		EngineHost.Step(DT);
+		GameObject.Find("PolicyButton").SendMessage("OnClick");
+		Assert.NotNull(GameObject.Find("PolicyPopup(Clone)"));
+		Find<BuildingHUDManager>("HUD").TutorialClosed("City");
+		Assert.NotNull(GameObject.Find("PolicyNotify(Clone)"));
+
+		player.policies.decisions.Add(new PolicyDecision { policyName = GameDataManager.Instance().policyData[0].policyName, policyAnswer = 0 });
+		EngineHost.Step(DT);
+		Assert.Null(GameObject.Find("PolicyButton"));
+	}
+
+	[Fact]
+	public void NowAndThenAnOnScreenCitizenThinksAThoughtThatLaterGoes()
+	{
+		NewCity("Republic", 0);
+		ThoughtBubble bubble = null;
+		for (int i = 0; i < 160 && bubble == null; i++)
+		{
+			EngineHost.Step(DT);
+			bubble = (ThoughtBubble)UnityEngine.Object.FindObjectOfType(typeof(ThoughtBubble));
+		}
+		Assert.NotNull(bubble);
+		Assert.True(bubble.ctzn.bubble);
+		Assert.NotNull(bubble.thought);
+		EngineHost.RunFrames(105, DT);
+		Assert.True(bubble == null);
+		Assert.False(bubble.ctzn.bubble);
+	}
+
+	[Fact]
+	public void AWalkerDoneWalkingJoinsARegionWithRoomOrLeavesWhenAllAreFull()
+	{
+		NewCity("Republic", 0);
+		EngineHost.Step(DT);
+		CitizenRegion plaza = Find<CitizenRegion>("Plaza");
+		Citizen walker = plaza.regionPopulation[0];
+		plaza.WalkCompleted(walker);
+		Assert.Contains(walker, plaza.regionPopulation);
+		Assert.True(plaza.RegionFull);
+
+		plaza.RemoveCitizen(walker);
+		plaza.Max_Pop = 2;
+		CitizenManager.instance.FindNewRegion(walker);
+		EngineHost.Step(DT);
+		Assert.True(walker == null);
+	}
+
+	[Fact]
+	public void ARegionGivesPathsApartAndRerollsAPathGivenUnderNineSecondsAgo()
+	{
+		NewCity("Republic", 0);
+		EngineHost.Step(DT);
+		CitizenRegion market = Find<CitizenRegion>("Market");
+		Citizen ctzn = market.regionPopulation[0];
+		PokkaFlight flight;
+		float enter;
+		Assert.True(market.WalkPathRequest(ctzn, out flight, out enter));
+		Assert.Null(flight);
+
+		EngineHost.RunFrames(46, DT);
+		System.Collections.Hashtable used = (System.Collections.Hashtable)typeof(CitizenRegion).GetField("pathPopulation", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(market);
+		used["path0"] = 1f;
+		used["path1"] = 9f;
+		Assert.True(market.WalkPathRequest(ctzn, out flight, out enter));
+		Assert.NotNull(flight);
+		Assert.Equal(market.GetComponent<FlyPath_Multiple>().paths[1].path.points[0], ctzn.transform.localPosition);
+	}
+
+	[Fact]
+	public void AnActionWithTooFewCitizensIsCancelledAndOneLeftShortTimesOut()
+	{
+		NewCity("Republic", 0);
+		EngineHost.RunFrames(3, DT);
+		CitizenRegion market = Find<CitizenRegion>("Market");
+		Citizen a = market.regionPopulation[0], b = market.regionPopulation[1];
+		a.DestroyCurrentAction();
+		b.DestroyCurrentAction();
+
+		CitizenAction tooBig = new CitizenAction(a) { action = CITIZEN_ACTION.PROTEST, citizenCount_Range = new Vector2(3f, 3f) };
+		a.currentAction = tooBig;
+		market.BuildActionHandler(tooBig).SendRequests();
+		Assert.Null(a.currentAction);
+
+		CitizenAction crowd = new CitizenAction(a) { action = CITIZEN_ACTION.PROTEST, citizenCount_Range = new Vector2(2f, 3f), retries = 1 };
+		a.currentAction = crowd;
+		market.BuildActionHandler(crowd).SendRequests();
+		Assert.Same(crowd, b.currentAction);
+		EngineHost.RunFrames(45, DT);
+		Assert.Same(crowd, a.currentAction);
+		EngineHost.RunFrames(10, DT);
+		Assert.Null(a.currentAction);
+		Assert.Null(b.currentAction);
+	}
+}
