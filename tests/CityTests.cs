@@ -217,9 +217,11 @@ public class CityTests
 		BuildingHUDManager hud = Find<BuildingHUDManager>("HUD");
 		foreach (GameObject lot in hud.GetComponent<CityManager>().lots)
 			Assert.False(lot.activeSelf);
+		player.triadsOwned = player.woodOwned = player.oreOwned = player.cityPopulation = 100000;
+		BuildingInfoDisplayController info = ClickBuildBar(Strings.BUILDING_LIBRARY).GetComponentInChildren<BuildingInfoDisplayController>();
+		info.OnUpgradeBuilding(info.BuyButtonlabel.transform.parent.gameObject);
 		BuildingInfo library = player.getBuilding(BuildingTypes.LIBRARY);
-		library.buildingLevel = 1;
-		hud.onBuildingLevelUp(library);
+		Assert.Equal(1, library.buildingLevel);
 		hud.onBuildingLevelUp(library);
 		foreach (GameObject lot in hud.GetComponent<CityManager>().lots)
 			Assert.True(lot.activeSelf);
