@@ -41,12 +41,8 @@ public static class HomeCityScene
 		Child(button, "Label").AddComponent<UILabel>();
 		hud.BuildBarButtonRef = button;
 
-		GameObject policyButton = Child(hudGo, "PolicyButton");
-		policyButton.AddComponent<BoxCollider>();
-		UIButtonMessage message = policyButton.AddComponent<UIButtonMessage>();
-		message.target = hudGo;
-		message.functionName = "ShowPolicyWindow";
-		hud.PolicyPopupButton = policyButton;
+		hud.PolicyPopupButton = MainScene.Button(hudGo, "PolicyButton", hudGo, "ShowPolicyWindow");
+		hud.PolicyPopupButton.AddComponent<BoxCollider>();
 		hud.PolicyPopup = EngineHost.NewPrefab("Prefabs/City/PolicyPopup");
 		Child(hud.PolicyPopup, "Label").AddComponent<UILabel>();
 		hud.PolicyNotify = EngineHost.NewPrefab("Prefabs/City/PolicyNotify");
@@ -135,7 +131,7 @@ public static class HomeCityScene
 	}
 
 	/// <summary>An item icon: its sprite, count, hover and lock indicators and a collider for clicks.</summary>
-	public static ResourceIconDisplay Icon(GameObject go)
+	static ResourceIconDisplay Icon(GameObject go)
 	{
 		go.AddComponent<BoxCollider>();
 		ResourceIconDisplay icon = go.AddComponent<ResourceIconDisplay>();
@@ -267,11 +263,8 @@ public static class HomeCityScene
 		return item;
 	}
 
-	/// <summary>A new object under parent (a prefab's child stays out of the scene).</summary>
-	public static GameObject Child(GameObject parent, string name)
+	static GameObject Child(GameObject parent, string name)
 	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
+		return MainScene.Child(parent, name);
 	}
 }
