@@ -193,16 +193,16 @@ public static class HomeCityScene
 		RegionContainer container = managerGo.AddComponent<RegionContainer>();
 		manager.regionContainer = container;
 
-		CitizenRegion plaza = Region<CitizenRegion>("Plaza", new Vector3(0f, 0f, 0f), 3,
+		CitizenRegion plaza = Region<CitizenRegion>("Plaza", new Vector3(0f, 0f, 0f),
 			new[] { CITIZEN_ACTION.WALKING, CITIZEN_ACTION.WALKING, CITIZEN_ACTION.WALKING },
 			Path(new Vector3(-3f, 0f, 0f), new Vector3(3f, 0f, 0f)), Path(new Vector3(0f, 0f, -2f), new Vector3(0f, 0f, 2f)));
-		CitizenRegion market = Region<CitizenRegion>("Market", new Vector3(6f, 0f, 0f), 2,
+		CitizenRegion market = Region<CitizenRegion>("Market", new Vector3(6f, 0f, 0f),
 			new[] { CITIZEN_ACTION.IDLE, CITIZEN_ACTION.TALKING },
 			Path(new Vector3(0f, 0f, 0f), new Vector3(2f, 0f, 0f)), Path(new Vector3(0f, 0f, 1f), new Vector3(2f, 0f, 1f)));
-		PortalRegion portalA = Region<PortalRegion>("PortalA", new Vector3(-6f, 0f, 0f), 1,
+		PortalRegion portalA = Region<PortalRegion>("PortalA", new Vector3(-6f, 0f, 0f),
 			new[] { CITIZEN_ACTION.WALKING },
 			Path(new Vector3(0f, 0f, 2f), new Vector3(0f, 0f, 0f)), Path(new Vector3(-2f, 0f, 2f), new Vector3(2f, 0f, 2f)));
-		PortalRegion portalB = Region<PortalRegion>("PortalB", new Vector3(-6f, 0f, 6f), 1,
+		PortalRegion portalB = Region<PortalRegion>("PortalB", new Vector3(-6f, 0f, 6f),
 			new[] { CITIZEN_ACTION.WALKING },
 			Path(new Vector3(0f, 0f, 2f), new Vector3(0f, 0f, 0f)), Path(new Vector3(-2f, 0f, 2f), new Vector3(2f, 0f, 2f)));
 
@@ -212,18 +212,17 @@ public static class HomeCityScene
 			CultureRegions entry = new CultureRegions();
 			entry.cultureType = culture;
 			entry.regions = (culture == CITIZEN_CITY_TYPE_REQ.ELEMENTAL) ? new[] { plaza, market, portalA, portalB } : new[] { plaza, market };
-			entry.maxCitizens = 9;
 			cultures.Add(entry);
 		}
 		container.regions = cultures.ToArray();
 	}
 
 	/// <summary>
-	/// A region of pop citizens at the given positions' actions, walking the given paths. Unity's
-	/// serializer gives a scene object's lists; here the builder does. A portal is its own
+	/// A region filled with one citizen per position, each with its action, walking the given
+	/// paths. Unity's serializer gives a scene object's lists; here the builder does. A portal is its own
 	/// teleporter and carries the portal's particle system.
 	/// </summary>
-	static T Region<T>(string name, Vector3 position, int pop, CITIZEN_ACTION[] actions, params Pather.Path[] paths) where T : CitizenRegion
+	static T Region<T>(string name, Vector3 position, CITIZEN_ACTION[] actions, params Pather.Path[] paths) where T : CitizenRegion
 	{
 		GameObject go = new GameObject(name);
 		go.transform.position = position;
@@ -232,7 +231,7 @@ public static class HomeCityScene
 		T region = go.AddComponent<T>();
 		region.regionPopulation = new List<Citizen>();
 		region._overwriteRegions = new List<CitizenRegion>();
-		region.Min_Pop = region.Max_Pop = pop;
+		region.Min_Pop = region.Max_Pop = actions.Length;
 		region.regionPositions = new CitizenRegionPosition[actions.Length];
 		for (int i = 0; i < actions.Length; i++)
 		{
