@@ -219,8 +219,8 @@ public static class HomeCityScene
 
 	/// <summary>
 	/// A region filled with one citizen per position, each with its action, walking the given
-	/// paths. Unity's serializer gives a scene object's lists; here the builder does. A portal is its own
-	/// teleporter and carries the portal's particle system.
+	/// paths. Unity's serializer gives a scene object's lists; here the builder does. A portal is
+	/// its own teleporter and carries the portal's particle system.
 	/// </summary>
 	static T Region<T>(string name, Vector3 position, CITIZEN_ACTION[] actions, params Pather.Path[] paths) where T : CitizenRegion
 	{
