@@ -172,7 +172,7 @@ public class BookTests
 	public void Credits_ImageFliesInRests7_5sFadesAndHandsOnToTheNext()
 	{
 		Load(Strings.SCENE_CREDITS);
-		CreditsImageSequence seq = Find<CreditsImageSequence>("UI Root");
+		CreditsImageSequence seq = Find<CreditsImageSequence>("CreditsUI");
 		CreditsImageInfo first = seq.images[0];
 		UITexture tex = Find<UITexture>("CreditsImage0");
 		Assert.Same(first.image, tex.mainTexture);

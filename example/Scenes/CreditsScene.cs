@@ -52,7 +52,7 @@ public static class CreditsScene
 			new Vector3(-1f, 2.4f, -4f), new Vector3(-1f, 1.8f, -4f), new Vector3(0f, 1.8f, -4f));
 
 		// The images, coming in from the lower left onto two alternating textures and labels.
-		GameObject ui = new GameObject("UI Root");
+		GameObject ui = new GameObject("CreditsUI");
 		CreditsImageSequence seq = ui.AddComponent<CreditsImageSequence>();
 		seq.imageTextures = new UITexture[2];
 		seq.imageLabels = new UILabel[2];
