@@ -223,6 +223,7 @@ public class BookTests
 			Assert.Equal(1.2f * r, regions[r].transform.localPosition.y, 3);
 			Assert.InRange(regions[r].regionPopulation.Count, 2, 4);
 			Assert.All(regions[r].regionPositions, p => Assert.Equal(new Vector3(0f, 0f, 10.62184f), p.initFacingPosition));
+			Assert.True(regions[r].regionPopulation[0].transform.forward.z > 0.9f);
 		}
 		Assert.Same(CitizenManager.instance, Find<CreditsCitizenManager>("_CitizenManager"));
 
@@ -230,10 +231,10 @@ public class BookTests
 		CreditsFlyCameraSetup fly = Find<CreditsFlyCameraSetup>("_FlyCamera");
 		Assert.Same(fly.intoPath.paths[0], mover.path);
 		StepUntil(() => mover.path == fly.loopPath.paths[0]);
-		Assert.Equal(new Vector3(0f, 1.8f, -4f), mover.transform.position);
-		StepUntil(() => mover.transform.position == new Vector3(-1f, 2.4f, -4f));
-		StepUntil(() => mover.transform.position == new Vector3(0f, 1.8f, -4f));
-		StepUntil(() => mover.transform.position == new Vector3(1f, 1.8f, -4f));
+		Assert.Equal(new Vector3(0f, 1.8f, 10.62f), mover.transform.position);
+		StepUntil(() => mover.transform.position == new Vector3(-1f, 2.4f, 10.62f));
+		StepUntil(() => mover.transform.position == new Vector3(0f, 1.8f, 10.62f));
+		StepUntil(() => mover.transform.position == new Vector3(1f, 1.8f, 10.62f));
 		Assert.Same(fly.loopPath.paths[0], mover.path);
 	}
 

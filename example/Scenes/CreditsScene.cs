@@ -16,7 +16,9 @@ public static class CreditsScene
 		MainScene.AddSystemMenu();
 		Camera cam = MainScene.AddCamera("Main Camera");
 		GameObject camObj = cam.gameObject;
-		camObj.transform.position = new Vector3(0f, 2f, -10f);
+		// In front of the wall, looking back at it (the citizens face z 10.62).
+		camObj.transform.position = new Vector3(0f, 2f, 20f);
+		camObj.transform.rotation = Quaternion.Euler(0f, 180f, 0f);
 
 		// The citizens' wall: three regions stacked upwards, four spots each.
 		GameObject citizen = EngineHost.NewPrefab("Prefabs/Credits/Citizen");
@@ -47,9 +49,9 @@ public static class CreditsScene
 		GameObject flyObj = new GameObject("_FlyCamera");
 		CreditsFlyCameraSetup fly = flyObj.AddComponent<CreditsFlyCameraSetup>();
 		fly.mainCamera = cam;
-		fly.intoPath = Paths(flyObj, "IntoPath", new Vector3(0f, 2f, -6f), new Vector3(0f, 1.8f, -4f));
-		fly.loopPath = Paths(flyObj, "LoopPath", new Vector3(1f, 1.8f, -4f), new Vector3(1f, 2.4f, -4f),
-			new Vector3(-1f, 2.4f, -4f), new Vector3(-1f, 1.8f, -4f), new Vector3(0f, 1.8f, -4f));
+		fly.intoPath = Paths(flyObj, "IntoPath", new Vector3(0f, 2f, 14f), new Vector3(0f, 1.8f, 10.62f));
+		fly.loopPath = Paths(flyObj, "LoopPath", new Vector3(1f, 1.8f, 10.62f), new Vector3(1f, 2.4f, 10.62f),
+			new Vector3(-1f, 2.4f, 10.62f), new Vector3(-1f, 1.8f, 10.62f), new Vector3(0f, 1.8f, 10.62f));
 
 		// The images, coming in from the lower left onto two alternating textures and labels.
 		GameObject ui = new GameObject("CreditsUI");
