@@ -175,9 +175,15 @@ namespace UnityEngine
 
 		/// <summary>Runs routine at once up to its first yield; it resumes each frame after Update (yield null or any
 		/// value), after the given time (WaitForSeconds), after a nested routine (an IEnumerator or a Coroutine), or at the
-		/// end of the frame (WaitForEndOfFrame). Stops when the object is deactivated or destroyed.</summary>
+		/// end of the frame (WaitForEndOfFrame). Stops when the object is deactivated or destroyed; refused (null and an
+		/// error) on an inactive object.</summary>
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
+			if (m_gameObject == null || !m_gameObject.InScene || !m_gameObject.activeInHierarchy)
+			{
+				Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
+				return null;
+			}
 			Coroutine co = new Coroutine();
 			co.owner = this;
 			co.stack.Push(routine);

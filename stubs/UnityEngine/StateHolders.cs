@@ -233,3 +233,71 @@ namespace UnityEngine
 		public GameObject gameObject { get; set; }
 	}
 }
+
+namespace UnityEngine
+{
+	public sealed class AudioClip : Object
+	{
+		float m_length;
+		public AudioClip() { }
+		/// <summary>Host helper: a clip of the given length in seconds (Unity reads it from the sound file).</summary>
+		public AudioClip(string name, float length) { this.name = name; m_length = length; }
+		public float length { get { return m_length; } }
+	}
+
+	/// <summary>Nothing is heard: a source plays its clip for the clip's length (for ever when loop), then stops.</summary>
+	public class AudioSource : Behaviour
+	{
+		public AudioClip clip;
+		public float volume = 1f;
+		public float pitch = 1f;
+		public bool loop;
+		public bool mute;
+		public bool playOnAwake = true;
+		public float time { get; set; }
+		bool m_playing;
+		public bool isPlaying { get { return m_playing; } }
+		public void Play() { if (clip != null) { m_playing = true; time = 0f; } }
+		public void Stop() { m_playing = false; time = 0f; }
+		public void Pause() { m_playing = false; }
+		/// <summary>Plays the clip over whatever plays (not tracked).</summary>
+		public void PlayOneShot(AudioClip clip) { }
+		public void PlayOneShot(AudioClip clip, float volumeScale) { }
+
+		void Awake() { if (playOnAwake) Play(); }
+		// Called by the engine each frame like a script's Update.
+		void Update()
+		{
+			if (!m_playing) return;
+			time += Time.deltaTime * pitch;
+			if (time >= clip.length)
+			{
+				if (loop) time = 0f;
+				else { m_playing = false; time = 0f; }
+			}
+		}
+	}
+
+	public class AudioListener : Behaviour
+	{
+		/// <summary>The master volume (0..1).</summary>
+		public static float volume { get; set; } = 1f;
+	}
+
+	/// <summary>Plain answers about the machine the stand-in runs on.</summary>
+	public static class SystemInfo
+	{
+		public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
+		public static string processorType { get { return System.Runtime.InteropServices.RuntimeInformation.ProcessArchitecture.ToString(); } }
+		public static int processorCount { get { return Environment.ProcessorCount; } }
+		/// <summary>MB of memory the runtime sees.</summary>
+		public static int systemMemorySize { get { return (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / (1024 * 1024)); } }
+		public static string deviceName { get { return Environment.MachineName; } }
+		public static string deviceModel { get { return "PC"; } }
+		public static string graphicsDeviceName { get { return "Null Device"; } }
+		public static string graphicsDeviceVendor { get { return "None"; } }
+		public static string graphicsDeviceVersion { get { return "NULL 1.0 [stand-in]"; } }
+		public static int graphicsMemorySize { get { return 0; } }
+		public static int graphicsShaderLevel { get { return 0; } }
+	}
+}
