@@ -51,6 +51,7 @@ namespace UnityEngine
 		/// <summary>Presses (true) or releases (false) a key from the next frame on.</summary>
 		public static void SetKey(KeyCode key, bool held) { Input.SetKey(key, held); }
 		public static void SetMouseButton(int button, bool held) { Input.SetMouseButton(button, held); }
+		/// <summary>Moves the mouse (screen pixels from the bottom left); Input.mousePosition reads it at once.</summary>
 		public static void SetMousePosition(Vector3 position) { Input.SetMousePosition(position); }
 		/// <summary>A new prefab asset (outside the scene: no Awake/Start/Update) that Resources.Load(path) returns.</summary>
 		public static GameObject NewPrefab(string path)

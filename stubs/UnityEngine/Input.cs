@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine 4.x): Time, Input (fed by EngineHost.SetKey/SetMouseButton/
-// SetMousePosition, sampled at the start of each frame), Event (for OnGUI) and the KeyCode enum.
+// SetMousePosition; keys and buttons are sampled at the start of each frame, the mouse position is taken at
+// once), Event (for OnGUI) and the KeyCode enum.
 using System;
 using System.Collections.Generic;
 
@@ -50,7 +51,7 @@ namespace UnityEngine
 
 		internal static void SetKey(KeyCode key, bool isHeld) { if (isHeld) hostKeys.Add(key); else hostKeys.Remove(key); }
 		internal static void SetMouseButton(int button, bool isHeld) { hostButtons[button] = isHeld; }
-		internal static void SetMousePosition(Vector3 p) { hostMouse = p; }
+		internal static void SetMousePosition(Vector3 p) { hostMouse = p; mouse = p; }
 
 		internal static void BeginFrame()
 		{
@@ -78,6 +79,7 @@ namespace UnityEngine
 			for (int i = 0; i < 3; i++) hostButtons[i] = buttons[i] = prevButtons[i] = buttonDown[i] = buttonUp[i] = false;
 			hostMouse = mouse = Vector3.zero;
 			axesReset = false;
+			Event.s_current = null;
 		}
 
 		/// <summary>This frame's GUI events: key downs, key ups, mouse downs, mouse ups, then a Repaint.</summary>
