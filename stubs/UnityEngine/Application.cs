@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine 4.x): Application (levels, folders, screenshots, quit), Debug
-// (writes to the console and EngineHost.Logged), Screen, Resources (prefabs registered by the host, text files
+// (lines go to EngineHost.Logged, or to the console without a handler), Screen, Resources (prefabs registered by the host, text files
 // of the Resources folder), TextAsset, QualitySettings and Cursor.
 using System;
 using System.IO;
@@ -65,7 +65,7 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static bool isDebugBuild { get { return true; } }
-		/// <summary>Writes the message's text as one line and passes it to EngineHost.Logged.</summary>
+		/// <summary>The message's text as one line (warnings and errors prefixed "Warning: " / "Error: ").</summary>
 		public static void Log(object message) { Write(Text(message)); }
 		public static void Log(object message, Object context) { Write(Text(message)); }
 		public static void LogWarning(object message) { Write("Warning: " + Text(message)); }
@@ -74,10 +74,11 @@ namespace UnityEngine
 		public static void LogError(object message, Object context) { Write("Error: " + Text(message)); }
 		public static void LogException(Exception exception) { Write("Error: " + exception); }
 		static string Text(object message) { return message == null ? "Null" : message.ToString(); }
+		/// <summary>To EngineHost.Logged's handlers; to the console when there is none (so a host that prints them
+		/// does not get each line twice).</summary>
 		static void Write(string line)
 		{
-			Console.Out.WriteLine(line);
-			EngineHost.RaiseLogged(line);
+			if (!EngineHost.RaiseLogged(line)) Console.Out.WriteLine(line);
 		}
 	}
 

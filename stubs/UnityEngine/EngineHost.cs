@@ -22,10 +22,11 @@ namespace UnityEngine
 		{
 			get { return string.IsNullOrEmpty(ResourcesFolder) ? Path.Combine(AppContext.BaseDirectory, "Resources") : ResourcesFolder; }
 		}
-		internal static void RaiseLogged(string line)
+		internal static bool RaiseLogged(string line)
 		{
 			Action<string> h = Logged;
 			if (h != null) h(line);
+			return h != null;
 		}
 
 		/// <summary>Destroys every object (persistent ones too), forgets prefabs, input and time.</summary>
