@@ -269,6 +269,7 @@ namespace UnityEngine
 		void Update()
 		{
 			if (!m_playing) return;
+			if (clip == null) { Stop(); return; }
 			time += Time.deltaTime * pitch;
 			if (time >= clip.length)
 			{
