@@ -33,7 +33,7 @@ public static class Program
 		output.WriteLine("Saves in " + saveFolder + ". Type 'help' for the commands.");
 		try
 		{
-			Application.LoadLevel(Strings.SCENE_MAIN);
+			EngineHost.StartScene(Strings.SCENE_MAIN);
 			EngineHost.Step(FRAME_TIME);
 			string line;
 			while ((line = input.ReadLine()) != null)

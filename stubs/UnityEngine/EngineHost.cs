@@ -50,6 +50,8 @@ namespace UnityEngine
 		}
 		/// <summary>An object's components, as Unity's inspector lists them.</summary>
 		public static List<Component> Components(GameObject go) { return new List<Component>(go.m_components); }
+		/// <summary>Builds the game's first scene, as the player does at launch: no OnLevelWasLoaded.</summary>
+		public static void StartScene(string name) { World.LoadLevel(name, false); }
 		/// <summary>Runs one frame of the given deltaTime (scaled by Time.timeScale).</summary>
 		public static void Step(float deltaTime) { World.Step(deltaTime); }
 		/// <summary>Runs n frames of the given deltaTime.</summary>

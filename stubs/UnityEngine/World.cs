@@ -460,7 +460,7 @@ namespace UnityEngine
 		}
 
 		// ---- levels ----
-		internal static void LoadLevel(string name)
+		internal static void LoadLevel(string name, bool sendLoaded = true)
 		{
 			foreach (GameObject go in SceneObjects())
 				if (!go.m_destroyed && go.m_transform.m_parent == null && !go.m_persistent) DestroyNow(go);
@@ -470,6 +470,7 @@ namespace UnityEngine
 			Application.s_loadedLevel = index;
 			if (EngineHost.SceneBuilder != null) EngineHost.SceneBuilder(name);
 			else Debug.LogError("Level '" + name + "' couldn't be loaded: no EngineHost.SceneBuilder.");
+			if (!sendLoaded) return;
 			foreach (GameObject go in SceneObjects())
 			{
 				if (go.m_destroyed || !go.activeInHierarchy) continue;
