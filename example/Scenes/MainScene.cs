@@ -27,7 +27,7 @@ public static class MainScene
 	/// </summary>
 	public static SystemMenuController AddSystemMenu()
 	{
-		GameObject uiCam = new GameObject("UI Camera");
+		GameObject uiCam = new GameObject("UICamera");
 		uiCam.AddComponent<Camera>();
 		uiCam.AddComponent<UICamera>();
 		SystemMenuController smc = Child(uiCam, "SystemMenuController").AddComponent<SystemMenuController>();
