@@ -10,12 +10,8 @@ public static class DataRecovery
 	public static void PerformDataRecovery()
 	{
 		GlobalManager gm = TOEMonoBehavior.GLOBAL_MANAGER;
-		if (gm == null || !Directory.Exists(Application.persistentDataPath))
-		{
-			return;
-		}
 		bool recovered = false;
-		foreach (string path in Directory.GetFiles(Application.persistentDataPath, "pf_*.t2d"))
+		foreach (string path in Directory.GetFiles(Application.persistentDataPath, "pf_*" + GameDataManager.PLAYER_FILE_EXT))
 		{
 			string fname = Path.GetFileNameWithoutExtension(path);
 			if (gm.globalData.playerDataFiles.ContainsKey(fname))
