@@ -6,8 +6,6 @@ using UnityEngine;
 public class FadeBetweenScenes : MonoBehaviour
 {
 	public float fadeTime = 0.5f;
-	// 0 at the start of the fade, 1 when the screen is dark.
-	public float fade { get; private set; }
 	private string level;
 	private float elapsed;
 
@@ -15,7 +13,12 @@ public class FadeBetweenScenes : MonoBehaviour
 	{
 		this.level = level;
 		elapsed = 0f;
-		fade = 0f;
+	}
+
+	// 0 at the start of the fade, 1 when the screen is dark.
+	public float fade
+	{
+		get { return Mathf.Clamp01(elapsed / fadeTime); }
 	}
 
 	void Update()
@@ -25,7 +28,6 @@ public class FadeBetweenScenes : MonoBehaviour
 			return;
 		}
 		elapsed += Time.deltaTime;
-		fade = Mathf.Clamp01(elapsed / fadeTime);
 		if (elapsed >= fadeTime)
 		{
 			string next = level;
