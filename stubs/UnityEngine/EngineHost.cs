@@ -23,10 +23,11 @@ namespace UnityEngine
 		{
 			get { return string.IsNullOrEmpty(ResourcesFolder) ? Path.Combine(AppContext.BaseDirectory, "Resources") : ResourcesFolder; }
 		}
-		internal static void RaiseLogged(string line)
+		internal static bool RaiseLogged(string line)
 		{
 			Action<string> h = Logged;
 			if (h != null) h(line);
+			return h != null;
 		}
 
 		/// <summary>Destroys every object (persistent ones too), forgets prefabs, input and time.</summary>
@@ -49,6 +50,8 @@ namespace UnityEngine
 		}
 		/// <summary>An object's components, as Unity's inspector lists them.</summary>
 		public static List<Component> Components(GameObject go) { return new List<Component>(go.m_components); }
+		/// <summary>Builds the game's first scene, as the player does at launch: no OnLevelWasLoaded.</summary>
+		public static void StartScene(string name) { World.LoadLevel(name, false); }
 		/// <summary>Runs one frame of the given deltaTime (scaled by Time.timeScale).</summary>
 		public static void Step(float deltaTime) { World.Step(deltaTime); }
 		/// <summary>Runs n frames of the given deltaTime.</summary>
@@ -59,6 +62,7 @@ namespace UnityEngine
 		/// <summary>Presses (true) or releases (false) a key from the next frame on.</summary>
 		public static void SetKey(KeyCode key, bool held) { Input.SetKey(key, held); }
 		public static void SetMouseButton(int button, bool held) { Input.SetMouseButton(button, held); }
+		/// <summary>Moves the mouse (screen pixels from the bottom left); Input.mousePosition reads it at once.</summary>
 		public static void SetMousePosition(Vector3 position) { Input.SetMousePosition(position); }
 		/// <summary>A new prefab asset (outside the scene: no Awake/Start/Update) that Resources.Load(path) returns.</summary>
 		public static GameObject NewPrefab(string path)
