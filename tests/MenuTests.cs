@@ -314,7 +314,7 @@ public class MenuTests
 		AudioSceneController voice = AudioSceneController.getController("voice");
 		voice.playClipExactLength("Sounds/voice_over/male_murmur", 3f);
 		EngineHost.RunFrames(29, 0.1f);
-		Assert.True(voice.isPlaying);
+		Assert.Equal("Sounds/voice_over/male_murmur", voice.clip);
 		EngineHost.RunFrames(2, 0.1f);
 		Assert.Null(voice.clip);
 	}

@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// One sound channel ("sound", "voice", "music"...), made on first use and kept across scenes.
-/// A channel plays one clip at a time: a new clip replaces the one playing.
+/// One sound channel ("sound", "voice", "music"...) with its AudioSource, made on first use and kept
+/// across scenes. A channel plays one clip at a time: a new clip replaces the one playing.
 /// </summary>
 public class AudioSceneController : MonoBehaviour
 {
@@ -11,18 +11,18 @@ public class AudioSceneController : MonoBehaviour
 
 	public string channel;
 	public float volume = 1f;
-
-	// The clip on this channel, null when silent. A clip of unknown length plays until stopped or replaced.
-	public string clip { get; private set; }
-	public Object clipAsset { get; private set; }
-	public float clipVolume { get; private set; }
+	public AudioSource source { get; private set; }
 	public float pan { get; private set; }
+	private string clipPath;
 	private float startIn;
 	private float timeLeft = -1f;
 
-	public bool isPlaying
+	/// <summary>
+	/// The resource path of the clip playing, or waiting for its delay, on this channel; null when silent.
+	/// </summary>
+	public string clip
 	{
-		get { return clip != null && startIn <= 0f; }
+		get { return (source.isPlaying || startIn > 0f) ? clipPath : null; }
 	}
 
 	public static AudioSceneController getController(string name)
@@ -33,6 +33,7 @@ public class AudioSceneController : MonoBehaviour
 			GameObject go = new GameObject("AudioSceneController_" + name);
 			DontDestroyOnLoad(go);
 			ctrl = go.AddComponent<AudioSceneController>();
+			ctrl.source = go.AddComponent<AudioSource>();
 			ctrl.channel = name;
 			ctrl.UpdateVolume();
 			controllers[name] = ctrl;
@@ -50,18 +51,29 @@ public class AudioSceneController : MonoBehaviour
 	/// </summary>
 	public void playClip(string clip, float volume, float delay, float pan)
 	{
-		this.clip = clip;
 		// A clip missing from Resources plays as a blank placeholder.
-		clipAsset = Resources.Load(clip);
-		clipVolume = (volume < 0f) ? this.volume : volume;
+		AudioClip ac = Resources.Load(clip) as AudioClip;
+		source.Stop();
+		source.clip = (ac != null) ? ac : new AudioClip(clip, 0f);
+		source.volume = (volume < 0f) ? this.volume : volume;
+		source.loop = false;
+		clipPath = clip;
 		this.pan = pan;
 		startIn = delay;
 		timeLeft = -1f;
+		if (delay <= 0f)
+		{
+			source.Play();
+		}
 	}
 
+	/// <summary>
+	/// Loops the clip and cuts it after length seconds.
+	/// </summary>
 	public void playClipExactLength(string clip, float length)
 	{
 		playClip(clip);
+		source.loop = true;
 		timeLeft = length;
 	}
 
@@ -69,8 +81,9 @@ public class AudioSceneController : MonoBehaviour
 	{
 		if (this.clip == clip)
 		{
-			this.clip = null;
-			clipAsset = null;
+			source.Stop();
+			startIn = 0f;
+			timeLeft = -1f;
 		}
 	}
 
@@ -85,25 +98,25 @@ public class AudioSceneController : MonoBehaviour
 			return;
 		}
 		volume = (channel == "voice" && !gm.globalData.ctznVoiceOn) ? 0f : 1f;
+		source.volume = volume;
 	}
 
 	void Update()
 	{
-		if (clip == null)
-		{
-			return;
-		}
 		if (startIn > 0f)
 		{
 			startIn -= Time.deltaTime;
-			return;
+			if (startIn <= 0f)
+			{
+				source.Play();
+			}
 		}
-		if (timeLeft >= 0f)
+		else if (timeLeft >= 0f)
 		{
 			timeLeft -= Time.deltaTime;
 			if (timeLeft <= 0f)
 			{
-				stopClip(clip);
+				stopClip(clipPath);
 			}
 		}
 	}

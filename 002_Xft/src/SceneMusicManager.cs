@@ -18,6 +18,7 @@ public static class SceneMusicManager
 		if (music.clip != clip)
 		{
 			music.playClip(clip);
+			music.source.loop = true;
 		}
 	}
 }

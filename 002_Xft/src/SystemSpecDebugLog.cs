@@ -14,12 +14,14 @@ public class SystemSpecDebugLog : MonoBehaviour
 			w.WriteLine("Game Version: " + string.Join(".", GlobalManager.GAME_VERSION));
 			w.WriteLine("Date: " + DateTime.Now.ToString("u"));
 			w.WriteLine("Scene: " + Application.loadedLevelName);
-			w.WriteLine("Operating System: " + Environment.OSVersion);
-			w.WriteLine("Runtime: " + Environment.Version + (Environment.Is64BitProcess ? " 64-bit" : " 32-bit"));
-			w.WriteLine("Processor Count: " + Environment.ProcessorCount);
-			w.WriteLine("Memory (MB): " + GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / (1024 * 1024));
+			w.WriteLine("Operating System: " + SystemInfo.operatingSystem);
+			w.WriteLine("Device: " + SystemInfo.deviceName + " (" + SystemInfo.deviceModel + ")");
+			w.WriteLine("Processor: " + SystemInfo.processorType + " x" + SystemInfo.processorCount);
+			w.WriteLine("Memory (MB): " + SystemInfo.systemMemorySize);
+			w.WriteLine("Graphics: " + SystemInfo.graphicsDeviceName + ", " + SystemInfo.graphicsDeviceVendor + ", " + SystemInfo.graphicsDeviceVersion);
+			w.WriteLine("Graphics Memory (MB): " + SystemInfo.graphicsMemorySize + ", Shader Level: " + SystemInfo.graphicsShaderLevel);
 			w.WriteLine("Screen: " + Screen.width + "x" + Screen.height + (Screen.fullScreen ? " full screen" : " windowed"));
-			w.WriteLine("Quality Levels: " + string.Join(", ", QualitySettings.names));
+			w.WriteLine("Quality: " + QualitySettings.names[QualitySettings.GetQualityLevel()]);
 		}
 		Debug.Log("System log saved to " + filename);
 	}
