@@ -17,8 +17,9 @@ namespace UnityEngine
 		public static int loadedLevel { get { return s_loadedLevel; } }
 
 		/// <summary>Destroys the scene's objects except DontDestroyOnLoad ones, builds the named scene through
-		/// EngineHost.SceneBuilder, then sends OnLevelWasLoaded(index) to every active object. Called during a frame, this
-		/// happens at the end of that frame; otherwise at once.</summary>
+		/// EngineHost.SceneBuilder, then sends OnLevelWasLoaded(index) to every active object (not for the first level
+		/// after start or Reset, as Unity's startup scene). Called during a frame, this happens at the end of that frame;
+		/// otherwise at once.</summary>
 		public static void LoadLevel(string name)
 		{
 			if (World.inFrame) World.pendingLevel = name;

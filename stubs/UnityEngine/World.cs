@@ -466,10 +466,12 @@ namespace UnityEngine
 				if (!go.m_destroyed && go.m_transform.m_parent == null && !go.m_persistent) DestroyNow(go);
 			int index;
 			if (!levelIndexes.TryGetValue(name, out index)) { index = levelIndexes.Count; levelIndexes[name] = index; }
+			bool startup = Application.s_loadedLevelName.Length == 0;
 			Application.s_loadedLevelName = name;
 			Application.s_loadedLevel = index;
 			if (EngineHost.SceneBuilder != null) EngineHost.SceneBuilder(name);
 			else Debug.LogError("Level '" + name + "' couldn't be loaded: no EngineHost.SceneBuilder.");
+			if (startup) return;
 			foreach (GameObject go in SceneObjects())
 			{
 				if (go.m_destroyed || !go.activeInHierarchy) continue;
