@@ -128,8 +128,21 @@ public static class Program
 			}
 			else
 			{
-				if (cmd[0] == "click" || on) { Send(go, "OnPress", true); Send(go, "OnMouseDown", null); }
-				if (cmd[0] == "click" || !on) { Send(go, "OnPress", false); Send(go, "OnMouseUp", null); }
+				// The left button goes down (and up) over frames, so scripts that read Input see the click.
+				if (cmd[0] == "click" || on)
+				{
+					EngineHost.SetMouseButton(0, true);
+					EngineHost.Step(FRAME_TIME);
+					Send(go, "OnPress", true);
+					Send(go, "OnMouseDown", null);
+				}
+				if (cmd[0] == "click" || !on)
+				{
+					EngineHost.SetMouseButton(0, false);
+					EngineHost.Step(FRAME_TIME);
+					Send(go, "OnPress", false);
+					Send(go, "OnMouseUp", null);
+				}
 				if (cmd[0] == "click") { Send(go, "OnMouseUpAsButton", null); Send(go, "OnClick", null); }
 			}
 			EngineHost.Step(FRAME_TIME);
@@ -178,7 +191,7 @@ public static class Program
 		return t == null ? "" : PathOf(t.parent) + t.name + "/";
 	}
 
-	static readonly string[] SHOWN = { "text", "spriteName", "isChecked", "isEnabled", "selection" };
+	static readonly string[] SHOWN = { "text", "spriteName", "isChecked", "isEnabled", "selection", "clip" };
 
 	static void Dump(Transform t, string prefix, StringBuilder sb)
 	{

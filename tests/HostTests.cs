@@ -14,7 +14,7 @@ public class HostTests
 		string text = output.ToString();
 
 		Assert.Contains("scene Main", text);
-		Assert.Contains("UI Camera/SystemMenuController/SystemMenu/ButtonPanel/Button_Play", text);
+		Assert.Contains("UICamera/SystemMenuController/SystemMenu/ButtonPanel/Button_Play", text);
 		Assert.Contains("unknown scene", text);
 		Assert.Contains("loaded Battle", text);
 		Assert.Matches("Tiles/Tile_0_0 : Match3TileScript .*spriteName=\"\\w+", text);
