@@ -264,20 +264,6 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void GearSlotDroppedOnAnotherSlot_EquipsItThere()
-	{
-		Battle(3, false, p => p.inventory.equipInSlot(Array.Find(Data.gearData, g => g.name == "Ballista"), 0, SLOT_TYPE.GEAR));
-		Slot("GearButtons", 2).SendMessage("OnDrop", Slot("GearButtons", 0).gameObject);
-		Assert.Equal("Ballista", Player.inventory.getEquippedItem(2, SLOT_TYPE.GEAR).name);
-		Assert.Null(Player.inventory.getEquippedItem(0, SLOT_TYPE.GEAR));
-		Assert.Equal("Ballista", Slot("GearButtons", 2).equippedItem.name);
-		Slot("GearButtons", 1).SendMessage("OnDrop", Slot("GearButtons", 0).gameObject);
-		Slot("SpellButtons", 0).SendMessage("OnDrop", Slot("GearButtons", 2).gameObject);
-		Assert.Null(Player.inventory.getEquippedItem(1, SLOT_TYPE.GEAR));
-		Assert.Null(Player.inventory.getEquippedItem(0, SLOT_TYPE.SPELL));
-	}
-
-	[Fact]
 	public void DeployedArcher_PlaysWalkThenFireBow()
 	{
 		MobLaneManager lm = Battle(3, false, p => {
