@@ -225,7 +225,11 @@ public class CityTests
 		hud.onBuildingLevelUp(library);
 		foreach (GameObject lot in hud.GetComponent<CityManager>().lots)
 			Assert.True(lot.activeSelf);
-		Assert.Single(hud.GetComponentsInChildren<ConquestArrowBounce>());
+		ConquestArrowBounce bounce = Assert.Single(hud.GetComponentsInChildren<ConquestArrowBounce>());
+		Assert.Same(bounce.transform, bounce.ArrowObject.parent);
+		EngineHost.RunFrames(3, DT);
+		Assert.Equal(-17f, bounce.ArrowObject.localPosition.y);
+		Assert.NotEqual(0f, bounce.ArrowObject.localPosition.x);
 	}
 
 	[Fact]

@@ -12,14 +12,14 @@ public static class BattleSceneParts
 		GameObject lanes = new GameObject("Lanes");
 		MobLaneManager lm = lanes.AddComponent<MobLaneManager>();
 		// The field runs along x under the camera: castle on the left, spawners on the right.
-		lm.Castle = Child(lanes, "Castle").transform;
+		lm.Castle = MainScene.Child(lanes, "Castle").transform;
 		lm.Castle.position = new Vector3(-0.5f, 0, 3);
 		lm.SpawnerScripts = new LaneSpawner[3];
 		GameObject mob = EngineHost.NewPrefab("Prefabs/Mob");
 		mob.AddComponent<MobController>();
 		for (int i = 0; i < 3; i++)
 		{
-			lm.SpawnerScripts[i] = Child(lanes, "Spawner" + i).AddComponent<LaneSpawner>();
+			lm.SpawnerScripts[i] = MainScene.Child(lanes, "Spawner" + i).AddComponent<LaneSpawner>();
 			lm.SpawnerScripts[i].MobPrefab = mob;
 			lm.SpawnerScripts[i].transform.position = new Vector3(7.5f, 0, 2 + i);
 		}
@@ -41,7 +41,7 @@ public static class BattleSceneParts
 		// HUD with the tower's HP and the floating labels.
 		GameObject hudObj = new GameObject("BattleHUD");
 		BattleHUD hud = hudObj.AddComponent<BattleHUD>();
-		hud.TowerHPLabel = Child(hudObj, "TowerHP").AddComponent<UILabel>();
+		hud.TowerHPLabel = MainScene.Child(hudObj, "TowerHP").AddComponent<UILabel>();
 		hud.DamageLabelPrefab = EngineHost.NewPrefab("Prefabs/UI/DamageLabel");
 		hud.DamageLabelPrefab.AddComponent<UILabel>();
 		hud.DamageLabelPrefab.AddComponent<FloatingDamageLabelController>();
@@ -49,22 +49,22 @@ public static class BattleSceneParts
 		// Quest manager and its banner.
 		GameObject questObj = new GameObject("QuestManager");
 		QuestManager qm = questObj.AddComponent<QuestManager>();
-		GameObject questUIObj = Child(hudObj, "QuestUI");
+		GameObject questUIObj = MainScene.Child(hudObj, "QuestUI");
 		UIQuestManager qui = questUIObj.AddComponent<UIQuestManager>();
-		qui.QuestPanel = Child(questUIObj, "QuestPanel").AddComponent<UIPanel>();
-		qui.QuestName = Child(qui.QuestPanel.gameObject, "QuestName").AddComponent<UILabel>();
-		qui.QuestDescription = Child(qui.QuestPanel.gameObject, "QuestDescription").AddComponent<UILabel>();
-		qui.QuestSprite = Child(qui.QuestPanel.gameObject, "QuestSprite").AddComponent<UISprite>();
-		qui.QuestTimerPanel = Child(qui.QuestPanel.gameObject, "QuestTimer").AddComponent<UIPanel>();
+		qui.QuestPanel = MainScene.Child(questUIObj, "QuestPanel").AddComponent<UIPanel>();
+		qui.QuestName = MainScene.Child(qui.QuestPanel.gameObject, "QuestName").AddComponent<UILabel>();
+		qui.QuestDescription = MainScene.Child(qui.QuestPanel.gameObject, "QuestDescription").AddComponent<UILabel>();
+		qui.QuestSprite = MainScene.Child(qui.QuestPanel.gameObject, "QuestSprite").AddComponent<UISprite>();
+		qui.QuestTimerPanel = MainScene.Child(qui.QuestPanel.gameObject, "QuestTimer").AddComponent<UIPanel>();
 		qui.QuestTimerPanel.clipRange = new Vector4(0, 0, 200, 20);
 		qm.questUI = qui;
 
 		// Battle bar: 6 gear, 6 spell and 2 troop slots.
 		GameObject barObj = new GameObject("BattleBar");
 		BattleBarController bar = barObj.AddComponent<BattleBarController>();
-		bar.GearButtonsPanel = Child(barObj, "GearButtons").AddComponent<UIPanel>();
-		bar.SpellButtonsPanel = Child(barObj, "SpellButtons").AddComponent<UIPanel>();
-		bar.TroopsButtonsPanel = Child(barObj, "TroopButtons").AddComponent<UIPanel>();
+		bar.GearButtonsPanel = MainScene.Child(barObj, "GearButtons").AddComponent<UIPanel>();
+		bar.SpellButtonsPanel = MainScene.Child(barObj, "SpellButtons").AddComponent<UIPanel>();
+		bar.TroopsButtonsPanel = MainScene.Child(barObj, "TroopButtons").AddComponent<UIPanel>();
 		bar.GearButton = SlotButton("Prefabs/UI/GearButton");
 		bar.SpellButton = SlotButton("Prefabs/UI/SpellButton");
 		bar.TroopButton = SlotButton("Prefabs/UI/TroopButton");
@@ -85,26 +85,21 @@ public static class BattleSceneParts
 		}
 	}
 
-	static GameObject Child(GameObject parent, string name)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
-	}
 
 	static GameObject Blank(string name)
 	{
 		return EngineHost.NewPrefab("Prefabs/pfx/Missile" + name);
 	}
 
-	static GameObject SlotButton(string path)
+	/// <summary>A bar slot: button message, slot controller with sprite and labels, cooldown and the drag parts.</summary>
+	public static GameObject SlotButton(string path)
 	{
 		GameObject b = EngineHost.NewPrefab(path);
 		b.AddComponent<UIButtonMessage>();
 		SpellTroopGearButtonController c = b.AddComponent<SpellTroopGearButtonController>();
-		c.sprite = Child(b, "Sprite").AddComponent<UISprite>();
-		c.label = Child(b, "Label").AddComponent<UILabel>();
-		c.gearCountLabel = Child(b, "Count").AddComponent<UILabel>();
+		c.sprite = MainScene.Child(b, "Sprite").AddComponent<UISprite>();
+		c.label = MainScene.Child(b, "Label").AddComponent<UILabel>();
+		c.gearCountLabel = MainScene.Child(b, "Count").AddComponent<UILabel>();
 		b.AddComponent<CooldownController>();
 		b.AddComponent<UIDragObject>();
 		b.AddComponent<DropTarget>();

@@ -26,18 +26,18 @@ public static class BestiaryScene
 		BestiarySceneController scene = logic.AddComponent<BestiarySceneController>();
 		BestiaryHUDController hud = logic.AddComponent<BestiaryHUDController>();
 		scene.mainCam = cam;
-		GameObject pedestal = Child(logic, "MobPedestal");
+		GameObject pedestal = MainScene.Child(logic, "MobPedestal");
 		pedestal.transform.localPosition = new Vector3(0f, 0.25f, 0.3f);
 		scene.MobPedestal = pedestal.transform;
-		scene.MobContainer = Child(pedestal, "MobContainer").transform;
-		hud.MobInfoPanel = Child(logic, "MobInfoPanel").AddComponent<UIPanel>();
-		hud.MobName = Child(hud.MobInfoPanel.gameObject, "MobName").AddComponent<UILabel>();
-		hud.MobDesc = Child(hud.MobInfoPanel.gameObject, "MobDesc").AddComponent<UILabel>();
+		scene.MobContainer = MainScene.Child(pedestal, "MobContainer").transform;
+		hud.MobInfoPanel = MainScene.Child(logic, "MobInfoPanel").AddComponent<UIPanel>();
+		hud.MobName = MainScene.Child(hud.MobInfoPanel.gameObject, "MobName").AddComponent<UILabel>();
+		hud.MobDesc = MainScene.Child(hud.MobInfoPanel.gameObject, "MobDesc").AddComponent<UILabel>();
 		foreach (string gem in new string[] { "Idle", "Walk", "Attack", "Death" })
-			Child(logic, "GemSelection_" + gem);
+			MainScene.Child(logic, "GemSelection_" + gem);
 		foreach (string button in new string[] { "gem1", "gem2", "gem3", "gem4", "gem7", "RotateLeft", "RotateRight" })
 		{
-			GameObject b = Child(logic, button);
+			GameObject b = MainScene.Child(logic, button);
 			b.AddComponent<BoxCollider>();
 			b.AddComponent<DeskButtonHandler>();
 		}
@@ -45,7 +45,7 @@ public static class BestiaryScene
 		// The book. Its colliders are children, so their clicks reach the controller upwards.
 		GameObject bookObj = new GameObject("Bestiary");
 		BestiaryController book = bookObj.AddComponent<BestiaryController>();
-		book.TheBook = Child(bookObj, "Book");
+		book.TheBook = MainScene.Child(bookObj, "Book");
 		Animation opening = book.TheBook.AddComponent<Animation>();
 		opening.clip = new AnimationClip("OpenBook", 1f);
 		opening.playAutomatically = false;
@@ -54,13 +54,13 @@ public static class BestiaryScene
 		book.CardMaterial = new Material("CardMaterial");
 		book.CardTexture = new Texture2D(1, 1);
 		book.MobNames = new Texture2D(1, 1);
-		book.MobCardAtlas = Child(bookObj, "MobCardAtlas");
-		book.ColliderItems = Child(bookObj, "ColliderItems");
-		Child(book.ColliderItems, "TurnPages").AddComponent<BoxCollider>();
+		book.MobCardAtlas = MainScene.Child(bookObj, "MobCardAtlas");
+		book.ColliderItems = MainScene.Child(bookObj, "ColliderItems");
+		MainScene.Child(book.ColliderItems, "TurnPages").AddComponent<BoxCollider>();
 		for (int i = 1; i <= 6; i++)
 		{
-			Child(book.ColliderItems, "CardLeft" + i).AddComponent<BoxCollider>();
-			Child(book.ColliderItems, "CardRight" + i).AddComponent<BoxCollider>();
+			MainScene.Child(book.ColliderItems, "CardLeft" + i).AddComponent<BoxCollider>();
+			MainScene.Child(book.ColliderItems, "CardRight" + i).AddComponent<BoxCollider>();
 		}
 		foreach (BoxCollider c in book.ColliderItems.GetComponentsInChildren<BoxCollider>())
 			c.gameObject.AddComponent<BookClickHandler>();
@@ -111,7 +111,7 @@ public static class BestiaryScene
 		Animation anim = page.AddComponent<Animation>();
 		foreach (string clip in new string[] { "CurlRightPage", "CurlLeftPage", "TurnRightPage", "TurnPageLeft" })
 			anim.AddClip(new AnimationClip(clip, 0.5f), clip);
-		MeshRenderer r = Child(page, "TurnPage").AddComponent<MeshRenderer>();
+		MeshRenderer r = MainScene.Child(page, "TurnPage").AddComponent<MeshRenderer>();
 		r.materials = new Material[] { new Material("PageMaterial") };
 		return page;
 	}
@@ -134,10 +134,4 @@ public static class BestiaryScene
 		return tex;
 	}
 
-	static GameObject Child(GameObject parent, string name)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
-	}
 }

@@ -13,22 +13,16 @@ public static class CityPanels
 		GameObject panel = new GameObject("LeftPanel");
 		panel.transform.parent = hud != null ? hud : uiRoot;
 		LeftPanelController left = panel.AddComponent<LeftPanelController>();
-		left.headerLabel = Child(panel, "Header").AddComponent<UILabel>();
-		left.midSectionLabel = Child(panel, "Info").AddComponent<UILabel>();
-		left.bottomLabel = Child(panel, "Bottom").AddComponent<UILabel>();
-		GameObject button = Child(panel, "UpgradeButton");
+		left.headerLabel = MainScene.Child(panel, "Header").AddComponent<UILabel>();
+		left.midSectionLabel = MainScene.Child(panel, "Info").AddComponent<UILabel>();
+		left.bottomLabel = MainScene.Child(panel, "Bottom").AddComponent<UILabel>();
+		GameObject button = MainScene.Child(panel, "UpgradeButton");
 		button.AddComponent<BoxCollider>();
 		button.AddComponent<UIImageButton>();
 		UIButtonMessage message = button.AddComponent<UIButtonMessage>();
 		message.target = panel;
 		message.functionName = "OnUpgradeBuilding";
-		Child(button, "Label").AddComponent<UILabel>().text = "Upgrade";
+		MainScene.Child(button, "Label").AddComponent<UILabel>().text = "Upgrade";
 	}
 
-	static GameObject Child(GameObject parent, string name)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
-	}
 }

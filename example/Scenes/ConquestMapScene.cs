@@ -16,39 +16,16 @@ public static class ConquestMapScene
 		GameObject popupObj = new GameObject("TowerInfoPopup");
 		TowerInfoPopupController popup = popupObj.AddComponent<TowerInfoPopupController>();
 		popup.InfoPanel = popupObj.AddComponent<UIPanel>();
-		popup.HeaderLabel = Child(popupObj, "Header").AddComponent<UILabel>();
-		popup.LevelInfoLabel = Child(popupObj, "LevelInfo").AddComponent<UILabel>();
+		popup.HeaderLabel = MainScene.Child(popupObj, "Header").AddComponent<UILabel>();
+		popup.LevelInfoLabel = MainScene.Child(popupObj, "LevelInfo").AddComponent<UILabel>();
 
 		GameObject barObj = new GameObject("BattleBar");
 		BattleBarController bar = barObj.AddComponent<BattleBarController>();
-		bar.GearButtonsPanel = Child(barObj, "GearButtons").AddComponent<UIPanel>();
-		bar.SpellButtonsPanel = Child(barObj, "SpellButtons").AddComponent<UIPanel>();
-		bar.TroopsButtonsPanel = Child(barObj, "TroopButtons").AddComponent<UIPanel>();
-		bar.GearButton = SlotButton("Prefabs/Conquest/GearButton");
-		bar.SpellButton = SlotButton("Prefabs/Conquest/SpellButton");
-		bar.TroopButton = SlotButton("Prefabs/Conquest/TroopButton");
-	}
-
-	/// <summary>A bar slot: button message, slot controller with sprite and labels, cooldown and the drag parts.</summary>
-	static GameObject SlotButton(string path)
-	{
-		GameObject b = EngineHost.NewPrefab(path);
-		b.AddComponent<UIButtonMessage>();
-		SpellTroopGearButtonController c = b.AddComponent<SpellTroopGearButtonController>();
-		c.sprite = Child(b, "Sprite").AddComponent<UISprite>();
-		c.label = Child(b, "Label").AddComponent<UILabel>();
-		c.gearCountLabel = Child(b, "Count").AddComponent<UILabel>();
-		b.AddComponent<CooldownController>();
-		b.AddComponent<UIDragObject>();
-		b.AddComponent<DropTarget>();
-		b.AddComponent<DraggableObject>();
-		return b;
-	}
-
-	static GameObject Child(GameObject parent, string name)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
+		bar.GearButtonsPanel = MainScene.Child(barObj, "GearButtons").AddComponent<UIPanel>();
+		bar.SpellButtonsPanel = MainScene.Child(barObj, "SpellButtons").AddComponent<UIPanel>();
+		bar.TroopsButtonsPanel = MainScene.Child(barObj, "TroopButtons").AddComponent<UIPanel>();
+		bar.GearButton = BattleSceneParts.SlotButton("Prefabs/Conquest/GearButton");
+		bar.SpellButton = BattleSceneParts.SlotButton("Prefabs/Conquest/SpellButton");
+		bar.TroopButton = BattleSceneParts.SlotButton("Prefabs/Conquest/TroopButton");
 	}
 }

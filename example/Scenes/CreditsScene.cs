@@ -28,7 +28,7 @@ public static class CreditsScene
 		manager.regionFillers = new FillRegion[3];
 		for (int r = 0; r < manager.regionFillers.Length; r++)
 		{
-			FillRegion region = Child(managerObj, "Region" + r).AddComponent<FillRegion>();
+			FillRegion region = MainScene.Child(managerObj, "Region" + r).AddComponent<FillRegion>();
 			region.citizenPrefab = citizen;
 			region.regionPopulation = new List<Citizen>();
 			region.allowedActions = new List<CITIZEN_ACTION>();
@@ -60,8 +60,8 @@ public static class CreditsScene
 		seq.imageLabels = new UILabel[2];
 		for (int i = 0; i < 2; i++)
 		{
-			seq.imageTextures[i] = Child(ui, "CreditsImage" + i).AddComponent<UITexture>();
-			seq.imageLabels[i] = Child(ui, "CreditsLabel" + i).AddComponent<UILabel>();
+			seq.imageTextures[i] = MainScene.Child(ui, "CreditsImage" + i).AddComponent<UITexture>();
+			seq.imageLabels[i] = MainScene.Child(ui, "CreditsLabel" + i).AddComponent<UILabel>();
 		}
 		seq.imageStartPosition = new Vector3(-900f, -600f, 0f);
 		seq.labelStartPosition = new Vector3(0f, -700f, 0f);
@@ -74,7 +74,7 @@ public static class CreditsScene
 		}
 
 		// The hint label; its helper's Awake reads the label, so it is wired while inactive.
-		GameObject hint = Child(ui, "EscapeLabel");
+		GameObject hint = MainScene.Child(ui, "EscapeLabel");
 		hint.SetActive(false);
 		CreditsEscapeHelper helper = hint.AddComponent<CreditsEscapeHelper>();
 		helper.Label = hint.AddComponent<UILabel>();
@@ -85,17 +85,11 @@ public static class CreditsScene
 
 	static PathBuilder Paths(GameObject parent, string name, params Vector3[] points)
 	{
-		PathBuilder builder = Child(parent, name).AddComponent<PathBuilder>();
+		PathBuilder builder = MainScene.Child(parent, name).AddComponent<PathBuilder>();
 		Pather.Path path = new Pather.Path();
 		path.points.AddRange(points);
 		builder.paths = new Pather.Path[] { path };
 		return builder;
 	}
 
-	static GameObject Child(GameObject parent, string name)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
-	}
 }

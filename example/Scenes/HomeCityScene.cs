@@ -24,36 +24,37 @@ public static class HomeCityScene
 
 	static void BuildHUD(GameObject uiRoot)
 	{
-		GameObject hudGo = Child(uiRoot, "HUD");
+		GameObject hudGo = MainScene.Child(uiRoot, "HUD");
 		BuildingHUDManager hud = hudGo.AddComponent<BuildingHUDManager>();
 		hud.UIHUD = hudGo;
-		hud.CityNameLabel = Child(hudGo, "CityName").AddComponent<UILabel>();
+		hud.CityNameLabel = MainScene.Child(hudGo, "CityName").AddComponent<UILabel>();
 		hud.TriadsDisplay = Counter(hudGo, "Triads");
 		hud.FoodDisplay = Counter(hudGo, "Food");
 		hud.LumberDisplay = Counter(hudGo, "Lumber");
 		hud.OreDisplay = Counter(hudGo, "Ore");
 		hud.PopulationDisplay = Counter(hudGo, "Population");
 
-		hud.BuildBarPanel = Child(hudGo, "BuildBar").AddComponent<UIPanel>();
+		hud.BuildBarPanel = MainScene.Child(hudGo, "BuildBar").AddComponent<UIPanel>();
 		GameObject button = EngineHost.NewPrefab("Prefabs/City/BuildBarButton");
 		button.AddComponent<BoxCollider>();
 		button.AddComponent<ButtonUI>();
-		Child(button, "Label").AddComponent<UILabel>();
+		MainScene.Child(button, "Label").AddComponent<UILabel>();
 		hud.BuildBarButtonRef = button;
 
 		hud.PolicyPopupButton = MainScene.Button(hudGo, "PolicyButton", hudGo, "ShowPolicyWindow");
 		hud.PolicyPopupButton.AddComponent<BoxCollider>();
 		hud.PolicyPopup = EngineHost.NewPrefab("Prefabs/City/PolicyPopup");
-		Child(hud.PolicyPopup, "Label").AddComponent<UILabel>();
+		MainScene.Child(hud.PolicyPopup, "Label").AddComponent<UILabel>();
 		hud.PolicyNotify = EngineHost.NewPrefab("Prefabs/City/PolicyNotify");
-		Child(hud.PolicyNotify, "Label").AddComponent<UILabel>();
+		MainScene.Child(hud.PolicyNotify, "Label").AddComponent<UILabel>();
 
 		BuildRightPanelViews();
 		hud.BuildingProductionResourcesPop = Popup("BuildingProductionResourcesPop", false);
 		hud.BuildingResearchPop = Popup("BuildingResearchPop", false);
 		hud.BuildingItemPurchasePop = Popup("BuildingItemPurchasePop", true);
 
-		EngineHost.NewPrefab("Prefabs/Tutorial/ConquestArrow").AddComponent<ConquestArrowBounce>();
+		GameObject arrow = EngineHost.NewPrefab("Prefabs/Tutorial/ConquestArrow");
+		arrow.AddComponent<ConquestArrowBounce>().ArrowObject = MainScene.Child(arrow, "Arrow").transform;
 
 		List<GameObject> lots = new List<GameObject>();
 		for (int i = 0; i < 3; i++)
@@ -77,17 +78,17 @@ public static class HomeCityScene
 		{
 			pop.AddComponent<TownHallController>();
 		}
-		rcc.MiddlePanelContainer = Child(pop, "MiddlePanel");
+		rcc.MiddlePanelContainer = MainScene.Child(pop, "MiddlePanel");
 		rcc.ResourceIconDisplay = Icon(EngineHost.NewPrefab("Prefabs/City/ResourceIcon"));
 
 		BuildingRightPanelItemDetail detail = rcc.MiddlePanelContainer.AddComponent<BuildingRightPanelItemDetail>();
-		detail.slideOutPanel = Child(pop, "ItemDetail").transform;
-		detail.bigDisplayItem = Icon(Child(detail.slideOutPanel.gameObject, "BigItem"));
-		detail.itemName = Child(detail.slideOutPanel.gameObject, "ItemName").AddComponent<UILabel>();
-		detail.itemDesc = Child(detail.slideOutPanel.gameObject, "ItemDesc").AddComponent<UILabel>();
-		detail.selectorItem = Child(pop, "Selector").AddComponent<UISprite>();
+		detail.slideOutPanel = MainScene.Child(pop, "ItemDetail").transform;
+		detail.bigDisplayItem = Icon(MainScene.Child(detail.slideOutPanel.gameObject, "BigItem"));
+		detail.itemName = MainScene.Child(detail.slideOutPanel.gameObject, "ItemName").AddComponent<UILabel>();
+		detail.itemDesc = MainScene.Child(detail.slideOutPanel.gameObject, "ItemDesc").AddComponent<UILabel>();
+		detail.selectorItem = MainScene.Child(pop, "Selector").AddComponent<UISprite>();
 
-		rcc.rightPanel = Child(pop, "RightPanel").AddComponent<RightPanelController>();
+		rcc.rightPanel = MainScene.Child(pop, "RightPanel").AddComponent<RightPanelController>();
 		rcc.rightPanel.BuildingDisplayInfo = infoPanel;
 		rcc.rightPanel.UnitCostDisplay = costPanel;
 		return pop;
@@ -100,34 +101,34 @@ public static class HomeCityScene
 	{
 		infoPanel = EngineHost.NewPrefab("Prefabs/City/BuildingInfoDisplay");
 		BuildingInfoDisplayController info = infoPanel.AddComponent<BuildingInfoDisplayController>();
-		info.UpgradeSection = Child(infoPanel, "UpgradeSection");
-		info.headerLabel = Child(infoPanel, "Header").AddComponent<UILabel>();
-		info.midSectionLabel = Child(infoPanel, "Info").AddComponent<UILabel>();
-		info.bottomLabel = Child(infoPanel, "Bottom").AddComponent<UILabel>();
+		info.UpgradeSection = MainScene.Child(infoPanel, "UpgradeSection");
+		info.headerLabel = MainScene.Child(infoPanel, "Header").AddComponent<UILabel>();
+		info.midSectionLabel = MainScene.Child(infoPanel, "Info").AddComponent<UILabel>();
+		info.bottomLabel = MainScene.Child(infoPanel, "Bottom").AddComponent<UILabel>();
 		info.OreCost = Counter(info.UpgradeSection, "OreCost");
 		info.WoodCost = Counter(info.UpgradeSection, "WoodCost");
 		info.PopCost = Counter(info.UpgradeSection, "PopCost");
 		info.TriadCost = Counter(info.UpgradeSection, "TriadCost");
-		info.UpgradeLabel = Child(info.UpgradeSection, "UpgradeLabel").AddComponent<UILabel>();
-		GameObject buy = Child(info.UpgradeSection, "BuyButton");
+		info.UpgradeLabel = MainScene.Child(info.UpgradeSection, "UpgradeLabel").AddComponent<UILabel>();
+		GameObject buy = MainScene.Child(info.UpgradeSection, "BuyButton");
 		buy.AddComponent<UIImageButton>();
-		info.BuyButtonlabel = Child(buy, "Label").AddComponent<UILabel>();
-		info.enoughOre = Child(info.UpgradeSection, "NoOre").AddComponent<UISprite>();
-		info.enoughWood = Child(info.UpgradeSection, "NoWood").AddComponent<UISprite>();
-		info.enoughPop = Child(info.UpgradeSection, "NoPop").AddComponent<UISprite>();
-		info.enoughCoin = Child(info.UpgradeSection, "NoCoin").AddComponent<UISprite>();
+		info.BuyButtonlabel = MainScene.Child(buy, "Label").AddComponent<UILabel>();
+		info.enoughOre = MainScene.Child(info.UpgradeSection, "NoOre").AddComponent<UISprite>();
+		info.enoughWood = MainScene.Child(info.UpgradeSection, "NoWood").AddComponent<UISprite>();
+		info.enoughPop = MainScene.Child(info.UpgradeSection, "NoPop").AddComponent<UISprite>();
+		info.enoughCoin = MainScene.Child(info.UpgradeSection, "NoCoin").AddComponent<UISprite>();
 
 		costPanel = EngineHost.NewPrefab("Prefabs/City/UnitCostInfo");
 		UnitCostInfoController cost = costPanel.AddComponent<UnitCostInfoController>();
-		cost.DescriptionLabel = Child(costPanel, "Description").AddComponent<UILabel>();
-		cost.ItemNameLabel = Child(costPanel, "ItemName").AddComponent<UILabel>();
-		cost.CostTypeLabel = Child(costPanel, "CostType").AddComponent<UILabel>();
-		cost.UnitCostsContainer = Child(costPanel, "Costs").transform;
-		cost.bigDisplayItem = Icon(Child(costPanel, "BigItem"));
+		cost.DescriptionLabel = MainScene.Child(costPanel, "Description").AddComponent<UILabel>();
+		cost.ItemNameLabel = MainScene.Child(costPanel, "ItemName").AddComponent<UILabel>();
+		cost.CostTypeLabel = MainScene.Child(costPanel, "CostType").AddComponent<UILabel>();
+		cost.UnitCostsContainer = MainScene.Child(costPanel, "Costs").transform;
+		cost.bigDisplayItem = Icon(MainScene.Child(costPanel, "BigItem"));
 		cost.UnitCostsRenderer = EngineHost.NewPrefab("Prefabs/City/UnitCostRenderer");
 		cost.UnitCostsRenderer.AddComponent<UnitCostRendererController>();
-		Child(cost.UnitCostsRenderer, "Sprite").AddComponent<UISprite>();
-		Child(cost.UnitCostsRenderer, "Label").AddComponent<UILabel>();
+		MainScene.Child(cost.UnitCostsRenderer, "Sprite").AddComponent<UISprite>();
+		MainScene.Child(cost.UnitCostsRenderer, "Label").AddComponent<UILabel>();
 	}
 
 	/// <summary>An item icon: its sprite, count, hover and lock indicators and a collider for clicks.</summary>
@@ -135,10 +136,10 @@ public static class HomeCityScene
 	{
 		go.AddComponent<BoxCollider>();
 		ResourceIconDisplay icon = go.AddComponent<ResourceIconDisplay>();
-		icon.sprite = Child(go, "Sprite").AddComponent<UISprite>();
-		icon.selectedIndicator = Child(go, "Selected").AddComponent<UISprite>();
-		icon.IndicatorLocked = Child(go, "Locked").AddComponent<UISprite>();
-		icon.ItemCount = Child(go, "Count").AddComponent<UILabel>();
+		icon.sprite = MainScene.Child(go, "Sprite").AddComponent<UISprite>();
+		icon.selectedIndicator = MainScene.Child(go, "Selected").AddComponent<UISprite>();
+		icon.IndicatorLocked = MainScene.Child(go, "Locked").AddComponent<UISprite>();
+		icon.ItemCount = MainScene.Child(go, "Count").AddComponent<UILabel>();
 		return icon;
 	}
 
@@ -167,19 +168,19 @@ public static class HomeCityScene
 		{
 			EngineHost.NewPrefab(part.prefab);
 		}
-		GameObject head = Child(citizen, "head root");
+		GameObject head = MainScene.Child(citizen, "head root");
 		head.AddComponent<hookObject>().hookName = "head root";
 		head.transform.localPosition = new Vector3(0f, 1.8f, 0f);
 
 		GameObject bubble = EngineHost.NewPrefab("Prefabs/CitizensTroops/ThoughtBubble");
 		bubble.AddComponent<ThoughtBubble>();
 		bubble.AddComponent<FaceCamera>();
-		Child(bubble, "Label").AddComponent<UILabel>();
+		MainScene.Child(bubble, "Label").AddComponent<UILabel>();
 
 		GameObject plate = EngineHost.NewPrefab("Prefabs/CitizensTroops/NamePlate");
 		plate.AddComponent<UIPanel>();
-		UILabel label = Child(plate, "Label").AddComponent<UILabel>();
-		Child(plate, "Background").AddComponent<TooltipBackgroundScaler>().label = label;
+		UILabel label = MainScene.Child(plate, "Label").AddComponent<UILabel>();
+		MainScene.Child(plate, "Background").AddComponent<TooltipBackgroundScaler>().label = label;
 	}
 
 	/// <summary>
@@ -241,7 +242,7 @@ public static class HomeCityScene
 		if (portal != null)
 		{
 			portal.teleporter = portal;
-			portal.Portal = Child(go, "Portal").AddComponent<ParticleSystem>();
+			portal.Portal = MainScene.Child(go, "Portal").AddComponent<ParticleSystem>();
 			portal.Portal.playOnAwake = false;
 		}
 		return region;
@@ -256,14 +257,10 @@ public static class HomeCityScene
 
 	static ResourceDisplayItem Counter(GameObject parent, string name)
 	{
-		GameObject go = Child(parent, name);
+		GameObject go = MainScene.Child(parent, name);
 		ResourceDisplayItem item = go.AddComponent<ResourceDisplayItem>();
 		item.valueDisplay = go.AddComponent<UILabel>();
 		return item;
 	}
 
-	static GameObject Child(GameObject parent, string name)
-	{
-		return MainScene.Child(parent, name);
-	}
 }
