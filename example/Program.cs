@@ -17,6 +17,8 @@ public static class Program
 	public static int Main(string[] args)
 	{
 		string saves = args.Length > 0 ? args[0] : Path.Combine(Directory.GetCurrentDirectory(), "saves");
+		// A seed makes the runes and mobs fall the same way on every run.
+		if (args.Length > 1) UnityEngine.Random.seed = int.Parse(args[1]);
 		Run(Console.In, Console.Out, saves);
 		return 0;
 	}
