@@ -10,7 +10,10 @@ public class HostTests
 		typeof(GlobalManager).GetField("instanced", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
 		TOEMonoBehavior.GLOBAL_MANAGER = null;
 		StringWriter output = new StringWriter();
-		Program.Run(new StringReader("dump\nload Nowhere\nload Battle 22\nframes 10\nclick Tiles/Tile_0_0\ndump Tiles/Tile_0_0\nload Main\nquit\nframes 5\n"), output, saves);
+		UnityEngine.Random.seed = 7;
+		Program.Run(new StringReader(string.Join("\n", "dump", "load Nowhere", "load Battle 22", "frames 30",
+			"click UICamera/SystemMenuController/TutorialPopup(Clone)/CloseButton", "click Tiles/Tile_5_1", "click Tiles/Tile_6_1",
+			"frames 5", "dump Missile(Clone)", "dump Tiles/Tile_0_0", "load Main", "quit", "frames 9")), output, saves);
 		string text = output.ToString();
 
 		Assert.Contains("scene Main", text);
@@ -18,8 +21,9 @@ public class HostTests
 		Assert.Contains("unknown scene", text);
 		Assert.Contains("loaded Battle", text);
 		Assert.Matches("Tiles/Tile_0_0 : Match3TileScript .*spriteName=\"\\w+", text);
+		Assert.Contains("Missile(Clone) : MissileController", text);
 		Assert.Contains("loaded Main", text);
-		Assert.DoesNotContain("> frames 5", text);
+		Assert.DoesNotContain("> frames 9", text);
 		Assert.True(File.Exists(Path.Combine(saves, "system.t2d")));
 	}
 }
