@@ -11,7 +11,7 @@ public class CityTests
 	const float DT = 0.1f;
 
 	/// <summary>A fresh city of the given culture and culture value, its citizens not yet started.</summary>
-	static PlayerInfo NewCity(string culture, int cultureValue)
+	static PlayerInfo NewCity(string culture, int cultureValue, bool tutorial = false)
 	{
 		EngineHost.Reset();
 		UnityEngine.Random.seed = 7;
@@ -23,8 +23,10 @@ public class CityTests
 		TOEMonoBehavior.currentModal = null;
 		TOEMonoBehavior.IS_MODAL_ON = false;
 		TOEMonoBehavior.isGamePaused = false;
-		HomeCityScene.Build();
+		EngineHost.SceneBuilder = s => Scenes.Build(s);
+		Application.LoadLevel(Strings.SCENE_CITY);
 		PlayerInfo player = TOEMonoBehavior.GLOBAL_MANAGER.playerData;
+		if (!tutorial) player.setTutorialViewed(Strings.SCENE_CITY);
 		SetCulture(player, culture, cultureValue);
 		return player;
 	}
@@ -164,7 +166,7 @@ public class CityTests
 		EngineHost.Step(DT);
 		ResourceCreateController popup = ClickBuildBar(Strings.BUILDING_FARM);
 		Assert.NotNull(popup);
-		Assert.Same(Find<BuildingHUDManager>("HUD"), popup.hudManager);
+		Assert.Same(Find<BuildingHUDManager>("_GameLogic"), popup.hudManager);
 		BuildingInfo farm = player.getBuilding(BuildingTypes.FARM);
 		BuildingInfoDisplayController info = popup.GetComponentInChildren<BuildingInfoDisplayController>();
 		Assert.Equal(farm.purpose, info.headerLabel.text);
@@ -214,7 +216,7 @@ public class CityTests
 	{
 		PlayerInfo player = NewCity(null, 0);
 		EngineHost.Step(DT);
-		BuildingHUDManager hud = Find<BuildingHUDManager>("HUD");
+		BuildingHUDManager hud = Find<BuildingHUDManager>("_GameLogic");
 		foreach (GameObject lot in hud.GetComponent<CityManager>().lots)
 			Assert.False(lot.activeSelf);
 		player.triadsOwned = player.woodOwned = player.oreOwned = player.cityPopulation = 100000;
@@ -233,14 +235,27 @@ public class CityTests
 	}
 
 	[Fact]
-	public void ThePolicyButtonOpensThePolicyWindowAndTheNoticeShowsWhileAPolicyIsUnanswered()
+	public void TheNoticeShowsAfterTheTutorialWhileAPolicyIsUnansweredEscapeClosesItAndThePolicyButtonOpensTheWindow()
 	{
-		PlayerInfo player = NewCity(null, 0);
+		PlayerInfo player = NewCity(null, 0, true);
+		EngineHost.RunFrames(2, DT);
+		GameObject.Find("TutorialPopup(Clone)").transform.Find("CloseButton").SendMessage("OnClick");
 		EngineHost.Step(DT);
+		Assert.Null(GameObject.Find("TutorialPopup(Clone)"));
+		Assert.NotNull(GameObject.Find("PolicyNotify(Clone)"));
+		// The first Escape closes the notice only; the next opens the system menu.
+		for (int i = 0; i < 2; i++)
+		{
+			Assert.Null(GameObject.Find("SystemMenu"));
+			EngineHost.SetKey(KeyCode.Escape, true);
+			EngineHost.Step(DT);
+			EngineHost.SetKey(KeyCode.Escape, false);
+			EngineHost.RunFrames(3, DT);
+			Assert.Null(GameObject.Find("PolicyNotify(Clone)"));
+		}
+		Assert.NotNull(GameObject.Find("SystemMenu"));
 		GameObject.Find("PolicyButton").SendMessage("OnClick");
 		Assert.NotNull(GameObject.Find("PolicyPopup(Clone)"));
-		Find<BuildingHUDManager>("HUD").TutorialClosed("City");
-		Assert.NotNull(GameObject.Find("PolicyNotify(Clone)"));
 
 		player.policies.decisions.Add(new PolicyDecision { policyName = GameDataManager.Instance().policyData[0].policyName, policyAnswer = 0 });
 		EngineHost.Step(DT);

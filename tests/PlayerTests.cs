@@ -16,7 +16,7 @@ public class PlayerTests
 		HomeCityScene.Build();
 		player.cityName = "Rome";
 		EngineHost.Step(0.1f);
-		return GameObject.Find("HUD").GetComponent<BuildingHUDManager>();
+		return GameObject.Find("_GameLogic").GetComponent<BuildingHUDManager>();
 	}
 
 	static GameObject Child(GameObject parent, string name)

@@ -12,11 +12,14 @@ public static class HomeCityScene
 		GlobalManagerSetup.RegisterPrefab();
 		new GameObject("GlobalManagerInstancer").AddComponent<GlobalManagerInstancer>();
 		MainScene.AddCamera("Main Camera").transform.position = new Vector3(0f, 1f, -10f);
-		MainScene.AddSystemMenu();
 
-		GameObject uiRoot = new GameObject("UI Root");
+		// The tutorial popup tells "_GameLogic" that it closed; the HUD's popups send level-ups upwards to it.
+		GameObject uiRoot = new GameObject("_GameLogic");
 		BuildHUD(uiRoot);
 		CityPanels.Add(uiRoot.transform);
+		// After the HUD, so that an Escape closing the HUD's modal is not heard by the system menu too.
+		MainScene.AddSystemMenu();
+		MainScene.AddTutorialPanel("HomeCity", 1);
 
 		BuildCitizenPrefabs();
 		BuildRegions();
@@ -25,7 +28,7 @@ public static class HomeCityScene
 	static void BuildHUD(GameObject uiRoot)
 	{
 		GameObject hudGo = MainScene.Child(uiRoot, "HUD");
-		BuildingHUDManager hud = hudGo.AddComponent<BuildingHUDManager>();
+		BuildingHUDManager hud = uiRoot.AddComponent<BuildingHUDManager>();
 		hud.UIHUD = hudGo;
 		hud.CityNameLabel = MainScene.Child(hudGo, "CityName").AddComponent<UILabel>();
 		hud.TriadsDisplay = Counter(hudGo, "Triads");
@@ -41,11 +44,14 @@ public static class HomeCityScene
 		MainScene.Child(button, "Label").AddComponent<UILabel>();
 		hud.BuildBarButtonRef = button;
 
-		hud.PolicyPopupButton = MainScene.Button(hudGo, "PolicyButton", hudGo, "ShowPolicyWindow");
+		hud.PolicyPopupButton = MainScene.Button(hudGo, "PolicyButton", uiRoot, "ShowPolicyWindow");
 		hud.PolicyPopupButton.AddComponent<BoxCollider>();
+		// The policy window and notice are modals (a TOEMonoBehavior), so Escape closes them.
 		hud.PolicyPopup = EngineHost.NewPrefab("Prefabs/City/PolicyPopup");
+		hud.PolicyPopup.AddComponent<TOEMonoBehavior>();
 		MainScene.Child(hud.PolicyPopup, "Label").AddComponent<UILabel>();
 		hud.PolicyNotify = EngineHost.NewPrefab("Prefabs/City/PolicyNotify");
+		hud.PolicyNotify.AddComponent<TOEMonoBehavior>();
 		MainScene.Child(hud.PolicyNotify, "Label").AddComponent<UILabel>();
 
 		BuildRightPanelViews();
@@ -63,7 +69,7 @@ public static class HomeCityScene
 			lot.SetActive(false);
 			lots.Add(lot);
 		}
-		hudGo.AddComponent<CityManager>().lots = lots.ToArray();
+		uiRoot.AddComponent<CityManager>().lots = lots.ToArray();
 	}
 
 	/// <summary>

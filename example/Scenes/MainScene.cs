@@ -66,8 +66,11 @@ public static class MainScene
 		TutorialPopupController tpc = tut.AddComponent<TutorialPopupController>();
 		tpc.TutorialTitle = Child(tut, "Title").AddComponent<UILabel>();
 		tpc.TutorialContainer = Child(tut, "Container");
-		// Close reaches the popup (TutorialClosed to _GameLogic) and the panel inside it (closes the modal).
-		Button(tut, "CloseButton", tut, "OnCloseButton").GetComponent<UIButtonMessage>().includeChildren = true;
+		// Close reaches the panel inside the popup (closes the modal), then the popup (TutorialClosed to
+		// _GameLogic, which may open the next modal, as the city's policy notice).
+		GameObject close = Button(tut, "CloseButton", tpc.TutorialContainer, "OnCloseButton");
+		close.GetComponent<UIButtonMessage>().includeChildren = true;
+		Message(close, tut, "OnCloseButton");
 		return smc;
 	}
 
