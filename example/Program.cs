@@ -43,14 +43,20 @@ public static class Program
 				line = line.Trim();
 				if (line.Length == 0 || line.StartsWith("#")) continue;
 				output.WriteLine("> " + line);
-				if (line == "quit") break;
-				try
+				// Closing the game sends OnApplicationQuit, as Unity does (the global manager saves).
+				if (line == "quit") Application.Quit();
+				else try
 				{
 					output.WriteLine(Execute(line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries)));
 				}
 				catch (Exception e)
 				{
 					output.WriteLine("error: " + e.GetType().Name + ": " + e.Message);
+				}
+				if (EngineHost.QuitRequested)
+				{
+					output.WriteLine("the game has quit");
+					break;
 				}
 			}
 		}
@@ -69,8 +75,8 @@ public static class Program
 		"press <path> down|up              mouse press or release on an object\n" +
 		"hover <path> on|off               mouse over an object (hover, enter/exit, tooltip)\n" +
 		"mouse <x> <y>                     move the mouse to a screen position\n" +
-		"dump [path]                       the scene's objects (or one object's subtree)\n" +
-		"quit";
+		"dump [path]                       the scene's objects (or one object's subtree); Name#2 is the second sibling so named\n" +
+		"quit                              close the game (OnApplicationQuit: the city and system data are saved)";
 
 	static string Execute(string[] cmd)
 	{
@@ -119,9 +125,13 @@ public static class Program
 		case "press":
 		case "hover":
 			if (cmd.Length < 2) return cmd[0] + " needs an object path";
-			GameObject go = FindPath(cmd[1]);
-			if (go == null) return "no object at " + cmd[1];
-			bool on = cmd.Length < 3 || cmd[2] == "down" || cmd[2] == "on";
+			// The path is the rest of the line (names may hold spaces), less a last down/up/on/off.
+			string mode = cmd[cmd.Length - 1];
+			bool hasMode = cmd[0] != "click" && cmd.Length > 2 && Array.IndexOf(new[] { "down", "up", "on", "off" }, mode) >= 0;
+			string path = string.Join(" ", cmd, 1, cmd.Length - (hasMode ? 2 : 1));
+			GameObject go = FindPath(path);
+			if (go == null) return "no object at " + path;
+			bool on = !hasMode || mode == "down" || mode == "on";
 			if (cmd[0] == "hover")
 			{
 				Send(go, on ? "OnMouseEnter" : "OnMouseExit", null);
@@ -148,19 +158,21 @@ public static class Program
 				if (cmd[0] == "click") { Send(go, "OnMouseUpAsButton", null); Send(go, "OnClick", null); }
 			}
 			EngineHost.Step(FRAME_TIME);
-			return cmd[0] + " " + cmd[1];
+			return cmd[0] + " " + path;
 		case "dump":
 			StringBuilder sb = new StringBuilder();
 			if (cmd.Length > 1)
 			{
-				GameObject root = FindPath(cmd[1]);
-				if (root == null) return "no object at " + cmd[1];
-				Dump(root.transform, PathOf(root.transform.parent), sb);
+				string from = string.Join(" ", cmd, 1, cmd.Length - 1);
+				GameObject root = FindPath(from);
+				if (root == null) return "no object at " + from;
+				Dump(root.transform, from, sb);
 			}
 			else
 			{
 				sb.AppendLine("scene " + Application.loadedLevelName);
-				foreach (GameObject r in EngineHost.RootObjects()) Dump(r.transform, "", sb);
+				List<Transform> roots = Roots();
+				foreach (Transform r in roots) Dump(r, NameOf(r, roots), sb);
 			}
 			return sb.ToString().TrimEnd();
 		}
@@ -174,30 +186,44 @@ public static class Program
 		else go.SendMessage(message, value, SendMessageOptions.DontRequireReceiver);
 	}
 
-	/// <summary>An object by its path from a root ("UI/Menu/Play"), active or not.</summary>
+	/// <summary>An object by its path from a root ("UI/Menu/Play"), active or not, with names as dump prints them.</summary>
 	public static GameObject FindPath(string path)
 	{
-		string[] parts = path.Split(new char[] { '/' }, 2);
-		foreach (GameObject r in EngineHost.RootObjects())
+		List<Transform> level = Roots();
+		Transform found = null;
+		foreach (string part in path.Split('/'))
 		{
-			if (r.name != parts[0]) continue;
-			if (parts.Length == 1) return r;
-			Transform t = r.transform.Find(parts[1]);
-			if (t != null) return t.gameObject;
+			found = level.Find(t => NameOf(t, level) == part);
+			if (found == null) return null;
+			level = Children(found);
 		}
-		return null;
+		return found.gameObject;
 	}
 
-	static string PathOf(Transform t)
+	static List<Transform> Roots()
 	{
-		return t == null ? "" : PathOf(t.parent) + t.name + "/";
+		return EngineHost.RootObjects().ConvertAll(r => r.transform);
+	}
+
+	static List<Transform> Children(Transform t)
+	{
+		List<Transform> children = new List<Transform>();
+		foreach (Transform child in t) children.Add(child);
+		return children;
+	}
+
+	/// <summary>An object's name in paths: "Name#2" is the second of its siblings so named.</summary>
+	static string NameOf(Transform t, List<Transform> siblings)
+	{
+		int n = 1;
+		for (int i = 0; siblings[i] != t; i++) if (siblings[i].name == t.name) n++;
+		return n == 1 ? t.name : t.name + "#" + n;
 	}
 
 	static readonly string[] SHOWN = { "text", "spriteName", "isChecked", "isEnabled", "selection", "clip" };
 
-	static void Dump(Transform t, string prefix, StringBuilder sb)
+	static void Dump(Transform t, string path, StringBuilder sb)
 	{
-		string path = prefix + t.name;
 		sb.Append(path).Append(t.gameObject.activeSelf ? "" : " (inactive)").Append(" :");
 		foreach (Component c in EngineHost.Components(t.gameObject))
 		{
@@ -214,6 +240,7 @@ public static class Program
 			if (values.Count > 0) sb.Append('[').Append(string.Join(" ", values)).Append(']');
 		}
 		sb.AppendLine();
-		foreach (Transform child in t) Dump(child, path + "/", sb);
+		List<Transform> children = Children(t);
+		foreach (Transform child in children) Dump(child, path + "/" + NameOf(child, children), sb);
 	}
 }
