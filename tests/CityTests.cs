@@ -23,6 +23,7 @@ public class CityTests
 		TOEMonoBehavior.currentModal = null;
 		TOEMonoBehavior.IS_MODAL_ON = false;
 		TOEMonoBehavior.isGamePaused = false;
+		GlobalManagerSetup.RegisterPrefab();
 		EngineHost.SceneBuilder = s => Scenes.Build(s);
 		Application.LoadLevel(Strings.SCENE_CITY);
 		PlayerInfo player = TOEMonoBehavior.GLOBAL_MANAGER.playerData;

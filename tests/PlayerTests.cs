@@ -13,6 +13,7 @@ public class PlayerTests
 	static BuildingHUDManager City()
 	{
 		DataTests.NewWorld();
+		GlobalManagerSetup.RegisterPrefab();
 		HomeCityScene.Build();
 		player.cityName = "Rome";
 		EngineHost.Step(0.1f);

@@ -86,9 +86,7 @@ public static class CreditsScene
 	static PathBuilder Paths(GameObject parent, string name, params Vector3[] points)
 	{
 		PathBuilder builder = MainScene.Child(parent, name).AddComponent<PathBuilder>();
-		Pather.Path path = new Pather.Path();
-		path.points.AddRange(points);
-		builder.paths = new Pather.Path[] { path };
+		builder.paths = new Pather.Path[] { HomeCityScene.Path(points) };
 		return builder;
 	}
 

@@ -9,7 +9,6 @@ public static class HomeCityScene
 {
 	public static void Build()
 	{
-		GlobalManagerSetup.RegisterPrefab();
 		new GameObject("GlobalManagerInstancer").AddComponent<GlobalManagerInstancer>();
 		MainScene.AddCamera("Main Camera").transform.position = new Vector3(0f, 1f, -10f);
 
@@ -254,7 +253,7 @@ public static class HomeCityScene
 		return region;
 	}
 
-	static Pather.Path Path(params Vector3[] points)
+	public static Pather.Path Path(params Vector3[] points)
 	{
 		Pather.Path path = new Pather.Path();
 		path.points.AddRange(points);
