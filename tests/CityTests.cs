@@ -225,9 +225,9 @@ public class CityTests
 		info.OnUpgradeBuilding(info.BuyButtonlabel.transform.parent.gameObject);
 		BuildingInfo library = player.getBuilding(BuildingTypes.LIBRARY);
 		Assert.Equal(1, library.buildingLevel);
-		hud.onBuildingLevelUp(library);
 		foreach (GameObject lot in hud.GetComponent<CityManager>().lots)
 			Assert.True(lot.activeSelf);
+		hud.onBuildingLevelUp(library);
 		ConquestArrowBounce bounce = Assert.Single(hud.GetComponentsInChildren<ConquestArrowBounce>());
 		Assert.Same(bounce.transform, bounce.ArrowObject.parent);
 		EngineHost.RunFrames(3, DT);
@@ -276,6 +276,7 @@ public class CityTests
 		Assert.NotNull(bubble);
 		Assert.True(bubble.ctzn.bubble);
 		Assert.NotNull(bubble.thought);
+		Assert.StartsWith("Sounds/voice_over/", AudioSceneController.getController("voice").clip);
 		EngineHost.RunFrames(105, DT);
 		Assert.True(bubble == null);
 		Assert.False(bubble.ctzn.bubble);
