@@ -13,9 +13,9 @@ public static class HomeCityScene
 		MainScene.AddCamera("Main Camera").transform.position = new Vector3(0f, 1f, -10f);
 
 		// The tutorial popup tells "_GameLogic" that it closed; the HUD's popups send level-ups upwards to it.
-		GameObject uiRoot = new GameObject("_GameLogic");
-		BuildHUD(uiRoot);
-		CityPanels.Add(uiRoot.transform);
+		GameObject logic = new GameObject("_GameLogic");
+		BuildHUD(logic);
+		CityPanels.Add(logic.transform);
 		// After the HUD, so that an Escape closing the HUD's modal is not heard by the system menu too.
 		MainScene.AddSystemMenu();
 		MainScene.AddTutorialPanel("HomeCity", 1);
@@ -24,10 +24,10 @@ public static class HomeCityScene
 		BuildRegions();
 	}
 
-	static void BuildHUD(GameObject uiRoot)
+	static void BuildHUD(GameObject logic)
 	{
-		GameObject hudGo = MainScene.Child(uiRoot, "HUD");
-		BuildingHUDManager hud = uiRoot.AddComponent<BuildingHUDManager>();
+		GameObject hudGo = MainScene.Child(logic, "HUD");
+		BuildingHUDManager hud = logic.AddComponent<BuildingHUDManager>();
 		hud.UIHUD = hudGo;
 		hud.CityNameLabel = MainScene.Child(hudGo, "CityName").AddComponent<UILabel>();
 		hud.TriadsDisplay = Counter(hudGo, "Triads");
@@ -43,7 +43,7 @@ public static class HomeCityScene
 		MainScene.Child(button, "Label").AddComponent<UILabel>();
 		hud.BuildBarButtonRef = button;
 
-		hud.PolicyPopupButton = MainScene.Button(hudGo, "PolicyButton", uiRoot, "ShowPolicyWindow");
+		hud.PolicyPopupButton = MainScene.Button(hudGo, "PolicyButton", logic, "ShowPolicyWindow");
 		hud.PolicyPopupButton.AddComponent<BoxCollider>();
 		// The policy window and notice are modals (a TOEMonoBehavior), so Escape closes them.
 		hud.PolicyPopup = EngineHost.NewPrefab("Prefabs/City/PolicyPopup");
@@ -68,7 +68,7 @@ public static class HomeCityScene
 			lot.SetActive(false);
 			lots.Add(lot);
 		}
-		uiRoot.AddComponent<CityManager>().lots = lots.ToArray();
+		logic.AddComponent<CityManager>().lots = lots.ToArray();
 	}
 
 	/// <summary>
