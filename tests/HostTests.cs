@@ -14,7 +14,8 @@ public class HostTests
 		Program.Run(new StringReader(string.Join("\n", "dump", "load Nowhere", "load Battle 22", "frames 30",
 			"click UICamera/SystemMenuController/TutorialPopup(Clone)/CloseButton", "click Tiles/Tile_5_1", "click Tiles/Tile_6_1",
 			"frames 5", "dump Missile(Clone)", "dump Tiles/Tile_0_0", "dump BattleBar/GearButtons/GearButton(Clone)#2", "key Escape",
-			"click UICamera/SystemMenuController/SystemMenu/ButtonPanel/Button_Main Menu", "frames 30", "dump", "quit", "frames 9")), output, saves);
+			"click UICamera/SystemMenuController/SystemMenu/ButtonPanel/Button_Main Menu", "frames 30", "dump",
+			"load HomeCity", "mouse 5 5", "frames 2", "load Credits", "frames 2", "quit", "frames 9")), output, saves);
 		string text = output.ToString();
 
 		Assert.Contains("scene Main", text);
@@ -26,6 +27,7 @@ public class HostTests
 		Assert.Contains("GearButton(Clone)#2/Sprite : UISprite", text);
 		Assert.Matches("Button_Main Menu[\\s\\S]*scene Main", text);
 		Assert.Contains("the game has quit", text);
+		Assert.DoesNotContain("Error:", text);
 		Assert.DoesNotContain("> frames 9", text);
 		Assert.True(File.Exists(Path.Combine(saves, "system.t2d")));
 	}

@@ -23,6 +23,8 @@ public static class CreditsScene
 		// The citizens' wall: three regions stacked upwards, four spots each.
 		GameObject citizen = EngineHost.NewPrefab("Prefabs/Credits/Citizen");
 		citizen.AddComponent<Citizen>();
+		// Every citizen has a collider: Citizen.Update casts the mouse's ray at it.
+		citizen.AddComponent<BoxCollider>();
 		GameObject managerObj = new GameObject("_CitizenManager");
 		CreditsCitizenManager manager = managerObj.AddComponent<CreditsCitizenManager>();
 		manager.regionFillers = new FillRegion[3];
