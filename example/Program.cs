@@ -66,8 +66,8 @@ public static class Program
 		}
 	}
 
-	const string HELP =
-		"load <scene> [level] [infinity]   build a scene (" + "Main, HomeCity, ConquestMap, Battle, Bestiary, Credits, CityCreate, CityManage)\n" +
+	static readonly string HELP =
+		"load <scene> [level] [infinity]   build a scene (" + string.Join(", ", Scenes.Names) + ")\n" +
 		"frames <n>                        run n frames of 1/30 s\n" +
 		"key <key>[+<key>...]              press keys for one frame, then release (e.g. key Escape, key LeftAlt+D)\n" +
 		"keydown <key> | keyup <key>       hold or release a key\n" +

@@ -15,8 +15,8 @@ public static class Scenes
 		Strings.SCENE_MAIN, Strings.SCENE_CITY, Strings.SCENE_CONQUEST, Strings.SCENE_BATTLE,
 		Strings.SCENE_BESTIARY, Strings.SCENE_CREDITS, Strings.SCENE_CITY_CREATE, Strings.SCENE_CITY_MANAGE };
 
-	/// <summary>Builds the objects of a scene; false for a name that is no scene of the game.</summary>
-	public static bool Build(string name)
+	/// <summary>Builds the objects of a scene; CityCreate and CityManage (no scripts in this code) stay empty.</summary>
+	public static void Build(string name)
 	{
 		if (name == Strings.SCENE_MAIN) MainScene.Build();
 		else if (name == Strings.SCENE_CITY) HomeCityScene.Build();
@@ -24,7 +24,5 @@ public static class Scenes
 		else if (name == Strings.SCENE_BATTLE) BattleScene.Build(battleLevel, battleInfinity);
 		else if (name == Strings.SCENE_BESTIARY) BestiaryScene.Build();
 		else if (name == Strings.SCENE_CREDITS) CreditsScene.Build();
-		else if (name != Strings.SCENE_CITY_CREATE && name != Strings.SCENE_CITY_MANAGE) return false;
-		return true;
 	}
 }
