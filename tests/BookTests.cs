@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -14,14 +12,10 @@ public class BookTests
 
 	void Load(string scene)
 	{
-		EngineHost.Reset();
-		typeof(GlobalManager).GetField("instanced", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
-		TOEMonoBehavior.GLOBAL_MANAGER = null;
+		DataTests.NewWorld();
 		TOEMonoBehavior.currentModal = null;
 		TOEMonoBehavior.isGamePaused = false;
 		CitizenManager.instance = null;
-		EngineHost.PersistentDataPath = Path.Combine(Path.GetTempPath(), "booktests-" + Guid.NewGuid());
-		Directory.CreateDirectory(EngineHost.PersistentDataPath);
 		GlobalManagerSetup.RegisterPrefab();
 		EngineHost.SceneBuilder = s => { loads.Add(s); Scenes.Build(s); };
 		Application.LoadLevel(scene);

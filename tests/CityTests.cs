@@ -1,6 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -13,13 +11,9 @@ public class CityTests
 	/// <summary>A fresh city of the given culture and culture value, its citizens not yet started.</summary>
 	static PlayerInfo NewCity(string culture, int cultureValue, bool tutorial = false)
 	{
-		EngineHost.Reset();
+		DataTests.NewWorld();
 		UnityEngine.Random.seed = 7;
-		EngineHost.PersistentDataPath = Path.Combine(Path.GetTempPath(), "citytests-" + Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(EngineHost.PersistentDataPath);
-		typeof(GlobalManager).GetField("instanced", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
 		typeof(Citizen).GetField("aNamePlateIsUp", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
-		TOEMonoBehavior.GLOBAL_MANAGER = null;
 		TOEMonoBehavior.currentModal = null;
 		TOEMonoBehavior.IS_MODAL_ON = false;
 		TOEMonoBehavior.isGamePaused = false;
