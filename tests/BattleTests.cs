@@ -170,6 +170,18 @@ public class BattleTests
 	}
 
 	[Fact]
+	public void HealRuneClicked_CountsForTheHealQuest()
+	{
+		Battle(2);
+		EngineHost.Step(DT);
+		Level.towerHP = 50;
+		Match3TileManagerScript board = BattleFieldLogic.instance.tilesManager;
+		board.createSpecialTileAt(Strings.SPECIAL_TILE_HEAL, 0, 0, null);
+		board.tileClicked(board.getTileAtXY(0, 0));
+		Assert.Equal(1, Logged("Quest complete: Mend the Walls"));
+	}
+
+	[Fact]
 	public void TowerAtZeroHP_EndsTheLevelAsDefeatOnce()
 	{
 		MobLaneManager lm = Battle(1);

@@ -97,7 +97,7 @@ public class BattleFieldLogic : MonoBehaviour
 		}
 	}
 	
-	/// <summary>A special rune used up: the heal rune heals the tower, triad and treasure runes give triads (bombs are the board's).</summary>
+	/// <summary>A special rune used up: the heal rune heals the tower (the quests see the change), triad and treasure runes give triads (bombs are the board's).</summary>
 	void consumableTileClicked(Match3TileScript tile)
 	{
 		foreach(LevelLogicBase rule in levelRules)
@@ -110,7 +110,12 @@ public class BattleFieldLogic : MonoBehaviour
 		}
 		if(tile.specialValue == Strings.SPECIAL_TILE_HEAL)
 		{
-			battleLevel.towerHP = Math.Min(battleLevel.towerHP + HEAL_RUNE_HP, battleLevel.towerHPMax);
+			int hp = battleLevel.towerHP;
+			battleLevel.towerHP = Math.Min(hp + HEAL_RUNE_HP, battleLevel.towerHPMax);
+			if(questManager != null && battleLevel.towerHP > hp)
+			{
+				questManager.questAction(BATTLE_QUEST_ACTIONS.HEALTH_CHANGE, (battleLevel.towerHP - hp).ToString());
+			}
 		}
 		else if(tile.specialValue == Strings.SPECIAL_TILE_TRIAD || tile.specialValue == Strings.SPECIAL_TILE_TREASURE)
 		{
