@@ -224,6 +224,7 @@ public class BattleTests
 		Assert.False(Level.hasBoss);
 		Run(0.4f);
 		Assert.True(Level.bossInPlay);
+		Assert.Equal(1, Level.totalMobsSpawned);
 		Assert.Equal(1, Level.totalWaves);
 		Assert.Contains(lm.liveMobs, m => m.mobInfo.isBoss);
 		Run(2f);

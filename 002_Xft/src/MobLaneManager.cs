@@ -103,7 +103,10 @@ public class MobLaneManager : TOEMonoBehavior
 		{
 			if(waveTimer <= 0)
 			{
-				spawnMob(wave.getRandomMob());
+				if(spawnMob(wave.getRandomMob()))
+				{
+					level.totalMobsSpawned++;
+				}
 				waveTimer = wave.getSpawnTimeRandom() * 0.001f;
 			}
 		}
@@ -186,7 +189,7 @@ public class MobLaneManager : TOEMonoBehavior
 		}
 	}
 
-	/// <summary>Spawns a copy of the mob at a random lane; false when it cannot.</summary>
+	/// <summary>Spawns a copy of the mob at a random lane; false when it cannot. The caller counts it in totalMobsSpawned (the boss rules count theirs).</summary>
 	public bool spawnMob(MobInfo mob)
 	{
 		if(mob == null || isLevelOver || SpawnerScripts == null || SpawnerScripts.Length == 0)
@@ -206,7 +209,6 @@ public class MobLaneManager : TOEMonoBehavior
 		mc.init(mob.clone(), this);
 		mc.lootDropCallback = lootDropped;
 		mobs.Add(mc);
-		level.totalMobsSpawned++;
 		getPlayerData().bestiary.getBeast(mob.name, true).spawnCount++;
 		return true;
 	}
