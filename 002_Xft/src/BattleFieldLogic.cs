@@ -97,7 +97,7 @@ public class BattleFieldLogic : MonoBehaviour
 		}
 	}
 	
-	/// <summary>A special rune used up: the heal rune heals the tower (the quests see the change), triad and treasure runes give triads (bombs are the board's).</summary>
+	/// <summary>A special rune used up: the heal rune heals the tower, triad and treasure runes give triads (bombs are the board's).</summary>
 	void consumableTileClicked(Match3TileScript tile)
 	{
 		foreach(LevelLogicBase rule in levelRules)
@@ -110,17 +110,29 @@ public class BattleFieldLogic : MonoBehaviour
 		}
 		if(tile.specialValue == Strings.SPECIAL_TILE_HEAL)
 		{
-			int hp = battleLevel.towerHP;
-			battleLevel.towerHP = Math.Min(hp + HEAL_RUNE_HP, battleLevel.towerHPMax);
-			if(questManager != null && battleLevel.towerHP > hp)
-			{
-				questManager.questAction(BATTLE_QUEST_ACTIONS.HEALTH_CHANGE, (battleLevel.towerHP - hp).ToString());
-			}
+			healTower(HEAL_RUNE_HP, HEAL_TYPE.RUNE);
 		}
 		else if(tile.specialValue == Strings.SPECIAL_TILE_TRIAD || tile.specialValue == Strings.SPECIAL_TILE_TREASURE)
 		{
 			TOEMonoBehavior.GLOBAL_MANAGER.playerData.triadsOwned += (tile.specialValue == Strings.SPECIAL_TILE_TRIAD) ? TRIAD_RUNE_TRIADS : TREASURE_RUNE_TRIADS;
 		}
+	}
+	
+	/// <summary>Heals the tower up to its maximum; the quests see the change. False when it was whole.</summary>
+	public bool healTower(int amount, HEAL_TYPE how)
+	{
+		int healed = Math.Min(amount, battleLevel.towerHPMax - battleLevel.towerHP);
+		if(healed <= 0)
+		{
+			return false;
+		}
+		battleLevel.towerHP += healed;
+		Debug.Log("Tower healed by " + healed + " (" + how + ")");
+		if(questManager != null)
+		{
+			questManager.questAction(BATTLE_QUEST_ACTIONS.HEALTH_CHANGE, healed.ToString());
+		}
+		return true;
 	}
 	
 	public void PauseGame(bool pause)

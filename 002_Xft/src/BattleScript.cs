@@ -80,23 +80,4 @@ public abstract class BattleScript : TOEMonoBehavior
 		}
 		return true;
 	}
-
-	/// <summary>Heals the tower up to its maximum; the quests see the change.</summary>
-	protected bool healTower(int amount, HEAL_TYPE how)
-	{
-		BattleLevel bl = BattleFieldLogic.instance.battleLevel;
-		int healed = bl.towerHPMax - bl.towerHP;
-		if(amount < healed)
-		{
-			healed = amount;
-		}
-		if(healed <= 0)
-		{
-			return false;
-		}
-		bl.towerHP += healed;
-		Debug.Log("Tower healed by " + healed + " (" + how + ")");
-		questAction(BATTLE_QUEST_ACTIONS.HEALTH_CHANGE, healed.ToString());
-		return true;
-	}
 }

@@ -105,7 +105,7 @@ public class TroopBattleScript : BattleScript
 	{
 		if(t.info.troopType == TroopInfo.TroopType.Healer)
 		{
-			if(!healTower((int)data(t, "heal", 1f), HEAL_TYPE.TROOP))
+			if(!BattleFieldLogic.instance.healTower((int)data(t, "heal", 1f), HEAL_TYPE.TROOP))
 			{
 				return false;
 			}

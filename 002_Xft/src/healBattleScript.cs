@@ -5,6 +5,6 @@ public class healBattleScript : BattleScript
 
 	protected override bool useItem(ItemInfo item)
 	{
-		return healTower(AMOUNT, HEAL_TYPE.SPELL);
+		return BattleFieldLogic.instance.healTower(AMOUNT, HEAL_TYPE.SPELL);
 	}
 }
