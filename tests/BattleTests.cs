@@ -170,7 +170,7 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void HealRuneClicked_CountsForTheHealQuest()
+	public void HealRuneClicked_CountsForTheHealQuest_TriadRuneForTheTriadsEarned()
 	{
 		Battle(2);
 		EngineHost.Step(DT);
@@ -179,6 +179,10 @@ public class BattleTests
 		board.createSpecialTileAt(Strings.SPECIAL_TILE_HEAL, 0, 0, null);
 		board.tileClicked(board.getTileAtXY(0, 0));
 		Assert.Equal(1, Logged("Quest complete: Mend the Walls"));
+		int total = Player.totalTriads;
+		board.createSpecialTileAt(Strings.SPECIAL_TILE_TRIAD, 0, 0, null);
+		board.tileClicked(board.getTileAtXY(0, 0));
+		Assert.Equal(total + 5, Player.totalTriads);
 	}
 
 	[Fact]

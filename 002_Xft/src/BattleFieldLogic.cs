@@ -114,7 +114,10 @@ public class BattleFieldLogic : MonoBehaviour
 		}
 		else if(tile.specialValue == Strings.SPECIAL_TILE_TRIAD || tile.specialValue == Strings.SPECIAL_TILE_TREASURE)
 		{
-			TOEMonoBehavior.GLOBAL_MANAGER.playerData.triadsOwned += (tile.specialValue == Strings.SPECIAL_TILE_TRIAD) ? TRIAD_RUNE_TRIADS : TREASURE_RUNE_TRIADS;
+			PlayerInfo pi = TOEMonoBehavior.GLOBAL_MANAGER.playerData;
+			int triads = (tile.specialValue == Strings.SPECIAL_TILE_TRIAD) ? TRIAD_RUNE_TRIADS : TREASURE_RUNE_TRIADS;
+			pi.triadsOwned += triads;
+			pi.totalTriads += triads;
 		}
 	}
 	
