@@ -219,7 +219,7 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void BossLevel_SpawnsItsBossAfterTwoSeconds()
+	public void BossLevel_SpawnsItsBossAfterTwoSeconds_WonWhenItDies()
 	{
 		MobLaneManager lm = Battle(12);
 		Level.levelInfo.boss = "Grak the Destroyer";
@@ -232,7 +232,10 @@ public class BattleTests
 		Assert.Equal(1, Level.totalWaves);
 		Assert.Contains(lm.liveMobs, m => m.mobInfo.isBoss);
 		Run(2f);
-		Assert.Single(lm.liveMobs);
+		Assert.Single(lm.liveMobs).takeDamage(100, MOB_DAMAGE_TYPES.GEAR, null);
+		Assert.False(Level.bossInPlay);
+		Run(1.5f);
+		Assert.Equal(1, Logged("ended: victory"));
 	}
 
 	[Fact]
