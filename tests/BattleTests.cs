@@ -239,7 +239,7 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void InfinityRunAtLevel10_IsABossLevelWithTowerHP134()
+	public void InfinityRunAtLevel10_IsABossLevelWithTowerHP134_WonClimbsOneFloor()
 	{
 		MobLaneManager lm = Battle(1, true, p => p.infinityLevel = 10);
 		Assert.Equal(134, Level.towerHP);
@@ -251,6 +251,9 @@ public class BattleTests
 		Assert.Equal("Grak the Destroyer", boss.mobInfo.name);
 		float side = lm.SpawnerScripts[0].transform.position.x - lm.Castle.position.x;
 		Assert.Equal(Level.castleLocation == CASTLE_LOCATION.LEFT, side > 0);
+		boss.takeDamage(100, MOB_DAMAGE_TYPES.GEAR, null);
+		Run(4f);
+		Assert.Equal(11, Player.infinityLevel); // InfinityTower's LevelEnded, once
 	}
 
 	[Fact]
