@@ -176,6 +176,10 @@ public class MenuTests
 		Assert.Equal("Fastest", saved.quality);
 		Assert.Equal(voice, saved.ctznVoiceOn);
 		Assert.Null(TOEMonoBehavior.currentModal);
+
+		// The next start puts the saved size and quality back.
+		Load(Strings.SCENE_MAIN, EngineHost.PersistentDataPath);
+		Assert.Equal(new[] { 1920, 0 }, new[] { Screen.width, QualitySettings.GetQualityLevel() });
 	}
 
 	[Fact]
