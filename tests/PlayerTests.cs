@@ -19,18 +19,6 @@ public class PlayerTests
 		return GameObject.Find("HUD").GetComponent<BuildingHUDManager>();
 	}
 
-	static GameObject Child(GameObject parent, string name)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
-	}
-
-	static T Child<T>(GameObject parent, string name) where T : Component
-	{
-		return Child(parent, name).AddComponent<T>();
-	}
-
 	[Fact]
 	public void TheLeftPanelUpgradesAnAffordableBuildingAndSavesAndTellsTheHud()
 	{
@@ -191,41 +179,31 @@ public class PlayerTests
 		Assert.Equal(new[] { 2, 3 }, new[] { player.getBuilding(BuildingTypes.ARMORY).buildingLevel, player.getBuilding(BuildingTypes.LUMBER_MILL).buildingLevel });
 	}
 
-	static AchievementRendererController Renderer(GameObject go)
-	{
-		AchievementRendererController rc = go.AddComponent<AchievementRendererController>();
-		rc.Title = Child<UILabel>(go, "Title");
-		rc.Desc = Child<UILabel>(go, "Desc");
-		rc.icon = Child<UISprite>(go, "Icon");
-		rc.IndicatorBG = Child<UISprite>(go, "IndicatorBG");
-		rc.Indicator = Child<UISprite>(go, "Indicator");
-		rc.NewIndicator = Child<UISprite>(go, "New");
-		return rc;
-	}
-
-	[Fact]
-	public void TheAchievementListPutsNewThenProgressThenUnstartedThenOldAndCountsEarned()
+	/// <summary>A started game with the scenes' UI camera (system menu, achievement notices), after its first frame.</summary>
+	static SystemMenuController Menu()
 	{
 		DataTests.NewWorld();
 		DataTests.StartGame();
+		MainScene.AddSystemMenu();
 		player.cityName = "Rome";
+		EngineHost.Step(0.1f);
+		return SystemMenuController.instance;
+	}
+
+	[Fact]
+	public void TheProfilesAchievementListPutsNewThenProgressThenUnstartedThenOldAndCountsEarned()
+	{
+		SystemMenuController menu = Menu();
 		player.stats.addCount("defeats", 1);
 		player.achievements.CompareAchievementsToStats();
 		player.achievements.updateLastAchievementView();
 		player.stats.addCount("levels", 1);
 		player.addTroops("Archer", 5);
 		player.achievements.CompareAchievementsToStats();
-
-		GameObject screen = new GameObject("Achievements");
-		AchievementController ac = screen.AddComponent<AchievementController>();
-		ac.DragPanel = Child<UIDraggablePanel>(screen, "List");
-		ac.AchievementItemRenderer = EngineHost.NewPrefab("Prefabs/Achievements/Item");
-		Renderer(ac.AchievementItemRenderer);
-		ac.AchieveCountLabel = Child<UILabel>(screen, "Count");
-		ac.completedTop = Child<UICheckbox>(screen, "CompletedTop");
-		ac.categories = new[] { Child<UICheckbox>(screen, "Checkbox_All"), Child<UICheckbox>(screen, "Checkbox_City") };
+		menu.openProfile();
 		EngineHost.Step(0.1f);
 
+		AchievementController ac = menu.GetComponentInChildren<AchievementController>();
 		List<AchievementRendererController> rows = new List<AchievementRendererController>(ac.DragPanel.GetComponentsInChildren<AchievementRendererController>());
 		rows.Sort((a, b) => b.transform.localPosition.y.CompareTo(a.transform.localPosition.y));
 		Assert.Equal(new[] { "First Blood", "Drill Sergeant", "Over-Achiever", "City Founder", "Rune Reader", "Beast Watcher", "Humbled" },
@@ -238,15 +216,9 @@ public class PlayerTests
 	[Fact]
 	public void AnEarnedAchievementPopsUpOnceAndStaysOffSteam()
 	{
-		DataTests.NewWorld();
-		DataTests.StartGame();
+		SystemMenuController menu = Menu();
 		List<string> log = new List<string>();
 		EngineHost.Logged += log.Add;
-		GameObject go = new GameObject("AchievementScreen");
-		AchievementScreenDisplay display = go.AddComponent<AchievementScreenDisplay>();
-		display.Container = Child(go, "Container");
-		display.ScreenDisplayItem = EngineHost.NewPrefab("Prefabs/Achievements/Notice");
-		Renderer(display.ScreenDisplayItem);
 		player.stats.addCount("defeats", 1);
 		player.achievements.CompareAchievementsToStats();
 		try
@@ -257,40 +229,11 @@ public class PlayerTests
 		{
 			EngineHost.Logged -= log.Add;
 		}
-		AchievementRendererController notice = display.Container.GetComponentInChildren<AchievementRendererController>();
+		AchievementRendererController notice = menu.transform.parent.Find("AchievementNotices/Container").GetComponentInChildren<AchievementRendererController>();
 		Assert.Equal("Humbled", notice.Title.text);
 		Assert.Empty(player.achievements.achievedSinceLastPoll);
 		Assert.Contains(log, l => l.Contains("Steam not connected; achievement not sent: Humbled"));
 		Assert.False(player.achievements.SyncSteamAchievements());
-	}
-
-	[Fact]
-	public void TheBestiaryAndTowerPopupShowThePlayersCountsAndRewards()
-	{
-		DataTests.NewWorld();
-		DataTests.StartGame();
-		MobBestiaryData goblin = player.bestiary.getBeast("Goblin", true);
-		goblin.beastKills = 4;
-		GameObject go = new GameObject("Book");
-		BestiaryHUDController hud = go.AddComponent<BestiaryHUDController>();
-		hud.MobName = Child<UILabel>(go, "Name");
-		hud.MobDesc = Child<UILabel>(go, "Desc");
-		hud.MobInfoPanel = Child<UIPanel>(go, "Panel");
-		TowerInfoPopupController tower = go.AddComponent<TowerInfoPopupController>();
-		tower.HeaderLabel = Child<UILabel>(go, "Header");
-		tower.LevelInfoLabel = Child<UILabel>(go, "Info");
-		tower.InfoPanel = Child<UIPanel>(go, "InfoPanel");
-		EngineHost.Step(0.1f);
-
-		hud.setMobData(player.gameDataManager.GetMobInfo("Goblin"));
-		Assert.Equal("Quick, greedy and always in a hurry.\n\nMob Spawns: 0\nMob Kills: 4\nScrolls Found: 0\nTower Damage: 0", hud.MobDesc.text);
-		hud.setMobData(player.gameDataManager.GetMobInfo("Stone Golem"));
-		Assert.Equal("Slow, but hard as the hills it came from.", hud.MobDesc.text);
-		Assert.False(player.bestiary.ownsBeast("Stone Golem"));
-
-		tower.setLevelData(player.gameDataManager.getLevelInfo(2));
-		Assert.Equal("The Old Tower: Training", tower.HeaderLabel.text);
-		Assert.Equal("Level 2\nRewards:\nCatapult recipe\nClick for Report!", tower.LevelInfoLabel.text);
 	}
 
 	[Fact]

@@ -22,8 +22,8 @@ public static class MainScene
 	}
 
 	/// <summary>
-	/// A UI camera holding the scene's tooltip and the SystemMenuController with its menu, button,
-	/// popup and modal-plane prefabs, and the tutorial popup prefab that SystemMenuController.tutorialCheck loads.
+	/// A UI camera holding the scene's tooltip, the achievement notices and the SystemMenuController
+	/// with its menu, button, popup and modal-plane prefabs, and the tutorial popup prefab that SystemMenuController.tutorialCheck loads.
 	/// </summary>
 	public static SystemMenuController AddSystemMenu()
 	{
@@ -37,6 +37,11 @@ public static class MainScene
 		tip.uiCamera = uiCam.GetComponent<Camera>();
 		tip.title = Child(tip.gameObject, "Title").AddComponent<UILabel>();
 		tip.text = Child(Child(tip.gameObject, "Panel"), "Text").AddComponent<UILabel>();
+
+		// The notices of newly earned achievements, shown in every scene.
+		AchievementScreenDisplay notices = Child(uiCam, "AchievementNotices").AddComponent<AchievementScreenDisplay>();
+		notices.Container = Child(notices.gameObject, "Container");
+		notices.ScreenDisplayItem = AchievementRow("Prefabs/Achievements/Notice");
 
 		GameObject menu = EngineHost.NewPrefab("Prefabs/SystemMenu");
 		menu.AddComponent<SystemMenu>();
@@ -58,8 +63,7 @@ public static class MainScene
 		smc.ConfirmationPopup = confirm;
 
 		smc.OptionsPopup = OptionsPopup();
-		smc.ProfilePopup = EngineHost.NewPrefab("Prefabs/ProfilePopup");
-		smc.ProfilePopup.AddComponent<TOEMonoBehavior>();
+		smc.ProfilePopup = ProfilePopup();
 		smc.modalPlane = EngineHost.NewPrefab("Prefabs/ModalPlane");
 
 		GameObject tut = EngineHost.NewPrefab("Prefabs/Tutorial/TutorialPopup");
@@ -99,6 +103,43 @@ public static class MainScene
 		Button(pop, "OKButton", pop, "OnOKButton");
 		Button(pop, "CancelButton", pop, "cancelChanges");
 		return pop;
+	}
+
+	/// <summary>
+	/// The profile popup: the city's achievements list, a checkbox per category ("Checkbox_City"...),
+	/// the earned count and the "completed on top" checkbox.
+	/// </summary>
+	static GameObject ProfilePopup()
+	{
+		GameObject pop = EngineHost.NewPrefab("Prefabs/ProfilePopup");
+		AchievementController ac = pop.AddComponent<AchievementController>();
+		ac.DragPanel = Child(pop, "List").AddComponent<UIDraggablePanel>();
+		ac.AchievementItemRenderer = AchievementRow("Prefabs/Achievements/Item");
+		ac.AchieveCountLabel = Child(pop, "Count").AddComponent<UILabel>();
+		ac.completedTop = Child(pop, "CompletedTop").AddComponent<UICheckbox>();
+		string[] categories = { "All", "City", "Troop", "Rune", "Conquest", "Collector", "Negative" };
+		ac.categories = new UICheckbox[categories.Length];
+		for (int i = 0; i < categories.Length; i++)
+		{
+			GameObject box = Child(pop, "Checkbox_" + categories[i]);
+			ac.categories[i] = box.AddComponent<UICheckbox>();
+			Message(box, pop, "categoryClicked");
+		}
+		return pop;
+	}
+
+	/// <summary>An achievement row registered under path: title, description, icon, progress bar and "new" mark.</summary>
+	static GameObject AchievementRow(string path)
+	{
+		GameObject row = EngineHost.NewPrefab(path);
+		AchievementRendererController rc = row.AddComponent<AchievementRendererController>();
+		rc.Title = Child(row, "Title").AddComponent<UILabel>();
+		rc.Desc = Child(row, "Desc").AddComponent<UILabel>();
+		rc.icon = Child(row, "Icon").AddComponent<UISprite>();
+		rc.IndicatorBG = Child(row, "IndicatorBG").AddComponent<UISprite>();
+		rc.Indicator = Child(row, "Indicator").AddComponent<UISprite>();
+		rc.NewIndicator = Child(row, "New").AddComponent<UISprite>();
+		return row;
 	}
 
 	/// <summary>
