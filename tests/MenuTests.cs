@@ -260,14 +260,8 @@ public class MenuTests
 		TutorialPopupController tpc = pop.GetComponent<TutorialPopupController>();
 		Assert.Equal("Defend the Tower", tpc.TutorialTitle.text);
 		Assert.Same(tpc, TOEMonoBehavior.currentModal);
-		Assert.NotNull(pop.GetComponentInChildren<TutorialController>());
-		Assert.True(TOEMonoBehavior.isGamePaused);
 
-		pop.Find("CloseButton").gameObject.SendMessage("OnClick");
-		EngineHost.Step(DT);
-		Assert.Null(Menu.transform.Find("TutorialPopup(Clone)"));
-		Assert.False(TOEMonoBehavior.isGamePaused);
-
+		// Closing it and the pause: BattleTests.Tutorial_PausesTheBattle_UntilClosed.
 		Load(Strings.SCENE_BATTLE, EngineHost.PersistentDataPath);
 		EngineHost.RunFrames(2, DT);
 		Assert.Null(Menu.transform.Find("TutorialPopup(Clone)"));

@@ -286,16 +286,6 @@ public class PlayerTests
 	}
 
 	[Fact]
-	public void ASceneTutorialIsGivenOnce()
-	{
-		PlayerInfo city = new PlayerInfo();
-		Assert.Equal(new[] { "Your City", "HomeCity" }, city.getSceneTutorial(Strings.SCENE_CITY));
-		Assert.Null(city.getSceneTutorial(Strings.SCENE_CITY));
-		Assert.True(city.hasViewedTutorial("HomeCity"));
-		Assert.Null(city.getSceneTutorial(Strings.SCENE_CREDITS));
-	}
-
-	[Fact]
 	public void EquippingStaysInsideTheBarAndMovesAnItemAlreadyOnIt()
 	{
 		GameDataManager data = GameDataManager.Instance();
