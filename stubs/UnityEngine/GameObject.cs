@@ -16,7 +16,6 @@ namespace UnityEngine
 		internal bool m_asset;        // a prefab root: outside the scene (no lifecycle, not found)
 		string m_tag = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
 		/// <summary>A new active object at the scene root (Awake/OnEnable of components run as they are added).</summary>
 		public GameObject(string name)
 		{
@@ -31,12 +30,7 @@ namespace UnityEngine
 		public GameObject gameObject { get { return this; } }
 		public int layer { get; set; }
 		public string tag { get { return m_tag; } set { m_tag = value; } }
-		public bool CompareTag(string tag) { return m_tag == tag; }
 		public Animation animation { get { return GetComponent<Animation>(); } }
-		public Collider collider { get { return GetComponent<Collider>(); } }
-		public Renderer renderer { get { return GetComponent<Renderer>(); } }
-		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
 
 		public bool activeSelf { get { return m_activeSelf; } }
 		public bool activeInHierarchy
@@ -94,13 +88,6 @@ namespace UnityEngine
 			return null;
 		}
 		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
-		public T[] GetComponents<T>() where T : Component
-		{
-			List<T> list = new List<T>();
-			foreach (Component c in m_components)
-				if (!c.m_destroyed && c is T) list.Add((T)c);
-			return list.ToArray();
-		}
 		/// <summary>Depth first over this object and its children; only objects active in the hierarchy (as Unity 4).</summary>
 		public T GetComponentInChildren<T>() where T : Component
 		{
@@ -130,11 +117,9 @@ namespace UnityEngine
 		public void SendMessage(string methodName, object value) { World.Send(this, methodName, value, true, SendMessageOptions.RequireReceiver, 0); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { World.Send(this, methodName, value, true, options, 0); }
 		/// <summary>To this object, then its parent, and so on up to the root.</summary>
-		public void SendMessageUpwards(string methodName, SendMessageOptions options) { World.Send(this, methodName, null, false, options, 1); }
 		public void SendMessageUpwards(string methodName, object value) { World.Send(this, methodName, value, true, SendMessageOptions.RequireReceiver, 1); }
 		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) { World.Send(this, methodName, value, true, options, 1); }
 		/// <summary>To this object and all its (active) children.</summary>
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { World.Send(this, methodName, null, false, options, 2); }
 		public void BroadcastMessage(string methodName, object value, SendMessageOptions options) { World.Send(this, methodName, value, true, options, 2); }
 
 		/// <summary>The active scene object with this name; a name with '/' is a path of names ("/a/b" starts at a root).</summary>

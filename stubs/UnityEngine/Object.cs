@@ -18,7 +18,6 @@ namespace UnityEngine
 		internal virtual string GetName() { return m_name; }
 		internal virtual void SetName(string value) { m_name = value; }
 		public string name { get { return GetName(); } set { SetName(value); } }
-		public int GetInstanceID() { return m_id; }
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 		public override bool Equals(object o) { return ReferenceEquals(this, o); }
 		public override int GetHashCode() { return m_id; }
@@ -104,29 +103,21 @@ namespace UnityEngine
 
 		public GameObject gameObject { get { return m_gameObject; } }
 		public Transform transform { get { return m_gameObject != null ? m_gameObject.transform : null; } }
-		public string tag { get { return m_gameObject.tag; } set { m_gameObject.tag = value; } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
 
 		public T GetComponent<T>() where T : Component { return m_gameObject.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return m_gameObject.GetComponent(type); }
-		public T[] GetComponents<T>() where T : Component { return m_gameObject.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() where T : Component { return m_gameObject.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return m_gameObject.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component { return m_gameObject.GetComponentsInChildren<T>(includeInactive); }
 
 		public void SendMessage(string methodName) { m_gameObject.SendMessage(methodName); }
 		public void SendMessage(string methodName, SendMessageOptions options) { m_gameObject.SendMessage(methodName, options); }
-		public void SendMessage(string methodName, object value) { m_gameObject.SendMessage(methodName, value); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { m_gameObject.SendMessage(methodName, value, options); }
-		public void SendMessageUpwards(string methodName, SendMessageOptions options) { m_gameObject.SendMessageUpwards(methodName, options); }
 		public void SendMessageUpwards(string methodName, object value) { m_gameObject.SendMessageUpwards(methodName, value); }
 		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) { m_gameObject.SendMessageUpwards(methodName, value, options); }
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { m_gameObject.BroadcastMessage(methodName, options); }
-		public void BroadcastMessage(string methodName, object value, SendMessageOptions options) { m_gameObject.BroadcastMessage(methodName, value, options); }
 
 		// Lifecycle state kept by the engine (see World).
 		internal bool m_awakeCalled, m_enableCalled, m_startCalled;
@@ -148,34 +139,24 @@ namespace UnityEngine
 				if (m_gameObject != null) World.Refresh(this);
 			}
 		}
-		public bool isActiveAndEnabled { get { return m_enabled && m_gameObject != null && m_gameObject.activeInHierarchy; } }
 	}
 
 	/// <summary>Returned by StartCoroutine; yielding it waits for that coroutine to end.</summary>
-	public sealed class Coroutine : YieldInstruction
+	public sealed class Coroutine
 	{
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal MonoBehaviour owner;
 		internal bool done;
 		internal object waitFor;      // what the current step waits for
-		internal float resumeTime;    // WaitForSeconds end time
 		internal int resumeFrame;     // earliest frame to resume on
 	}
-	public class YieldInstruction { }
-	public sealed class WaitForSeconds : YieldInstruction
-	{
-		internal float seconds;
-		public WaitForSeconds(float seconds) { this.seconds = seconds; }
-	}
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
 
 	public class MonoBehaviour : Behaviour
 	{
 		internal List<Coroutine> m_coroutines = new List<Coroutine>();
 
 		/// <summary>Runs routine at once up to its first yield; it resumes each frame after Update (yield null or any
-		/// value), after the given time (WaitForSeconds), after a nested routine (an IEnumerator or a Coroutine), or at the
-		/// end of the frame (WaitForEndOfFrame). Stops when the object is deactivated or destroyed; refused (null and an
+		/// value), or after a nested routine (an IEnumerator or a Coroutine). Stops when the object is deactivated or destroyed; refused (null and an
 		/// error) on an inactive object.</summary>
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
@@ -202,17 +183,12 @@ namespace UnityEngine
 		{
 			World.invokes.Add(new World.PendingInvoke { target = this, method = methodName, time = Time.time + time });
 		}
-		public void CancelInvoke() { World.invokes.RemoveAll(p => p.target == this); }
-		public void CancelInvoke(string methodName) { World.invokes.RemoveAll(p => p.target == this && p.method == methodName); }
-		public bool IsInvoking(string methodName) { return World.invokes.Exists(p => p.target == this && p.method == methodName); }
 
 		public static void print(object message) { Debug.Log(message); }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class HideInInspector : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Class)]
 	public sealed class ExecuteInEditMode : Attribute { }
 	/// <summary>AddComponent of a class carrying this adds the required component first when it is missing.</summary>

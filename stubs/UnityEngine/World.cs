@@ -143,8 +143,8 @@ namespace UnityEngine
 				if (c.m_enableCalled && c.m_startCalled && !c.m_destroyed) Call(c, message);
 		}
 
-		/// <summary>One frame: Start, FixedUpdate, Update, Invoke, coroutines, LateUpdate, OnGUI, end-of-frame
-		/// coroutines, then Destroy and a requested LoadLevel.</summary>
+		/// <summary>One frame: Start, FixedUpdate, Update, Invoke, coroutines, LateUpdate, OnGUI, then Destroy and
+		/// a requested LoadLevel.</summary>
 		internal static void Step(float dt)
 		{
 			inFrame = true;
@@ -161,10 +161,9 @@ namespace UnityEngine
 				CallAll("FixedUpdate");
 				CallAll("Update");
 				RunInvokes();
-				RunCoroutines(false);
+				RunCoroutines();
 				CallAll("LateUpdate");
 				RunGUI();
-				RunCoroutines(true);
 				FlushDestroyed();
 			}
 			finally { inFrame = false; }
@@ -191,7 +190,7 @@ namespace UnityEngine
 			}
 		}
 
-		static void RunCoroutines(bool endOfFrame)
+		static void RunCoroutines()
 		{
 			foreach (GameObject go in SceneObjects())
 				foreach (Component c in go.m_components.ToArray())
@@ -201,12 +200,7 @@ namespace UnityEngine
 					foreach (Coroutine co in mb.m_coroutines.ToArray())
 					{
 						if (co.done) continue;
-						bool ready;
-						if (co.waitFor is WaitForEndOfFrame) ready = endOfFrame;
-						else if (endOfFrame) ready = false;
-						else if (co.waitFor is WaitForSeconds) ready = Time.time >= co.resumeTime;
-						else if (co.waitFor is Coroutine) ready = ((Coroutine)co.waitFor).done;
-						else ready = Time.frameCount >= co.resumeFrame;
+						bool ready = co.waitFor is Coroutine ? ((Coroutine)co.waitFor).done : Time.frameCount >= co.resumeFrame;
 						if (ready) Advance(co);
 					}
 				}
@@ -235,7 +229,6 @@ namespace UnityEngine
 				object cur = top.Current;
 				if (cur is IEnumerator) { co.stack.Push((IEnumerator)cur); continue; }
 				co.waitFor = cur;
-				if (cur is WaitForSeconds) co.resumeTime = Time.time + ((WaitForSeconds)cur).seconds;
 				co.resumeFrame = Time.frameCount + 1;
 				return;
 			}
