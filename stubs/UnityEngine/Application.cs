@@ -9,12 +9,8 @@ namespace UnityEngine
 	public static class Application
 	{
 		internal static string s_loadedLevelName = "";
-		internal static int s_loadedLevel;
-		internal static bool s_quitRequested;
 
 		public static string loadedLevelName { get { return s_loadedLevelName; } }
-		/// <summary>The level's index: levels are numbered in the order they are first loaded (0, 1, ...).</summary>
-		public static int loadedLevel { get { return s_loadedLevel; } }
 
 		/// <summary>Destroys the scene's objects except DontDestroyOnLoad ones, builds the named scene through
 		/// EngineHost.SceneBuilder, then sends OnLevelWasLoaded(index) to every active object (not for the first level
@@ -37,15 +33,11 @@ namespace UnityEngine
 				return p;
 			}
 		}
-		public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/', '\\'); } }
-		public static bool isEditor { get { return false; } }
-		public static RuntimePlatform platform { get { return RuntimePlatform.WindowsPlayer; } }
 
-		/// <summary>Sends OnApplicationQuit to every active object and marks the quit for the host (EngineHost.QuitRequested).</summary>
+		/// <summary>Sends OnApplicationQuit to every active object.</summary>
 		public static void Quit()
 		{
 			World.SendToAll("OnApplicationQuit");
-			s_quitRequested = true;
 		}
 
 		/// <summary>Writes a PNG of a blank (opaque black) screen of Screen.width x Screen.height to filename at once.</summary>
@@ -61,18 +53,13 @@ namespace UnityEngine
 		}
 	}
 
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, LinuxPlayer = 13 }
-
 	public static class Debug
 	{
 		public static bool isDebugBuild { get { return true; } }
-		/// <summary>The message's text as one line (warnings and errors prefixed "Warning: " / "Error: ").</summary>
+		/// <summary>The message's text as one line (errors prefixed "Error: ").</summary>
 		public static void Log(object message) { Write(Text(message)); }
 		public static void Log(object message, Object context) { Write(Text(message)); }
-		public static void LogWarning(object message) { Write("Warning: " + Text(message)); }
-		public static void LogWarning(object message, Object context) { Write("Warning: " + Text(message)); }
 		public static void LogError(object message) { Write("Error: " + Text(message)); }
-		public static void LogError(object message, Object context) { Write("Error: " + Text(message)); }
 		public static void LogException(Exception exception) { Write("Error: " + exception); }
 		static string Text(object message) { return message == null ? "Null" : message.ToString(); }
 		/// <summary>To EngineHost.Logged's handlers; to the console when there is none (so a host that prints them
@@ -97,12 +84,12 @@ namespace UnityEngine
 			{
 				int[,] sizes = { { 800, 600 }, { 1024, 768 }, { 1280, 720 }, { 1280, 800 }, { 1280, 960 }, { 1366, 768 }, { 1600, 900 }, { 1680, 1050 }, { 1920, 1080 } };
 				Resolution[] r = new Resolution[sizes.GetLength(0)];
-				for (int i = 0; i < r.Length; i++) r[i] = new Resolution { width = sizes[i, 0], height = sizes[i, 1], refreshRate = 60 };
+				for (int i = 0; i < r.Length; i++) r[i] = new Resolution { width = sizes[i, 0], height = sizes[i, 1] };
 				return r;
 			}
 		}
 		/// <summary>The desktop's mode (the largest of resolutions).</summary>
-		public static Resolution currentResolution { get { return new Resolution { width = 1920, height = 1080, refreshRate = 60 }; } }
+		public static Resolution currentResolution { get { return new Resolution { width = 1920, height = 1080 }; } }
 		public static void SetResolution(int width, int height, bool fullscreen)
 		{
 			s_width = width;
@@ -124,12 +111,6 @@ namespace UnityEngine
 			if (File.Exists(file)) return new TextAsset(File.ReadAllText(file), Path.GetFileNameWithoutExtension(file));
 			return null;
 		}
-		/// <summary>Load(path) when the result is of the type, else null.</summary>
-		public static Object Load(string path, Type systemTypeInstance)
-		{
-			Object o = Load(path);
-			return o != null && systemTypeInstance.IsInstanceOfType(o) ? o : null;
-		}
 	}
 
 	public class TextAsset : Object
@@ -137,7 +118,6 @@ namespace UnityEngine
 		readonly string m_text;
 		internal TextAsset(string text, string name) { m_text = text; this.name = name; }
 		public string text { get { return m_text; } }
-		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(m_text); } }
 		public override string ToString() { return m_text; }
 	}
 
@@ -148,21 +128,13 @@ namespace UnityEngine
 		public static string[] names { get { return (string[])s_names.Clone(); } }
 		public static int GetQualityLevel() { return s_level; }
 		public static void SetQualityLevel(int index) { s_level = Mathf.Clamp(index, 0, s_names.Length - 1); }
-		public static void SetQualityLevel(int index, bool applyExpensiveChanges) { SetQualityLevel(index); }
 	}
 
-	public enum CursorMode { Auto = 0, ForceSoftware = 1 }
+	public enum CursorMode { Auto = 0 }
 
 	public static class Cursor
 	{
-		/// <summary>The cursor image last set (null: the system cursor) and its hotspot.</summary>
-		public static Texture2D currentTexture { get; private set; }
-		public static Vector2 currentHotspot { get; private set; }
-		public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode cursorMode)
-		{
-			currentTexture = texture;
-			currentHotspot = hotspot;
-		}
-		internal static void Reset() { currentTexture = null; currentHotspot = Vector2.zero; }
+		/// <summary>Nothing is drawn, so the cursor image is not kept.</summary>
+		public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode cursorMode) { }
 	}
 }

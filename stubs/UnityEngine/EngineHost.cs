@@ -16,8 +16,6 @@ namespace UnityEngine
 		public static Action<string> SceneBuilder;
 		/// <summary>Every Debug.Log line, as it is written.</summary>
 		public static event Action<string> Logged;
-		/// <summary>True once a script called Application.Quit (cleared by Reset).</summary>
-		public static bool QuitRequested { get { return Application.s_quitRequested; } }
 
 		internal static string ResourcesFolderOrDefault
 		{
@@ -37,11 +35,8 @@ namespace UnityEngine
 			Input.Reset();
 			Time.Reset();
 			Screen.Reset();
-			Cursor.Reset();
 			QualitySettings.s_level = 3;
 			Application.s_loadedLevelName = "";
-			Application.s_loadedLevel = 0;
-			Application.s_quitRequested = false;
 		}
 		/// <summary>The scene's root objects (persistent ones too), active or not, in creation order.</summary>
 		public static List<GameObject> RootObjects()
@@ -69,14 +64,6 @@ namespace UnityEngine
 			go.m_asset = true;
 			World.prefabs[path] = go;
 			return go;
-		}
-		/// <summary>Registers an existing object as the prefab under path (it leaves the scene).</summary>
-		public static void RegisterPrefab(string path, GameObject prefab)
-		{
-			if (prefab.transform.parent != null) prefab.transform.parent = null;
-			prefab.m_asset = true;
-			World.RefreshTree(prefab);
-			World.prefabs[path] = prefab;
 		}
 	}
 }

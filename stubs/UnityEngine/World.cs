@@ -461,7 +461,6 @@ namespace UnityEngine
 			if (!levelIndexes.TryGetValue(name, out index)) { index = levelIndexes.Count; levelIndexes[name] = index; }
 			bool startup = Application.s_loadedLevelName.Length == 0;
 			Application.s_loadedLevelName = name;
-			Application.s_loadedLevel = index;
 			if (EngineHost.SceneBuilder != null) EngineHost.SceneBuilder(name);
 			else Debug.LogError("Level '" + name + "' couldn't be loaded: no EngineHost.SceneBuilder.");
 			if (startup) return;
