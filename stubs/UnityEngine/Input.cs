@@ -8,37 +8,31 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		internal static float s_time, s_deltaTime, s_realtime, s_timeScale = 1f;
+		internal static float s_time, s_deltaTime, s_timeScale = 1f;
 		internal static int s_frameCount;
 		/// <summary>Scaled seconds of the current frame (the host's dt times timeScale).</summary>
 		public static float deltaTime { get { return s_deltaTime; } }
-		public static float unscaledDeltaTime { get; private set; }
 		/// <summary>Scaled game time at the start of this frame.</summary>
 		public static float time { get { return s_time; } }
 		public static float timeScale { get { return s_timeScale; } set { s_timeScale = value < 0 ? 0 : value; } }
-		/// <summary>Unscaled seconds since the start (sum of the host's dt).</summary>
-		public static float realtimeSinceStartup { get { return s_realtime; } }
 		public static int frameCount { get { return s_frameCount; } }
 
 		internal static void BeginFrame(float dt)
 		{
 			s_frameCount++;
-			unscaledDeltaTime = dt;
 			s_deltaTime = dt * s_timeScale;
 			s_time += s_deltaTime;
-			s_realtime += dt;
 		}
 		internal static void Reset()
 		{
-			s_time = s_deltaTime = s_realtime = 0f;
-			unscaledDeltaTime = 0f;
+			s_time = s_deltaTime = 0f;
 			s_timeScale = 1f;
 			s_frameCount = 0;
 		}
 	}
 
-	/// <summary>Keys and mouse buttons as the host set them, sampled when a frame starts: GetKeyDown is true during the
-	/// first frame a key is held, GetKeyUp during the first frame after it was released.</summary>
+	/// <summary>Keys and mouse buttons as the host set them, sampled when a frame starts: GetMouseButtonDown is true during
+	/// the first frame a button is held, GetKeyUp during the first frame after a key was released.</summary>
 	public static class Input
 	{
 		static readonly HashSet<KeyCode> hostKeys = new HashSet<KeyCode>();
@@ -87,27 +81,23 @@ namespace UnityEngine
 		{
 			List<Event> list = new List<Event>();
 			bool alt = held.Contains(KeyCode.LeftAlt) || held.Contains(KeyCode.RightAlt);
-			foreach (KeyCode k in down) list.Add(new Event(EventType.KeyDown, k, 0, alt, mouse));
-			foreach (KeyCode k in up) list.Add(new Event(EventType.KeyUp, k, 0, alt, mouse));
+			foreach (KeyCode k in down) list.Add(new Event(EventType.KeyDown, k, 0, alt));
+			foreach (KeyCode k in up) list.Add(new Event(EventType.KeyUp, k, 0, alt));
 			for (int i = 0; i < 3; i++)
 			{
-				if (buttonDown[i]) list.Add(new Event(EventType.MouseDown, KeyCode.None, i, alt, mouse));
-				if (buttonUp[i]) list.Add(new Event(EventType.MouseUp, KeyCode.None, i, alt, mouse));
+				if (buttonDown[i]) list.Add(new Event(EventType.MouseDown, KeyCode.None, i, alt));
+				if (buttonUp[i]) list.Add(new Event(EventType.MouseUp, KeyCode.None, i, alt));
 			}
-			list.Add(new Event(EventType.Repaint, KeyCode.None, 0, alt, mouse));
+			list.Add(new Event(EventType.Repaint, KeyCode.None, 0, alt));
 			return list;
 		}
 
 		/// <summary>Screen pixels, origin at the bottom left.</summary>
 		public static Vector3 mousePosition { get { return mouse; } }
 		public static bool GetKey(KeyCode key) { return held.Contains(key); }
-		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
-		public static bool GetMouseButton(int button) { return buttons[button]; }
 		public static bool GetMouseButtonDown(int button) { return buttonDown[button]; }
 		public static bool GetMouseButtonUp(int button) { return buttonUp[button]; }
-		public static bool anyKey { get { return held.Count > 0 || buttons[0] || buttons[1] || buttons[2]; } }
-		public static bool anyKeyDown { get { return down.Count > 0 || buttonDown[0] || buttonDown[1] || buttonDown[2]; } }
 		/// <summary>For the rest of this frame nothing is held, pressed or released; keys still held do not count as pressed again.</summary>
 		public static void ResetInputAxes()
 		{
@@ -118,7 +108,7 @@ namespace UnityEngine
 		static bool axesReset;
 	}
 
-	public enum EventType { MouseDown = 0, MouseUp = 1, MouseMove = 2, MouseDrag = 3, KeyDown = 4, KeyUp = 5, ScrollWheel = 6, Repaint = 7, Layout = 8 }
+	public enum EventType { MouseDown = 0, MouseUp = 1, KeyDown = 4, KeyUp = 5, Repaint = 7 }
 
 	/// <summary>The GUI event being handled; set only while OnGUI runs.</summary>
 	public sealed class Event
@@ -128,40 +118,32 @@ namespace UnityEngine
 		KeyCode m_key;
 		int m_button;
 		bool m_alt;
-		Vector2 m_mouse;
-		internal Event(EventType type, KeyCode key, int button, bool alt, Vector3 mouse)
+		internal Event(EventType type, KeyCode key, int button, bool alt)
 		{
-			m_type = type; m_key = key; m_button = button; m_alt = alt; m_mouse = mouse;
+			m_type = type; m_key = key; m_button = button; m_alt = alt;
 		}
 		public static Event current { get { return s_current; } }
-		public EventType type { get { return m_type; } }
-		public bool isMouse { get { return m_type == EventType.MouseDown || m_type == EventType.MouseUp || m_type == EventType.MouseMove || m_type == EventType.MouseDrag; } }
+		public bool isMouse { get { return m_type == EventType.MouseDown || m_type == EventType.MouseUp; } }
 		public bool isKey { get { return m_type == EventType.KeyDown || m_type == EventType.KeyUp; } }
 		public int button { get { return m_button; } }
 		public bool alt { get { return m_alt; } }
 		public KeyCode keyCode { get { return m_key; } }
-		public Vector2 mousePosition { get { return m_mouse; } }
 	}
 
-	/// <summary>Unity's key codes (with Unity's numbers).</summary>
+	/// <summary>Unity's key codes of a plain keyboard (with Unity's numbers).</summary>
 	public enum KeyCode
 	{
-		None = 0, Backspace = 8, Tab = 9, Clear = 12, Return = 13, Pause = 19, Escape = 27, Space = 32,
-		Exclaim = 33, DoubleQuote = 34, Hash = 35, Dollar = 36, Ampersand = 38, Quote = 39, LeftParen = 40, RightParen = 41,
-		Asterisk = 42, Plus = 43, Comma = 44, Minus = 45, Period = 46, Slash = 47,
+		None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
+		Quote = 39, Comma = 44, Minus = 45, Period = 46, Slash = 47,
 		Alpha0 = 48, Alpha1 = 49, Alpha2 = 50, Alpha3 = 51, Alpha4 = 52, Alpha5 = 53, Alpha6 = 54, Alpha7 = 55, Alpha8 = 56, Alpha9 = 57,
-		Colon = 58, Semicolon = 59, Less = 60, Equals = 61, Greater = 62, Question = 63, At = 64,
-		LeftBracket = 91, Backslash = 92, RightBracket = 93, Caret = 94, Underscore = 95, BackQuote = 96,
+		Semicolon = 59, Equals = 61, LeftBracket = 91, Backslash = 92, RightBracket = 93, BackQuote = 96,
 		A = 97, B = 98, C = 99, D = 100, E = 101, F = 102, G = 103, H = 104, I = 105, J = 106, K = 107, L = 108, M = 109,
 		N = 110, O = 111, P = 112, Q = 113, R = 114, S = 115, T = 116, U = 117, V = 118, W = 119, X = 120, Y = 121, Z = 122,
 		Delete = 127,
 		Keypad0 = 256, Keypad1 = 257, Keypad2 = 258, Keypad3 = 259, Keypad4 = 260, Keypad5 = 261, Keypad6 = 262, Keypad7 = 263, Keypad8 = 264, Keypad9 = 265,
 		KeypadPeriod = 266, KeypadDivide = 267, KeypadMultiply = 268, KeypadMinus = 269, KeypadPlus = 270, KeypadEnter = 271, KeypadEquals = 272,
 		UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276, Insert = 277, Home = 278, End = 279, PageUp = 280, PageDown = 281,
-		F1 = 282, F2 = 283, F3 = 284, F4 = 285, F5 = 286, F6 = 287, F7 = 288, F8 = 289, F9 = 290, F10 = 291, F11 = 292, F12 = 293, F13 = 294, F14 = 295, F15 = 296,
-		Numlock = 300, CapsLock = 301, ScrollLock = 302, RightShift = 303, LeftShift = 304, RightControl = 305, LeftControl = 306,
-		RightAlt = 307, LeftAlt = 308, RightCommand = 309, RightApple = 309, LeftCommand = 310, LeftApple = 310, LeftWindows = 311, RightWindows = 312,
-		AltGr = 313, Help = 315, Print = 316, SysReq = 317, Break = 318, Menu = 319,
-		Mouse0 = 323, Mouse1 = 324, Mouse2 = 325, Mouse3 = 326, Mouse4 = 327, Mouse5 = 328, Mouse6 = 329
+		F1 = 282, F2 = 283, F3 = 284, F4 = 285, F5 = 286, F6 = 287, F7 = 288, F8 = 289, F9 = 290, F10 = 291, F11 = 292, F12 = 293,
+		RightShift = 303, LeftShift = 304, RightControl = 305, LeftControl = 306, RightAlt = 307, LeftAlt = 308
 	}
 }
