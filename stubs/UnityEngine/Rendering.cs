@@ -20,14 +20,8 @@ namespace UnityEngine
 		public bool orthographic;
 		public float orthographicSize = 5f;
 		public float depth;
-		public float nearClipPlane { get; set; }
-		public float farClipPlane { get; set; }
-		public Color backgroundColor = new Color(0.192f, 0.302f, 0.475f, 0f);
+		public float nearClipPlane { get; set; } = 0.3f;
 		public float aspect { get { return Screen.height == 0 ? 1f : (float)Screen.width / Screen.height; } }
-		public int pixelWidth { get { return Screen.width; } }
-		public int pixelHeight { get { return Screen.height; } }
-
-		public Camera() { nearClipPlane = 0.3f; farClipPlane = 1000f; }
 
 		/// <summary>The first enabled camera on an active object tagged "MainCamera"; else the first enabled camera; else null.</summary>
 		public static Camera main
@@ -56,7 +50,6 @@ namespace UnityEngine
 				return arr;
 			}
 		}
-		public static int allCamerasCount { get { return allCameras.Length; } }
 
 		float HalfHeightAt(float z) { return orthographic ? orthographicSize : z * (float)Math.Tan(fieldOfView * Math.PI / 360.0); }
 
@@ -83,7 +76,6 @@ namespace UnityEngine
 		{
 			return ViewportToWorldPoint(new Vector3(position.x / Screen.width, position.y / Screen.height, position.z));
 		}
-		public Vector3 ScreenToViewportPoint(Vector3 position) { return new Vector3(position.x / Screen.width, position.y / Screen.height, position.z); }
 		public Ray ScreenPointToRay(Vector3 position)
 		{
 			Vector3 near = ScreenToWorldPoint(new Vector3(position.x, position.y, nearClipPlane));
@@ -94,32 +86,26 @@ namespace UnityEngine
 
 	public class Collider : Component
 	{
-		public bool enabled = true;
-		/// <summary>Casts the ray against this collider alone (enabled, on an active object); a ray that starts inside misses.</summary>
+		/// <summary>Casts the ray against this collider alone (on an active object); a ray that starts inside misses.</summary>
 		public bool Raycast(Ray ray, out RaycastHit hitInfo, float distance)
 		{
 			hitInfo = new RaycastHit();
-			if (!enabled || m_destroyed || !gameObject.activeInHierarchy) return false;
+			if (m_destroyed || !gameObject.activeInHierarchy) return false;
 			float t;
-			Vector3 normal;
-			if (!Intersect(ray, out t, out normal) || t > distance) return false;
-			hitInfo = new RaycastHit { point = ray.GetPoint(t), distance = t, normal = normal, collider = this };
-			return true;
+			return Intersect(ray, out t) && t <= distance;
 		}
-		internal virtual bool Intersect(Ray ray, out float t, out Vector3 normal) { t = 0; normal = Vector3.zero; return false; }
-		public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
+		internal virtual bool Intersect(Ray ray, out float t) { t = 0; return false; }
 	}
 
 	/// <summary>A box of size around center, both in the object's local space (so moved, turned and scaled with it).</summary>
 	public class BoxCollider : Collider
 	{
 		public Vector3 center { get; set; }
-		public Vector3 size { get; set; }
-		public BoxCollider() { center = Vector3.zero; size = Vector3.one; }
+		public Vector3 size { get; set; } = Vector3.one;
 
-		internal override bool Intersect(Ray ray, out float t, out Vector3 normal)
+		internal override bool Intersect(Ray ray, out float t)
 		{
-			t = 0; normal = Vector3.zero;
+			t = 0;
 			Transform tr = transform;
 			Vector3 o = tr.InverseTransformPoint(ray.origin);
 			Vector3 d = tr.InverseTransformVector(ray.direction);   // t stays a world distance
@@ -127,7 +113,6 @@ namespace UnityEngine
 			float[] lo = { center.x - size.x / 2, center.y - size.y / 2, center.z - size.z / 2 };
 			float[] hi = { center.x + size.x / 2, center.y + size.y / 2, center.z + size.z / 2 };
 			float tmin = float.NegativeInfinity, tmax = float.PositiveInfinity;
-			int axis = -1; float sign = 0;
 			for (int i = 0; i < 3; i++)
 			{
 				if (Math.Abs(dd[i]) < 1E-12f)
@@ -136,34 +121,13 @@ namespace UnityEngine
 					continue;
 				}
 				float t1 = (lo[i] - oo[i]) / dd[i], t2 = (hi[i] - oo[i]) / dd[i];
-				float s = -1f;
-				if (t1 > t2) { float tmp = t1; t1 = t2; t2 = tmp; s = 1f; }
-				if (t1 > tmin) { tmin = t1; axis = i; sign = s; }
+				if (t1 > t2) { float tmp = t1; t1 = t2; t2 = tmp; }
+				if (t1 > tmin) tmin = t1;
 				if (t2 < tmax) tmax = t2;
 			}
-			if (axis < 0 || tmin > tmax || tmin < 0) return false;
+			if (tmin > tmax || tmin < 0) return false;
 			t = tmin;
-			Vector3 n = axis == 0 ? new Vector3(sign, 0, 0) : axis == 1 ? new Vector3(0, sign, 0) : new Vector3(0, 0, sign);
-			normal = tr.TransformDirection(n);
 			return true;
-		}
-		public override Bounds bounds
-		{
-			get
-			{
-				Bounds b = new Bounds(transform.TransformPoint(center), Vector3.zero);
-				Vector3 min = Vector3.zero, max = Vector3.zero;
-				bool first = true;
-				for (int i = 0; i < 8; i++)
-				{
-					Vector3 corner = transform.TransformPoint(center + Vector3.Scale(size * 0.5f, new Vector3((i & 1) == 0 ? -1 : 1, (i & 2) == 0 ? -1 : 1, (i & 4) == 0 ? -1 : 1)));
-					if (first) { min = max = corner; first = false; }
-					min = new Vector3(Math.Min(min.x, corner.x), Math.Min(min.y, corner.y), Math.Min(min.z, corner.z));
-					max = new Vector3(Math.Max(max.x, corner.x), Math.Max(max.y, corner.y), Math.Max(max.z, corner.z));
-				}
-				b.SetMinMax(min, max);
-				return b;
-			}
 		}
 	}
 
@@ -204,12 +168,6 @@ namespace UnityEngine
 			y = Mathf.Clamp(y, 0, m_height - 1);
 			return m_pixels[y * m_width + x];
 		}
-		public Color[] GetPixels()
-		{
-			Color[] c = new Color[m_pixels.Length];
-			for (int i = 0; i < c.Length; i++) c[i] = m_pixels[i];
-			return c;
-		}
 		public Color32[] GetPixels32() { return (Color32[])m_pixels.Clone(); }
 		public void SetPixels32(Color32[] colors)
 		{
@@ -218,10 +176,6 @@ namespace UnityEngine
 		}
 		/// <summary>Uploads to the GPU in Unity; here pixels are always current.</summary>
 		public void Apply() { }
-		public void Resize(int width, int height)
-		{
-			m_width = width; m_height = height; m_pixels = new Color32[width * height];
-		}
 
 		/// <summary>An 8-bit RGBA PNG of the pixels (top row first, as PNG stores them).</summary>
 		public byte[] EncodeToPNG()
@@ -380,8 +334,6 @@ namespace UnityEngine
 		internal override Object CloneAsset() { Material m = new Material(this); return m; }
 		/// <summary>The "_Color" colour (white by default).</summary>
 		public Color color { get; set; }
-		/// <summary>The "_MainTex" texture.</summary>
-		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 		public void SetTexture(string propertyName, Texture texture) { m_textures[propertyName] = texture; }
 		public Texture GetTexture(string propertyName)
 		{
@@ -393,7 +345,6 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		Material[] m_materials = new Material[0];
-		public bool enabled = true;
 		/// <summary>The first material (a new one named after the object when there is none).</summary>
 		public Material material
 		{
@@ -408,10 +359,8 @@ namespace UnityEngine
 				else { m_materials = (Material[])m_materials.Clone(); m_materials[0] = value; }
 			}
 		}
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 		/// <summary>A copy of the material array; assigning replaces it.</summary>
 		public Material[] materials { get { return (Material[])m_materials.Clone(); } set { m_materials = value == null ? new Material[0] : (Material[])value.Clone(); } }
-		public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
 	}
 
 	public class MeshRenderer : Renderer { }
