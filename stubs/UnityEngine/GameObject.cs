@@ -158,6 +158,6 @@ namespace UnityEngine
 		}
 	}
 
-	public enum PrimitiveType { Sphere = 0, Capsule = 1, Cylinder = 2, Cube = 3, Plane = 4, Quad = 5 }
+	public enum PrimitiveType { Sphere = 0 }
 	public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
 }

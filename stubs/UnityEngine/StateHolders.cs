@@ -8,12 +8,11 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+	public enum WrapMode { Default = 0, Loop = 2 }
 
 	public sealed class AnimationClip : Object
 	{
 		float m_length;
-		public AnimationClip() { }
 		/// <summary>Host helper: a clip of the given length in seconds (Unity computes it from the curves).</summary>
 		public AnimationClip(string name, float length) { this.name = name; m_length = length; }
 		public float length { get { return m_length; } }
@@ -23,28 +22,20 @@ namespace UnityEngine
 	public sealed class AnimationState
 	{
 		internal bool m_playing;
+		internal float m_time;
 		public string name { get; set; }
 		public AnimationClip clip { get; internal set; }
-		public float length { get { return clip != null ? clip.length : 0f; } }
-		public float time { get; set; }
-		public float speed { get; set; }
-		public WrapMode wrapMode { get; set; }
-		public bool enabled { get { return m_playing; } set { m_playing = value; } }
-		public float normalizedTime { get { return length > 0 ? time / length : 0f; } set { time = value * length; } }
-		/// <summary>The state's own wrap mode, else its clip's.</summary>
-		internal WrapMode EffectiveWrap { get { return wrapMode != WrapMode.Default ? wrapMode : (clip != null ? clip.wrapMode : WrapMode.Default); } }
 		internal AnimationState Copy() { return (AnimationState)MemberwiseClone(); }
 	}
 
-	/// <summary>Plays named clips: a playing state advances by deltaTime * speed each frame and stops at its clip's length,
-	/// unless its wrap mode (or its clip's) is Loop, PingPong or ClampForever. Clips are added with AddClip.</summary>
+	/// <summary>Plays named clips: a playing state advances by deltaTime each frame and stops at its clip's length,
+	/// unless its clip's wrap mode is Loop. Clips are added with AddClip.</summary>
 	public class Animation : Behaviour, IEnumerable
 	{
 		List<AnimationState> m_states = new List<AnimationState>();
 		/// <summary>The default clip (Play() plays it; played when the object starts if playAutomatically).</summary>
 		public AnimationClip clip { get; set; }
 		public bool playAutomatically = true;
-		public WrapMode wrapMode { get; set; }
 
 		internal override Object CloneAsset()
 		{
@@ -57,11 +48,10 @@ namespace UnityEngine
 		public void AddClip(AnimationClip clip, string newName)
 		{
 			AnimationState s = this[newName];
-			if (s == null) { s = new AnimationState { name = newName, speed = 1f }; m_states.Add(s); }
+			if (s == null) { s = new AnimationState { name = newName }; m_states.Add(s); }
 			s.clip = clip;
-			s.time = 0f;
+			s.m_time = 0f;
 		}
-		public int GetClipCount() { return m_states.Count; }
 		public AnimationState this[string name]
 		{
 			get
@@ -97,18 +87,9 @@ namespace UnityEngine
 				return false;
 			}
 			foreach (AnimationState o in m_states) o.m_playing = false;
-			s.time = 0f;
+			s.m_time = 0f;
 			s.m_playing = true;
 			return true;
-		}
-		public void Stop()
-		{
-			foreach (AnimationState s in m_states) { s.m_playing = false; s.time = 0f; }
-		}
-		public void Stop(string name)
-		{
-			AnimationState s = this[name];
-			if (s != null) { s.m_playing = false; s.time = 0f; }
 		}
 
 		void Start()
@@ -121,11 +102,10 @@ namespace UnityEngine
 			foreach (AnimationState s in m_states)
 			{
 				if (!s.m_playing) continue;
-				s.time += Time.deltaTime * s.speed;
-				WrapMode w = s.EffectiveWrap != WrapMode.Default ? s.EffectiveWrap : wrapMode;
-				if (s.time >= s.length && w != WrapMode.Loop && w != WrapMode.PingPong && w != WrapMode.ClampForever)
+				s.m_time += Time.deltaTime;
+				if (s.m_time >= (s.clip != null ? s.clip.length : 0f) && (s.clip == null || s.clip.wrapMode != WrapMode.Loop))
 				{
-					s.time = 0f;
+					s.m_time = 0f;
 					s.m_playing = false;
 				}
 			}
@@ -173,16 +153,13 @@ namespace UnityEngine
 		public float GetFloat(string name) { object v; return m_parameters.TryGetValue(name, out v) && v is float ? (float)v : 0f; }
 	}
 
-	/// <summary>Plays (playOnAwake: when the object first becomes active) for duration seconds, or for ever when loop.
-	/// Stop ends playing at once (no particles linger).</summary>
+	/// <summary>Plays (playOnAwake: when the object first becomes active) until Stop, which ends playing at once (no
+	/// particles linger).</summary>
 	public class ParticleSystem : Component
 	{
 		public float startSize = 1f;
 		public float startSpeed = 5f;
-		public float duration = 5f;
-		public bool loop = true;
 		public bool playOnAwake = true;
-		public float time { get; private set; }
 		bool m_playing;
 
 		public bool isPlaying { get { return m_playing; } }
@@ -191,7 +168,7 @@ namespace UnityEngine
 		/// <summary>Plays from the start (also the particle systems of the children when withChildren).</summary>
 		public void Play(bool withChildren)
 		{
-			foreach (ParticleSystem ps in Targets(withChildren)) { ps.m_playing = true; ps.time = 0f; }
+			foreach (ParticleSystem ps in Targets(withChildren)) ps.m_playing = true;
 		}
 		public void Stop() { Stop(true); }
 		public void Stop(bool withChildren)
@@ -203,14 +180,7 @@ namespace UnityEngine
 			return withChildren ? gameObject.GetComponentsInChildren<ParticleSystem>(true) : new ParticleSystem[] { this };
 		}
 
-		void Awake() { if (playOnAwake) { m_playing = true; time = 0f; } }
-		// Called by the engine each frame like a script's Update.
-		void Update()
-		{
-			if (!m_playing) return;
-			time += Time.deltaTime;
-			if (!loop && time >= duration) m_playing = false;
-		}
+		void Awake() { if (playOnAwake) m_playing = true; }
 	}
 
 	public class GUIText : Behaviour
@@ -218,20 +188,12 @@ namespace UnityEngine
 		public string text { get; set; }
 		public int fontSize { get; set; }
 		public Font font { get; set; }
-		public Color color { get; set; }
 	}
 
-	public class Font : Object
-	{
-		public Font() { }
-		public Font(string name) { this.name = name; }
-	}
+	public class Font : Object { }
 
-	/// <summary>Collision details passed to OnCollisionEnter (the stand-in has no physics, so the host builds them).</summary>
-	public class Collision
-	{
-		public GameObject gameObject { get; set; }
-	}
+	/// <summary>Collision details passed to OnCollisionEnter (the stand-in has no physics; nothing reads the details).</summary>
+	public class Collision { }
 }
 
 namespace UnityEngine
@@ -239,7 +201,6 @@ namespace UnityEngine
 	public sealed class AudioClip : Object
 	{
 		float m_length;
-		public AudioClip() { }
 		/// <summary>Host helper: a clip of the given length in seconds (Unity reads it from the sound file).</summary>
 		public AudioClip(string name, float length) { this.name = name; m_length = length; }
 		public float length { get { return m_length; } }
@@ -250,39 +211,27 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1f;
-		public float pitch = 1f;
 		public bool loop;
-		public bool mute;
-		public bool playOnAwake = true;
-		public float time { get; set; }
+		float m_time;
 		bool m_playing;
 		public bool isPlaying { get { return m_playing; } }
-		public void Play() { if (clip != null) { m_playing = true; time = 0f; } }
-		public void Stop() { m_playing = false; time = 0f; }
-		public void Pause() { m_playing = false; }
-		/// <summary>Plays the clip over whatever plays (not tracked).</summary>
-		public void PlayOneShot(AudioClip clip) { }
-		public void PlayOneShot(AudioClip clip, float volumeScale) { }
+		public void Play() { if (clip != null) { m_playing = true; m_time = 0f; } }
+		public void Stop() { m_playing = false; m_time = 0f; }
 
-		void Awake() { if (playOnAwake) Play(); }
+		// Plays on awake, as Unity's default playOnAwake.
+		void Awake() { Play(); }
 		// Called by the engine each frame like a script's Update.
 		void Update()
 		{
 			if (!m_playing) return;
 			if (clip == null) { Stop(); return; }
-			time += Time.deltaTime * pitch;
-			if (time >= clip.length)
+			m_time += Time.deltaTime;
+			if (m_time >= clip.length)
 			{
-				if (loop) time = 0f;
-				else { m_playing = false; time = 0f; }
+				if (loop) m_time = 0f;
+				else { m_playing = false; m_time = 0f; }
 			}
 		}
-	}
-
-	public class AudioListener : Behaviour
-	{
-		/// <summary>The master volume (0..1).</summary>
-		public static float volume { get; set; } = 1f;
 	}
 
 	/// <summary>Plain answers about the machine the stand-in runs on.</summary>
