@@ -32,13 +32,11 @@ namespace UnityEngine
 			get { return m_parent == null ? m_localRotation : m_parent.rotation * m_localRotation; }
 			set { m_localRotation = m_parent == null ? value : Quaternion.Inverse(m_parent.rotation) * value; }
 		}
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		/// <summary>The product of the local scales up to the root (exact without rotated non-uniform scales).</summary>
 		public Vector3 lossyScale { get { return m_parent == null ? m_localScale : Vector3.Scale(m_parent.lossyScale, m_localScale); } }
 
 		public Vector3 up { get { return rotation * Vector3.up; } set { rotation = FromToRotation(Vector3.up, value) * rotation; } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
 
 		static Quaternion FromToRotation(Vector3 from, Vector3 to)
 		{
@@ -53,25 +51,21 @@ namespace UnityEngine
 		public Transform parent
 		{
 			get { return m_parent; }
-			set { SetParent(value, true); }
-		}
-		public void SetParent(Transform newParent, bool worldPositionStays)
-		{
-			if (ReferenceEquals(newParent, m_parent)) return;
-			for (Transform t = newParent; t != null; t = t.m_parent)
-				if (ReferenceEquals(t, this)) { Debug.LogError("Cannot make '" + name + "' a child of itself."); return; }
-			Vector3 pos = position; Quaternion rot = rotation; Vector3 scale = lossyScale;
-			if (m_parent != null) m_parent.m_children.Remove(this);
-			m_parent = newParent;
-			if (newParent != null) newParent.m_children.Add(this);
-			if (worldPositionStays)
+			set
 			{
+				if (ReferenceEquals(value, m_parent)) return;
+				for (Transform t = value; t != null; t = t.m_parent)
+					if (ReferenceEquals(t, this)) { Debug.LogError("Cannot make '" + name + "' a child of itself."); return; }
+				Vector3 pos = position; Quaternion rot = rotation; Vector3 scale = lossyScale;
+				if (m_parent != null) m_parent.m_children.Remove(this);
+				m_parent = value;
+				if (value != null) value.m_children.Add(this);
 				position = pos;
 				rotation = rot;
-				Vector3 ps = newParent == null ? Vector3.one : newParent.lossyScale;
+				Vector3 ps = value == null ? Vector3.one : value.lossyScale;
 				m_localScale = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
+				World.RefreshTree(m_gameObject);
 			}
-			World.RefreshTree(m_gameObject);
 		}
 		static float Div(float a, float b) { return b == 0f ? 0f : a / b; }
 
@@ -97,13 +91,7 @@ namespace UnityEngine
 		}
 		/// <summary>Direction only (rotation, no scale).</summary>
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
-		/// <summary>Vector with rotation and scale (no translation).</summary>
-		internal Vector3 TransformVector(Vector3 v)
-		{
-			Vector3 w = m_localRotation * Vector3.Scale(m_localScale, v);
-			return m_parent == null ? w : m_parent.TransformVector(w);
-		}
+		/// <summary>World vector to local: inverse rotation and scale (no translation).</summary>
 		internal Vector3 InverseTransformVector(Vector3 v)
 		{
 			Vector3 w = m_parent == null ? v : m_parent.InverseTransformVector(v);
@@ -113,11 +101,6 @@ namespace UnityEngine
 
 		public int childCount { get { return m_children.Count; } }
 		public Transform GetChild(int index) { return m_children[index]; }
-		public bool IsChildOf(Transform parent)
-		{
-			for (Transform t = this; t != null; t = t.m_parent) if (ReferenceEquals(t, parent)) return true;
-			return false;
-		}
 		/// <summary>The descendant at a relative path of child names ("a/b"); inactive children are found too.</summary>
 		public Transform Find(string name)
 		{
@@ -155,14 +138,9 @@ namespace UnityEngine
 			if (relativeTo == Space.Self) m_localRotation = m_localRotation * q;
 			else rotation = q * rotation;
 		}
-		public void Rotate(Vector3 axis, float angle) { Rotate(axis, angle, Space.Self); }
-		public void Rotate(Vector3 axis, float angle, Space relativeTo)
-		{
-			if (relativeTo == Space.Self) m_localRotation = m_localRotation * Quaternion.AngleAxis(angle, axis);
-			else rotation = Quaternion.AngleAxis(angle, axis) * rotation;
-		}
+		/// <summary>About the axis in the object's own space.</summary>
+		public void Rotate(Vector3 axis, float angle) { m_localRotation = m_localRotation * Quaternion.AngleAxis(angle, axis); }
 
-		public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
 		/// <summary>Self: along the object's own axes (rotation, not scale); World: along world axes.</summary>
 		public void Translate(Vector3 translation, Space relativeTo)
 		{
