@@ -119,9 +119,12 @@ public static class Program
 		case "press":
 		case "hover":
 			if (cmd.Length < 2) return cmd[0] + " needs an object path";
-			GameObject go = FindPath(cmd[1]);
-			if (go == null) return "no object at " + cmd[1];
-			bool on = cmd.Length < 3 || cmd[2] == "down" || cmd[2] == "on";
+			string last = cmd[cmd.Length - 1];
+			bool state = cmd[0] != "click" && cmd.Length > 2 && (last == "down" || last == "up" || last == "on" || last == "off");
+			string target = string.Join(" ", cmd, 1, cmd.Length - (state ? 2 : 1));
+			GameObject go = FindPath(target);
+			if (go == null) return "no object at " + target;
+			bool on = !state || last == "down" || last == "on";
 			if (cmd[0] == "hover")
 			{
 				Send(go, on ? "OnMouseEnter" : "OnMouseExit", null);
@@ -148,13 +151,14 @@ public static class Program
 				if (cmd[0] == "click") { Send(go, "OnMouseUpAsButton", null); Send(go, "OnClick", null); }
 			}
 			EngineHost.Step(FRAME_TIME);
-			return cmd[0] + " " + cmd[1];
+			return cmd[0] + " " + target;
 		case "dump":
 			StringBuilder sb = new StringBuilder();
 			if (cmd.Length > 1)
 			{
-				GameObject root = FindPath(cmd[1]);
-				if (root == null) return "no object at " + cmd[1];
+				string path = string.Join(" ", cmd, 1, cmd.Length - 1);
+				GameObject root = FindPath(path);
+				if (root == null) return "no object at " + path;
 				Dump(root.transform, PathOf(root.transform.parent), sb);
 			}
 			else
@@ -174,30 +178,48 @@ public static class Program
 		else go.SendMessage(message, value, SendMessageOptions.DontRequireReceiver);
 	}
 
-	/// <summary>An object by its path from a root ("UI/Menu/Play"), active or not.</summary>
+	/// <summary>
+	/// An object by its path from a root, active or not: names joined by '/', with "#2" after a
+	/// name for the second object of that name among its siblings, as dump prints them.
+	/// </summary>
 	public static GameObject FindPath(string path)
 	{
-		string[] parts = path.Split(new char[] { '/' }, 2);
-		foreach (GameObject r in EngineHost.RootObjects())
+		List<Transform> level = EngineHost.RootObjects().ConvertAll(r => r.transform);
+		Transform found = null;
+		foreach (string part in path.Split('/'))
 		{
-			if (r.name != parts[0]) continue;
-			if (parts.Length == 1) return r;
-			Transform t = r.transform.Find(parts[1]);
-			if (t != null) return t.gameObject;
+			found = level.Find(t => Label(t) == part);
+			if (found == null) return null;
+			level = Children(found);
 		}
-		return null;
+		return found.gameObject;
+	}
+
+	static List<Transform> Children(Transform t)
+	{
+		List<Transform> list = new List<Transform>();
+		foreach (Transform child in t) list.Add(child);
+		return list;
+	}
+
+	/// <summary>The object's name, with "#n" when it is the n-th (n > 1) of that name among its siblings.</summary>
+	static string Label(Transform t)
+	{
+		List<Transform> siblings = t.parent == null ? EngineHost.RootObjects().ConvertAll(r => r.transform) : Children(t.parent);
+		int n = siblings.FindAll(o => o.name == t.name).IndexOf(t) + 1;
+		return n > 1 ? t.name + "#" + n : t.name;
 	}
 
 	static string PathOf(Transform t)
 	{
-		return t == null ? "" : PathOf(t.parent) + t.name + "/";
+		return t == null ? "" : PathOf(t.parent) + Label(t) + "/";
 	}
 
 	static readonly string[] SHOWN = { "text", "spriteName", "isChecked", "isEnabled", "selection", "clip" };
 
 	static void Dump(Transform t, string prefix, StringBuilder sb)
 	{
-		string path = prefix + t.name;
+		string path = prefix + Label(t);
 		sb.Append(path).Append(t.gameObject.activeSelf ? "" : " (inactive)").Append(" :");
 		foreach (Component c in EngineHost.Components(t.gameObject))
 		{
