@@ -26,16 +26,21 @@ public class BattleLevel
 	{
 		Boo.Lang.Hash row = (Boo.Lang.Hash)new LevelData().LEVELS[lvl - 1];
 		level = lvl;
+		// A copy of the game data's level, so what a level rule changes (InfinityTower's sides)
+		// stays with this battle.
+		LevelInfo info = GameDataManager.Instance().getLevelInfo(lvl);
 		levelInfo = new LevelInfo();
 		levelInfo.level = lvl;
-		levelInfo.name = (string)row["levelName"];
+		levelInfo.name = info.name;
+		levelInfo.boss = info.boss;
+		levelInfo.battleLocation = info.battleLocation;
 		boardLayoutName = (string)row["map"];
 		// battle: the tower, the waves and the castle side
 		towerHP = (int)row["towerhp"];
 		towerHPMax = towerHP;
 		totalWaves = (int)row["waves"];
 		mobCountPerWave = (int)row["mobcount"];
-		levelInfo.towerSpawnSide = "left";
+		levelInfo.towerSpawnSide = info.towerSpawnSide;
 		setTowerSide(levelInfo.towerSpawnSide);
 	}
 	
