@@ -125,6 +125,8 @@ public static class Program
 			GameObject go = FindPath(target);
 			if (go == null) return "no object at " + target;
 			bool on = !state || last == "down" || last == "on";
+			// The mouse goes over the object first, for scripts that raycast from it.
+			if (Camera.main != null) EngineHost.SetMousePosition(Camera.main.WorldToScreenPoint(go.transform.position));
 			if (cmd[0] == "hover")
 			{
 				Send(go, on ? "OnMouseEnter" : "OnMouseExit", null);
