@@ -121,7 +121,6 @@ namespace UnityEngine
 				}
 				return new Vector3(Deg(ex), Deg(ey), Deg(ez));
 			}
-			set { this = Euler(value.x, value.y, value.z); }
 		}
 		static float Deg(double rad)
 		{
@@ -173,7 +172,6 @@ namespace UnityEngine
 			}
 			return new Quaternion((float)qx, (float)qy, (float)qz, (float)qw);
 		}
-		public static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }
 
 		public static Quaternion operator *(Quaternion a, Quaternion b)
 		{
@@ -230,10 +228,10 @@ namespace UnityEngine
 	{
 		float m_x, m_y, m_w, m_h;
 		public Rect(float x, float y, float width, float height) { m_x = x; m_y = y; m_w = width; m_h = height; }
-		public float x { get { return m_x; } set { m_x = value; } }
-		public float y { get { return m_y; } set { m_y = value; } }
-		public float width { get { return m_w; } set { m_w = value; } }
-		public float height { get { return m_h; } set { m_h = value; } }
+		public float x { get { return m_x; } }
+		public float y { get { return m_y; } }
+		public float width { get { return m_w; } }
+		public float height { get { return m_h; } }
 		public override string ToString() { return string.Format(System.Globalization.CultureInfo.InvariantCulture, "(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", m_x, m_y, m_w, m_h); }
 	}
 
@@ -300,8 +298,7 @@ namespace UnityEngine
 	public static class Random
 	{
 		static System.Random rng = new System.Random();
-		static int m_seed;
-		public static int seed { get { return m_seed; } set { m_seed = value; rng = new System.Random(value); } }
+		public static int seed { set { rng = new System.Random(value); } }
 		/// <summary>A float in [0, 1] (both ends inclusive).</summary>
 		public static float value { get { return (float)(rng.Next(0, 16777217) / 16777216.0); } }
 		/// <summary>A float in [min, max] (both inclusive).</summary>

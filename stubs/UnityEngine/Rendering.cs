@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine 4.x): Camera (a plain perspective/orthographic projection, no
+// Stand-in for the Unity engine (UnityEngine 4.x): Camera (a plain perspective projection, no
 // drawing), Collider/BoxCollider ray casts, Texture/Texture2D pixels with real PNG encoding and decoding,
 // Material and Renderer as state holders.
 using System;
@@ -10,17 +10,13 @@ namespace UnityEngine
 {
 	/// <summary>Projection: the camera looks along its +z (transform.forward) with +y up; camera scale is ignored.
 	/// A world point p has camera-space coordinates c = Inverse(rotation) * (p - position); depth is c.z.
-	/// Perspective: viewport = (0.5 + c.x / (2 c.z tan(fov/2) aspect), 0.5 + c.y / (2 c.z tan(fov/2)), c.z);
-	/// orthographic: the same with c.z tan(fov/2) replaced by orthographicSize. Screen = viewport * (Screen.width, Screen.height)
-	/// in pixels from the bottom left, z kept as depth. ScreenToWorldPoint inverts this for a given depth z, and
+	/// Perspective: viewport = (0.5 + c.x / (2 c.z tan(fov/2) aspect), 0.5 + c.y / (2 c.z tan(fov/2)), c.z).
+	/// Screen = viewport * (Screen.width, Screen.height) in pixels from the bottom left, z kept as depth. ScreenToWorldPoint inverts this for a given depth z, and
 	/// ScreenPointToRay starts on the near plane and points away from the camera through the pixel.</summary>
 	public class Camera : Behaviour
 	{
 		public float fieldOfView = 60f;
-		public bool orthographic;
-		public float orthographicSize = 5f;
-		public float depth;
-		public float nearClipPlane { get; set; } = 0.3f;
+		public float nearClipPlane { get; } = 0.3f;
 		public float aspect { get { return Screen.height == 0 ? 1f : (float)Screen.width / Screen.height; } }
 
 		/// <summary>The first enabled camera on an active object tagged "MainCamera"; else the first enabled camera; else null.</summary>
@@ -33,7 +29,7 @@ namespace UnityEngine
 				return all.Length > 0 ? all[0] : null;
 			}
 		}
-		/// <summary>Enabled cameras on active scene objects, by depth.</summary>
+		/// <summary>Enabled cameras on active scene objects, in scene order.</summary>
 		public static Camera[] allCameras
 		{
 			get
@@ -45,13 +41,11 @@ namespace UnityEngine
 					foreach (Component c in go.m_components)
 						if (c is Camera && !c.m_destroyed && ((Camera)c).enabled) list.Add((Camera)c);
 				}
-				Camera[] arr = list.ToArray();
-				Array.Sort(arr, (a, b) => a.depth.CompareTo(b.depth));  // stable enough for the few cameras
-				return arr;
+				return list.ToArray();
 			}
 		}
 
-		float HalfHeightAt(float z) { return orthographic ? orthographicSize : z * (float)Math.Tan(fieldOfView * Math.PI / 360.0); }
+		float HalfHeightAt(float z) { return z * (float)Math.Tan(fieldOfView * Math.PI / 360.0); }
 
 		public Vector3 WorldToViewportPoint(Vector3 position)
 		{
@@ -65,16 +59,12 @@ namespace UnityEngine
 			Vector3 v = WorldToViewportPoint(position);
 			return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z);
 		}
-		public Vector3 ViewportToWorldPoint(Vector3 position)
-		{
-			float h = HalfHeightAt(position.z);
-			Vector3 c = new Vector3((position.x - 0.5f) * 2f * h * aspect, (position.y - 0.5f) * 2f * h, position.z);
-			return transform.position + transform.rotation * c;
-		}
 		/// <summary>The world point at depth position.z in front of the camera under the pixel (position.x, position.y).</summary>
 		public Vector3 ScreenToWorldPoint(Vector3 position)
 		{
-			return ViewportToWorldPoint(new Vector3(position.x / Screen.width, position.y / Screen.height, position.z));
+			float h = HalfHeightAt(position.z);
+			Vector3 c = new Vector3((position.x / Screen.width - 0.5f) * 2f * h * aspect, (position.y / Screen.height - 0.5f) * 2f * h, position.z);
+			return transform.position + transform.rotation * c;
 		}
 		public Ray ScreenPointToRay(Vector3 position)
 		{
