@@ -3,7 +3,6 @@
 // SetActive, Find, SendMessage/SendMessageUpwards/BroadcastMessage, CreatePrimitive.
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {

@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine 4.x): Time, Input (fed by EngineHost.SetKey/SetMouseButton/
 // SetMousePosition; keys and buttons are sampled at the start of each frame, the mouse position is taken at
 // once), Event (for OnGUI) and the KeyCode enum.
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine

@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine 4.x): Transform, the object hierarchy with local position,
 // rotation and scale. World values compose parent by parent: world = parent.TransformPoint(local), where
 // TransformPoint(p) = localPosition + localRotation * (localScale * p), then the parent's, up to the root.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -81,8 +80,6 @@ namespace UnityEngine
 			Vector3 v = m_parent == null ? p : m_parent.InverseTransformPoint(p);
 			return InvScale(Quaternion.Inverse(m_localRotation) * (v - m_localPosition));
 		}
-		/// <summary>Direction only (rotation, no scale).</summary>
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 		/// <summary>World vector to local: inverse rotation and scale (no translation).</summary>
 		internal Vector3 InverseTransformVector(Vector3 v)
 		{
@@ -137,7 +134,7 @@ namespace UnityEngine
 		public void Translate(Vector3 translation, Space relativeTo)
 		{
 			if (relativeTo == Space.World) position = position + translation;
-			else position = position + TransformDirection(translation);
+			else position = position + rotation * translation;
 		}
 	}
 
