@@ -156,8 +156,8 @@ namespace UnityEngine
 		internal List<Coroutine> m_coroutines = new List<Coroutine>();
 
 		/// <summary>Runs routine at once up to its first yield; it resumes each frame after Update (yield null or any
-		/// value), or after a nested routine (an IEnumerator or a Coroutine). Stops when the object is deactivated or destroyed; refused (null and an
-		/// error) on an inactive object.</summary>
+		/// value), or after a nested routine (an IEnumerator or a Coroutine). Stops when the object is deactivated or
+		/// destroyed; refused (null and an error) on an inactive object.</summary>
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
 			if (m_gameObject == null || !m_gameObject.InScene || !m_gameObject.activeInHierarchy)

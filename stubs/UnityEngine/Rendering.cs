@@ -11,8 +11,9 @@ namespace UnityEngine
 	/// <summary>Projection: the camera looks along its +z (transform.forward) with +y up; camera scale is ignored.
 	/// A world point p has camera-space coordinates c = Inverse(rotation) * (p - position); depth is c.z.
 	/// Perspective: viewport = (0.5 + c.x / (2 c.z tan(fov/2) aspect), 0.5 + c.y / (2 c.z tan(fov/2)), c.z).
-	/// Screen = viewport * (Screen.width, Screen.height) in pixels from the bottom left, z kept as depth. ScreenToWorldPoint inverts this for a given depth z, and
-	/// ScreenPointToRay starts on the near plane and points away from the camera through the pixel.</summary>
+	/// Screen = viewport * (Screen.width, Screen.height) in pixels from the bottom left, z kept as depth. ScreenToWorldPoint
+	/// inverts this for a given depth z, and ScreenPointToRay starts on the near plane and points away from the camera
+	/// through the pixel.</summary>
 	public class Camera : Behaviour
 	{
 		public float fieldOfView = 60f;
