@@ -134,7 +134,9 @@ namespace UnityEngine
 
 	public static class Cursor
 	{
-		/// <summary>Nothing is drawn, so the cursor image is not kept.</summary>
-		public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode cursorMode) { }
+		/// <summary>The image and hotspot of the last SetCursor (nothing is drawn).</summary>
+		public static Texture2D texture { get; private set; }
+		public static Vector2 hotspot { get; private set; }
+		public static void SetCursor(Texture2D cursor, Vector2 hot, CursorMode cursorMode) { texture = cursor; hotspot = hot; }
 	}
 }
