@@ -206,6 +206,9 @@ public class BattleTests
 		MobLaneManager lm = Battle(2);
 		Run(2.5f);
 		Assert.Equal(0, lm.waveNumber);
+		// The castle stands on the left, so the achievement notices go to the right.
+		AchievementScreenDisplay notices = (AchievementScreenDisplay)UnityEngine.Object.FindObjectOfType(typeof(AchievementScreenDisplay));
+		Assert.Equal(UIAnchor.Side.Right, notices.Container.GetComponent<UIAnchor>().side);
 		Run(6f);
 		Assert.Equal(1, lm.waveNumber);
 		Assert.Equal(5, Level.totalMobsSpawned);

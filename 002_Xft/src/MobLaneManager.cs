@@ -69,6 +69,12 @@ public class MobLaneManager : TOEMonoBehavior
 			}
 		}
 		fireSign = (Castle.position.x < SpawnerScripts[0].transform.position.x) ? 1f : -1f;
+		// The achievement notices take the side away from the castle.
+		AchievementScreenDisplay notices = FindObjectOfType(typeof(AchievementScreenDisplay)) as AchievementScreenDisplay;
+		if(notices != null)
+		{
+			notices.setBattleFieldSide(level.castleLocation);
+		}
 		foreach(LaneSpawner ls in SpawnerScripts)
 		{
 			ls.spawnedCallback = mobSpawned;

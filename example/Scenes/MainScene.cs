@@ -41,6 +41,7 @@ public static class MainScene
 		// The notices of newly earned achievements, shown in every scene.
 		AchievementScreenDisplay notices = Child(uiCam, "AchievementNotices").AddComponent<AchievementScreenDisplay>();
 		notices.Container = Child(notices.gameObject, "Container");
+		notices.Container.AddComponent<UIAnchor>();
 		notices.ScreenDisplayItem = AchievementRow("Prefabs/Achievements/Notice");
 
 		GameObject menu = EngineHost.NewPrefab("Prefabs/SystemMenu");
