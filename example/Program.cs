@@ -43,20 +43,19 @@ public static class Program
 				line = line.Trim();
 				if (line.Length == 0 || line.StartsWith("#")) continue;
 				output.WriteLine("> " + line);
-				// Closing the game sends OnApplicationQuit, as Unity does (the global manager saves).
-				if (line == "quit") Application.Quit();
-				else try
+				if (line == "quit")
+				{
+					// Closing the game sends OnApplicationQuit, as Unity does (the global manager saves).
+					Application.Quit();
+					break;
+				}
+				try
 				{
 					output.WriteLine(Execute(line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries)));
 				}
 				catch (Exception e)
 				{
 					output.WriteLine("error: " + e.GetType().Name + ": " + e.Message);
-				}
-				if (EngineHost.QuitRequested)
-				{
-					output.WriteLine("the game has quit");
-					break;
 				}
 			}
 		}
@@ -75,7 +74,7 @@ public static class Program
 		"press <path> down|up              mouse press or release on an object\n" +
 		"hover <path> on|off               mouse over an object (hover, enter/exit, tooltip)\n" +
 		"mouse <x> <y>                     move the mouse to a screen position\n" +
-		"dump [path]                       the scene's objects (or one object's subtree); Name#2 is the second sibling so named\n" +
+		"dump [path]                       the scene's objects (or one object's subtree)\n" +
 		"quit                              close the game (OnApplicationQuit: the city and system data are saved)";
 
 	static string Execute(string[] cmd)
@@ -125,13 +124,14 @@ public static class Program
 		case "press":
 		case "hover":
 			if (cmd.Length < 2) return cmd[0] + " needs an object path";
-			// The path is the rest of the line (names may hold spaces), less a last down/up/on/off.
-			string mode = cmd[cmd.Length - 1];
-			bool hasMode = cmd[0] != "click" && cmd.Length > 2 && Array.IndexOf(new[] { "down", "up", "on", "off" }, mode) >= 0;
-			string path = string.Join(" ", cmd, 1, cmd.Length - (hasMode ? 2 : 1));
-			GameObject go = FindPath(path);
-			if (go == null) return "no object at " + path;
-			bool on = !hasMode || mode == "down" || mode == "on";
+			string last = cmd[cmd.Length - 1];
+			bool state = cmd[0] != "click" && cmd.Length > 2 && (last == "down" || last == "up" || last == "on" || last == "off");
+			string target = string.Join(" ", cmd, 1, cmd.Length - (state ? 2 : 1));
+			GameObject go = FindPath(target);
+			if (go == null) return "no object at " + target;
+			bool on = !state || last == "down" || last == "on";
+			// The mouse goes over the object first, for scripts that raycast from it.
+			if (Camera.main != null) EngineHost.SetMousePosition(Camera.main.WorldToScreenPoint(go.transform.position));
 			if (cmd[0] == "hover")
 			{
 				Send(go, on ? "OnMouseEnter" : "OnMouseExit", null);
@@ -158,21 +158,20 @@ public static class Program
 				if (cmd[0] == "click") { Send(go, "OnMouseUpAsButton", null); Send(go, "OnClick", null); }
 			}
 			EngineHost.Step(FRAME_TIME);
-			return cmd[0] + " " + path;
+			return cmd[0] + " " + target;
 		case "dump":
 			StringBuilder sb = new StringBuilder();
 			if (cmd.Length > 1)
 			{
-				string from = string.Join(" ", cmd, 1, cmd.Length - 1);
-				GameObject root = FindPath(from);
-				if (root == null) return "no object at " + from;
-				Dump(root.transform, from, sb);
+				string path = string.Join(" ", cmd, 1, cmd.Length - 1);
+				GameObject root = FindPath(path);
+				if (root == null) return "no object at " + path;
+				Dump(root.transform, PathOf(root.transform.parent), sb);
 			}
 			else
 			{
 				sb.AppendLine("scene " + Application.loadedLevelName);
-				List<Transform> roots = Roots();
-				foreach (Transform r in roots) Dump(r, NameOf(r, roots), sb);
+				foreach (GameObject r in EngineHost.RootObjects()) Dump(r.transform, "", sb);
 			}
 			return sb.ToString().TrimEnd();
 		}
@@ -186,44 +185,48 @@ public static class Program
 		else go.SendMessage(message, value, SendMessageOptions.DontRequireReceiver);
 	}
 
-	/// <summary>An object by its path from a root ("UI/Menu/Play"), active or not, with names as dump prints them.</summary>
+	/// <summary>
+	/// An object by its path from a root, active or not: names joined by '/', with "#2" after a
+	/// name for the second object of that name among its siblings, as dump prints them.
+	/// </summary>
 	public static GameObject FindPath(string path)
 	{
-		List<Transform> level = Roots();
+		List<Transform> level = EngineHost.RootObjects().ConvertAll(r => r.transform);
 		Transform found = null;
 		foreach (string part in path.Split('/'))
 		{
-			found = level.Find(t => NameOf(t, level) == part);
+			found = level.Find(t => Label(t) == part);
 			if (found == null) return null;
 			level = Children(found);
 		}
 		return found.gameObject;
 	}
 
-	static List<Transform> Roots()
-	{
-		return EngineHost.RootObjects().ConvertAll(r => r.transform);
-	}
-
 	static List<Transform> Children(Transform t)
 	{
-		List<Transform> children = new List<Transform>();
-		foreach (Transform child in t) children.Add(child);
-		return children;
+		List<Transform> list = new List<Transform>();
+		foreach (Transform child in t) list.Add(child);
+		return list;
 	}
 
-	/// <summary>An object's name in paths: "Name#2" is the second of its siblings so named.</summary>
-	static string NameOf(Transform t, List<Transform> siblings)
+	/// <summary>The object's name, with "#n" when it is the n-th (n > 1) of that name among its siblings.</summary>
+	static string Label(Transform t)
 	{
-		int n = 1;
-		for (int i = 0; siblings[i] != t; i++) if (siblings[i].name == t.name) n++;
-		return n == 1 ? t.name : t.name + "#" + n;
+		List<Transform> siblings = t.parent == null ? EngineHost.RootObjects().ConvertAll(r => r.transform) : Children(t.parent);
+		int n = siblings.FindAll(o => o.name == t.name).IndexOf(t) + 1;
+		return n > 1 ? t.name + "#" + n : t.name;
+	}
+
+	static string PathOf(Transform t)
+	{
+		return t == null ? "" : PathOf(t.parent) + Label(t) + "/";
 	}
 
 	static readonly string[] SHOWN = { "text", "spriteName", "isChecked", "isEnabled", "selection", "clip" };
 
-	static void Dump(Transform t, string path, StringBuilder sb)
+	static void Dump(Transform t, string prefix, StringBuilder sb)
 	{
+		string path = prefix + Label(t);
 		sb.Append(path).Append(t.gameObject.activeSelf ? "" : " (inactive)").Append(" :");
 		foreach (Component c in EngineHost.Components(t.gameObject))
 		{
@@ -240,7 +243,6 @@ public static class Program
 			if (values.Count > 0) sb.Append('[').Append(string.Join(" ", values)).Append(']');
 		}
 		sb.AppendLine();
-		List<Transform> children = Children(t);
-		foreach (Transform child in children) Dump(child, path + "/" + NameOf(child, children), sb);
+		foreach (Transform child in t) Dump(child, path + "/", sb);
 	}
 }

@@ -170,6 +170,22 @@ public class BattleTests
 	}
 
 	[Fact]
+	public void HealRuneClicked_CountsForTheHealQuest_TriadRuneForTheTriadsEarned()
+	{
+		Battle(2);
+		EngineHost.Step(DT);
+		Level.towerHP = 50;
+		Match3TileManagerScript board = BattleFieldLogic.instance.tilesManager;
+		board.createSpecialTileAt(Strings.SPECIAL_TILE_HEAL, 0, 0, null);
+		board.tileClicked(board.getTileAtXY(0, 0));
+		Assert.Equal(1, Logged("Quest complete: Mend the Walls"));
+		int total = Player.totalTriads;
+		board.createSpecialTileAt(Strings.SPECIAL_TILE_TRIAD, 0, 0, null);
+		board.tileClicked(board.getTileAtXY(0, 0));
+		Assert.Equal(total + 5, Player.totalTriads);
+	}
+
+	[Fact]
 	public void TowerAtZeroHP_EndsTheLevelAsDefeatOnce()
 	{
 		MobLaneManager lm = Battle(1);
@@ -190,6 +206,9 @@ public class BattleTests
 		MobLaneManager lm = Battle(2);
 		Run(2.5f);
 		Assert.Equal(0, lm.waveNumber);
+		// The castle stands on the left, so the achievement notices go to the right.
+		AchievementScreenDisplay notices = (AchievementScreenDisplay)UnityEngine.Object.FindObjectOfType(typeof(AchievementScreenDisplay));
+		Assert.Equal(UIAnchor.Side.Right, notices.Container.GetComponent<UIAnchor>().side);
 		Run(6f);
 		Assert.Equal(1, lm.waveNumber);
 		Assert.Equal(5, Level.totalMobsSpawned);
@@ -203,7 +222,7 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void BossLevel_SpawnsItsBossAfterTwoSeconds()
+	public void BossLevel_SpawnsItsBossAfterTwoSeconds_WonWhenItDies()
 	{
 		MobLaneManager lm = Battle(12);
 		Level.levelInfo.boss = "Grak the Destroyer";
@@ -212,14 +231,18 @@ public class BattleTests
 		Assert.False(Level.hasBoss);
 		Run(0.4f);
 		Assert.True(Level.bossInPlay);
+		Assert.Equal(1, Level.totalMobsSpawned);
 		Assert.Equal(1, Level.totalWaves);
 		Assert.Contains(lm.liveMobs, m => m.mobInfo.isBoss);
 		Run(2f);
-		Assert.Single(lm.liveMobs);
+		Assert.Single(lm.liveMobs).takeDamage(100, MOB_DAMAGE_TYPES.GEAR, null);
+		Assert.False(Level.bossInPlay);
+		Run(1.5f);
+		Assert.Equal(1, Logged("ended: victory"));
 	}
 
 	[Fact]
-	public void InfinityRunAtLevel10_IsABossLevelWithTowerHP134()
+	public void InfinityRunAtLevel10_IsABossLevelWithTowerHP134_WonClimbsOneFloor()
 	{
 		MobLaneManager lm = Battle(1, true, p => p.infinityLevel = 10);
 		Assert.Equal(134, Level.towerHP);
@@ -231,6 +254,9 @@ public class BattleTests
 		Assert.Equal("Grak the Destroyer", boss.mobInfo.name);
 		float side = lm.SpawnerScripts[0].transform.position.x - lm.Castle.position.x;
 		Assert.Equal(Level.castleLocation == CASTLE_LOCATION.LEFT, side > 0);
+		boss.takeDamage(100, MOB_DAMAGE_TYPES.GEAR, null);
+		Run(4f);
+		Assert.Equal(11, Player.infinityLevel); // InfinityTower's LevelEnded, once
 	}
 
 	[Fact]

@@ -26,7 +26,6 @@ public class HostTests
 		Assert.Contains("Missile(Clone) : MissileController", text);
 		Assert.Contains("GearButton(Clone)#2/Sprite : UISprite", text);
 		Assert.Matches("Button_Main Menu[\\s\\S]*scene Main", text);
-		Assert.Contains("the game has quit", text);
 		Assert.DoesNotContain("Error:", text);
 		Assert.DoesNotContain("> frames 9", text);
 		Assert.True(File.Exists(Path.Combine(saves, "system.t2d")));

@@ -176,6 +176,10 @@ public class MenuTests
 		Assert.Equal("Fastest", saved.quality);
 		Assert.Equal(voice, saved.ctznVoiceOn);
 		Assert.Null(TOEMonoBehavior.currentModal);
+
+		// The next start puts the saved size and quality back.
+		Load(Strings.SCENE_MAIN, EngineHost.PersistentDataPath);
+		Assert.Equal(new[] { 1920, 0 }, new[] { Screen.width, QualitySettings.GetQualityLevel() });
 	}
 
 	[Fact]
@@ -256,14 +260,8 @@ public class MenuTests
 		TutorialPopupController tpc = pop.GetComponent<TutorialPopupController>();
 		Assert.Equal("Defend the Tower", tpc.TutorialTitle.text);
 		Assert.Same(tpc, TOEMonoBehavior.currentModal);
-		Assert.NotNull(pop.GetComponentInChildren<TutorialController>());
-		Assert.True(TOEMonoBehavior.isGamePaused);
 
-		pop.Find("CloseButton").gameObject.SendMessage("OnClick");
-		EngineHost.Step(DT);
-		Assert.Null(Menu.transform.Find("TutorialPopup(Clone)"));
-		Assert.False(TOEMonoBehavior.isGamePaused);
-
+		// Closing it and the pause: BattleTests.Tutorial_PausesTheBattle_UntilClosed.
 		Load(Strings.SCENE_BATTLE, EngineHost.PersistentDataPath);
 		EngineHost.RunFrames(2, DT);
 		Assert.Null(Menu.transform.Find("TutorialPopup(Clone)"));

@@ -110,12 +110,32 @@ public class BattleFieldLogic : MonoBehaviour
 		}
 		if(tile.specialValue == Strings.SPECIAL_TILE_HEAL)
 		{
-			battleLevel.towerHP = Math.Min(battleLevel.towerHP + HEAL_RUNE_HP, battleLevel.towerHPMax);
+			healTower(HEAL_RUNE_HP, HEAL_TYPE.RUNE);
 		}
 		else if(tile.specialValue == Strings.SPECIAL_TILE_TRIAD || tile.specialValue == Strings.SPECIAL_TILE_TREASURE)
 		{
-			TOEMonoBehavior.GLOBAL_MANAGER.playerData.triadsOwned += (tile.specialValue == Strings.SPECIAL_TILE_TRIAD) ? TRIAD_RUNE_TRIADS : TREASURE_RUNE_TRIADS;
+			PlayerInfo pi = TOEMonoBehavior.GLOBAL_MANAGER.playerData;
+			int triads = (tile.specialValue == Strings.SPECIAL_TILE_TRIAD) ? TRIAD_RUNE_TRIADS : TREASURE_RUNE_TRIADS;
+			pi.triadsOwned += triads;
+			pi.totalTriads += triads;
 		}
+	}
+	
+	/// <summary>Heals the tower up to its maximum; the quests see the change. False when it was whole.</summary>
+	public bool healTower(int amount, HEAL_TYPE how)
+	{
+		int healed = Math.Min(amount, battleLevel.towerHPMax - battleLevel.towerHP);
+		if(healed <= 0)
+		{
+			return false;
+		}
+		battleLevel.towerHP += healed;
+		Debug.Log("Tower healed by " + healed + " (" + how + ")");
+		if(questManager != null)
+		{
+			questManager.questAction(BATTLE_QUEST_ACTIONS.HEALTH_CHANGE, healed.ToString());
+		}
+		return true;
 	}
 	
 	public void PauseGame(bool pause)

@@ -69,6 +69,12 @@ public class MobLaneManager : TOEMonoBehavior
 			}
 		}
 		fireSign = (Castle.position.x < SpawnerScripts[0].transform.position.x) ? 1f : -1f;
+		// The achievement notices take the side away from the castle.
+		AchievementScreenDisplay notices = FindObjectOfType(typeof(AchievementScreenDisplay)) as AchievementScreenDisplay;
+		if(notices != null)
+		{
+			notices.setBattleFieldSide(level.castleLocation);
+		}
 		foreach(LaneSpawner ls in SpawnerScripts)
 		{
 			ls.spawnedCallback = mobSpawned;
@@ -103,7 +109,10 @@ public class MobLaneManager : TOEMonoBehavior
 		{
 			if(waveTimer <= 0)
 			{
-				spawnMob(wave.getRandomMob());
+				if(spawnMob(wave.getRandomMob()))
+				{
+					level.totalMobsSpawned++;
+				}
 				waveTimer = wave.getSpawnTimeRandom() * 0.001f;
 			}
 		}
@@ -186,7 +195,7 @@ public class MobLaneManager : TOEMonoBehavior
 		}
 	}
 
-	/// <summary>Spawns a copy of the mob at a random lane; false when it cannot.</summary>
+	/// <summary>Spawns a copy of the mob at a random lane; false when it cannot. The caller counts it in totalMobsSpawned (the boss rules count theirs).</summary>
 	public bool spawnMob(MobInfo mob)
 	{
 		if(mob == null || isLevelOver || SpawnerScripts == null || SpawnerScripts.Length == 0)
@@ -206,7 +215,6 @@ public class MobLaneManager : TOEMonoBehavior
 		mc.init(mob.clone(), this);
 		mc.lootDropCallback = lootDropped;
 		mobs.Add(mc);
-		level.totalMobsSpawned++;
 		getPlayerData().bestiary.getBeast(mob.name, true).spawnCount++;
 		return true;
 	}
