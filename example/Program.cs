@@ -57,6 +57,11 @@ public static class Program
 				{
 					output.WriteLine("error: " + e.GetType().Name + ": " + e.Message);
 				}
+				if (EngineHost.QuitRequested)
+				{
+					output.WriteLine("the game has quit");
+					break;
+				}
 			}
 		}
 		finally

@@ -37,6 +37,7 @@ namespace UnityEngine
 		/// <summary>Sends OnApplicationQuit to every active object.</summary>
 		public static void Quit()
 		{
+			EngineHost.QuitRequested = true;
 			World.SendToAll("OnApplicationQuit");
 		}
 

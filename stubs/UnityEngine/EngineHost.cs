@@ -14,6 +14,8 @@ namespace UnityEngine
 		public static string PersistentDataPath;
 		/// <summary>Called by Application.LoadLevel(name) once the old scene's objects are gone.</summary>
 		public static Action<string> SceneBuilder;
+		/// <summary>True once Application.Quit was called (the player would close).</summary>
+		public static bool QuitRequested { get; internal set; }
 		/// <summary>Every Debug.Log line, as it is written.</summary>
 		public static event Action<string> Logged;
 
@@ -32,6 +34,7 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			World.Reset();
+			QuitRequested = false;
 			Input.Reset();
 			Time.Reset();
 			Screen.Reset();
