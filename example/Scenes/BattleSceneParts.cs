@@ -59,15 +59,7 @@ public static class BattleSceneParts
 		qui.QuestTimerPanel.clipRange = new Vector4(0, 0, 200, 20);
 		qm.questUI = qui;
 
-		// Battle bar: 6 gear, 6 spell and 2 troop slots.
-		GameObject barObj = new GameObject("BattleBar");
-		BattleBarController bar = barObj.AddComponent<BattleBarController>();
-		bar.GearButtonsPanel = MainScene.Child(barObj, "GearButtons").AddComponent<UIPanel>();
-		bar.SpellButtonsPanel = MainScene.Child(barObj, "SpellButtons").AddComponent<UIPanel>();
-		bar.TroopsButtonsPanel = MainScene.Child(barObj, "TroopButtons").AddComponent<UIPanel>();
-		bar.GearButton = SlotButton("Prefabs/UI/GearButton");
-		bar.SpellButton = SlotButton("Prefabs/UI/SpellButton");
-		bar.TroopButton = SlotButton("Prefabs/UI/TroopButton");
+		AddBattleBar("Prefabs/UI/");
 
 		// The global manager (when the battle is the first scene), the system menu (Surrender,
 		// Restart) and the tutorial popup it loads.
@@ -91,8 +83,21 @@ public static class BattleSceneParts
 		return EngineHost.NewPrefab("Prefabs/pfx/Missile" + name);
 	}
 
+	/// <summary>The battle bar: 6 gear, 6 spell and 2 troop slots from the slot prefabs under the folder.</summary>
+	public static void AddBattleBar(string prefabFolder)
+	{
+		GameObject barObj = new GameObject("BattleBar");
+		BattleBarController bar = barObj.AddComponent<BattleBarController>();
+		bar.GearButtonsPanel = MainScene.Child(barObj, "GearButtons").AddComponent<UIPanel>();
+		bar.SpellButtonsPanel = MainScene.Child(barObj, "SpellButtons").AddComponent<UIPanel>();
+		bar.TroopsButtonsPanel = MainScene.Child(barObj, "TroopButtons").AddComponent<UIPanel>();
+		bar.GearButton = SlotButton(prefabFolder + "GearButton");
+		bar.SpellButton = SlotButton(prefabFolder + "SpellButton");
+		bar.TroopButton = SlotButton(prefabFolder + "TroopButton");
+	}
+
 	/// <summary>A bar slot: button message, slot controller with sprite and labels, cooldown and the drag parts.</summary>
-	public static GameObject SlotButton(string path)
+	static GameObject SlotButton(string path)
 	{
 		GameObject b = EngineHost.NewPrefab(path);
 		b.AddComponent<UIButtonMessage>();

@@ -19,13 +19,6 @@ public static class ConquestMapScene
 		popup.HeaderLabel = MainScene.Child(popupObj, "Header").AddComponent<UILabel>();
 		popup.LevelInfoLabel = MainScene.Child(popupObj, "LevelInfo").AddComponent<UILabel>();
 
-		GameObject barObj = new GameObject("BattleBar");
-		BattleBarController bar = barObj.AddComponent<BattleBarController>();
-		bar.GearButtonsPanel = MainScene.Child(barObj, "GearButtons").AddComponent<UIPanel>();
-		bar.SpellButtonsPanel = MainScene.Child(barObj, "SpellButtons").AddComponent<UIPanel>();
-		bar.TroopsButtonsPanel = MainScene.Child(barObj, "TroopButtons").AddComponent<UIPanel>();
-		bar.GearButton = BattleSceneParts.SlotButton("Prefabs/Conquest/GearButton");
-		bar.SpellButton = BattleSceneParts.SlotButton("Prefabs/Conquest/SpellButton");
-		bar.TroopButton = BattleSceneParts.SlotButton("Prefabs/Conquest/TroopButton");
+		BattleSceneParts.AddBattleBar("Prefabs/Conquest/");
 	}
 }
