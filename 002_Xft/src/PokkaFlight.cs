@@ -8,7 +8,6 @@ public class PokkaFlight : MonoBehaviour
 {
 	public bool _IgnoreRotation;
 	public float speed = .5f;
-	public PokkaMovementStoppedCallbackHandler movementStopped;
 	public FlightCompleteCallbackHandler flightComplete;
 
 	private Pather.Path path;
@@ -55,10 +54,6 @@ public class PokkaFlight : MonoBehaviour
 		}
 
 		path = null;
-		if (movementStopped != null)
-		{
-			movementStopped();
-		}
 		if (flightComplete != null)
 		{
 			flightComplete();
