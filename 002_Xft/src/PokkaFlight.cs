@@ -1,4 +1,5 @@
 using UnityEngine;
+using CricketsUtilities;
 
 /// <summary>
 /// Moves its object through a path's points (local to its parent) at speed units a second, then
@@ -37,15 +38,12 @@ public class PokkaFlight : MonoBehaviour
 		{
 			Vector3 target = path.points[nextPoint];
 			Vector3 cur = transform.localPosition;
-			float dist = Vector3.Distance(cur, target);
-			float step = speed * Time.deltaTime;
-			if (dist <= step)
+			transform.localPosition = Unity3DUtils.MoveToPoint(cur, target, speed * Time.deltaTime);
+			if (transform.localPosition == target)
 			{
-				transform.localPosition = target;
 				nextPoint++;
 				return;
 			}
-			transform.localPosition = Vector3.Lerp(cur, target, step / dist);
 			if (!_IgnoreRotation)
 			{
 				transform.LookAt(transform.position + (target - cur));
