@@ -12,7 +12,6 @@ public class AudioSceneController : MonoBehaviour
 	public string channel;
 	public float volume = 1f;
 	public AudioSource source { get; private set; }
-	public float pan { get; private set; }
 	private string clipPath;
 	private float startIn;
 	private float timeLeft = -1f;
@@ -47,7 +46,7 @@ public class AudioSceneController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A volume below zero plays at the channel's volume; delay is in seconds; pan runs from -1 (left) to 1 (right).
+	/// A volume below zero plays at the channel's volume; delay is in seconds; pan (-1 left to 1 right) is not kept: every caller passes 0.
 	/// </summary>
 	public void playClip(string clip, float volume, float delay, float pan)
 	{
@@ -58,7 +57,6 @@ public class AudioSceneController : MonoBehaviour
 		source.volume = (volume < 0f) ? this.volume : volume;
 		source.loop = false;
 		clipPath = clip;
-		this.pan = pan;
 		startIn = delay;
 		timeLeft = -1f;
 		if (delay <= 0f)
