@@ -15,12 +15,6 @@ public class FadeBetweenScenes : MonoBehaviour
 		elapsed = 0f;
 	}
 
-	// 0 at the start of the fade, 1 when the screen is dark.
-	public float fade
-	{
-		get { return Mathf.Clamp01(elapsed / fadeTime); }
-	}
-
 	void Update()
 	{
 		if (level == null)
