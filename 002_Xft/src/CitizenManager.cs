@@ -31,6 +31,8 @@ public class CitizenManager : TOEMonoBehavior
 	private List<Citizen> citizens = new List<Citizen>();
 	/// <summary>The citizenNames sheet's rows: a name and its gender.</summary>
 	private List<string[]> genderNames = new List<string[]>();
+	/// <summary>The thoughts of the data, one for each CITIZEN_THOUGHT that has a row.</summary>
+	private List<CitizenThoughtInfo> thoughts = new List<CitizenThoughtInfo>();
 	private float thoughtCountdown;
 
 	public int cultureValue
@@ -55,6 +57,14 @@ public class CitizenManager : TOEMonoBehavior
 		{
 			ArrayList row = (ArrayList)rows[i];
 			genderNames.Add(new string[] { (string)row[0], (string)row[1] });
+		}
+		foreach (CITIZEN_THOUGHT kind in Enum.GetValues(typeof(CITIZEN_THOUGHT)))
+		{
+			CitizenThoughtInfo info = getGameData().citizenDataManager.GetCitizenThoughtInfo(kind.ToString());
+			if (info != null)
+			{
+				thoughts.Add(info);
+			}
 		}
 
 		regions = regionContainer.getRegions(currentCityType, true);
@@ -121,15 +131,6 @@ public class CitizenManager : TOEMonoBehavior
 	private void GiveThought()
 	{
 		List<Citizen> free = citizens.FindAll(c => c != null && c.isOnScreen && !c.bubble);
-		List<CitizenThoughtInfo> thoughts = new List<CitizenThoughtInfo>();
-		foreach (CITIZEN_THOUGHT kind in Enum.GetValues(typeof(CITIZEN_THOUGHT)))
-		{
-			CitizenThoughtInfo info = getGameData().citizenDataManager.GetCitizenThoughtInfo(kind.ToString());
-			if (info != null)
-			{
-				thoughts.Add(info);
-			}
-		}
 		if (free.Count == 0 || thoughts.Count == 0)
 		{
 			return;
