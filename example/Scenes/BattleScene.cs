@@ -22,8 +22,7 @@ public static class BattleScene
 		}
 		EngineHost.NewPrefab("Prefabs/battle/PowerWellItem").AddComponent<ParticleSystem>();
 		
-		GameObject cam = new GameObject("Main Camera");
-		cam.AddComponent<Camera>();
+		GameObject cam = MainScene.AddCamera("Main Camera").gameObject;
 		cam.transform.position = new Vector3(3.5f, 10, 3);
 		cam.transform.LookAt(new Vector3(3.5f, 0, 3));
 		
