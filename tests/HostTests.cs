@@ -7,8 +7,7 @@ public class HostTests
 	public void AScriptedSessionGoesFromTheMainSceneToABattleAndBack()
 	{
 		string saves = Path.Combine(Path.GetTempPath(), "host-session-" + System.Guid.NewGuid().ToString("N"));
-		typeof(GlobalManager).GetField("instanced", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
-		TOEMonoBehavior.GLOBAL_MANAGER = null;
+		DataTests.NewWorld(saves);
 		StringWriter output = new StringWriter();
 		UnityEngine.Random.seed = 7;
 		Program.Run(new StringReader(string.Join("\n", "dump", "load Nowhere", "load Battle 22", "frames 30",

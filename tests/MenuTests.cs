@@ -15,21 +15,14 @@ public class MenuTests
 	/// <summary>A fresh world and save folder (or the given one), then the scene, before its first frame.</summary>
 	static void Load(string scene, string saves = null)
 	{
-		EngineHost.Reset();
-		typeof(GlobalManager).GetField("instanced", STATIC).SetValue(null, false);
+		DataTests.NewWorld(saves);
 		((System.Collections.IList)typeof(ScreenshotHandler).GetField("triggers", STATIC).GetValue(null)).Clear();
-		TOEMonoBehavior.GLOBAL_MANAGER = null;
 		TOEMonoBehavior.currentModal = null;
 		TOEMonoBehavior.IS_MODAL_ON = false;
 		TOEMonoBehavior.isGamePaused = false;
 		BattleFieldLogic.instance = null;
 		Scenes.battleLevel = 1;
 		Scenes.battleInfinity = false;
-		if (saves == null)
-		{
-			saves = Path.Combine(Path.GetTempPath(), "menus-" + Guid.NewGuid().ToString("N"));
-		}
-		EngineHost.PersistentDataPath = saves;
 		EngineHost.SceneBuilder = name => Scenes.Build(name);
 		GlobalManagerSetup.RegisterPrefab();
 		Application.LoadLevel(scene);
