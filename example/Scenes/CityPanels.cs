@@ -16,12 +16,9 @@ public static class CityPanels
 		left.headerLabel = MainScene.Child(panel, "Header").AddComponent<UILabel>();
 		left.midSectionLabel = MainScene.Child(panel, "Info").AddComponent<UILabel>();
 		left.bottomLabel = MainScene.Child(panel, "Bottom").AddComponent<UILabel>();
-		GameObject button = MainScene.Child(panel, "UpgradeButton");
+		GameObject button = MainScene.Button(panel, "UpgradeButton", panel, "OnUpgradeBuilding");
 		button.AddComponent<BoxCollider>();
 		button.AddComponent<UIImageButton>();
-		UIButtonMessage message = button.AddComponent<UIButtonMessage>();
-		message.target = panel;
-		message.functionName = "OnUpgradeBuilding";
 		MainScene.Child(button, "Label").AddComponent<UILabel>().text = "Upgrade";
 	}
 
