@@ -9,9 +9,8 @@ public static class CityPanels
 {
 	public static void Add(Transform uiRoot)
 	{
-		Transform hud = uiRoot.Find("HUD");
 		GameObject panel = new GameObject("LeftPanel");
-		panel.transform.parent = hud != null ? hud : uiRoot;
+		panel.transform.parent = uiRoot.Find("HUD");
 		LeftPanelController left = panel.AddComponent<LeftPanelController>();
 		left.headerLabel = MainScene.Child(panel, "Header").AddComponent<UILabel>();
 		left.midSectionLabel = MainScene.Child(panel, "Info").AddComponent<UILabel>();
