@@ -111,8 +111,7 @@ public static class Program
 				if (!Enum.TryParse(k, true, out code)) return "unknown key " + k;
 				keys.Add(code);
 			}
-			foreach (KeyCode k in keys) if (cmd[0] != "keyup") EngineHost.SetKey(k, true);
-			foreach (KeyCode k in keys) if (cmd[0] == "keyup") EngineHost.SetKey(k, false);
+			foreach (KeyCode k in keys) EngineHost.SetKey(k, cmd[0] != "keyup");
 			EngineHost.Step(FRAME_TIME);
 			if (cmd[0] == "key")
 			{
