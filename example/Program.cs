@@ -195,7 +195,7 @@ public static class Program
 	/// </summary>
 	public static GameObject FindPath(string path)
 	{
-		List<Transform> level = EngineHost.RootObjects().ConvertAll(r => r.transform);
+		List<Transform> level = Children(null);
 		Transform found = null;
 		foreach (string part in path.Split('/'))
 		{
@@ -206,8 +206,10 @@ public static class Program
 		return found.gameObject;
 	}
 
+	/// <summary>The children of t, or the scene's root objects when t is null.</summary>
 	static List<Transform> Children(Transform t)
 	{
+		if (t == null) return EngineHost.RootObjects().ConvertAll(r => r.transform);
 		List<Transform> list = new List<Transform>();
 		foreach (Transform child in t) list.Add(child);
 		return list;
@@ -216,7 +218,7 @@ public static class Program
 	/// <summary>The object's name, with "#n" when it is the n-th (n > 1) of that name among its siblings.</summary>
 	static string Label(Transform t)
 	{
-		List<Transform> siblings = t.parent == null ? EngineHost.RootObjects().ConvertAll(r => r.transform) : Children(t.parent);
+		List<Transform> siblings = Children(t.parent);
 		int n = siblings.FindAll(o => o.name == t.name).IndexOf(t) + 1;
 		return n > 1 ? t.name + "#" + n : t.name;
 	}
