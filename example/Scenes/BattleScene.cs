@@ -34,7 +34,7 @@ public static class BattleScene
 		bfl.tilesManager.tilesParent = new GameObject("Tiles");
 		logic.AddComponent<CheatsKeyPressScript>();
 		
-		BattleSceneParts.Add();
+		BattleSceneParts.Add(bfl);
 	}
 	
 	/// <summary>A tile: rune script, display sprite, effects and a collider for clicks; specials replay a particle.</summary>

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public static class BattleSceneParts
 {
-	public static void Add()
+	public static void Add(BattleFieldLogic bfl)
 	{
 		// Lanes: the castle, three spawners and the prefabs the field instantiates.
 		GameObject lanes = new GameObject("Lanes");
@@ -67,14 +67,9 @@ public static class BattleSceneParts
 		MainScene.AddSystemMenu();
 		MainScene.AddTutorialPanel("Battle", 2);
 
-		GameObject logic = GameObject.Find("_GameLogic");
-		if (logic != null)
-		{
-			BattleFieldLogic bfl = logic.GetComponent<BattleFieldLogic>();
-			bfl.LaneManager = lm;
-			bfl.battleHUD = hud;
-			bfl.questManager = qm;
-		}
+		bfl.LaneManager = lm;
+		bfl.battleHUD = hud;
+		bfl.questManager = qm;
 	}
 
 
