@@ -85,10 +85,7 @@ public class BattleFieldLogic : MonoBehaviour
 					rule.CascadeTilesMatched(group);
 				}
 			}
-			if(questManager != null)
-			{
-				questManager.questAction(BATTLE_QUEST_ACTIONS.TILE_MATCH, group);
-			}
+			questAction(BATTLE_QUEST_ACTIONS.TILE_MATCH, group);
 			// battle: each player match fires a missile of its rune at the mobs
 			if(group.playerMatchedGroup && LaneManager != null)
 			{
@@ -104,10 +101,7 @@ public class BattleFieldLogic : MonoBehaviour
 		{
 			rule.ConsumableTileClicked(tile);
 		}
-		if(questManager != null)
-		{
-			questManager.questAction(BATTLE_QUEST_ACTIONS.TILE_CLICK, tile.specialValue);
-		}
+		questAction(BATTLE_QUEST_ACTIONS.TILE_CLICK, tile.specialValue);
 		if(tile.specialValue == Strings.SPECIAL_TILE_HEAL)
 		{
 			healTower(HEAL_RUNE_HP, HEAL_TYPE.RUNE);
@@ -131,11 +125,17 @@ public class BattleFieldLogic : MonoBehaviour
 		}
 		battleLevel.towerHP += healed;
 		Debug.Log("Tower healed by " + healed + " (" + how + ")");
+		questAction(BATTLE_QUEST_ACTIONS.HEALTH_CHANGE, healed.ToString());
+		return true;
+	}
+	
+	/// <summary>Hands a battle action to the level's quest, when there is a quest manager.</summary>
+	public void questAction(BATTLE_QUEST_ACTIONS action, params object[] args)
+	{
 		if(questManager != null)
 		{
-			questManager.questAction(BATTLE_QUEST_ACTIONS.HEALTH_CHANGE, healed.ToString());
+			questManager.questAction(action, args);
 		}
-		return true;
 	}
 	
 	public void PauseGame(bool pause)

@@ -39,7 +39,7 @@ public abstract class BattleScript : TOEMonoBehavior
 		{
 			cd.startCooldown((gear != null) ? gear.cooldown : DEFAULT_COOLDOWN);
 		}
-		questAction(slot.slotType == SLOT_TYPE.SPELL ? BATTLE_QUEST_ACTIONS.CAST : BATTLE_QUEST_ACTIONS.GEAR_USE, item.name);
+		BattleFieldLogic.instance.questAction(slot.slotType == SLOT_TYPE.SPELL ? BATTLE_QUEST_ACTIONS.CAST : BATTLE_QUEST_ACTIONS.GEAR_USE, item.name);
 		slot.updateView();
 	}
 
@@ -49,14 +49,6 @@ public abstract class BattleScript : TOEMonoBehavior
 	protected MobLaneManager lanes
 	{
 		get { return BattleFieldLogic.instance.LaneManager; }
-	}
-
-	protected void questAction(BATTLE_QUEST_ACTIONS action, params object[] args)
-	{
-		if(BattleFieldLogic.instance.questManager != null)
-		{
-			BattleFieldLogic.instance.questManager.questAction(action, args);
-		}
 	}
 
 	/// <summary>

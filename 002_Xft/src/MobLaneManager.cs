@@ -229,7 +229,7 @@ public class MobLaneManager : TOEMonoBehavior
 		int dmg = mob.mobInfo.damage;
 		level.towerHP -= dmg;
 		getPlayerData().bestiary.getBeast(mob.mobInfo.name, true).totalTowerDamage += dmg;
-		questAction(BATTLE_QUEST_ACTIONS.HEALTH_CHANGE, (-dmg).ToString());
+		BattleFieldLogic.instance.questAction(BATTLE_QUEST_ACTIONS.HEALTH_CHANGE, (-dmg).ToString());
 	}
 
 	public void mobKilled(MobController mob, MOB_DAMAGE_TYPES how)
@@ -240,7 +240,7 @@ public class MobLaneManager : TOEMonoBehavior
 			level.bossInPlay = false;
 		}
 		getPlayerData().bestiary.getBeast(info.name, true).beastKills++;
-		questAction(BATTLE_QUEST_ACTIONS.KILL, info, (int)how);
+		BattleFieldLogic.instance.questAction(BATTLE_QUEST_ACTIONS.KILL, info, (int)how);
 
 		int roll = Random.Range(0, 100);
 		if(LootPrefab == null || roll >= 60 || (roll >= 50 && !info.canDropScroll))
@@ -276,7 +276,7 @@ public class MobLaneManager : TOEMonoBehavior
 			pi.triadsOwned += loot.lootQuantity;
 			pi.totalTriads += loot.lootQuantity;
 		}
-		questAction(BATTLE_QUEST_ACTIONS.PICKUP_ITEM, loot.lootType.ToString().ToLower(), loot.lootQuantity);
+		BattleFieldLogic.instance.questAction(BATTLE_QUEST_ACTIONS.PICKUP_ITEM, loot.lootType.ToString().ToLower(), loot.lootQuantity);
 		Destroy(loot.gameObject);
 	}
 
@@ -327,15 +327,6 @@ public class MobLaneManager : TOEMonoBehavior
 					break;
 				}
 			}
-		}
-	}
-
-	void questAction(BATTLE_QUEST_ACTIONS action, params object[] args)
-	{
-		QuestManager qm = BattleFieldLogic.instance.questManager;
-		if(qm != null)
-		{
-			qm.questAction(action, args);
 		}
 	}
 }
