@@ -2,12 +2,11 @@ using UnityEngine;
 
 /// <summary>
 /// One mob lane's spawn point. The lane manager places it on the mobs' side of the field and
-/// asks it for mobs; spawnedCallback hears of each one.
+/// asks it for mobs.
 /// </summary>
 public class LaneSpawner : MonoBehaviour
 {
 	public GameObject MobPrefab;
-	public LaneSpawnerCallbackHandler spawnedCallback;
 
 	public GameObject spawn(MobInfo mob)
 	{
@@ -17,10 +16,7 @@ public class LaneSpawner : MonoBehaviour
 		}
 		GameObject go = Instantiate(MobPrefab, transform.position, Quaternion.identity) as GameObject;
 		go.name = mob.name;
-		if(spawnedCallback != null)
-		{
-			spawnedCallback(go);
-		}
+		Debug.Log("Mob spawned: " + go.name);
 		return go;
 	}
 }

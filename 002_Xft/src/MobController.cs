@@ -12,7 +12,6 @@ public class MobController : TOEMonoBehavior
 
 	public MobInfo mobInfo;
 	public MOB_STATE state;
-	public LootDropCallbackHandler lootDropCallback;
 	private MobLaneManager laneManager;
 	private float timer;
 

@@ -75,10 +75,6 @@ public class MobLaneManager : TOEMonoBehavior
 		{
 			notices.setBattleFieldSide(level.castleLocation);
 		}
-		foreach(LaneSpawner ls in SpawnerScripts)
-		{
-			ls.spawnedCallback = mobSpawned;
-		}
 	}
 
 	void Update()
@@ -213,15 +209,9 @@ public class MobLaneManager : TOEMonoBehavior
 			return false;
 		}
 		mc.init(mob.clone(), this);
-		mc.lootDropCallback = lootDropped;
 		mobs.Add(mc);
 		getPlayerData().bestiary.getBeast(mob.name, true).spawnCount++;
 		return true;
-	}
-
-	void mobSpawned(GameObject spawned)
-	{
-		Debug.Log("Mob spawned: " + spawned.name);
 	}
 
 	public void damageTower(MobController mob)
@@ -252,15 +242,7 @@ public class MobLaneManager : TOEMonoBehavior
 		LootController loot = go.GetComponent<LootController>();
 		loot.lootType = (roll < 40) ? LOOT_TYPE.COIN_PILE : ((roll < 50) ? LOOT_TYPE.TREASURE_CHEST : LOOT_TYPE.SCROLL);
 		loot.init(info, level.level);
-		if(mob.lootDropCallback != null)
-		{
-			mob.lootDropCallback(go);
-		}
-	}
-
-	void lootDropped(GameObject loot)
-	{
-		loot.GetComponent<LootController>().lootClickedHandler = lootClicked;
+		loot.lootClickedHandler = lootClicked;
 	}
 
 	/// <summary>Coins and chests add triads; a scroll goes into the mob's bestiary page.</summary>
@@ -299,15 +281,9 @@ public class MobLaneManager : TOEMonoBehavior
 		FireData fd = new FireData();
 		fd.tileval = rune;
 		fd.missileDamage = runeCount * RUNE_DAMAGE;
-		fd.callback = missileLaunched;
 		mc.fireData = fd;
 		mc.StartLaunch(fireSign > 0 ? FIRE_DIRECTION.RIGHT : FIRE_DIRECTION.LEFT, MISSILE_SPEED);
-		fd.callback(go);
-	}
-
-	void missileLaunched(GameObject missile)
-	{
-		missiles.Add(missile.GetComponent<MissileController>());
+		missiles.Add(mc);
 	}
 
 	/// <summary>A missile hits the first live mob it has reached.</summary>
