@@ -290,11 +290,17 @@ public class MobLaneManager : TOEMonoBehavior
 	void moveMissiles()
 	{
 		missiles.RemoveAll(m => m == null);
+		if(missiles.Count == 0)
+		{
+			return;
+		}
+		// Taken once a frame; a mob that an earlier missile of this frame killed is passed over.
+		List<MobController> targets = liveMobs;
 		foreach(MissileController m in missiles.ToArray())
 		{
-			foreach(MobController mob in liveMobs)
+			foreach(MobController mob in targets)
 			{
-				if(fireSign * (m.transform.position.x - mob.transform.position.x) >= 0)
+				if(mob.isAlive && fireSign * (m.transform.position.x - mob.transform.position.x) >= 0)
 				{
 					mob.takeDamage(m.fireData.missileDamage, MOB_DAMAGE_TYPES.MISSILE, m.fireData.tileval);
 					m.MissileHit();
