@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 /// <summary>Spell "Freeze": stops every mob for a few seconds.</summary>
 public class freezeBattleScript : BattleScript
 {
@@ -5,10 +7,11 @@ public class freezeBattleScript : BattleScript
 
 	protected override bool useItem(ItemInfo item)
 	{
-		foreach(MobController mob in lanes.liveMobs)
+		List<MobController> mobs = lanes.liveMobs;
+		foreach(MobController mob in mobs)
 		{
 			mob.stop(SECONDS);
 		}
-		return lanes.liveMobs.Count > 0;
+		return mobs.Count > 0;
 	}
 }
