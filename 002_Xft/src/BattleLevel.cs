@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -50,20 +51,19 @@ public class BattleLevel
 	/// </summary>
 	public void loadBoardLayout()
 	{
-		TextAsset data = Resources.Load("Data/boardlayouts") as TextAsset;
-		foreach(string line in data.text.Split('\n'))
+		foreach(ArrayList cells in GameDataManager.loadSheet("boardlayouts"))
 		{
-			string[] cells = line.TrimEnd('\r').Split('\t');
-			if(cells[0] != boardLayoutName)
+			if(cells[0] as string != boardLayoutName)
 			{
 				continue;
 			}
 			gameBoardLayout = new Match3BoardLayout();
-			gameBoardLayout.boardWidth = int.Parse(cells[1]);
-			gameBoardLayout.boardHeight = int.Parse(cells[2]);
-			if(cells.Length > 3 && cells[3].Trim() != "")
+			gameBoardLayout.boardWidth = (int)(double)cells[1];
+			gameBoardLayout.boardHeight = (int)(double)cells[2];
+			string regions = (cells.Count > 3) ? cells[3] as string : null;
+			if(regions != null && regions.Trim() != "")
 			{
-				string[] rects = cells[3].Trim().Split(' ');
+				string[] rects = regions.Trim().Split(' ');
 				gameBoardLayout.regions = new Rect[rects.Length];
 				for(int i = 0; i < rects.Length; ++i)
 				{
