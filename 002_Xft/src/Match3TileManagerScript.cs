@@ -21,7 +21,6 @@ public class Match3TileManagerScript : MonoBehaviour
 	/// <summary>Every removal: the groups matched (empty when tiles were removed otherwise) and the new tiles.</summary>
 	public Match3CallBackHandler tilesMatched;
 	public TileClickedHandler consumableTileClicked;
-	public BadTileMatch badTileMatch;
 	
 	private Match3TileScript selectedTile;
 	private bool resolving;
@@ -162,23 +161,14 @@ public class Match3TileManagerScript : MonoBehaviour
 	/// <summary>Swaps two neighbours; a swap that matches nothing swaps back.</summary>
 	void swapTiles(Match3TileScript a, Match3TileScript b)
 	{
-		a.swappedWithTile = b;
-		b.swappedWithTile = a;
 		exchange(a, b);
-		bool matched = findMatches(true).Count > 0;
-		a.swappedWithTile = null;
-		b.swappedWithTile = null;
-		if(matched)
+		if(findMatches(true).Count > 0)
 		{
 			resolveMatches(true);
 		}
 		else
 		{
 			exchange(a, b);
-			if(badTileMatch != null)
-			{
-				badTileMatch();
-			}
 		}
 	}
 	
