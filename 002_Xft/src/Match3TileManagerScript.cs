@@ -44,7 +44,7 @@ public class Match3TileManagerScript : MonoBehaviour
 				while((x >= 2 && boardTiles[x-1, y].tileValue == val && boardTiles[x-2, y].tileValue == val)
 					|| (y >= 2 && boardTiles[x, y-1].tileValue == val && boardTiles[x, y-2].tileValue == val));
 				placeTile(currentTileSet.getRuneTile(), x, y).tileValue = val;
-				updateDisplay(boardTiles[x, y]);
+				boardTiles[x, y].updateDisplay();
 			}
 		}
 	}
@@ -128,7 +128,7 @@ public class Match3TileManagerScript : MonoBehaviour
 			old.tileState = Match3.TILE_STATE.DEAD;
 			Destroy(old.gameObject);
 		}
-		updateDisplay(placeTile(tileObj, x, y));
+		placeTile(tileObj, x, y).updateDisplay();
 	}
 	
 	public void tileClicked(Match3TileScript tile)
@@ -266,7 +266,7 @@ public class Match3TileManagerScript : MonoBehaviour
 			{
 				Match3TileScript t = placeTile(currentTileSet.getRuneTile(), x, dst);
 				t.tileValue = TileSet.RUNES[UnityEngine.Random.Range(0, TileSet.RUNES.Length)];
-				updateDisplay(t);
+				t.updateDisplay();
 				newTiles.Add(t);
 			}
 		}
@@ -361,14 +361,5 @@ public class Match3TileManagerScript : MonoBehaviour
 		boardTiles[x, y] = tile;
 		tile.gameObject.name = "Tile_" + x + "_" + y;
 		tile.transform.localPosition = new Vector3(x * cellXDistance, 0, y * cellYDistance);
-	}
-	
-	void updateDisplay(Match3TileScript tile)
-	{
-		TileStateDisplay disp = tile.GetComponent<TileStateDisplay>();
-		if(disp != null)
-		{
-			disp.updateDisplay(tile);
-		}
 	}
 }

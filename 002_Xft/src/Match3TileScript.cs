@@ -28,6 +28,12 @@ public class Match3TileScript : MonoBehaviour
 	public void setType(Match3.TILE_TYPES type)
 	{
 		tileType = type;
+		updateDisplay();
+	}
+	
+	/// <summary>Shows the tile's present value and type on its TileStateDisplay, if it has one.</summary>
+	public void updateDisplay()
+	{
 		TileStateDisplay disp = GetComponent<TileStateDisplay>();
 		if(disp != null)
 		{
