@@ -181,7 +181,8 @@ public class GameDataManager
 
 	// SAVES //
 
-	private static string pathOf(string fname)
+	/// <summary>Where a save file of that name lives.</summary>
+	public static string pathOf(string fname)
 	{
 		return Path.Combine(Application.persistentDataPath, fname);
 	}

@@ -95,7 +95,7 @@ public class GlobalData : SaveableData
 		}
 		string filename = stem;
 		for (int n = 2; playerDataFiles.ContainsKey(filename)
-			|| File.Exists(Path.Combine(Application.persistentDataPath, filename + GameDataManager.PLAYER_FILE_EXT)); n++)
+			|| File.Exists(GameDataManager.pathOf(filename + GameDataManager.PLAYER_FILE_EXT)); n++)
 		{
 			filename = stem + "_" + n;
 		}
