@@ -57,13 +57,15 @@ public class TroopBattleScript : BattleScript
 		{
 			return;
 		}
+		// Taken once a frame; a mob that a troop killed this frame is passed over.
+		List<MobController> mobs = lanes.liveMobs;
 		foreach(Troop t in troops.ToArray())
 		{
-			updateTroop(t);
+			updateTroop(t, mobs);
 		}
 	}
 
-	void updateTroop(Troop t)
+	void updateTroop(Troop t, List<MobController> mobs)
 	{
 		float dt = Time.deltaTime;
 		Vector3 pos = t.go.transform.position;
@@ -92,16 +94,16 @@ public class TroopBattleScript : BattleScript
 		else if(t.state == TROOP_STATE.BEING_USEFUL)
 		{
 			t.timer -= dt;
-			if(t.timer <= 0 && useSpecial(t, pos))
+			if(t.timer <= 0 && useSpecial(t, pos, mobs))
 			{
 				t.timer = data(t, "rate", 2f);
 			}
 		}
-		takeHits(t, pos, dt);
+		takeHits(t, pos, dt, mobs);
 	}
 
 	/// <summary>False when there was nothing to do it on.</summary>
-	bool useSpecial(Troop t, Vector3 pos)
+	bool useSpecial(Troop t, Vector3 pos, List<MobController> mobs)
 	{
 		if(t.info.troopType == TroopInfo.TroopType.Healer)
 		{
@@ -113,10 +115,10 @@ public class TroopBattleScript : BattleScript
 			return true;
 		}
 		Vector2 range = (Vector2)t.info.getBattleDataValue("attackrange", new Vector2(0, 4));
-		foreach(MobController mob in lanes.liveMobs)
+		foreach(MobController mob in mobs)
 		{
 			float dist = lanes.fireSign * (mob.transform.position.x - pos.x);
-			if(dist >= range.x && dist <= range.y)
+			if(mob.isAlive && dist >= range.x && dist <= range.y)
 			{
 				t.anim.Play(special(t.info.troopType));
 				mob.takeDamage(data(t, "damage", 1f), MOB_DAMAGE_TYPES.TROOP, null);
@@ -140,11 +142,11 @@ public class TroopBattleScript : BattleScript
 	}
 
 	/// <summary>Each damageDelay in touch with a mob costs the troop that mob's damage.</summary>
-	void takeHits(Troop t, Vector3 pos, float dt)
+	void takeHits(Troop t, Vector3 pos, float dt, List<MobController> mobs)
 	{
-		foreach(MobController mob in lanes.liveMobs)
+		foreach(MobController mob in mobs)
 		{
-			if(Mathf.Abs(mob.transform.position.x - pos.x) <= CONTACT_RANGE)
+			if(mob.isAlive && Mathf.Abs(mob.transform.position.x - pos.x) <= CONTACT_RANGE)
 			{
 				t.hitTimer += dt;
 				if(t.hitTimer >= mob.mobInfo.damageDelay)
