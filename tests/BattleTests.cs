@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -19,13 +17,10 @@ public class BattleTests
 	/// <summary>Loads the battle scene for a fresh player; prepare runs before the first frame.</summary>
 	static MobLaneManager Battle(int level, bool infinity = false, Action<PlayerInfo> prepare = null, bool tutorialSeen = true)
 	{
-		EngineHost.Reset();
-		typeof(GlobalManager).GetField("instanced", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
-		TOEMonoBehavior.GLOBAL_MANAGER = null;
+		DataTests.NewWorld();
 		TOEMonoBehavior.currentModal = null;
 		TOEMonoBehavior.isGamePaused = false;
 		BattleFieldLogic.instance = null;
-		EngineHost.PersistentDataPath = Path.Combine(Path.GetTempPath(), "battletests" + Guid.NewGuid());
 		GlobalManagerSetup.RegisterPrefab();
 		EngineHost.SceneBuilder = name => Scenes.Build(name);
 		Scenes.battleLevel = level;
