@@ -108,10 +108,7 @@ public class BattleFieldLogic : MonoBehaviour
 		}
 		else if(tile.specialValue == Strings.SPECIAL_TILE_TRIAD || tile.specialValue == Strings.SPECIAL_TILE_TREASURE)
 		{
-			PlayerInfo pi = TOEMonoBehavior.GLOBAL_MANAGER.playerData;
-			int triads = (tile.specialValue == Strings.SPECIAL_TILE_TRIAD) ? TRIAD_RUNE_TRIADS : TREASURE_RUNE_TRIADS;
-			pi.triadsOwned += triads;
-			pi.totalTriads += triads;
+			TOEMonoBehavior.GLOBAL_MANAGER.playerData.earnTriads((tile.specialValue == Strings.SPECIAL_TILE_TRIAD) ? TRIAD_RUNE_TRIADS : TREASURE_RUNE_TRIADS);
 		}
 	}
 	

@@ -255,8 +255,7 @@ public class MobLaneManager : TOEMonoBehavior
 		}
 		else
 		{
-			pi.triadsOwned += loot.lootQuantity;
-			pi.totalTriads += loot.lootQuantity;
+			pi.earnTriads(loot.lootQuantity);
 		}
 		BattleFieldLogic.instance.questAction(BATTLE_QUEST_ACTIONS.PICKUP_ITEM, loot.lootType.ToString().ToLower(), loot.lootQuantity);
 		Destroy(loot.gameObject);

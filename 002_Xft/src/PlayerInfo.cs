@@ -284,6 +284,13 @@ public class PlayerInfo : SaveableData
 
 	// BATTLES //
 
+	/// <summary>Triads won (loot, runes, quests): owned, and counted in the total ever earned.</summary>
+	public void earnTriads(int amount)
+	{
+		triadsOwned += amount;
+		totalTriads += amount;
+	}
+
 	/// <summary>The reward lines of the level-rewards sheet for the level.</summary>
 	public List<string> getBattleRewardsInfo(LevelInfo lvl, object x)
 	{

@@ -65,9 +65,7 @@ public class QuestManager : TOEMonoBehavior
 			return;
 		}
 		isQuestOver = true;
-		PlayerInfo pi = getPlayerData();
-		pi.triadsOwned += currentQuest.reward;
-		pi.totalTriads += currentQuest.reward;
+		getPlayerData().earnTriads(currentQuest.reward);
 		Debug.Log("Quest complete: " + currentQuest.name + " +" + currentQuest.reward + " Triads");
 		questUI.questOver(true, "Triads", currentQuest.reward);
 	}
