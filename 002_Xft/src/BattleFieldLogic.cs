@@ -18,7 +18,8 @@ public class BattleFieldLogic : MonoBehaviour
 	/// <summary>The LevelData level to fight, set when the scene is built.</summary>
 	public int level = 1;
 	
-	private List<LevelLogicBase> levelRules = new List<LevelLogicBase>();
+	/// <summary>The level rules added by addLevelRule, in order; the lane manager tells them of waves and the level's end.</summary>
+	public readonly List<LevelLogicBase> levelRules = new List<LevelLogicBase>();
 	private const int HEAL_RUNE_HP = 10;
 	private const int TRIAD_RUNE_TRIADS = 5;
 	private const int TREASURE_RUNE_TRIADS = 25;

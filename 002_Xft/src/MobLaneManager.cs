@@ -114,7 +114,7 @@ public class MobLaneManager : TOEMonoBehavior
 		}
 		else if(liveMobs.Count == 0)
 		{
-			foreach(LevelLogicBase rule in rules())
+			foreach(LevelLogicBase rule in BattleFieldLogic.instance.levelRules)
 			{
 				rule.WaveEnded(waveNumber);
 			}
@@ -127,11 +127,6 @@ public class MobLaneManager : TOEMonoBehavior
 				startWave();
 			}
 		}
-	}
-
-	LevelLogicBase[] rules()
-	{
-		return BattleFieldLogic.instance.gameObject.GetComponentsInChildren<LevelLogicBase>();
 	}
 
 	/// <summary>
@@ -158,7 +153,7 @@ public class MobLaneManager : TOEMonoBehavior
 		wave.mobsLeftToSpawn = (level.hasBoss || !hasMobs) ? 0 : level.mobCountPerWave;
 		waveTimer = 0;
 		Debug.Log("Wave " + waveNumber + " of " + level.totalWaves + " started");
-		foreach(LevelLogicBase rule in rules())
+		foreach(LevelLogicBase rule in BattleFieldLogic.instance.levelRules)
 		{
 			rule.WaveStarted(waveNumber);
 		}
@@ -185,7 +180,7 @@ public class MobLaneManager : TOEMonoBehavior
 			}
 			getGM().savePlayerData();
 		}
-		foreach(LevelLogicBase rule in rules())
+		foreach(LevelLogicBase rule in BattleFieldLogic.instance.levelRules)
 		{
 			rule.LevelEnded(isVictory);
 		}
