@@ -18,7 +18,8 @@ public class BattleFieldLogic : MonoBehaviour
 	/// <summary>The LevelData level to fight, set when the scene is built.</summary>
 	public int level = 1;
 	
-	private List<LevelLogicBase> levelRules = new List<LevelLogicBase>();
+	/// <summary>The level rules added by addLevelRule, in order; the lane manager tells them of waves and the level's end.</summary>
+	public readonly List<LevelLogicBase> levelRules = new List<LevelLogicBase>();
 	private const int HEAL_RUNE_HP = 10;
 	private const int TRIAD_RUNE_TRIADS = 5;
 	private const int TREASURE_RUNE_TRIADS = 25;
@@ -85,10 +86,7 @@ public class BattleFieldLogic : MonoBehaviour
 					rule.CascadeTilesMatched(group);
 				}
 			}
-			if(questManager != null)
-			{
-				questManager.questAction(BATTLE_QUEST_ACTIONS.TILE_MATCH, group);
-			}
+			questAction(BATTLE_QUEST_ACTIONS.TILE_MATCH, group);
 			// battle: each player match fires a missile of its rune at the mobs
 			if(group.playerMatchedGroup && LaneManager != null)
 			{
@@ -104,20 +102,14 @@ public class BattleFieldLogic : MonoBehaviour
 		{
 			rule.ConsumableTileClicked(tile);
 		}
-		if(questManager != null)
-		{
-			questManager.questAction(BATTLE_QUEST_ACTIONS.TILE_CLICK, tile.specialValue);
-		}
+		questAction(BATTLE_QUEST_ACTIONS.TILE_CLICK, tile.specialValue);
 		if(tile.specialValue == Strings.SPECIAL_TILE_HEAL)
 		{
 			healTower(HEAL_RUNE_HP, HEAL_TYPE.RUNE);
 		}
 		else if(tile.specialValue == Strings.SPECIAL_TILE_TRIAD || tile.specialValue == Strings.SPECIAL_TILE_TREASURE)
 		{
-			PlayerInfo pi = TOEMonoBehavior.GLOBAL_MANAGER.playerData;
-			int triads = (tile.specialValue == Strings.SPECIAL_TILE_TRIAD) ? TRIAD_RUNE_TRIADS : TREASURE_RUNE_TRIADS;
-			pi.triadsOwned += triads;
-			pi.totalTriads += triads;
+			TOEMonoBehavior.GLOBAL_MANAGER.playerData.earnTriads((tile.specialValue == Strings.SPECIAL_TILE_TRIAD) ? TRIAD_RUNE_TRIADS : TREASURE_RUNE_TRIADS);
 		}
 	}
 	
@@ -131,11 +123,17 @@ public class BattleFieldLogic : MonoBehaviour
 		}
 		battleLevel.towerHP += healed;
 		Debug.Log("Tower healed by " + healed + " (" + how + ")");
+		questAction(BATTLE_QUEST_ACTIONS.HEALTH_CHANGE, healed.ToString());
+		return true;
+	}
+	
+	/// <summary>Hands a battle action to the level's quest, when there is a quest manager.</summary>
+	public void questAction(BATTLE_QUEST_ACTIONS action, params object[] args)
+	{
 		if(questManager != null)
 		{
-			questManager.questAction(BATTLE_QUEST_ACTIONS.HEALTH_CHANGE, healed.ToString());
+			questManager.questAction(action, args);
 		}
-		return true;
 	}
 	
 	public void PauseGame(bool pause)

@@ -75,10 +75,6 @@ public class MobLaneManager : TOEMonoBehavior
 		{
 			notices.setBattleFieldSide(level.castleLocation);
 		}
-		foreach(LaneSpawner ls in SpawnerScripts)
-		{
-			ls.spawnedCallback = mobSpawned;
-		}
 	}
 
 	void Update()
@@ -118,7 +114,7 @@ public class MobLaneManager : TOEMonoBehavior
 		}
 		else if(liveMobs.Count == 0)
 		{
-			foreach(LevelLogicBase rule in rules())
+			foreach(LevelLogicBase rule in BattleFieldLogic.instance.levelRules)
 			{
 				rule.WaveEnded(waveNumber);
 			}
@@ -131,11 +127,6 @@ public class MobLaneManager : TOEMonoBehavior
 				startWave();
 			}
 		}
-	}
-
-	LevelLogicBase[] rules()
-	{
-		return BattleFieldLogic.instance.gameObject.GetComponentsInChildren<LevelLogicBase>();
 	}
 
 	/// <summary>
@@ -162,7 +153,7 @@ public class MobLaneManager : TOEMonoBehavior
 		wave.mobsLeftToSpawn = (level.hasBoss || !hasMobs) ? 0 : level.mobCountPerWave;
 		waveTimer = 0;
 		Debug.Log("Wave " + waveNumber + " of " + level.totalWaves + " started");
-		foreach(LevelLogicBase rule in rules())
+		foreach(LevelLogicBase rule in BattleFieldLogic.instance.levelRules)
 		{
 			rule.WaveStarted(waveNumber);
 		}
@@ -189,7 +180,7 @@ public class MobLaneManager : TOEMonoBehavior
 			}
 			getGM().savePlayerData();
 		}
-		foreach(LevelLogicBase rule in rules())
+		foreach(LevelLogicBase rule in BattleFieldLogic.instance.levelRules)
 		{
 			rule.LevelEnded(isVictory);
 		}
@@ -213,15 +204,9 @@ public class MobLaneManager : TOEMonoBehavior
 			return false;
 		}
 		mc.init(mob.clone(), this);
-		mc.lootDropCallback = lootDropped;
 		mobs.Add(mc);
 		getPlayerData().bestiary.getBeast(mob.name, true).spawnCount++;
 		return true;
-	}
-
-	void mobSpawned(GameObject spawned)
-	{
-		Debug.Log("Mob spawned: " + spawned.name);
 	}
 
 	public void damageTower(MobController mob)
@@ -229,7 +214,7 @@ public class MobLaneManager : TOEMonoBehavior
 		int dmg = mob.mobInfo.damage;
 		level.towerHP -= dmg;
 		getPlayerData().bestiary.getBeast(mob.mobInfo.name, true).totalTowerDamage += dmg;
-		questAction(BATTLE_QUEST_ACTIONS.HEALTH_CHANGE, (-dmg).ToString());
+		BattleFieldLogic.instance.questAction(BATTLE_QUEST_ACTIONS.HEALTH_CHANGE, (-dmg).ToString());
 	}
 
 	public void mobKilled(MobController mob, MOB_DAMAGE_TYPES how)
@@ -240,7 +225,7 @@ public class MobLaneManager : TOEMonoBehavior
 			level.bossInPlay = false;
 		}
 		getPlayerData().bestiary.getBeast(info.name, true).beastKills++;
-		questAction(BATTLE_QUEST_ACTIONS.KILL, info, (int)how);
+		BattleFieldLogic.instance.questAction(BATTLE_QUEST_ACTIONS.KILL, info, (int)how);
 
 		int roll = Random.Range(0, 100);
 		if(LootPrefab == null || roll >= 60 || (roll >= 50 && !info.canDropScroll))
@@ -252,15 +237,7 @@ public class MobLaneManager : TOEMonoBehavior
 		LootController loot = go.GetComponent<LootController>();
 		loot.lootType = (roll < 40) ? LOOT_TYPE.COIN_PILE : ((roll < 50) ? LOOT_TYPE.TREASURE_CHEST : LOOT_TYPE.SCROLL);
 		loot.init(info, level.level);
-		if(mob.lootDropCallback != null)
-		{
-			mob.lootDropCallback(go);
-		}
-	}
-
-	void lootDropped(GameObject loot)
-	{
-		loot.GetComponent<LootController>().lootClickedHandler = lootClicked;
+		loot.lootClickedHandler = lootClicked;
 	}
 
 	/// <summary>Coins and chests add triads; a scroll goes into the mob's bestiary page.</summary>
@@ -273,10 +250,9 @@ public class MobLaneManager : TOEMonoBehavior
 		}
 		else
 		{
-			pi.triadsOwned += loot.lootQuantity;
-			pi.totalTriads += loot.lootQuantity;
+			pi.earnTriads(loot.lootQuantity);
 		}
-		questAction(BATTLE_QUEST_ACTIONS.PICKUP_ITEM, loot.lootType.ToString().ToLower(), loot.lootQuantity);
+		BattleFieldLogic.instance.questAction(BATTLE_QUEST_ACTIONS.PICKUP_ITEM, loot.lootType.ToString().ToLower(), loot.lootQuantity);
 		Destroy(loot.gameObject);
 	}
 
@@ -299,26 +275,26 @@ public class MobLaneManager : TOEMonoBehavior
 		FireData fd = new FireData();
 		fd.tileval = rune;
 		fd.missileDamage = runeCount * RUNE_DAMAGE;
-		fd.callback = missileLaunched;
 		mc.fireData = fd;
 		mc.StartLaunch(fireSign > 0 ? FIRE_DIRECTION.RIGHT : FIRE_DIRECTION.LEFT, MISSILE_SPEED);
-		fd.callback(go);
-	}
-
-	void missileLaunched(GameObject missile)
-	{
-		missiles.Add(missile.GetComponent<MissileController>());
+		missiles.Add(mc);
 	}
 
 	/// <summary>A missile hits the first live mob it has reached.</summary>
 	void moveMissiles()
 	{
 		missiles.RemoveAll(m => m == null);
+		if(missiles.Count == 0)
+		{
+			return;
+		}
+		// Taken once a frame; a mob that an earlier missile of this frame killed is passed over.
+		List<MobController> targets = liveMobs;
 		foreach(MissileController m in missiles.ToArray())
 		{
-			foreach(MobController mob in liveMobs)
+			foreach(MobController mob in targets)
 			{
-				if(fireSign * (m.transform.position.x - mob.transform.position.x) >= 0)
+				if(mob.isAlive && fireSign * (m.transform.position.x - mob.transform.position.x) >= 0)
 				{
 					mob.takeDamage(m.fireData.missileDamage, MOB_DAMAGE_TYPES.MISSILE, m.fireData.tileval);
 					m.MissileHit();
@@ -327,15 +303,6 @@ public class MobLaneManager : TOEMonoBehavior
 					break;
 				}
 			}
-		}
-	}
-
-	void questAction(BATTLE_QUEST_ACTIONS action, params object[] args)
-	{
-		QuestManager qm = BattleFieldLogic.instance.questManager;
-		if(qm != null)
-		{
-			qm.questAction(action, args);
 		}
 	}
 }
