@@ -348,15 +348,17 @@ public class Issue2BehaviourTests
 		try
 		{
 			Go("GlobalManager").AddComponent<ToE2ScreenshotHandler>();
-			string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "Calvatec", "Reignmaker", "Screenshots");
+			// The folder and file names are the handler's own (set when it starts).
+			string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), ScreenshotHandler.COMPANY_NAME, ScreenshotHandler.FOLDER_NAME, "Screenshots");
+			string name = ScreenshotHandler.DEFAULT_FILENAME;
 			Assert.StartsWith(temp, folder);
 			Tap(KeyCode.P);
 			Assert.False(Directory.Exists(folder));
 			EngineHost.SetKey(KeyCode.RightAlt, true);
 			Tap(KeyCode.P);
 			Tap(KeyCode.P);
-			Assert.Equal(new[] { "Reignmaker_Screenshot_0.png", "Reignmaker_Screenshot_1.png" }, Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(n => n));
-			Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, File.ReadAllBytes(Path.Combine(folder, "Reignmaker_Screenshot_1.png")).Take(4));
+			Assert.Equal(new[] { name + "_0.png", name + "_1.png" }, Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(n => n));
+			Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, File.ReadAllBytes(Path.Combine(folder, name + "_1.png")).Take(4));
 		}
 		finally
 		{

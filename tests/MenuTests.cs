@@ -214,7 +214,7 @@ public class MenuTests
 			EngineHost.Logged -= grab;
 			Environment.SetEnvironmentVariable("HOME", home);
 		}
-		Assert.Equal(Path.Combine(EngineHost.PersistentDataPath, "Documents/Calvatec/Reignmaker/Screenshots/New_Rome/New_Rome-Reignmaker_Screenshot_0.png"), shot);
+		Assert.Equal(Path.Combine(EngineHost.PersistentDataPath, "Documents", ScreenshotHandler.COMPANY_NAME, ScreenshotHandler.FOLDER_NAME, "Screenshots", "New_Rome", "New_Rome-" + ScreenshotHandler.DEFAULT_FILENAME + "_0.png"), shot);
 		Assert.True(File.Exists(shot));
 		Assert.Contains("Operating System", File.ReadAllText(shot.Replace(".png", "_Log.txt")));
 	}
