@@ -63,7 +63,7 @@ public class ToE2ScreenshotHandler : ScreenshotHandler
         if (globalManager != null)
         {
             PlayerInfo pI = globalManager.getPlayerData();
-            string currCityName = pI.cityName;
+            string currCityName = pI.cityName ?? string.Empty;
 
             //Need to remove ' ' => '_' and '/' => '' and '\' => ''
             currCityName = currCityName.Replace(" ", "_");
