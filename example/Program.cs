@@ -17,7 +17,7 @@ public static class Program
 	public static int Main(string[] args)
 	{
 		string saves = args.Length > 0 ? args[0] : Path.Combine(Directory.GetCurrentDirectory(), "saves");
-		// A seed makes the runes and mobs fall the same way on every run.
+		// A seed makes the runes fall the same way until mobs come (WaveData has its own unseeded System.Random).
 		if (args.Length > 1) UnityEngine.Random.seed = int.Parse(args[1]);
 		Run(Console.In, Console.Out, saves);
 		return 0;
@@ -73,8 +73,9 @@ public static class Program
 	static readonly string HELP =
 		"load <scene> [level] [infinity]   build a scene (" + string.Join(", ", Scenes.Names) + ")\n" +
 		"frames <n>                        run n frames of 1/30 s\n" +
-		"key <key>[+<key>...]              press keys for one frame, then release (e.g. key Escape, key LeftAlt+D)\n" +
+		"key <key>[+<key>...]              press keys for one frame, then release them last first (e.g. key Escape, key LeftAlt+D)\n" +
 		"keydown <key> | keyup <key>       hold or release a key\n" +
+		"type <path> <text>                type text into an input field (empty text clears it)\n" +
 		"click <path>                      mouse press, release and click on an object\n" +
 		"press <path> down|up              mouse press or release on an object\n" +
 		"hover <path> on|off               mouse over an object (hover, enter/exit, tooltip)\n" +
@@ -113,12 +114,25 @@ public static class Program
 			}
 			foreach (KeyCode k in keys) EngineHost.SetKey(k, cmd[0] != "keyup");
 			EngineHost.Step(FRAME_TIME);
-			if (cmd[0] == "key")
+			// As a player lets go of them: the last key first, a frame apart (Alt+P is heard as P comes up with Alt held).
+			for (int i = keys.Count - 1; i >= 0 && cmd[0] == "key"; i--)
 			{
-				foreach (KeyCode k in keys) EngineHost.SetKey(k, false);
+				EngineHost.SetKey(keys[i], false);
 				EngineHost.Step(FRAME_TIME);
 			}
 			return cmd[0] + " " + cmd[1];
+		case "type":
+			// The field's path is the shortest run of words that names an input field; the rest is the text.
+			for (int i = 2; i <= cmd.Length; i++)
+			{
+				GameObject field = FindPath(string.Join(" ", cmd, 1, i - 1));
+				UIInput input = field == null ? null : field.GetComponent<UIInput>();
+				if (input == null) continue;
+				input.text = string.Join(" ", cmd, i, cmd.Length - i);
+				EngineHost.Step(FRAME_TIME);
+				return "typed \"" + input.text + "\"";
+			}
+			return "no input field at " + string.Join(" ", cmd, 1, cmd.Length - 1);
 		case "mouse":
 			if (cmd.Length < 3) return "mouse <x> <y>";
 			EngineHost.SetMousePosition(new Vector3(float.Parse(cmd[1]), float.Parse(cmd[2]), 0));
@@ -174,7 +188,7 @@ public static class Program
 			}
 			else
 			{
-				sb.AppendLine("scene " + Application.loadedLevelName);
+				sb.AppendLine("scene " + Application.loadedLevelName + ", time scale " + Time.timeScale);
 				foreach (GameObject r in EngineHost.RootObjects()) Dump(r.transform, "", sb);
 			}
 			return sb.ToString().TrimEnd();

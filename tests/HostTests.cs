@@ -29,4 +29,25 @@ public class HostTests
 		Assert.DoesNotContain("> frames 9", text);
 		Assert.True(File.Exists(Path.Combine(saves, "system.t2d")));
 	}
+
+	[Fact]
+	public void KeysComeUpLastFirstSoAltPShootsOnAFreshFolderAndAltReturnSwitchesFullScreen()
+	{
+		string saves = DataTests.NewWorld();
+		string home = System.Environment.GetEnvironmentVariable("HOME");
+		// Screenshots go under My Documents, taken from HOME when it has a Documents folder.
+		System.Environment.SetEnvironmentVariable("HOME", saves);
+		Directory.CreateDirectory(Path.Combine(saves, "Documents"));
+		try
+		{
+			Program.Run(new StringReader("key LeftAlt+P\nkey LeftAlt+Return"), new StringWriter(), saves);
+		}
+		finally
+		{
+			System.Environment.SetEnvironmentVariable("HOME", home);
+		}
+		Assert.True(File.Exists(Path.Combine(saves, "Documents", ScreenshotHandler.COMPANY_NAME, ScreenshotHandler.FOLDER_NAME,
+			"Screenshots", ScreenshotHandler.DEFAULT_FILENAME + "_0.png")));
+		Assert.True(UnityEngine.Screen.fullScreen);
+	}
 }

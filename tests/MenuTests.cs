@@ -325,4 +325,28 @@ public class MenuTests
 		Assert.Equal("", tip.title.text);
 		Assert.Equal(0f, tip.text.alpha);
 	}
+
+	[Fact]
+	public void CreateWithANameFoundsTheCheatCityAndGoesHomeButABlankNameStays()
+	{
+		Load(Strings.SCENE_CITY_CREATE);
+		EngineHost.Step(DT);
+		UIInput name = GameObject.Find("CityCreate/NameInput").GetComponent<UIInput>();
+		GameObject create = GameObject.Find("CityCreate/CreateButton");
+		name.text = "  ";
+		create.SendMessage("OnClick");
+		EngineHost.RunFrames(30, DT);
+		Assert.Equal(Strings.SCENE_CITY_CREATE, Application.loadedLevelName);
+		Assert.Null(Player.cityName);
+
+		name.text = "New Rome";
+		create.SendMessage("OnClick");
+		EngineHost.RunFrames(30, DT);
+		Assert.Equal(Strings.SCENE_CITY, Application.loadedLevelName);
+		Assert.Equal("New Rome", GameObject.Find("_GameLogic/HUD/CityName").GetComponent<UILabel>().text);
+		Assert.Equal("Catapult", Player.inventory.getEquippedItem(0, SLOT_TYPE.GEAR).name);
+		Assert.Equal(2, Player.getBuilding(BuildingTypes.FARM).buildingLevel);
+		Assert.Equal("pf_newrome", TOEMonoBehavior.GLOBAL_MANAGER.globalData.lastPlayedCity);
+		Assert.True(File.Exists(Path.Combine(EngineHost.PersistentDataPath, "pf_newrome.t2d")));
+	}
 }

@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The battle: _GameLogic (BattleFieldLogic, the board's Match3TileManagerScript, the special-rune
-/// cheat), the tiles parent, the camera and the tile prefabs; the rest comes from BattleSceneParts.
+/// and game-speed cheats), the tiles parent, the camera and the tile prefabs; the rest comes from
+/// BattleSceneParts.
 /// </summary>
 public static class BattleScene
 {
@@ -32,7 +33,8 @@ public static class BattleScene
 		bfl.isInfinityTower = infinity;
 		bfl.tilesManager = logic.AddComponent<Match3TileManagerScript>();
 		bfl.tilesManager.tilesParent = new GameObject("Tiles");
-		logic.AddComponent<CheatsKeyPressScript>();
+		logic.AddComponent<CheatsKeyPressScript>().runeSpawn = "small";
+		logic.AddComponent<Cheats_ControlGameSpeed>();
 		
 		BattleSceneParts.Add(bfl);
 	}

@@ -14,6 +14,7 @@ public static class HomeCityScene
 
 		// The tutorial popup tells "_GameLogic" that it closed; the HUD's popups send level-ups upwards to it.
 		GameObject logic = new GameObject("_GameLogic");
+		logic.AddComponent<Cheats_ControlGameSpeed>();
 		BuildHUD(logic);
 		CityPanels.Add(logic.transform);
 		// After the HUD, so that an Escape closing the HUD's modal is not heard by the system menu too.

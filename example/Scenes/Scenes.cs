@@ -15,7 +15,7 @@ public static class Scenes
 		Strings.SCENE_MAIN, Strings.SCENE_CITY, Strings.SCENE_CONQUEST, Strings.SCENE_BATTLE,
 		Strings.SCENE_BESTIARY, Strings.SCENE_CREDITS, Strings.SCENE_CITY_CREATE, Strings.SCENE_CITY_MANAGE };
 
-	/// <summary>Builds the objects of a scene; CityCreate and CityManage (no scripts in this code) stay empty.</summary>
+	/// <summary>Builds the objects of a scene; CityManage (no scripts in this code) stays empty.</summary>
 	public static void Build(string name)
 	{
 		if (name == Strings.SCENE_MAIN) MainScene.Build();
@@ -24,5 +24,6 @@ public static class Scenes
 		else if (name == Strings.SCENE_BATTLE) BattleScene.Build(battleLevel, battleInfinity);
 		else if (name == Strings.SCENE_BESTIARY) BestiaryScene.Build();
 		else if (name == Strings.SCENE_CREDITS) CreditsScene.Build();
+		else if (name == Strings.SCENE_CITY_CREATE) CityCreateScene.Build();
 	}
 }
