@@ -263,7 +263,7 @@ public class BookTests
 	// --- conquest map ---
 
 	[Fact]
-	public void Conquest_TowerPopupFadesInWithTheLevelsRewards_BattleBarSlotsDragToEquip()
+	public void Conquest_TowerPopupFadesInWithTheLevelsRewards_BattleBarSlotsCannotBeDragged()
 	{
 		Load(Strings.SCENE_CONQUEST);
 		TowerInfoPopupController popup = Find<TowerInfoPopupController>("TowerInfoPopup");
@@ -287,19 +287,6 @@ public class BookTests
 
 		SpellTroopGearButtonController[] slots = Find<BattleBarController>("BattleBar").GetComponentsInChildren<SpellTroopGearButtonController>();
 		Assert.Equal(14, slots.Length);
-		Assert.All(slots, s => Assert.True(s.GetComponent<DraggableObject>().enabled && s.GetComponent<DropTarget>().enabled));
-
-		// Drag to equip: a gear slot dropped on another gear slot moves its item there; an empty
-		// slot or one of another type carries nothing.
-		System.Func<SLOT_TYPE, int, GameObject> slot = (type, n) => System.Array.Find(slots, s => s.slotType == type && s.slotNumber == n).gameObject;
-		Player.inventory.equipInSlot(System.Array.Find(GameDataManager.Instance().gearData, g => g.name == "Ballista"), 0, SLOT_TYPE.GEAR);
-		BattleBarController.updateButtonView(SLOT_TYPE.GEAR);
-		slot(SLOT_TYPE.GEAR, 1).SendMessage("OnDrop", slot(SLOT_TYPE.GEAR, 0));
-		Assert.Equal("Ballista", Player.inventory.getEquippedItem(1, SLOT_TYPE.GEAR).name);
-		Assert.Null(Player.inventory.getEquippedItem(0, SLOT_TYPE.GEAR));
-		slot(SLOT_TYPE.GEAR, 2).SendMessage("OnDrop", slot(SLOT_TYPE.GEAR, 0));
-		slot(SLOT_TYPE.SPELL, 0).SendMessage("OnDrop", slot(SLOT_TYPE.GEAR, 1));
-		Assert.Null(Player.inventory.getEquippedItem(2, SLOT_TYPE.GEAR));
-		Assert.Null(Player.inventory.getEquippedItem(0, SLOT_TYPE.SPELL));
+		Assert.All(slots, s => Assert.False(s.GetComponent<DraggableObject>().enabled || s.GetComponent<DropTarget>().enabled));
 	}
 }

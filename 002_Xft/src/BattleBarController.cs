@@ -20,9 +20,9 @@ public class BattleBarController : TOEMonoBehavior {
         instance = this;
         FilledButtons = new System.Collections.Generic.List<SpellTroopGearButtonController>();
         setupBattleButtons();
-        // In the conquest scene the slots are dragged and dropped to equip items.
+        // In the conquest scene the slots cannot be dragged or dropped.
         if(UnityEngine.Application.loadedLevelName == Strings.SCENE_CONQUEST)
-            setGearUp(true);
+            setGearUp(false);
     }
 
     // Update is called once per frame

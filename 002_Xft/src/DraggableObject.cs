@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// A battle-bar slot that can be dragged onto another slot (see DropTarget); an empty slot is
-/// locked and carries nothing.
+/// A battle-bar slot's drag part (switched by BattleBarController.setGearUp); an empty slot is
+/// locked.
 /// </summary>
 public class DraggableObject : MonoBehaviour
 {
