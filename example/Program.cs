@@ -91,8 +91,12 @@ public static class Program
 		case "load":
 			if (cmd.Length < 2 || Array.IndexOf(Scenes.Names, cmd[1]) < 0)
 				return "unknown scene; scenes: " + string.Join(", ", Scenes.Names);
-			if (cmd.Length > 2) Scenes.battleLevel = int.Parse(cmd[2]);
-			Scenes.battleInfinity = cmd.Length > 3 && cmd[3] == "infinity";
+			// The battle's level and kind go where the map's towers put them (the global manager).
+			if (cmd[1] == Strings.SCENE_BATTLE)
+			{
+				if (cmd.Length > 2) TOEMonoBehavior.GLOBAL_MANAGER.selectedLevel = int.Parse(cmd[2]);
+				TOEMonoBehavior.GLOBAL_MANAGER.selectedInfinityTower = cmd.Length > 3 && cmd[3] == "infinity";
+			}
 			Application.LoadLevel(cmd[1]);
 			EngineHost.Step(FRAME_TIME);
 			return "loaded " + Application.loadedLevelName;
@@ -246,6 +250,8 @@ public static class Program
 				object v = p != null ? p.GetValue(c, null) : f != null ? f.GetValue(c) : null;
 				if (v != null) values.Add(member + "=\"" + v + "\"");
 			}
+			// A panel shows how far it is faded in (the conquest map's tower popup).
+			if (c is UIPanel) values.Add("alpha=\"" + ((UIPanel)c).alpha + "\"");
 			if (values.Count > 0) sb.Append('[').Append(string.Join(" ", values)).Append(']');
 		}
 		sb.AppendLine();

@@ -23,9 +23,9 @@ public class BattleTests
 		BattleFieldLogic.instance = null;
 		GlobalManagerSetup.RegisterPrefab();
 		EngineHost.SceneBuilder = name => Scenes.Build(name);
-		Scenes.battleLevel = level;
-		Scenes.battleInfinity = infinity;
 		Application.LoadLevel(Strings.SCENE_BATTLE);
+		TOEMonoBehavior.GLOBAL_MANAGER.selectedLevel = level;
+		TOEMonoBehavior.GLOBAL_MANAGER.selectedInfinityTower = infinity;
 		if (tutorialSeen) Player.setTutorialViewed("Battle");
 		if (prepare != null) prepare(Player);
 		log.Clear();

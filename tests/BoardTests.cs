@@ -17,10 +17,11 @@ public class BoardTests
 
 	void Battle(int level)
 	{
-		EngineHost.Reset();
+		DataTests.NewWorld();
 		BattleFieldLogic.instance = null;
 		TOEMonoBehavior.isGamePaused = false;
-		BattleScene.Build(level, false);
+		DataTests.StartGame().selectedLevel = level;
+		BattleScene.Build();
 		EngineHost.RunFrames(2, 0.02f);
 		bfl = BattleFieldLogic.instance;
 		tm = bfl.tilesManager;

@@ -263,30 +263,32 @@ public class BookTests
 	// --- conquest map ---
 
 	[Fact]
-	public void Conquest_TowerPopupFadesInWithTheLevelsRewards_BattleBarSlotsCannotBeDragged()
+	public void Conquest_HoveringATowerShowsItsLevel_AClickFightsIt_BattleBarSlotsCannotBeDragged()
 	{
 		Load(Strings.SCENE_CONQUEST);
-		TowerInfoPopupController popup = Find<TowerInfoPopupController>("TowerInfoPopup");
 		UIPanel panel = Find<UIPanel>("TowerInfoPopup");
 		Assert.Equal(0f, panel.alpha);
 
-		LevelInfo level = new LevelInfo();
-		level.name = "Level Three";
-		level.level = 3;
-		popup.setLevelData(level);
+		Send("Tower_3", "OnMouseEnter");
+		LevelInfo level = GameDataManager.Instance().getLevelInfo(3);
 		List<string> rewards = Player.getBattleRewardsInfo(level, null);
 		Assert.NotEmpty(rewards);
-		Assert.Equal("Level Three", Find<UILabel>("Header").text);
+		Assert.Equal(level.name, Find<UILabel>("Header").text);
 		Assert.Equal("Level 3\nRewards:\n" + string.Join("\n", rewards) + "\nClick for Report!", Find<UILabel>("LevelInfo").text);
 		EngineHost.RunFrames(4, DT);
 		Assert.Equal(1f, panel.alpha);
-		popup.setLevelData(null);
+		Send("Tower_3", "OnMouseExit");
 		EngineHost.RunFrames(4, DT);
 		Assert.Equal(0f, panel.alpha);
-		Assert.Equal("Level Three", Find<UILabel>("Header").text);
 
 		SpellTroopGearButtonController[] slots = Find<BattleBarController>("BattleBar").GetComponentsInChildren<SpellTroopGearButtonController>();
 		Assert.Equal(14, slots.Length);
 		Assert.All(slots, s => Assert.False(s.GetComponent<DraggableObject>().enabled || s.GetComponent<DropTarget>().enabled));
+
+		BattleFieldLogic.instance = null;
+		Send("Tower_3", "OnMouseDown");
+		StepUntil(() => BattleFieldLogic.instance != null && BattleFieldLogic.instance.battleLevel != null);
+		Assert.Equal(3, BattleFieldLogic.instance.battleLevel.level);
+		Assert.False(BattleFieldLogic.instance.isInfinityTower);
 	}
 }

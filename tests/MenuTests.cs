@@ -21,8 +21,6 @@ public class MenuTests
 		TOEMonoBehavior.IS_MODAL_ON = false;
 		TOEMonoBehavior.isGamePaused = false;
 		BattleFieldLogic.instance = null;
-		Scenes.battleLevel = 1;
-		Scenes.battleInfinity = false;
 		EngineHost.SceneBuilder = name => Scenes.Build(name);
 		GlobalManagerSetup.RegisterPrefab();
 		Application.LoadLevel(scene);

@@ -15,8 +15,6 @@ public class BattleFieldLogic : MonoBehaviour
 	public BattleHUD battleHUD;
 	public BattleLevel battleLevel;
 	public bool isInfinityTower;
-	/// <summary>The LevelData level to fight, set when the scene is built.</summary>
-	public int level = 1;
 	
 	/// <summary>The level rules added by addLevelRule, in order; the lane manager tells them of waves and the level's end.</summary>
 	public readonly List<LevelLogicBase> levelRules = new List<LevelLogicBase>();
@@ -31,7 +29,9 @@ public class BattleFieldLogic : MonoBehaviour
 	
 	void Start()
 	{
-		battleLevel = new BattleLevel(level);
+		// The level chosen on the conquest map, kept by the global manager.
+		isInfinityTower = TOEMonoBehavior.GLOBAL_MANAGER.selectedInfinityTower;
+		battleLevel = new BattleLevel(TOEMonoBehavior.GLOBAL_MANAGER.selectedLevel);
 		// Each rule's own switch decides whether it acts on this level.
 		addLevelRule<TileFreezer>();
 		addLevelRule<TileLocker>();
@@ -147,7 +147,7 @@ public class BattleFieldLogic : MonoBehaviour
 		PauseGame(false);
 	}
 	
-	/// <summary>Loads the battle scene again; the host builds it for the same level.</summary>
+	/// <summary>Loads the battle scene again, for the same level (the global manager keeps it).</summary>
 	public void restartLevel()
 	{
 		Application.LoadLevel(Strings.SCENE_BATTLE);

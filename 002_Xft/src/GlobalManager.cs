@@ -25,6 +25,12 @@ public class GlobalManager : TOEMonoBehavior {
             return _prevScene;
         }
     }
+    /// <summary>
+    /// The level the next battle fights (1 to 55 of LevelData) and whether it is an Infinity Tower
+    /// run: set by the conquest map's towers, read by BattleFieldLogic when the battle starts. Not saved.
+    /// </summary>
+    public int selectedLevel { get; set; }
+    public bool selectedInfinityTower { get; set; }
 
     void Awake() {
         tickCounter = 0.0f;
@@ -38,6 +44,7 @@ public class GlobalManager : TOEMonoBehavior {
 			instanced = true;
             mainSceneStarted = false;
             _prevScene = string.Empty;
+            selectedLevel = 1;
             gameDataManager = GameDataManager.Instance();
             
             globalData = gameDataManager.loadSystemData();

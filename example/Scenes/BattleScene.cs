@@ -8,12 +8,8 @@ public static class BattleScene
 {
 	public const string TILES = "Prefabs/battle/tiles/";
 	
-	public static void Build(int level, bool infinity)
+	public static void Build()
 	{
-		// Kept so that Application.LoadLevel (restart) builds the same battle again.
-		Scenes.battleLevel = level;
-		Scenes.battleInfinity = infinity;
-		
 		NewTilePrefab("Rune", null);
 		foreach (string special in new string[] { Strings.SPECIAL_TILE_HEAL, Strings.SPECIAL_TILE_TRIAD,
 			Strings.SPECIAL_TILE_TREASURE, Strings.SPECIAL_TILE_SMALL_BOMB, Strings.SPECIAL_TILE_ULTRA_BOMB })
@@ -28,8 +24,6 @@ public static class BattleScene
 		
 		GameObject logic = new GameObject("_GameLogic");
 		BattleFieldLogic bfl = logic.AddComponent<BattleFieldLogic>();
-		bfl.level = level;
-		bfl.isInfinityTower = infinity;
 		bfl.tilesManager = logic.AddComponent<Match3TileManagerScript>();
 		bfl.tilesManager.tilesParent = new GameObject("Tiles");
 		logic.AddComponent<CheatsKeyPressScript>();

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The conquest map: the tower popup (TowerInfoPopupController with its panel and labels) and the
-/// battle bar with its 6 gear, 6 spell and 2 troop slot prefabs.
+/// The conquest map: the tower popup (TowerInfoPopupController with its panel and labels), a tower
+/// for each level and the infinity tower, and the battle bar with its 6 gear, 6 spell and 2 troop slot prefabs.
 /// </summary>
 public static class ConquestMapScene
 {
@@ -19,6 +19,25 @@ public static class ConquestMapScene
 		popup.HeaderLabel = MainScene.Child(popupObj, "Header").AddComponent<UILabel>();
 		popup.LevelInfoLabel = MainScene.Child(popupObj, "LevelInfo").AddComponent<UILabel>();
 
+		// A tower for each level of LevelData, and the infinity tower (on level 1).
+		GameObject towers = new GameObject("Towers");
+		for (int i = 1; i <= new LevelData().LEVELS.Count; i++)
+		{
+			Tower(towers, "Tower_" + i, i, popup);
+		}
+		Tower(towers, "InfinityTower", 1, popup).isInfinityTower = true;
+
 		BattleSceneParts.AddBattleBar("Prefabs/Conquest/");
+	}
+
+	/// <summary>A tower: its collider and its script with the level set.</summary>
+	static ConquestTower Tower(GameObject parent, string name, int level, TowerInfoPopupController popup)
+	{
+		GameObject go = MainScene.Child(parent, name);
+		go.AddComponent<BoxCollider>();
+		ConquestTower tower = go.AddComponent<ConquestTower>();
+		tower.level = level;
+		tower.InfoPopup = popup;
+		return tower;
 	}
 }

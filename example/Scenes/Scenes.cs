@@ -8,9 +8,6 @@ using UnityEngine;
 /// </summary>
 public static class Scenes
 {
-	public static int battleLevel = 1;
-	public static bool battleInfinity = false;
-
 	public static readonly string[] Names = {
 		Strings.SCENE_MAIN, Strings.SCENE_CITY, Strings.SCENE_CONQUEST, Strings.SCENE_BATTLE,
 		Strings.SCENE_BESTIARY, Strings.SCENE_CREDITS, Strings.SCENE_CITY_CREATE, Strings.SCENE_CITY_MANAGE };
@@ -21,7 +18,7 @@ public static class Scenes
 		if (name == Strings.SCENE_MAIN) MainScene.Build();
 		else if (name == Strings.SCENE_CITY) HomeCityScene.Build();
 		else if (name == Strings.SCENE_CONQUEST) ConquestMapScene.Build();
-		else if (name == Strings.SCENE_BATTLE) BattleScene.Build(battleLevel, battleInfinity);
+		else if (name == Strings.SCENE_BATTLE) BattleScene.Build();
 		else if (name == Strings.SCENE_BESTIARY) BestiaryScene.Build();
 		else if (name == Strings.SCENE_CREDITS) CreditsScene.Build();
 	}
