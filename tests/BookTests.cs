@@ -263,43 +263,32 @@ public class BookTests
 	// --- conquest map ---
 
 	[Fact]
-	public void Conquest_TowerPopupFadesInWithTheLevelsRewards_BattleBarSlotsDragToEquip()
+	public void Conquest_HoveringATowerShowsItsLevel_AClickFightsIt_BattleBarSlotsCannotBeDragged()
 	{
 		Load(Strings.SCENE_CONQUEST);
-		TowerInfoPopupController popup = Find<TowerInfoPopupController>("TowerInfoPopup");
 		UIPanel panel = Find<UIPanel>("TowerInfoPopup");
 		Assert.Equal(0f, panel.alpha);
 
-		LevelInfo level = new LevelInfo();
-		level.name = "Level Three";
-		level.level = 3;
-		popup.setLevelData(level);
+		Send("Tower_3", "OnMouseEnter");
+		LevelInfo level = GameDataManager.Instance().getLevelInfo(3);
 		List<string> rewards = Player.getBattleRewardsInfo(level, null);
 		Assert.NotEmpty(rewards);
-		Assert.Equal("Level Three", Find<UILabel>("Header").text);
+		Assert.Equal(level.name, Find<UILabel>("Header").text);
 		Assert.Equal("Level 3\nRewards:\n" + string.Join("\n", rewards) + "\nClick for Report!", Find<UILabel>("LevelInfo").text);
 		EngineHost.RunFrames(4, DT);
 		Assert.Equal(1f, panel.alpha);
-		popup.setLevelData(null);
+		Send("Tower_3", "OnMouseExit");
 		EngineHost.RunFrames(4, DT);
 		Assert.Equal(0f, panel.alpha);
-		Assert.Equal("Level Three", Find<UILabel>("Header").text);
 
 		SpellTroopGearButtonController[] slots = Find<BattleBarController>("BattleBar").GetComponentsInChildren<SpellTroopGearButtonController>();
 		Assert.Equal(14, slots.Length);
-		Assert.All(slots, s => Assert.True(s.GetComponent<DraggableObject>().enabled && s.GetComponent<DropTarget>().enabled));
+		Assert.All(slots, s => Assert.False(s.GetComponent<DraggableObject>().enabled || s.GetComponent<DropTarget>().enabled));
 
-		// Drag to equip: a gear slot dropped on another gear slot moves its item there; an empty
-		// slot or one of another type carries nothing.
-		System.Func<SLOT_TYPE, int, GameObject> slot = (type, n) => System.Array.Find(slots, s => s.slotType == type && s.slotNumber == n).gameObject;
-		Player.inventory.equipInSlot(System.Array.Find(GameDataManager.Instance().gearData, g => g.name == "Ballista"), 0, SLOT_TYPE.GEAR);
-		BattleBarController.updateButtonView(SLOT_TYPE.GEAR);
-		slot(SLOT_TYPE.GEAR, 1).SendMessage("OnDrop", slot(SLOT_TYPE.GEAR, 0));
-		Assert.Equal("Ballista", Player.inventory.getEquippedItem(1, SLOT_TYPE.GEAR).name);
-		Assert.Null(Player.inventory.getEquippedItem(0, SLOT_TYPE.GEAR));
-		slot(SLOT_TYPE.GEAR, 2).SendMessage("OnDrop", slot(SLOT_TYPE.GEAR, 0));
-		slot(SLOT_TYPE.SPELL, 0).SendMessage("OnDrop", slot(SLOT_TYPE.GEAR, 1));
-		Assert.Null(Player.inventory.getEquippedItem(2, SLOT_TYPE.GEAR));
-		Assert.Null(Player.inventory.getEquippedItem(0, SLOT_TYPE.SPELL));
+		BattleFieldLogic.instance = null;
+		Send("Tower_3", "OnMouseDown");
+		StepUntil(() => BattleFieldLogic.instance != null && BattleFieldLogic.instance.battleLevel != null);
+		Assert.Equal(3, BattleFieldLogic.instance.battleLevel.level);
+		Assert.False(BattleFieldLogic.instance.isInfinityTower);
 	}
 }
