@@ -27,6 +27,8 @@ public static class Program
 	public static void Run(TextReader input, TextWriter output, string saveFolder)
 	{
 		EngineHost.Reset();
+		// The project's quality levels (its quality settings) are the game's own list.
+		EngineHost.SetQualityLevels(Strings.QUALITY_LIST.ToArray(), Strings.QUALITY_LIST.IndexOf(Strings.QUALITY_DEFAULT));
 		EngineHost.PersistentDataPath = saveFolder;
 		Action<string> log = line => output.WriteLine(line);
 		EngineHost.Logged += log;
@@ -79,6 +81,7 @@ public static class Program
 		"press <path> down|up              mouse press or release on an object\n" +
 		"hover <path> on|off               mouse over an object (hover, enter/exit, tooltip)\n" +
 		"mouse <x> <y>                     move the mouse to a screen position\n" +
+		"choose <path> <item>              choose an item of a popup list (as a click on it)\n" +
 		"dump [path]                       the scene's objects (or one object's subtree)\n" +
 		"quit                              close the game (OnApplicationQuit: the city and system data are saved)";
 
@@ -133,9 +136,13 @@ public static class Program
 			string target = string.Join(" ", cmd, 1, cmd.Length - (state ? 2 : 1));
 			GameObject go = FindPath(target);
 			if (go == null) return "no object at " + target;
+			// The mouse reaches an object through its collider: one switched off (a disabled button) takes nothing.
+			Collider col = go.GetComponent<Collider>();
+			if (col != null && !col.enabled) return target + " takes no mouse (its collider is off)";
 			bool on = !state || last == "down" || last == "on";
-			// The mouse goes over the object first, for scripts that raycast from it.
+			// The mouse goes over the object first, for scripts that raycast from it, and rests there until it leaves.
 			if (Camera.main != null) EngineHost.SetMousePosition(Camera.main.WorldToScreenPoint(go.transform.position));
+			EngineHost.SetMouseOver(cmd[0] == "hover" && !on ? null : go);
 			if (cmd[0] == "hover")
 			{
 				Send(go, on ? "OnMouseEnter" : "OnMouseExit", null);
@@ -163,6 +170,17 @@ public static class Program
 			}
 			EngineHost.Step(FRAME_TIME);
 			return cmd[0] + " " + target;
+		case "choose":
+			if (cmd.Length < 3) return "choose <path> <item>";
+			string listPath = string.Join(" ", cmd, 1, cmd.Length - 2), item = cmd[cmd.Length - 1];
+			GameObject listObj = FindPath(listPath);
+			UIPopupList list = listObj != null ? listObj.GetComponent<UIPopupList>() : null;
+			if (list == null) return "no popup list at " + listPath;
+			if (!list.items.Contains(item)) return "no item " + item + "; items: " + string.Join(", ", list.items);
+			// What a click on the item does: the selection changes and the list's receiver hears of it.
+			list.selection = item;
+			EngineHost.Step(FRAME_TIME);
+			return "chose " + item;
 		case "dump":
 			StringBuilder sb = new StringBuilder();
 			if (cmd.Length > 1)
@@ -248,6 +266,7 @@ public static class Program
 			}
 			if (values.Count > 0) sb.Append('[').Append(string.Join(" ", values)).Append(']');
 		}
+		if (t.localRotation != Quaternion.identity) sb.Append(" rotation=").Append(t.localEulerAngles);
 		sb.AppendLine();
 		foreach (Transform child in t) Dump(child, path + "/", sb);
 	}

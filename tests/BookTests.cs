@@ -53,6 +53,15 @@ public class BookTests
 		EngineHost.Step(DT);
 	}
 
+	/// <summary>A click on a page-turn edge of the book, the mouse over it as the host's click puts it.</summary>
+	static void ClickEdge(string side)
+	{
+		GameObject edge = GameObject.Find("TurnPages" + side);
+		EngineHost.SetMousePosition(Camera.main.WorldToScreenPoint(edge.transform.position));
+		edge.SendMessage("OnMouseDown");
+		EngineHost.RunFrames(10, DT);
+	}
+
 	static bool Gem(string name) { return GameObject.Find("_GameLogic").transform.Find("GemSelection_" + name).gameObject.activeSelf; }
 
 	static Texture2D PageTexture(string page)
@@ -98,14 +107,12 @@ public class BookTests
 		Player.bestiary.getBeast(boss.name, true).beastKills = 2;
 		// The middle of the book is no edge.
 		Mouse(0.5f);
-		Send("TurnPages", "OnMouseDown");
+		Send("TurnPagesRight", "OnMouseDown");
 		EngineHost.RunFrames(10, DT);
 		Assert.Null(GameObject.Find("PageLeftSide"));
 
 		// The minions' page turns to the left and the bosses' page is added on the right.
-		Mouse(0.9f);
-		Send("TurnPages", "OnMouseDown");
-		EngineHost.RunFrames(10, DT);
+		ClickEdge("Right");
 		Assert.NotNull(GameObject.Find("PageLeftSide"));
 		Assert.NotEqual((Color)BestiaryScene.PAGE_COLOR, PageTexture("PageRightSide").GetPixel(SLOTS[0, 0] + 5, SLOTS[0, 1] + 5));
 
@@ -118,13 +125,11 @@ public class BookTests
 		Assert.Equal(boss.name, Find<UILabel>("MobName").text);
 
 		// The book holds its two pages only: turning the last one adds none.
-		Send("TurnPages", "OnMouseDown");
-		EngineHost.RunFrames(10, DT);
+		ClickEdge("Right");
 		Assert.Null(GameObject.Find("PageRightSide"));
 
 		// Left-edge clicks turn the pages back.
-		Mouse(0.1f);
-		for (int i = 0; i < 2; i++) { Send("TurnPages", "OnMouseDown"); EngineHost.RunFrames(10, DT); }
+		for (int i = 0; i < 2; i++) ClickEdge("Left");
 		Assert.Null(GameObject.Find("PageLeftSide"));
 		Assert.Equal(2, Find<Transform>("Book").GetComponentsInChildren<TurnPageController>(true).Length);
 	}
@@ -146,10 +151,12 @@ public class BookTests
 
 		Transform pedestal = Find<Transform>("MobPedestal");
 		float y0 = pedestal.localEulerAngles.y;
+		// The pedestal turns in each frame that the mouse rests on the held button, and stops when it is let go.
+		EngineHost.SetMouseOver(GameObject.Find("RotateLeft"));
 		Send("RotateLeft", "OnMouseDown");
-		for (int i = 0; i < 3; i++) { Send("RotateLeft", "OnMouseOver"); EngineHost.Step(DT); }
+		EngineHost.RunFrames(3, DT);
 		Send("RotateLeft", "OnMouseUp");
-		Send("RotateLeft", "OnMouseOver");
+		EngineHost.RunFrames(3, DT);
 		Assert.Equal(y0 + 30f, pedestal.localEulerAngles.y, 1);
 
 		// gem7 goes back to the book; there the gems are ignored.

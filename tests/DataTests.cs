@@ -12,6 +12,7 @@ public class DataTests
 	public static string NewWorld(string saveFolder = null)
 	{
 		EngineHost.Reset();
+		EngineHost.SetQualityLevels(Strings.QUALITY_LIST.ToArray(), Strings.QUALITY_LIST.IndexOf(Strings.QUALITY_DEFAULT));
 		EngineHost.ResourcesFolder = null;
 		EngineHost.PersistentDataPath = saveFolder ?? Path.Combine(Path.GetTempPath(), "dataplayer-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(EngineHost.PersistentDataPath);
@@ -28,7 +29,7 @@ public class DataTests
 		return TOEMonoBehavior.GLOBAL_MANAGER;
 	}
 
-	static PlayerInfo SaveCity(GlobalManager gm, string name)
+	public static PlayerInfo SaveCity(GlobalManager gm, string name)
 	{
 		PlayerInfo city = new PlayerInfo();
 		city.cityName = name;

@@ -29,4 +29,34 @@ public class HostTests
 		Assert.DoesNotContain("> frames 9", text);
 		Assert.True(File.Exists(Path.Combine(saves, "system.t2d")));
 	}
+
+	const string MENU = "UICamera/SystemMenuController/";
+
+	/// <summary>The host started afresh on the save folder, run through the commands; its output.</summary>
+	static string Session(string saves, params string[] commands)
+	{
+		DataTests.NewWorld(saves);
+		StringWriter output = new StringWriter();
+		Program.Run(new StringReader(string.Join("\n", commands)), output, saves);
+		return output.ToString();
+	}
+
+	[Fact]
+	public void TheDisabledProfileButtonTakesNoClick_ACityNamedEnablesIt()
+	{
+		string saves = DataTests.NewWorld(), profile = "click " + MENU + "SystemMenu/ButtonPanel/Button_Profile";
+		Assert.DoesNotContain("ProfilePopup(Clone)", Session(saves, profile, "dump", "quit"));
+		DataTests.NewWorld(saves);
+		DataTests.SaveCity(DataTests.StartGame(), "Rome");
+		Assert.Contains(MENU + "ProfilePopup(Clone)", Session(saves, profile, "dump", "quit"));
+	}
+
+	[Fact]
+	public void AChosenSizeIsAppliedByOkAndKeptInTheNextRun()
+	{
+		string saves = DataTests.NewWorld(), options = "click " + MENU + "SystemMenu/ButtonPanel/Button_Options", pop = MENU + "OptionsPopup(Clone)/";
+		Session(saves, options, "choose " + pop + "Resolution/PopupList 1024x768", "click " + pop + "OKButton", "quit");
+		Assert.Equal(1024, UnityEngine.Screen.width);
+		Assert.Contains("PopupList : UIPopupList[selection=\"1024x768\"]", Session(saves, options, "dump " + pop + "Resolution", "quit"));
+	}
 }

@@ -159,20 +159,34 @@ public class MenuTests
 		Assert.Equal(new[] { "1024x768", "1280x960", "1600x900", "1920x1080" }, list.items);
 		Assert.Equal("1920x1080", list.selection);
 
-		Click("OptionsPopup(Clone)/Quality/FastestCheckbox");
+		Assert.Equal("Faster Good* Ultra", QualityMarks());
+		Click("OptionsPopup(Clone)/Quality/FasterCheckbox");
 		Assert.Equal(0, QualitySettings.GetQualityLevel());
 		Click("OptionsPopup(Clone)/VoiceCheckbox");
 		bool voice = pop.Find("VoiceCheckbox").GetComponent<UICheckbox>().isChecked;
 		Click("OptionsPopup(Clone)/OKButton");
 		Assert.Equal(1920, Screen.width);
 		GlobalData saved = TOEMonoBehavior.GLOBAL_MANAGER.gameDataManager.loadSystemData();
-		Assert.Equal("Fastest", saved.quality);
+		Assert.Equal("Faster", saved.quality);
 		Assert.Equal(voice, saved.ctznVoiceOn);
 		Assert.Null(TOEMonoBehavior.currentModal);
+		// Opened again, the options mark the chosen level alone.
+		Click("SystemMenu/ButtonPanel/Button_Options");
+		Assert.Equal("Faster* Good Ultra", QualityMarks());
 
 		// The next start puts the saved size and quality back.
 		Load(Strings.SCENE_MAIN, EngineHost.PersistentDataPath);
 		Assert.Equal(new[] { 1920, 0 }, new[] { Screen.width, QualitySettings.GetQualityLevel() });
+		EngineHost.Step(DT);
+		Click("SystemMenu/ButtonPanel/Button_Options");
+		Assert.Equal("Faster* Good Ultra", QualityMarks());
+	}
+
+	/// <summary>The open options' quality levels, the marked one with a star.</summary>
+	static string QualityMarks()
+	{
+		return string.Join(" ", Menu.transform.Find("OptionsPopup(Clone)/Quality").GetComponentsInChildren<UICheckbox>()
+			.Select(c => c.name.Replace("Checkbox", c.isChecked ? "*" : "")));
 	}
 
 	[Fact]
@@ -182,8 +196,8 @@ public class MenuTests
 		Menu.openOptions();
 		EngineHost.Step(DT);
 		int before = QualitySettings.GetQualityLevel();
-		Click("OptionsPopup(Clone)/Quality/FantasticCheckbox");
-		Assert.Equal(5, QualitySettings.GetQualityLevel());
+		Click("OptionsPopup(Clone)/Quality/UltraCheckbox");
+		Assert.Equal(2, QualitySettings.GetQualityLevel());
 		Tap(KeyCode.Escape);
 		EngineHost.Step(DT);
 		Assert.Equal(before, QualitySettings.GetQualityLevel());

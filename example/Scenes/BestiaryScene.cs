@@ -56,7 +56,14 @@ public static class BestiaryScene
 		book.MobNames = new Texture2D(1, 1);
 		book.MobCardAtlas = MainScene.Child(bookObj, "MobCardAtlas");
 		book.ColliderItems = MainScene.Child(bookObj, "ColliderItems");
-		MainScene.Child(book.ColliderItems, "TurnPages").AddComponent<BoxCollider>();
+		// The page-turn colliders lie on the book's outer edges, past the spine (world x within 0.04 of
+		// the middle), where a click turns no page.
+		foreach (int side in new int[] { -1, 1 })
+		{
+			GameObject edge = MainScene.Child(book.ColliderItems, side < 0 ? "TurnPagesLeft" : "TurnPagesRight");
+			edge.transform.localPosition = new Vector3(side * 0.1f, 0f, 0f);
+			edge.AddComponent<BoxCollider>().size = new Vector3(0.12f, 0.01f, 0.2f);
+		}
 		for (int i = 1; i <= 6; i++)
 		{
 			MainScene.Child(book.ColliderItems, "CardLeft" + i).AddComponent<BoxCollider>();

@@ -116,7 +116,7 @@ public static class HomeCityScene
 		info.TriadCost = Counter(info.UpgradeSection, "TriadCost");
 		info.UpgradeLabel = MainScene.Child(info.UpgradeSection, "UpgradeLabel").AddComponent<UILabel>();
 		GameObject buy = MainScene.Child(info.UpgradeSection, "BuyButton");
-		buy.AddComponent<UIImageButton>();
+		MainScene.ImageButton(buy);
 		info.BuyButtonlabel = MainScene.Child(buy, "Label").AddComponent<UILabel>();
 		info.enoughOre = MainScene.Child(info.UpgradeSection, "NoOre").AddComponent<UISprite>();
 		info.enoughWood = MainScene.Child(info.UpgradeSection, "NoWood").AddComponent<UISprite>();

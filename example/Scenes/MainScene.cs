@@ -51,7 +51,7 @@ public static class MainScene
 
 		GameObject button = EngineHost.NewPrefab("Prefabs/MenuButton");
 		button.AddComponent<ButtonUI>();
-		button.AddComponent<UIImageButton>();
+		ImageButton(button);
 		Child(button, "Label").AddComponent<UILabel>();
 		smc.MenuButtonRef = button;
 
@@ -159,8 +159,8 @@ public static class MainScene
 		{
 			Child(tc.PanelContainer.gameObject, "Content" + i);
 		}
-		tc.NextButton = Button(panel, "NextButton", panel, "OnNextButton").AddComponent<UIImageButton>();
-		tc.BackButton = Button(panel, "BackButton", panel, "OnBackButton").AddComponent<UIImageButton>();
+		tc.NextButton = ImageButton(Button(panel, "NextButton", panel, "OnNextButton"));
+		tc.BackButton = ImageButton(Button(panel, "BackButton", panel, "OnBackButton"));
 		return panel;
 	}
 
@@ -176,6 +176,13 @@ public static class MainScene
 	public static GameObject Button(GameObject parent, string name, GameObject target, string functionName)
 	{
 		return Message(Child(parent, name), target, functionName);
+	}
+
+	/// <summary>An NGUI image button on the object, with the collider that its isEnabled switches.</summary>
+	public static UIImageButton ImageButton(GameObject go)
+	{
+		go.AddComponent<BoxCollider>();
+		return go.AddComponent<UIImageButton>();
 	}
 
 	static GameObject Message(GameObject go, GameObject target, string functionName)

@@ -124,8 +124,9 @@ namespace UnityEngine
 
 	public static class QualitySettings
 	{
-		static readonly string[] s_names = { "Fastest", "Fast", "Simple", "Good", "Beautiful", "Fantastic" };
-		internal static int s_level = 3;
+		/// <summary>The project's levels (EngineHost.SetQualityLevels); a new Unity project's six until set.</summary>
+		internal static string[] s_names = { "Fastest", "Fast", "Simple", "Good", "Beautiful", "Fantastic" };
+		internal static int s_level = 3, s_start = 3;
 		public static string[] names { get { return (string[])s_names.Clone(); } }
 		public static int GetQualityLevel() { return s_level; }
 		public static void SetQualityLevel(int index) { s_level = Mathf.Clamp(index, 0, s_names.Length - 1); }

@@ -38,8 +38,14 @@ namespace UnityEngine
 			Input.Reset();
 			Time.Reset();
 			Screen.Reset();
-			QualitySettings.s_level = 3;
+			QualitySettings.s_level = QualitySettings.s_start;
 			Application.s_loadedLevelName = "";
+		}
+		/// <summary>The project's quality levels (its quality settings), in order, and the level a start (and Reset) is at.</summary>
+		public static void SetQualityLevels(string[] names, int startLevel)
+		{
+			QualitySettings.s_names = (string[])names.Clone();
+			QualitySettings.s_level = QualitySettings.s_start = startLevel;
 		}
 		/// <summary>The scene's root objects (persistent ones too), active or not, in creation order.</summary>
 		public static List<GameObject> RootObjects()
@@ -58,8 +64,16 @@ namespace UnityEngine
 		/// <summary>Presses (true) or releases (false) a key from the next frame on.</summary>
 		public static void SetKey(KeyCode key, bool held) { Input.SetKey(key, held); }
 		public static void SetMouseButton(int button, bool held) { Input.SetMouseButton(button, held); }
-		/// <summary>Moves the mouse (screen pixels from the bottom left); Input.mousePosition reads it at once.</summary>
-		public static void SetMousePosition(Vector3 position) { Input.SetMousePosition(position); }
+		/// <summary>Moves the mouse (screen pixels from the bottom left); Input.mousePosition reads it at once. It then rests
+		/// over the nearest collider that Camera.main's ray through it hits, if any.</summary>
+		public static void SetMousePosition(Vector3 position)
+		{
+			Input.SetMousePosition(position);
+			Input.mouseOver = World.ColliderUnder(position);
+		}
+		/// <summary>Rests the mouse over an object (null: over none); while it rests over an enabled collider, every frame
+		/// sends that object OnMouseOver.</summary>
+		public static void SetMouseOver(GameObject go) { Input.mouseOver = go; }
 		/// <summary>A new prefab asset (outside the scene: no Awake/Start/Update) that Resources.Load(path) returns.</summary>
 		public static GameObject NewPrefab(string path)
 		{

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine 4.x): Time, Input (fed by EngineHost.SetKey/SetMouseButton/
-// SetMousePosition; keys and buttons are sampled at the start of each frame, the mouse position is taken at
+// SetMousePosition/SetMouseOver; keys and buttons are sampled at the start of each frame, the mouse position is taken at
 // once), Event (for OnGUI) and the KeyCode enum.
 using System.Collections.Generic;
 
@@ -41,6 +41,8 @@ namespace UnityEngine
 		static bool[] buttons = new bool[3], prevButtons = new bool[3];
 		static readonly bool[] buttonDown = new bool[3], buttonUp = new bool[3];
 		static Vector3 hostMouse, mouse;
+		/// <summary>The object the mouse rests over (the frame loop sends its collider OnMouseOver).</summary>
+		internal static GameObject mouseOver;
 
 		internal static void SetKey(KeyCode key, bool isHeld) { if (isHeld) hostKeys.Add(key); else hostKeys.Remove(key); }
 		internal static void SetMouseButton(int button, bool isHeld) { hostButtons[button] = isHeld; }
@@ -71,6 +73,7 @@ namespace UnityEngine
 			hostKeys.Clear(); held.Clear(); prevHeld.Clear(); down.Clear(); up.Clear();
 			for (int i = 0; i < 3; i++) hostButtons[i] = buttons[i] = prevButtons[i] = buttonDown[i] = buttonUp[i] = false;
 			hostMouse = mouse = Vector3.zero;
+			mouseOver = null;
 			axesReset = false;
 			Event.s_current = null;
 		}

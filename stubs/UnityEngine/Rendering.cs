@@ -77,11 +77,14 @@ namespace UnityEngine
 
 	public class Collider : Component
 	{
-		/// <summary>Casts the ray against this collider alone (on an active object); a ray that starts inside misses.</summary>
+		/// <summary>A collider switched off is hit by no ray and takes no mouse.</summary>
+		public bool enabled { get; set; } = true;
+
+		/// <summary>Casts the ray against this collider alone (enabled, on an active object); a ray that starts inside misses.</summary>
 		public bool Raycast(Ray ray, out RaycastHit hitInfo, float distance)
 		{
 			hitInfo = new RaycastHit();
-			if (m_destroyed || !gameObject.activeInHierarchy) return false;
+			if (m_destroyed || !enabled || !gameObject.activeInHierarchy) return false;
 			float t;
 			return Intersect(ray, out t) && t <= distance;
 		}

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine 4.x): the engine's inner loop, internal only. It keeps the
 // objects of the scene, runs the lifecycle messages (Awake/OnEnable on activation, Start before the first
-// Update, Update/FixedUpdate/LateUpdate, OnGUI, OnDisable/OnDestroy), Invoke and coroutines, delivers
+// Update, OnMouseOver, Update/FixedUpdate/LateUpdate, OnGUI, OnDisable/OnDestroy), Invoke and coroutines, delivers
 // SendMessage by reflection, destroys objects at the end of the frame, copies trees for Instantiate and
 // loads levels. Script exceptions are logged as errors and the frame goes on, as in Unity.
 using System;
@@ -143,8 +143,8 @@ namespace UnityEngine
 				if (c.m_enableCalled && c.m_startCalled && !c.m_destroyed) Call(c, message);
 		}
 
-		/// <summary>One frame: Start, FixedUpdate, Update, Invoke, coroutines, LateUpdate, OnGUI, then Destroy and
-		/// a requested LoadLevel.</summary>
+		/// <summary>One frame: Start, OnMouseOver (to the collider the mouse rests over), FixedUpdate, Update, Invoke, coroutines,
+		/// LateUpdate, OnGUI, then Destroy and a requested LoadLevel.</summary>
 		internal static void Step(float dt)
 		{
 			inFrame = true;
@@ -158,6 +158,8 @@ namespace UnityEngine
 						c.m_startCalled = true;
 						Call(c, "Start");
 					}
+				Collider over = Input.mouseOver != null ? Input.mouseOver.GetComponent<Collider>() : null;
+				if (over != null && over.enabled) Send(over.m_gameObject, "OnMouseOver", null, false, SendMessageOptions.DontRequireReceiver, 0);
 				CallAll("FixedUpdate");
 				CallAll("Update");
 				RunInvokes();
@@ -251,6 +253,23 @@ namespace UnityEngine
 				}
 				finally { Event.s_current = null; }
 			}
+		}
+
+		/// <summary>The object of the nearest enabled collider that Camera.main's ray through the screen point hits, or null.</summary>
+		internal static GameObject ColliderUnder(Vector3 screen)
+		{
+			Camera cam = Camera.main;
+			if (cam == null) return null;
+			Ray ray = cam.ScreenPointToRay(screen);
+			GameObject hit = null;
+			float nearest = float.PositiveInfinity, t;
+			foreach (GameObject go in SceneObjects())
+				foreach (Component c in go.m_components)
+				{
+					Collider col = c as Collider;
+					if (col != null && col.enabled && go.activeInHierarchy && col.Intersect(ray, out t) && t < nearest) { nearest = t; hit = go; }
+				}
+			return hit;
 		}
 
 		// ---- messages ----
