@@ -115,7 +115,8 @@ public static class HomeCityScene
 		info.PopCost = Counter(info.UpgradeSection, "PopCost");
 		info.TriadCost = Counter(info.UpgradeSection, "TriadCost");
 		info.UpgradeLabel = MainScene.Child(info.UpgradeSection, "UpgradeLabel").AddComponent<UILabel>();
-		GameObject buy = MainScene.Child(info.UpgradeSection, "BuyButton");
+		GameObject buy = MainScene.Button(info.UpgradeSection, "BuyButton", infoPanel, "OnUpgradeBuilding");
+		buy.AddComponent<BoxCollider>();
 		buy.AddComponent<UIImageButton>();
 		info.BuyButtonlabel = MainScene.Child(buy, "Label").AddComponent<UILabel>();
 		info.enoughOre = MainScene.Child(info.UpgradeSection, "NoOre").AddComponent<UISprite>();
