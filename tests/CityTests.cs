@@ -258,6 +258,66 @@ public class CityTests
 	}
 
 	[Fact]
+	public void TheNoticeOpensThePolicyWindowAndAnAnswerIsDecidedItsResultShownAndTheWindowClosed()
+	{
+		PlayerInfo player = NewCity(null, 0, true);
+		EngineHost.RunFrames(2, DT);
+		GameObject.Find("TutorialPopup(Clone)").transform.Find("CloseButton").SendMessage("OnClick");
+		EngineHost.Step(DT);
+		GameObject.Find("PolicyNotify(Clone)").transform.Find("OpenButton").SendMessage("OnClick");
+		EngineHost.Step(DT);
+		Assert.Null(GameObject.Find("PolicyNotify(Clone)"));
+		PolicyPopupController window = Find<PolicyPopupController>("PolicyPopup(Clone)");
+		StaticPolicyData taxes = GameDataManager.Instance().policyData[0];
+		Assert.Equal(new[] { taxes.eventName, taxes.policyText, "Question 1", taxes.answers[1].answer },
+			new[] { window.EventLabel.text, window.TextLabel.text, window.QuestionLabel.text, window.AnswerLabels[1].text });
+		Assert.False(window.AnswerLabels[3].gameObject.activeSelf);
+
+		player.cityName = "Rome";
+		string save = System.IO.Path.Combine(Application.persistentDataPath, "pf_rome.t2d");
+		Assert.False(System.IO.File.Exists(save));
+		window.AnswerLabels[1].SendMessage("OnClick");
+		EngineHost.Step(DT);
+		Assert.True(System.IO.File.Exists(save));
+		Assert.Null(GameObject.Find("PolicyPopup(Clone)"));
+		Assert.Equal(1, Assert.Single(player.policies.decisions).policyAnswer);
+		Assert.Equal(Strings.CITY_CULTURE_MARTIAL, player.policies.lockedCulture);
+		ConfirmationPopupController result = Find<ConfirmationPopupController>("ConfirmationPopup(Clone)");
+		Assert.Equal(taxes.answers[1].resultText, result.Message.text);
+		result.OKClicked();
+		EngineHost.Step(DT);
+		Assert.Null(GameObject.Find("ConfirmationPopup(Clone)"));
+	}
+
+	[Fact]
+	public void TheCultureLocksOnceEveryAskedPolicyIsAnsweredToTheHighestValueAboveZeroAndStays()
+	{
+		// Level 3 beaten: both policies asked, so no lock until the forest is answered too; then
+		// elemental 4000 wins over martial 1000.
+		PlayerInfo city = new PlayerInfo();
+		city.stats.addCount("levels", 3);
+		city.policies.answerPolicy("Taxes", 2);
+		Assert.Null(city.policies.lockedCulture);
+		city.policies.answerPolicy("Forest", 1);
+		Assert.Equal(Strings.CITY_CULTURE_ELEMENTAL, city.policies.lockedCulture);
+
+		// Only the taxes asked: martial locks, and stays when the forest later makes the city druidic.
+		city = new PlayerInfo();
+		city.policies.answerPolicy("Taxes", 1);
+		Assert.Equal(Strings.CITY_CULTURE_MARTIAL, city.policies.lockedCulture);
+		city.stats.addCount("levels", 3);
+		city.policies.answerPolicy("Forest", 0);
+		Assert.Equal(Strings.CITY_CULTURE_MARTIAL, city.policies.lockedCulture);
+
+		// An answer worth nothing in any culture locks none.
+		StaticPolicyAnswer rich = GameDataManager.Instance().policyData[0].answers[0];
+		rich.republicValue = rich.elementalValue = 0;
+		city = new PlayerInfo();
+		city.policies.answerPolicy("Taxes", 0);
+		Assert.Null(city.policies.lockedCulture);
+	}
+
+	[Fact]
 	public void NowAndThenAnOnScreenCitizenThinksAThoughtThatLaterGoes()
 	{
 		NewCity("Republic", 0);

@@ -33,6 +33,28 @@ public class PolicyManager
 		return count;
 	}
 
+	/// <summary>
+	/// Records the city's answer to a policy. Once every policy asked so far is answered, the
+	/// culture with the most points is locked, if any has points; a locked culture stays.
+	/// </summary>
+	public void answerPolicy(string policyName, int answer)
+	{
+		PolicyDecision decision = new PolicyDecision();
+		decision.policyName = policyName;
+		decision.policyAnswer = answer;
+		decisions.Add(decision);
+		if (lockedCulture != null || unansweredPolicyCount() > 0) return;
+		int best = 0;
+		foreach (string culture in new string[] { Strings.CITY_CULTURE_REPUBLIC, Strings.CITY_CULTURE_MARTIAL, Strings.CITY_CULTURE_ELEMENTAL, Strings.CITY_CULTURE_DRUIDIC })
+		{
+			if (getCultureValue(culture) > best)
+			{
+				best = getCultureValue(culture);
+				lockedCulture = culture;
+			}
+		}
+	}
+
 	/// <summary>The answered policies with their static data.</summary>
 	private List<PlayerPolicyData> getAnswers()
 	{

@@ -46,12 +46,11 @@ public static class HomeCityScene
 		hud.PolicyPopupButton = MainScene.Button(hudGo, "PolicyButton", logic, "ShowPolicyWindow");
 		hud.PolicyPopupButton.AddComponent<BoxCollider>();
 		// The policy window and notice are modals (a TOEMonoBehavior), so Escape closes them.
-		hud.PolicyPopup = EngineHost.NewPrefab("Prefabs/City/PolicyPopup");
-		hud.PolicyPopup.AddComponent<TOEMonoBehavior>();
-		MainScene.Child(hud.PolicyPopup, "Label").AddComponent<UILabel>();
+		hud.PolicyPopup = PolicyPopup();
 		hud.PolicyNotify = EngineHost.NewPrefab("Prefabs/City/PolicyNotify");
 		hud.PolicyNotify.AddComponent<TOEMonoBehavior>();
-		MainScene.Child(hud.PolicyNotify, "Label").AddComponent<UILabel>();
+		MainScene.Child(hud.PolicyNotify, "Label").AddComponent<UILabel>().text = "A policy awaits your decision";
+		MainScene.Button(hud.PolicyNotify, "OpenButton", logic, "ShowPolicyWindow").AddComponent<BoxCollider>();
 
 		BuildRightPanelViews();
 		hud.BuildingProductionResourcesPop = Popup("BuildingProductionResourcesPop", false);
@@ -69,6 +68,24 @@ public static class HomeCityScene
 			lots.Add(lot);
 		}
 		logic.AddComponent<CityManager>().lots = lots.ToArray();
+	}
+
+	/// <summary>The policy window: event, text and question labels, and a clickable label per answer slot.</summary>
+	static GameObject PolicyPopup()
+	{
+		GameObject pop = EngineHost.NewPrefab("Prefabs/City/PolicyPopup");
+		PolicyPopupController ppc = pop.AddComponent<PolicyPopupController>();
+		ppc.EventLabel = MainScene.Child(pop, "Event").AddComponent<UILabel>();
+		ppc.TextLabel = MainScene.Child(pop, "Text").AddComponent<UILabel>();
+		ppc.QuestionLabel = MainScene.Child(pop, "Question").AddComponent<UILabel>();
+		ppc.AnswerLabels = new UILabel[5];
+		for (int i = 0; i < ppc.AnswerLabels.Length; i++)
+		{
+			GameObject answer = MainScene.Button(pop, "Answer" + (i + 1), pop, "OnAnswerClicked");
+			answer.AddComponent<BoxCollider>();
+			ppc.AnswerLabels[i] = answer.AddComponent<UILabel>();
+		}
+		return pop;
 	}
 
 	/// <summary>
