@@ -181,6 +181,7 @@ public class MobInfo : InfoBase
                         maxHP = maxHP, resists = resists, moveSpeed = moveSpeed,
                         isBoss = isBoss, minLevel = minLevel, maxLevel = maxLevel,
                         damage = damage, prefabName = prefabName, achievementKey = achievementKey,
+                        damageDelay = damageDelay, canDropScroll = canDropScroll,
                         mobDeathSFX = mobDeathSFX};
 
         return mi;
