@@ -161,7 +161,7 @@ public class MobLaneManager : TOEMonoBehavior
 
 	/// <summary>
 	/// Every rule hears of the end once (InfinityTower records its own run); a conquest level
-	/// records the player's defeat or the highest level beaten, and saves.
+	/// records the player's defeat or the highest level beaten, pays a won level's rewards, and saves.
 	/// </summary>
 	void endLevel(bool isVictory)
 	{
@@ -177,6 +177,10 @@ public class MobLaneManager : TOEMonoBehavior
 			else if(level.level > stats.getHighestLevelBeaten())
 			{
 				stats.addCount("levels", level.level - stats.getHighestLevelBeaten());
+			}
+			if(isVictory)
+			{
+				getPlayerData().earnBattleRewards(level.levelInfo);
 			}
 			getGM().savePlayerData();
 		}
@@ -214,7 +218,6 @@ public class MobLaneManager : TOEMonoBehavior
 		int dmg = mob.mobInfo.damage;
 		level.towerHP -= dmg;
 		getPlayerData().bestiary.getBeast(mob.mobInfo.name, true).totalTowerDamage += dmg;
-		BattleFieldLogic.instance.questAction(BATTLE_QUEST_ACTIONS.HEALTH_CHANGE, (-dmg).ToString());
 	}
 
 	public void mobKilled(MobController mob, MOB_DAMAGE_TYPES how)

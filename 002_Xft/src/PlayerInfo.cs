@@ -297,6 +297,21 @@ public class PlayerInfo : SaveableData
 		return gameDataManager.getLevelRewards(lvl.level);
 	}
 
+	/// <summary>Pays the level's reward lines: "N Triads", a gear's "recipe" or a "spell".</summary>
+	public void earnBattleRewards(LevelInfo lvl)
+	{
+		foreach (string reward in getBattleRewardsInfo(lvl, null))
+		{
+			int split = reward.LastIndexOf(' ');
+			string item = reward.Substring(0, split);
+			string kind = reward.Substring(split + 1).ToLower();
+			if (kind == "triads") earnTriads(int.Parse(item));
+			else if (kind == "recipe") addGearRecipe(item);
+			else if (kind == "spell") addSpellRecipe(item);
+			Debug.Log("Reward: " + reward);
+		}
+	}
+
 	/// <summary>The current Infinity Tower run, started on the "basic" board when none runs.</summary>
 	public InfinityTowerData getScoutReportData()
 	{
