@@ -14,5 +14,6 @@ public class RuneAffectHandler : MonoBehaviour
 		{
 			effects.Add(Strings.TILE_EFFECT_CORRUPT);
 		}
+		GetComponent<Match3TileScript>().updateDisplay();
 	}
 }
