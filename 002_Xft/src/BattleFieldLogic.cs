@@ -87,6 +87,14 @@ public class BattleFieldLogic : MonoBehaviour
 				}
 			}
 			questAction(BATTLE_QUEST_ACTIONS.TILE_MATCH, group);
+			// battle: each player match brings the spells nearer to ready
+			if(group.playerMatchedGroup)
+			{
+				foreach(CooldownController cd in FindObjectsOfType(typeof(CooldownController)))
+				{
+					cd.playerMatched();
+				}
+			}
 			// battle: each player match fires a missile of its rune at the mobs
 			if(group.playerMatchedGroup && LaneManager != null)
 			{

@@ -5,11 +5,31 @@ using UnityEngine;
 /// The battle action of a battle-bar slot's item (added by SpellTroopGearButtonController under
 /// the item's name). Execute does nothing while the slot is locked or cooling down; otherwise it
 /// does the item's effect, spends one gear item or troop, starts the cooldown and tells the quests.
+/// A spell's cooldown is its runesToMatch player matches, from the battle's start and after each cast.
 /// </summary>
 public abstract class BattleScript : TOEMonoBehavior
 {
-	/// <summary>Cooldown of items whose data gives none (spells, troops).</summary>
+	/// <summary>Cooldown of items whose data gives none (troops).</summary>
 	public static float DEFAULT_COOLDOWN = 5f;
+
+	/// <summary>Added by its slot once the slot holds its item.</summary>
+	void Awake()
+	{
+		awaitMatches();
+	}
+
+	/// <summary>A spell's slot waits for its runesToMatch matches; false for other items.</summary>
+	bool awaitMatches()
+	{
+		SpellInfo spell = GetComponent<SpellTroopGearButtonController>().equippedItem as SpellInfo;
+		CooldownController cd = GetComponent<CooldownController>();
+		if(spell == null || cd == null)
+		{
+			return false;
+		}
+		cd.matchesLeft = spell.runesToMatch;
+		return true;
+	}
 
 	public void Execute()
 	{
@@ -35,7 +55,7 @@ public abstract class BattleScript : TOEMonoBehavior
 			pi.addTroops(item.name, -1);
 		}
 		GearInfo gear = item as GearInfo;
-		if(cd != null)
+		if(cd != null && !awaitMatches())
 		{
 			cd.startCooldown((gear != null) ? gear.cooldown : DEFAULT_COOLDOWN);
 		}

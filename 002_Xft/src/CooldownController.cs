@@ -1,17 +1,19 @@
 using UnityEngine;
 
 /// <summary>
-/// A battle-bar slot's cooldown. Locked keeps the slot unusable (empty or out of stock);
-/// resetCD ends a running cooldown.
+/// A battle-bar slot's cooldown: seconds for gear and troops, the player's matches for a spell.
+/// Locked keeps the slot unusable (empty or out of stock); resetCD ends a running cooldown.
 /// </summary>
 public class CooldownController : TOEMonoBehavior
 {
 	public bool Locked;
 	public float timeLeft { get; private set; }
+	/// <summary>Player matches still to make before a spell is ready.</summary>
+	public int matchesLeft;
 
 	public bool isReady
 	{
-		get { return !Locked && timeLeft <= 0; }
+		get { return !Locked && timeLeft <= 0 && matchesLeft <= 0; }
 	}
 
 	public void startCooldown(float seconds)
@@ -24,6 +26,15 @@ public class CooldownController : TOEMonoBehavior
 		timeLeft = 0;
 	}
 
+	/// <summary>The board's message for each match the player makes.</summary>
+	public void playerMatched()
+	{
+		if(matchesLeft > 0)
+		{
+			matchesLeft--;
+		}
+	}
+
 	void Update()
 	{
 		if(!isGamePaused && timeLeft > 0)
@@ -32,9 +43,13 @@ public class CooldownController : TOEMonoBehavior
 		}
 	}
 
-	/// <summary>The time left in whole seconds ("3s"), empty when none.</summary>
+	/// <summary>The time left in whole seconds ("3s") or the matches left ("2 matches"), empty when none.</summary>
 	public string GetTooltip()
 	{
+		if(matchesLeft > 0)
+		{
+			return matchesLeft + (matchesLeft == 1 ? " match" : " matches");
+		}
 		return (timeLeft > 0) ? Mathf.CeilToInt(timeLeft) + "s" : string.Empty;
 	}
 }
