@@ -167,9 +167,11 @@ public class BattleTests
 	[Fact]
 	public void HealRuneClicked_CountsForTheHealQuest_TriadRuneForTheTriadsEarned()
 	{
-		Battle(2);
+		MobLaneManager lm = Battle(2);
 		EngineHost.Step(DT);
-		Level.towerHP = 50;
+		MobController golem = Spawn(lm, "Stone Golem");
+		lm.damageTower(golem);
+		lm.damageTower(golem);
 		Match3TileManagerScript board = BattleFieldLogic.instance.tilesManager;
 		board.createSpecialTileAt(Strings.SPECIAL_TILE_HEAL, 0, 0, null);
 		board.tileClicked(board.getTileAtXY(0, 0));
@@ -188,11 +190,14 @@ public class BattleTests
 		MobController goblin = Spawn(lm, "Goblin");
 		Run(12f);
 		Assert.Equal(MOB_STATE.ATTACKING, goblin.state);
+		Assert.Equal(1.5f, goblin.mobInfo.damageDelay, 3);
+		Assert.True(goblin.mobInfo.canDropScroll);
 		Assert.True(lm.isLevelOver);
 		Assert.Equal(1, Logged("ended: defeat"));
 		Assert.Equal(0, Logged("ended: victory"));
 		Assert.Equal(2, Player.bestiary.getBeast("Goblin", false).totalTowerDamage);
 		Assert.Equal(1, Player.stats.getCount("defeats"));
+		Assert.Equal(0, Logged("Reward:"));
 	}
 
 	[Fact]
@@ -214,6 +219,12 @@ public class BattleTests
 		Run(0.5f);
 		Assert.Equal(1, Logged("ended: victory"));
 		Assert.Equal(2, Player.stats.getHighestLevelBeaten());
+		Assert.True(Player.hasPlayerResearchedGearRecipe("Catapult"));
+		int triads = Player.triadsOwned;
+		Player.earnBattleRewards(new LevelInfo { level = 1 });
+		Player.earnBattleRewards(new LevelInfo { level = 5 });
+		Assert.Equal(triads + 50, Player.triadsOwned);
+		Assert.Contains(Player.researchedItems, r => r.itemName == "Fire Ball" && r.type == (int)SLOT_TYPE.SPELL);
 	}
 
 	[Fact]
@@ -282,6 +293,24 @@ public class BattleTests
 		goblin = Spawn(lm, "Goblin");
 		Press(KeyCode.Alpha1);
 		Assert.Equal(4f, goblin.mobInfo.currentHP);
+	}
+
+	[Fact]
+	public void HealSpell_ReadyAfterItsRunesToMatchPlayerMatches_FromTheStartAndAfterEachCast()
+	{
+		Battle(3, false, p => p.inventory.equipInSlot(Array.Find(Data.spellData, s => s.name == "Heal"), 0, SLOT_TYPE.SPELL));
+		Level.towerHP = 50;
+		Match3TileManagerScript board = BattleFieldLogic.instance.tilesManager;
+		List<MatchedTileGroup> pass = new List<MatchedTileGroup> { new MatchedTileGroup { playerMatchedGroup = true, groupValue = "fire" }, new MatchedTileGroup { groupValue = "fire" } };
+		for (int i = 0; i < 4; i++) board.tilesMatched(pass, new List<Match3TileScript>());
+		Press(KeyCode.Q);
+		Assert.Equal(50, Level.towerHP);
+		Assert.Equal("1 match", Slot("SpellButtons", 0).GetComponent<CooldownController>().GetTooltip());
+		board.tilesMatched(pass, new List<Match3TileScript>());
+		Press(KeyCode.Q);
+		Assert.Equal(60, Level.towerHP);
+		Press(KeyCode.Q);
+		Assert.Equal(60, Level.towerHP);
 	}
 
 	[Fact]

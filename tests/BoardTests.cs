@@ -80,6 +80,7 @@ public class BoardTests
 	{
 		Battle(11);
 		Assert.Single(All(), t => t.isAffected(Strings.TILE_EFFECT_CORRUPT));
+		Assert.Single(All(), t => t.GetComponent<UISprite>().spriteName.EndsWith("_corrupt"));
 	}
 
 	[Fact]
