@@ -12,7 +12,7 @@ public abstract class BattleScript : TOEMonoBehavior
 	/// <summary>Cooldown of items whose data gives none (troops).</summary>
 	public static float DEFAULT_COOLDOWN = 5f;
 
-	/// <summary>Added by its slot once the slot holds its item.</summary>
+	/// <summary>The slot adds this script once it holds its item: a spell waits for its matches from the battle's start.</summary>
 	void Awake()
 	{
 		awaitMatches();

@@ -26,7 +26,7 @@ public class CooldownController : TOEMonoBehavior
 		timeLeft = 0;
 	}
 
-	/// <summary>The board's message for each match the player makes.</summary>
+	/// <summary>BattleFieldLogic calls it for each match the player makes.</summary>
 	public void playerMatched()
 	{
 		if(matchesLeft > 0)
