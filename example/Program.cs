@@ -264,7 +264,7 @@ public static class Program
 		return t == null ? "" : PathOf(t.parent) + Label(t) + "/";
 	}
 
-	static readonly string[] SHOWN = { "text", "spriteName", "isChecked", "isEnabled", "selection", "clip" };
+	static readonly string[] SHOWN = { "text", "spriteName", "isChecked", "isEnabled", "selection", "clip", "isPlaying" };
 
 	static void Dump(Transform t, string prefix, StringBuilder sb)
 	{

@@ -128,6 +128,9 @@ public class CityTests
 			EngineHost.Step(DT);
 		Assert.Equal(other.transform, walker.transform.parent);
 		Assert.Contains(walker, other.regionPopulation);
+		// One more arrival takes the portal past its one place: it is full, so no walker is sent there.
+		other.AddCitizen(Find<CitizenRegion>("Plaza").regionPopulation[0], true);
+		Assert.True(other.RegionFull);
 	}
 
 	/// <summary>Clicks a building's build-bar button with the left mouse button; returns the popup opened.</summary>

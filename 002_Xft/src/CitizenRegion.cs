@@ -185,8 +185,8 @@ public class CitizenRegion : TOEMonoBehavior {
 	
 	public bool RegionFull {
 		get {
-			// This is an exact match, so only a count equal to Max_Pop reads as full.
-			return regionPopulation.Count == Max_Pop;
+			// A teleported arrival may take a region past Max_Pop; it is full then too.
+			return regionPopulation.Count >= Max_Pop;
 		}
 	}
 	

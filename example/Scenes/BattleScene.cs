@@ -20,8 +20,8 @@ public static class BattleScene
 		EngineHost.NewPrefab("Prefabs/battle/PowerWellItem").AddComponent<ParticleSystem>();
 		
 		GameObject cam = MainScene.AddCamera("Main Camera").gameObject;
-		cam.transform.position = new Vector3(3.5f, 10, 3);
-		cam.transform.LookAt(new Vector3(3.5f, 0, 3));
+		cam.transform.position = new Vector3(3.5f, 14, 5);
+		cam.transform.LookAt(new Vector3(3.5f, 0, 5));
 		
 		GameObject logic = new GameObject("_GameLogic");
 		BattleFieldLogic bfl = logic.AddComponent<BattleFieldLogic>();

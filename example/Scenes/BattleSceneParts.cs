@@ -11,9 +11,9 @@ public static class BattleSceneParts
 		// Lanes: the castle, three spawners and the prefabs the field instantiates.
 		GameObject lanes = new GameObject("Lanes");
 		MobLaneManager lm = lanes.AddComponent<MobLaneManager>();
-		// The field runs along x under the camera: castle on the left, spawners on the right.
+		// The field runs along x beyond the board, under the camera: castle on the left, spawners on the right.
 		lm.Castle = MainScene.Child(lanes, "Castle").transform;
-		lm.Castle.position = new Vector3(-0.5f, 0, 3);
+		lm.Castle.position = new Vector3(-0.5f, 0, 9);
 		lm.SpawnerScripts = new LaneSpawner[3];
 		GameObject mob = EngineHost.NewPrefab("Prefabs/Mob");
 		mob.AddComponent<MobController>();
@@ -21,7 +21,7 @@ public static class BattleSceneParts
 		{
 			lm.SpawnerScripts[i] = MainScene.Child(lanes, "Spawner" + i).AddComponent<LaneSpawner>();
 			lm.SpawnerScripts[i].MobPrefab = mob;
-			lm.SpawnerScripts[i].transform.position = new Vector3(7.5f, 0, 2 + i);
+			lm.SpawnerScripts[i].transform.position = new Vector3(7.5f, 0, 8 + i);
 		}
 		GameObject missile = EngineHost.NewPrefab("Prefabs/Missile");
 		MissileController mc = missile.AddComponent<MissileController>();

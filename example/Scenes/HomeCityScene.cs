@@ -267,6 +267,8 @@ public static class HomeCityScene
 			portal.teleporter = portal;
 			portal.Portal = MainScene.Child(go, "Portal").AddComponent<ParticleSystem>();
 			portal.Portal.playOnAwake = false;
+			// The stand-in plays a particle system as it is added, before this value is set.
+			portal.Portal.Stop();
 		}
 		return region;
 	}
