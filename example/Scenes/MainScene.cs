@@ -61,6 +61,8 @@ public static class MainScene
 		cpc.Message = Child(confirm, "Message").AddComponent<UILabel>();
 		cpc.Button1Label = Child(Button(confirm, "OKButton", confirm, "OKClicked"), "Label").AddComponent<UILabel>();
 		cpc.Button2Label = Child(Button(confirm, "CancelButton", confirm, "CancelClicked"), "Label").AddComponent<UILabel>();
+		cpc.Button1Label.text = "OK";
+		cpc.Button2Label.text = "Cancel";
 		smc.ConfirmationPopup = confirm;
 
 		smc.OptionsPopup = OptionsPopup();
