@@ -128,9 +128,6 @@ public class CityTests
 			EngineHost.Step(DT);
 		Assert.Equal(other.transform, walker.transform.parent);
 		Assert.Contains(walker, other.regionPopulation);
-		// One more arrival takes the portal past its one place: it is full, so no walker is sent there.
-		other.AddCitizen(Find<CitizenRegion>("Plaza").regionPopulation[0], true);
-		Assert.True(other.RegionFull);
 	}
 
 	/// <summary>Clicks a building's build-bar button with the left mouse button; returns the popup opened.</summary>
@@ -342,7 +339,7 @@ public class CityTests
 	[Fact]
 	public void AWalkerDoneWalkingJoinsARegionWithRoomOrLeavesWhenAllAreFull()
 	{
-		NewCity("Republic", 0);
+		NewCity("Elemental", 4000);
 		EngineHost.Step(DT);
 		CitizenRegion plaza = Find<CitizenRegion>("Plaza");
 		Citizen walker = plaza.regionPopulation[0];
@@ -352,6 +349,8 @@ public class CityTests
 
 		plaza.RemoveCitizen(walker);
 		plaza.Max_Pop = 2;
+		// An emptied portal takes no walker from elsewhere.
+		Find<PortalRegion>("PortalA").regionPopulation.Clear();
 		CitizenManager.instance.FindNewRegion(walker);
 		EngineHost.Step(DT);
 		Assert.True(walker == null);

@@ -170,11 +170,12 @@ public class CitizenManager : TOEMonoBehavior
 
 	/// <summary>
 	/// A citizen that walked out of its region joins a random region of the city with room; with no
-	/// room anywhere it leaves the city.
+	/// room anywhere it leaves the city. A portal's walkers only go on through the portals, so none
+	/// is sent into a portal.
 	/// </summary>
 	public void FindNewRegion(Citizen ctzn)
 	{
-		List<CitizenRegion> open = new List<CitizenRegion>(regions).FindAll(r => !r.RegionFull);
+		List<CitizenRegion> open = new List<CitizenRegion>(regions).FindAll(r => !r.RegionFull && r.teleporter == null);
 		if (open.Count == 0)
 		{
 			citizens.Remove(ctzn);

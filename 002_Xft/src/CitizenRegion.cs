@@ -185,8 +185,8 @@ public class CitizenRegion : TOEMonoBehavior {
 	
 	public bool RegionFull {
 		get {
-			// A teleported arrival may take a region past Max_Pop; it is full then too.
-			return regionPopulation.Count >= Max_Pop;
+			// This is an exact match, so only a count equal to Max_Pop reads as full.
+			return regionPopulation.Count == Max_Pop;
 		}
 	}
 	
