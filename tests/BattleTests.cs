@@ -78,6 +78,7 @@ public class BattleTests
 		Run(1f);
 		Assert.True(goblin == null || !goblin.isAlive);
 		Assert.Equal(1, Player.bestiary.getBeast("Goblin", false).beastKills);
+		Assert.True(Player.stats.getCount("runes") >= 3);
 		Assert.True(BattleFieldLogic.instance.questManager.isQuestOver);
 		Assert.Equal("ResourceIconBasicTriads", GameObject.Find("QuestSprite").GetComponent<UISprite>().spriteName);
 		Assert.Equal("+20 Triads", GameObject.Find("QuestDescription").GetComponent<UILabel>().text);
@@ -198,6 +199,15 @@ public class BattleTests
 		Assert.Equal(2, Player.bestiary.getBeast("Goblin", false).totalTowerDamage);
 		Assert.Equal(1, Player.stats.getCount("defeats"));
 		Assert.Equal(0, Logged("Reward:"));
+
+		// The battle is over: a triad rune pays nothing more and the quest's time stands still.
+		int triads = Player.triadsOwned;
+		Match3TileScript rune = BattleFieldLogic.instance.tilesManager.getTileAtXY(0, 0);
+		rune.specialValue = Strings.SPECIAL_TILE_TRIAD;
+		BattleFieldLogic.instance.tilesManager.consumableTileClicked(rune);
+		Assert.Equal(triads, Player.triadsOwned);
+		Run(60f);
+		Assert.Equal(0, Logged("Quest failed"));
 	}
 
 	[Fact]
@@ -336,6 +346,8 @@ public class BattleTests
 	public void Quest_TimesOutAsAFailure()
 	{
 		Battle(4);
+		// The tower holds out, so the level outlasts the quest.
+		Level.towerHP = 10000;
 		QuestManager qm = BattleFieldLogic.instance.questManager;
 		Assert.Equal("Fire Runes", qm.currentQuest.name);
 		Assert.Equal("Fire Runes", GameObject.Find("QuestName").GetComponent<UILabel>().text);

@@ -64,8 +64,18 @@ public class BattleFieldLogic : MonoBehaviour
 		return rule;
 	}
 	
+	/// <summary>The level has ended: the board's matches and runes, the battle bar, the quest and the troops no longer act.</summary>
+	public bool isLevelOver
+	{
+		get { return LaneManager != null && LaneManager.isLevelOver; }
+	}
+	
 	void tilesMatched(List<MatchedTileGroup> groups, List<Match3TileScript> newTiles)
 	{
+		if(isLevelOver)
+		{
+			return;
+		}
 		foreach(LevelLogicBase rule in levelRules)
 		{
 			if(newTiles.Count > 0)
@@ -87,9 +97,10 @@ public class BattleFieldLogic : MonoBehaviour
 				}
 			}
 			questAction(BATTLE_QUEST_ACTIONS.TILE_MATCH, group);
-			// battle: each player match brings the spells nearer to ready
+			// battle: each player match brings the spells nearer to ready and counts its runes (the "runes" stat)
 			if(group.playerMatchedGroup)
 			{
+				TOEMonoBehavior.GLOBAL_MANAGER.playerData.stats.addCount("runes", group.getAllCount());
 				foreach(CooldownController cd in FindObjectsOfType(typeof(CooldownController)))
 				{
 					cd.playerMatched();
@@ -106,6 +117,10 @@ public class BattleFieldLogic : MonoBehaviour
 	/// <summary>A special rune used up: the heal rune heals the tower, triad and treasure runes give triads (bombs are the board's).</summary>
 	void consumableTileClicked(Match3TileScript tile)
 	{
+		if(isLevelOver)
+		{
+			return;
+		}
 		foreach(LevelLogicBase rule in levelRules)
 		{
 			rule.ConsumableTileClicked(tile);

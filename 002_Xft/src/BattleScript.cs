@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// The battle action of a battle-bar slot's item (added by SpellTroopGearButtonController under
-/// the item's name). Execute does nothing while the slot is locked or cooling down; otherwise it
+/// the item's name). Execute does nothing while the slot is locked or cooling down or once the level is over; otherwise it
 /// does the item's effect, spends one gear item or troop, starts the cooldown and tells the quests.
 /// A spell's cooldown is its runesToMatch player matches, from the battle's start and after each cast.
 /// </summary>
@@ -35,7 +35,7 @@ public abstract class BattleScript : TOEMonoBehavior
 	{
 		SpellTroopGearButtonController slot = GetComponent<SpellTroopGearButtonController>();
 		CooldownController cd = GetComponent<CooldownController>();
-		if(isGamePaused || slot == null || slot.equippedItem == null || (cd != null && !cd.isReady))
+		if(isGamePaused || BattleFieldLogic.instance.isLevelOver || slot == null || slot.equippedItem == null || (cd != null && !cd.isReady))
 		{
 			return;
 		}

@@ -44,7 +44,7 @@ public class QuestManager : TOEMonoBehavior
 	/// <summary>A time limit of 0 or less gives the quest all the battle.</summary>
 	void Update()
 	{
-		if(quest == null || isQuestOver || isGamePaused || currentQuest.timeLimit <= 0)
+		if(quest == null || isQuestOver || isGamePaused || currentQuest.timeLimit <= 0 || BattleFieldLogic.instance.isLevelOver)
 		{
 			return;
 		}
@@ -60,7 +60,7 @@ public class QuestManager : TOEMonoBehavior
 
 	public void questAction(BATTLE_QUEST_ACTIONS action, params object[] args)
 	{
-		if(quest == null || isQuestOver || quest.questAction != action || !quest.performQuestAction(args))
+		if(quest == null || isQuestOver || BattleFieldLogic.instance.isLevelOver || quest.questAction != action || !quest.performQuestAction(args))
 		{
 			return;
 		}

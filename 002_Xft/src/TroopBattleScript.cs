@@ -53,7 +53,7 @@ public class TroopBattleScript : BattleScript
 
 	void Update()
 	{
-		if(isGamePaused || troops.Count == 0)
+		if(isGamePaused || lanes.isLevelOver || troops.Count == 0)
 		{
 			return;
 		}
