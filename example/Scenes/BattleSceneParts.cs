@@ -86,20 +86,20 @@ public static class BattleSceneParts
 		bar.GearButtonsPanel = MainScene.Child(barObj, "GearButtons").AddComponent<UIPanel>();
 		bar.SpellButtonsPanel = MainScene.Child(barObj, "SpellButtons").AddComponent<UIPanel>();
 		bar.TroopsButtonsPanel = MainScene.Child(barObj, "TroopButtons").AddComponent<UIPanel>();
-		bar.GearButton = SlotButton(prefabFolder + "GearButton");
-		bar.SpellButton = SlotButton(prefabFolder + "SpellButton");
-		bar.TroopButton = SlotButton(prefabFolder + "TroopButton");
+		bar.GearButton = SlotButton(prefabFolder + "GearButton", true);
+		bar.SpellButton = SlotButton(prefabFolder + "SpellButton", false);
+		bar.TroopButton = SlotButton(prefabFolder + "TroopButton", true);
 	}
 
-	/// <summary>A bar slot: button message, slot controller with sprite and labels, cooldown and the drag parts.</summary>
-	static GameObject SlotButton(string path)
+	/// <summary>A bar slot: button message, slot controller with sprite and labels (a count for gear and troops, which are spent), cooldown and the drag parts.</summary>
+	static GameObject SlotButton(string path, bool counted)
 	{
 		GameObject b = EngineHost.NewPrefab(path);
 		b.AddComponent<UIButtonMessage>();
 		SpellTroopGearButtonController c = b.AddComponent<SpellTroopGearButtonController>();
 		c.sprite = MainScene.Child(b, "Sprite").AddComponent<UISprite>();
 		c.label = MainScene.Child(b, "Label").AddComponent<UILabel>();
-		c.gearCountLabel = MainScene.Child(b, "Count").AddComponent<UILabel>();
+		if (counted) c.gearCountLabel = MainScene.Child(b, "Count").AddComponent<UILabel>();
 		b.AddComponent<CooldownController>();
 		b.AddComponent<UIDragObject>();
 		b.AddComponent<DropTarget>();
