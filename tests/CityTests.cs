@@ -229,13 +229,20 @@ public class CityTests
 		Assert.NotEqual(0f, bounce.ArrowObject.localPosition.x);
 	}
 
-	[Fact]
-	public void TheNoticeShowsAfterTheTutorialWhileAPolicyIsUnansweredEscapeClosesItAndThePolicyButtonOpensTheWindow()
+	/// <summary>A new city whose tutorial shows; its Close button is clicked.</summary>
+	static PlayerInfo CityWithItsTutorialClosed()
 	{
 		PlayerInfo player = NewCity(null, 0, true);
 		EngineHost.RunFrames(2, DT);
 		GameObject.Find("TutorialPopup(Clone)").transform.Find("CloseButton").SendMessage("OnClick");
 		EngineHost.Step(DT);
+		return player;
+	}
+
+	[Fact]
+	public void TheNoticeShowsAfterTheTutorialWhileAPolicyIsUnansweredEscapeClosesItAndThePolicyButtonOpensTheWindow()
+	{
+		PlayerInfo player = CityWithItsTutorialClosed();
 		Assert.Null(GameObject.Find("TutorialPopup(Clone)"));
 		Assert.NotNull(GameObject.Find("PolicyNotify(Clone)"));
 		// The first Escape closes the notice only; the next opens the system menu.
@@ -260,10 +267,7 @@ public class CityTests
 	[Fact]
 	public void TheNoticeOpensThePolicyWindowAndAnAnswerIsDecidedItsResultShownAndTheWindowClosed()
 	{
-		PlayerInfo player = NewCity(null, 0, true);
-		EngineHost.RunFrames(2, DT);
-		GameObject.Find("TutorialPopup(Clone)").transform.Find("CloseButton").SendMessage("OnClick");
-		EngineHost.Step(DT);
+		PlayerInfo player = CityWithItsTutorialClosed();
 		GameObject.Find("PolicyNotify(Clone)").transform.Find("OpenButton").SendMessage("OnClick");
 		EngineHost.Step(DT);
 		Assert.Null(GameObject.Find("PolicyNotify(Clone)"));
