@@ -229,11 +229,13 @@ public class CityTests
 		Assert.NotEqual(0f, bounce.ArrowObject.localPosition.x);
 	}
 
-	/// <summary>A new city whose tutorial shows; its Close button is clicked.</summary>
+	/// <summary>A city back from its first won battle: the policies tutorial shows; its Close button is clicked.</summary>
 	static PlayerInfo CityWithItsTutorialClosed()
 	{
-		PlayerInfo player = NewCity(null, 0, true);
+		PlayerInfo player = NewCity(null, 0);
+		player.stats.addCount("levels", 1);
 		EngineHost.RunFrames(2, DT);
+		Assert.Equal("Policies", Find<TutorialPopupController>("TutorialPopup(Clone)").getTutName());
 		GameObject.Find("TutorialPopup(Clone)").transform.Find("CloseButton").SendMessage("OnClick");
 		EngineHost.Step(DT);
 		return player;
@@ -307,6 +309,7 @@ public class CityTests
 
 		// Only the taxes asked: martial locks, and stays when the forest later makes the city druidic.
 		city = new PlayerInfo();
+		city.stats.addCount("levels", 1);
 		city.policies.answerPolicy("Taxes", 1);
 		Assert.Equal(Strings.CITY_CULTURE_MARTIAL, city.policies.lockedCulture);
 		city.stats.addCount("levels", 3);

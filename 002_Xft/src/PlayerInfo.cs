@@ -24,6 +24,8 @@ public class PlayerInfo : SaveableData
 		{ Strings.SCENE_CONQUEST, new string[] { "The Conquest Map", "ConquestMap" } },
 		{ Strings.SCENE_BATTLE, new string[] { "Defend the Tower", "Battle" } },
 		{ Strings.SCENE_BESTIARY, new string[] { "The Bestiary", "Bestiary" } } };
+	/// <summary>The city's next tutorial, once a policy is asked (after a won battle); the policy notice follows its Close.</summary>
+	static readonly string[] POLICY_TUTORIAL = { "Policies", "Policies" };
 
 	public bool completedAchievesTop;
 	public AchievementManager achievements;
@@ -277,6 +279,7 @@ public class PlayerInfo : SaveableData
 	{
 		if (level == null || !SCENE_TUTORIALS.ContainsKey(level)) return null;
 		string[] tutorial = SCENE_TUTORIALS[level];
+		if (level == Strings.SCENE_CITY && hasViewedTutorial(tutorial[1]) && policies.unansweredPolicyCount() > 0) tutorial = POLICY_TUTORIAL;
 		if (hasViewedTutorial(tutorial[1])) return null;
 		setTutorialViewed(tutorial[1]);
 		return new string[] { tutorial[0], tutorial[1] };

@@ -20,6 +20,7 @@ public static class HomeCityScene
 		// After the HUD, so that an Escape closing the HUD's modal is not heard by the system menu too.
 		MainScene.AddSystemMenu();
 		MainScene.AddTutorialPanel("HomeCity", 1);
+		MainScene.AddTutorialPanel("Policies", 1);
 
 		BuildCitizenPrefabs();
 		BuildRegions();
