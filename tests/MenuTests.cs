@@ -353,10 +353,12 @@ public class MenuTests
 
 		name.text = "New Rome";
 		create.SendMessage("OnClick");
+		create.SendMessage("OnClick");
 		EngineHost.RunFrames(30, DT);
 		Assert.Equal(Strings.SCENE_CITY, Application.loadedLevelName);
 		Assert.Equal("New Rome", GameObject.Find("_GameLogic/HUD/CityName").GetComponent<UILabel>().text);
 		Assert.Equal("Catapult", Player.inventory.getEquippedItem(0, SLOT_TYPE.GEAR).name);
+		Assert.Equal(StartCityCheat.instance.StartingGear[0].Count, Player.getGearCount("Catapult"));
 		Assert.Equal(2, Player.getBuilding(BuildingTypes.FARM).buildingLevel);
 		Assert.Equal("pf_newrome", TOEMonoBehavior.GLOBAL_MANAGER.globalData.lastPlayedCity);
 		Assert.True(File.Exists(Path.Combine(EngineHost.PersistentDataPath, "pf_newrome.t2d")));

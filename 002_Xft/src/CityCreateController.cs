@@ -11,8 +11,9 @@ public class CityCreateController : TOEMonoBehavior
 	public void OnCreateButton()
 	{
 		string cityName = cityNameInput.text.Trim();
-		// An empty name means "no city" (see the system menu's Play), so a blank one founds nothing.
-		if (cityName.Length == 0)
+		// An empty name means "no city" (see the system menu's Play), so a blank one founds nothing;
+		// a city once founded (a second click while the scene fades out) is not founded again.
+		if (cityName.Length == 0 || !string.IsNullOrEmpty(getPlayerData().cityName))
 		{
 			return;
 		}
