@@ -163,7 +163,6 @@ public static class Program
 			EngineHost.SetMouseOver(cmd[0] == "hover" && !on ? null : go);
 			if (cmd[0] == "hover")
 			{
-				Send(go, on ? "OnMouseEnter" : "OnMouseExit", null);
 				Send(go, "OnHover", on);
 				Send(go, "OnTooltip", on);
 			}

@@ -41,8 +41,9 @@ namespace UnityEngine
 		static bool[] buttons = new bool[3], prevButtons = new bool[3];
 		static readonly bool[] buttonDown = new bool[3], buttonUp = new bool[3];
 		static Vector3 hostMouse, mouse;
-		/// <summary>The object the mouse rests over (the frame loop sends its collider OnMouseOver).</summary>
-		internal static GameObject mouseOver;
+		/// <summary>The object the mouse rests over (the frame loop sends its collider OnMouseOver), and the one it last
+		/// entered (sent OnMouseEnter, and OnMouseExit once the mouse leaves it).</summary>
+		internal static GameObject mouseOver, mouseEntered;
 
 		internal static void SetKey(KeyCode key, bool isHeld) { if (isHeld) hostKeys.Add(key); else hostKeys.Remove(key); }
 		internal static void SetMouseButton(int button, bool isHeld) { hostButtons[button] = isHeld; }
@@ -73,7 +74,7 @@ namespace UnityEngine
 			hostKeys.Clear(); held.Clear(); prevHeld.Clear(); down.Clear(); up.Clear();
 			for (int i = 0; i < 3; i++) hostButtons[i] = buttons[i] = prevButtons[i] = buttonDown[i] = buttonUp[i] = false;
 			hostMouse = mouse = Vector3.zero;
-			mouseOver = null;
+			mouseOver = mouseEntered = null;
 			axesReset = false;
 			Event.s_current = null;
 		}

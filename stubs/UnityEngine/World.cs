@@ -143,8 +143,9 @@ namespace UnityEngine
 				if (c.m_enableCalled && c.m_startCalled && !c.m_destroyed) Call(c, message);
 		}
 
-		/// <summary>One frame: Start, OnMouseOver (to the collider the mouse rests over), FixedUpdate, Update, Invoke, coroutines,
-		/// LateUpdate, OnGUI, then Destroy and a requested LoadLevel.</summary>
+		/// <summary>One frame: Start, OnMouseExit/OnMouseEnter (as the mouse leaves or comes over a collider), OnMouseOver (to
+		/// the collider the mouse rests over), FixedUpdate, Update, Invoke, coroutines, LateUpdate, OnGUI, then Destroy and a
+		/// requested LoadLevel.</summary>
 		internal static void Step(float dt)
 		{
 			inFrame = true;
@@ -159,7 +160,14 @@ namespace UnityEngine
 						Call(c, "Start");
 					}
 				Collider over = Input.mouseOver != null ? Input.mouseOver.GetComponent<Collider>() : null;
-				if (over != null && over.enabled) Send(over.m_gameObject, "OnMouseOver", null, false, SendMessageOptions.DontRequireReceiver, 0);
+				GameObject under = over != null && over.enabled ? over.m_gameObject : null;
+				if (under != Input.mouseEntered)
+				{
+					if (Input.mouseEntered != null) Send(Input.mouseEntered, "OnMouseExit", null, false, SendMessageOptions.DontRequireReceiver, 0);
+					Input.mouseEntered = under;
+					if (under != null) Send(under, "OnMouseEnter", null, false, SendMessageOptions.DontRequireReceiver, 0);
+				}
+				if (under != null) Send(under, "OnMouseOver", null, false, SendMessageOptions.DontRequireReceiver, 0);
 				CallAll("FixedUpdate");
 				CallAll("Update");
 				RunInvokes();
