@@ -98,8 +98,14 @@ public static class Program
 			// The battle's level and kind go where the map's towers put them (the global manager).
 			if (cmd[1] == Strings.SCENE_BATTLE)
 			{
-				if (cmd.Length > 2) TOEMonoBehavior.GLOBAL_MANAGER.selectedLevel = int.Parse(cmd[2]);
-				TOEMonoBehavior.GLOBAL_MANAGER.selectedInfinityTower = cmd.Length > 3 && cmd[3] == "infinity";
+				if (cmd.Length > 2)
+				{
+					int level;
+					if (!int.TryParse(cmd[2], out level) || GameDataManager.Instance().getLevelInfo(level) == null)
+						return "no level " + cmd[2] + "; levels are 1 to " + GameDataManager.Instance().levelData.Length;
+					TOEMonoBehavior.GLOBAL_MANAGER.selectedLevel = level;
+					TOEMonoBehavior.GLOBAL_MANAGER.selectedInfinityTower = cmd.Length > 3 && cmd[3] == "infinity";
+				}
 			}
 			Application.LoadLevel(cmd[1]);
 			EngineHost.Step(FRAME_TIME);

@@ -160,14 +160,19 @@ public class MobLaneManager : TOEMonoBehavior
 	}
 
 	/// <summary>
-	/// Every rule hears of the end once (InfinityTower records its own run); a conquest level
-	/// records the player's defeat or the highest level beaten, pays a won level's rewards, and saves.
+	/// A won level pays the rewards that its tower's popup lists (the infinity tower's too); every rule
+	/// hears of the end once (InfinityTower records and saves its own run); a conquest level records the
+	/// player's defeat or the highest level beaten, and saves.
 	/// </summary>
 	void endLevel(bool isVictory)
 	{
 		isLevelOver = true;
 		Debug.Log("Level " + level.level + " ended: " + (isVictory ? "victory" : "defeat"));
 		PlayerStats stats = getPlayerData().stats;
+		if(isVictory)
+		{
+			getPlayerData().earnBattleRewards(level.levelInfo);
+		}
 		if(!BattleFieldLogic.instance.isInfinityTower)
 		{
 			if(!isVictory)
@@ -177,10 +182,6 @@ public class MobLaneManager : TOEMonoBehavior
 			else if(level.level > stats.getHighestLevelBeaten())
 			{
 				stats.addCount("levels", level.level - stats.getHighestLevelBeaten());
-			}
-			if(isVictory)
-			{
-				getPlayerData().earnBattleRewards(level.levelInfo);
 			}
 			getGM().savePlayerData();
 		}
