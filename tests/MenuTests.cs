@@ -124,6 +124,7 @@ public class MenuTests
 	{
 		Load(Strings.SCENE_MAIN);
 		EngineHost.Step(DT);
+		Time.timeScale = 0f; // the speed cheat's pause: the fade still runs
 		Click("SystemMenu/ButtonPanel/Button_Play");
 		FadeBetweenScenes fade = (FadeBetweenScenes)UnityEngine.Object.FindObjectOfType(typeof(FadeBetweenScenes));
 		EngineHost.RunFrames((int)(fade.fadeTime / DT) - 2, DT);

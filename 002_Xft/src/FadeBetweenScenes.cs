@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The scene change: fades out over fadeTime seconds, then loads the level.
+/// The scene change: fades out over fadeTime real seconds (a paused game still leaves), then loads the level.
 /// </summary>
 public class FadeBetweenScenes : MonoBehaviour
 {
@@ -21,7 +21,7 @@ public class FadeBetweenScenes : MonoBehaviour
 		{
 			return;
 		}
-		elapsed += Time.deltaTime;
+		elapsed += Time.unscaledDeltaTime;
 		if (elapsed >= fadeTime)
 		{
 			string next = level;

@@ -7,10 +7,12 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		internal static float s_time, s_deltaTime, s_timeScale = 1f;
+		internal static float s_time, s_deltaTime, s_unscaledDeltaTime, s_timeScale = 1f;
 		internal static int s_frameCount;
 		/// <summary>Scaled seconds of the current frame (the host's dt times timeScale).</summary>
 		public static float deltaTime { get { return s_deltaTime; } }
+		/// <summary>Real seconds of the current frame, whatever timeScale is.</summary>
+		public static float unscaledDeltaTime { get { return s_unscaledDeltaTime; } }
 		/// <summary>Scaled game time at the start of this frame.</summary>
 		public static float time { get { return s_time; } }
 		public static float timeScale { get { return s_timeScale; } set { s_timeScale = value < 0 ? 0 : value; } }
@@ -19,12 +21,13 @@ namespace UnityEngine
 		internal static void BeginFrame(float dt)
 		{
 			s_frameCount++;
+			s_unscaledDeltaTime = dt;
 			s_deltaTime = dt * s_timeScale;
 			s_time += s_deltaTime;
 		}
 		internal static void Reset()
 		{
-			s_time = s_deltaTime = 0f;
+			s_time = s_deltaTime = s_unscaledDeltaTime = 0f;
 			s_timeScale = 1f;
 			s_frameCount = 0;
 		}
