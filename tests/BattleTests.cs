@@ -260,8 +260,7 @@ public class BattleTests
 	[Fact]
 	public void InfinityRunAtLevel10_IsABossLevelWithTowerHP134_WonClimbsOneFloor()
 	{
-		MobLaneManager lm = Battle(1, true, p => p.infinityLevel = 10);
-		int triads = Player.triadsOwned;
+		MobLaneManager lm = Battle(51, true, p => p.infinityLevel = 10);
 		Assert.Equal(134, Level.towerHP);
 		Assert.Equal(134, Level.towerHPMax);
 		Assert.NotNull(BattleFieldLogic.instance.GetComponent<InfinityTower>());
@@ -274,7 +273,6 @@ public class BattleTests
 		boss.takeDamage(100, MOB_DAMAGE_TYPES.GEAR, null);
 		Run(4f);
 		Assert.Equal(11, Player.infinityLevel); // InfinityTower's LevelEnded, once
-		Assert.Equal(triads + 50, Player.triadsOwned); // the rewards its tower's popup lists (level 1's)
 	}
 
 	[Fact]

@@ -19,13 +19,14 @@ public static class ConquestMapScene
 		popup.HeaderLabel = MainScene.Child(popupObj, "Header").AddComponent<UILabel>();
 		popup.LevelInfoLabel = MainScene.Child(popupObj, "LevelInfo").AddComponent<UILabel>();
 
-		// A tower for each level of LevelData, and the infinity tower (on level 1).
+		// A tower for each level of LevelData, and the infinity tower on level 51, whose level rules
+		// (TileCorruptor and the others) are the ones that read the infinity floor.
 		GameObject towers = new GameObject("Towers");
 		for (int i = 1; i <= new LevelData().LEVELS.Count; i++)
 		{
 			Tower(towers, "Tower_" + i, i, popup);
 		}
-		Tower(towers, "InfinityTower", 1, popup).isInfinityTower = true;
+		Tower(towers, "InfinityTower", 51, popup).isInfinityTower = true;
 
 		BattleSceneParts.AddBattleBar("Prefabs/Conquest/");
 	}
