@@ -10,6 +10,7 @@ public static class BestiaryScene
 {
 	public const int CARD_W = 216, CARD_H = 256, ATLAS_COLS = 2, ATLAS_ROWS = 8;
 	public static readonly Color32 PAGE_COLOR = new Color32(255, 255, 255, 255);
+	const float BOOK_PER_PIXEL = 0.32f / 1024;
 
 	public static void Build()
 	{
@@ -35,10 +36,13 @@ public static class BestiaryScene
 		hud.MobDesc = MainScene.Child(hud.MobInfoPanel.gameObject, "MobDesc").AddComponent<UILabel>();
 		foreach (string gem in new string[] { "Idle", "Walk", "Attack", "Death" })
 			MainScene.Child(logic, "GemSelection_" + gem);
-		foreach (string button in new string[] { "gem1", "gem2", "gem3", "gem4", "gem7", "RotateLeft", "RotateRight" })
+		// The desk buttons stand in a row before the pedestal: the rotate buttons at the ends, the gems between.
+		string[] buttons = { "RotateLeft", "gem1", "gem2", "gem3", "gem4", "gem7", "RotateRight" };
+		for (int i = 0; i < buttons.Length; i++)
 		{
-			GameObject b = MainScene.Child(logic, button);
-			b.AddComponent<BoxCollider>();
+			GameObject b = MainScene.Child(logic, buttons[i]);
+			b.transform.localPosition = new Vector3((i - 3) * 0.06f, 0.2f, 0.1f);
+			b.AddComponent<BoxCollider>().size = new Vector3(0.04f, 0.04f, 0.04f);
 			b.AddComponent<DeskButtonHandler>();
 		}
 
@@ -62,13 +66,19 @@ public static class BestiaryScene
 		{
 			GameObject edge = MainScene.Child(book.ColliderItems, side < 0 ? "TurnPagesLeft" : "TurnPagesRight");
 			edge.transform.localPosition = new Vector3(side * 0.1f, 0f, 0f);
-			edge.AddComponent<BoxCollider>().size = new Vector3(0.12f, 0.01f, 0.2f);
+			edge.AddComponent<BoxCollider>().size = new Vector3(0.12f, 0.01f, 0.32f);
 		}
+		// The card colliders lie a little above them, over the card slots that the page painter
+		// fills (BestiaryController.setPageCards: 216x256 pixels from x 40 and 572, y 632 down by
+		// 296, on the 1024-pixel spread that spans 0.32 of the world).
 		for (int i = 1; i <= 6; i++)
-		{
-			MainScene.Child(book.ColliderItems, "CardLeft" + i).AddComponent<BoxCollider>();
-			MainScene.Child(book.ColliderItems, "CardRight" + i).AddComponent<BoxCollider>();
-		}
+			foreach (int side in new int[] { -1, 1 })
+			{
+				GameObject card = MainScene.Child(book.ColliderItems, (side < 0 ? "CardLeft" : "CardRight") + i);
+				float cardX = (side < 0 ? 40 : 572) + (i - 1) % 2 * 216 + 108, cardY = 632 - (i - 1) / 2 * 296 + 128;
+				card.transform.localPosition = new Vector3((cardX - 512) * BOOK_PER_PIXEL, 0.001f, (cardY - 512) * BOOK_PER_PIXEL);
+				card.AddComponent<BoxCollider>().size = new Vector3(216 * BOOK_PER_PIXEL, 0.01f, 256 * BOOK_PER_PIXEL);
+			}
 		foreach (BoxCollider c in book.ColliderItems.GetComponentsInChildren<BoxCollider>())
 			c.gameObject.AddComponent<BookClickHandler>();
 
