@@ -68,6 +68,8 @@ public static class MainScene
 		smc.OptionsPopup = OptionsPopup();
 		smc.ProfilePopup = ProfilePopup();
 		smc.modalPlane = EngineHost.NewPrefab("Prefabs/ModalPlane");
+		// A plane, 10 units a side before openModalPlane scales it: its collider takes the mouse from the scene behind a modal.
+		smc.modalPlane.AddComponent<BoxCollider>().size = new Vector3(10f, 0f, 10f);
 
 		GameObject tut = EngineHost.NewPrefab("Prefabs/Tutorial/TutorialPopup");
 		TutorialPopupController tpc = tut.AddComponent<TutorialPopupController>();
