@@ -65,15 +65,16 @@ namespace UnityEngine
 		public static void SetKey(KeyCode key, bool held) { Input.SetKey(key, held); }
 		public static void SetMouseButton(int button, bool held) { Input.SetMouseButton(button, held); }
 		/// <summary>Moves the mouse (screen pixels from the bottom left); Input.mousePosition reads it at once. It then rests
-		/// over the nearest collider that Camera.main's ray through it hits, if any.</summary>
+		/// over the nearest collider that Camera.main's ray through it hits, if any, found again each frame.</summary>
 		public static void SetMousePosition(Vector3 position)
 		{
 			Input.SetMousePosition(position);
 			Input.mouseOver = World.ColliderUnder(position);
+			Input.mouseAtPosition = true;
 		}
 		/// <summary>Rests the mouse over an object (null: over none); while it rests over an enabled collider, every frame
 		/// sends that object OnMouseOver.</summary>
-		public static void SetMouseOver(GameObject go) { Input.mouseOver = go; }
+		public static void SetMouseOver(GameObject go) { Input.mouseOver = go; Input.mouseAtPosition = false; }
 		/// <summary>A new prefab asset (outside the scene: no Awake/Start/Update) that Resources.Load(path) returns.</summary>
 		public static GameObject NewPrefab(string path)
 		{

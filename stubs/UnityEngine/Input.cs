@@ -47,6 +47,9 @@ namespace UnityEngine
 		/// <summary>The object the mouse rests over (the frame loop sends its collider OnMouseOver), and the one it last
 		/// entered (sent OnMouseEnter, and OnMouseExit once the mouse leaves it).</summary>
 		internal static GameObject mouseOver, mouseEntered;
+		/// <summary>Set while the mouse was put at a screen position (not on an object by path): each frame then finds what
+		/// lies under it, as things move or a modal opens and closes.</summary>
+		internal static bool mouseAtPosition;
 
 		internal static void SetKey(KeyCode key, bool isHeld) { if (isHeld) hostKeys.Add(key); else hostKeys.Remove(key); }
 		internal static void SetMouseButton(int button, bool isHeld) { hostButtons[button] = isHeld; }
@@ -78,6 +81,7 @@ namespace UnityEngine
 			for (int i = 0; i < 3; i++) hostButtons[i] = buttons[i] = prevButtons[i] = buttonDown[i] = buttonUp[i] = false;
 			hostMouse = mouse = Vector3.zero;
 			mouseOver = mouseEntered = null;
+			mouseAtPosition = false;
 			axesReset = false;
 			Event.s_current = null;
 		}

@@ -159,6 +159,7 @@ namespace UnityEngine
 						c.m_startCalled = true;
 						Call(c, "Start");
 					}
+				if (Input.mouseAtPosition) Input.mouseOver = ColliderUnder(Input.mousePosition);
 				Collider over = Input.mouseOver != null ? Input.mouseOver.GetComponent<Collider>() : null;
 				GameObject under = over != null && over.enabled ? over.m_gameObject : null;
 				if (under != Input.mouseEntered)
