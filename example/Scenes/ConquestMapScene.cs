@@ -31,10 +31,13 @@ public static class ConquestMapScene
 		BattleSceneParts.AddBattleBar("Prefabs/Conquest/");
 	}
 
-	/// <summary>A tower: its collider and its script with the level set.</summary>
+	/// <summary>A tower: its place on the map (rows of eight before the camera, the infinity tower last), its collider
+	/// and its script with the level set.</summary>
 	static ConquestTower Tower(GameObject parent, string name, int level, TowerInfoPopupController popup)
 	{
+		int place = parent.transform.childCount;
 		GameObject go = MainScene.Child(parent, name);
+		go.transform.localPosition = new Vector3((place % 8 - 3.5f) * 1.5f, (3 - place / 8) * 1.5f, 10f);
 		go.AddComponent<BoxCollider>();
 		ConquestTower tower = go.AddComponent<ConquestTower>();
 		tower.level = level;
