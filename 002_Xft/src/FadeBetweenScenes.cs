@@ -7,12 +7,12 @@ public class FadeBetweenScenes : MonoBehaviour
 {
 	public float fadeTime = 0.5f;
 	private string level;
-	private float elapsed;
+	private float started;
 
 	public void FadeTo(string level)
 	{
 		this.level = level;
-		elapsed = 0f;
+		started = Time.realtimeSinceStartup;
 	}
 
 	void Update()
@@ -21,8 +21,7 @@ public class FadeBetweenScenes : MonoBehaviour
 		{
 			return;
 		}
-		elapsed += Time.unscaledDeltaTime;
-		if (elapsed >= fadeTime)
+		if (Time.realtimeSinceStartup - started >= fadeTime)
 		{
 			string next = level;
 			level = null;

@@ -64,12 +64,11 @@ namespace UnityEngine
 		/// <summary>Presses (true) or releases (false) a key from the next frame on.</summary>
 		public static void SetKey(KeyCode key, bool held) { Input.SetKey(key, held); }
 		public static void SetMouseButton(int button, bool held) { Input.SetMouseButton(button, held); }
-		/// <summary>Moves the mouse (screen pixels from the bottom left); Input.mousePosition reads it at once. It then rests
-		/// over the nearest collider that Camera.main's ray through it hits, if any, found again each frame.</summary>
+		/// <summary>Moves the mouse (screen pixels from the bottom left); Input.mousePosition reads it at once. From the next
+		/// frame on it rests over the nearest collider that Camera.main's ray through it hits, if any, found each frame.</summary>
 		public static void SetMousePosition(Vector3 position)
 		{
 			Input.SetMousePosition(position);
-			Input.mouseOver = World.ColliderUnder(position);
 			Input.mouseAtPosition = true;
 		}
 		/// <summary>Rests the mouse over an object (null: over none); while it rests over an enabled collider, every frame

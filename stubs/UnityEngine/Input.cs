@@ -7,12 +7,12 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		internal static float s_time, s_deltaTime, s_unscaledDeltaTime, s_timeScale = 1f;
+		internal static float s_time, s_deltaTime, s_realtime, s_timeScale = 1f;
 		internal static int s_frameCount;
 		/// <summary>Scaled seconds of the current frame (the host's dt times timeScale).</summary>
 		public static float deltaTime { get { return s_deltaTime; } }
-		/// <summary>Real seconds of the current frame, whatever timeScale is.</summary>
-		public static float unscaledDeltaTime { get { return s_unscaledDeltaTime; } }
+		/// <summary>Real seconds since the start (the host's frames, whatever timeScale is).</summary>
+		public static float realtimeSinceStartup { get { return s_realtime; } }
 		/// <summary>Scaled game time at the start of this frame.</summary>
 		public static float time { get { return s_time; } }
 		public static float timeScale { get { return s_timeScale; } set { s_timeScale = value < 0 ? 0 : value; } }
@@ -21,13 +21,13 @@ namespace UnityEngine
 		internal static void BeginFrame(float dt)
 		{
 			s_frameCount++;
-			s_unscaledDeltaTime = dt;
+			s_realtime += dt;
 			s_deltaTime = dt * s_timeScale;
 			s_time += s_deltaTime;
 		}
 		internal static void Reset()
 		{
-			s_time = s_deltaTime = s_unscaledDeltaTime = 0f;
+			s_time = s_deltaTime = s_realtime = 0f;
 			s_timeScale = 1f;
 			s_frameCount = 0;
 		}
