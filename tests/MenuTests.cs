@@ -202,6 +202,16 @@ public class MenuTests
 		Assert.Equal(before, QualitySettings.GetQualityLevel());
 		Assert.Null(Menu.transform.Find("OptionsPopup(Clone)"));
 		Assert.False(TOEMonoBehavior.isGamePaused);
+
+		// The main scene's menu closes the popup plainly on Escape; the change is undone all the same.
+		Load(Strings.SCENE_MAIN);
+		EngineHost.Step(DT);
+		Click("SystemMenu/ButtonPanel/Button_Options");
+		Click("OptionsPopup(Clone)/Quality/UltraCheckbox");
+		Tap(KeyCode.Escape);
+		EngineHost.Step(DT);
+		Assert.Null(Menu.transform.Find("OptionsPopup(Clone)"));
+		Assert.Equal(before, QualitySettings.GetQualityLevel());
 	}
 
 	[Fact]

@@ -24,7 +24,7 @@ public class OptionsPopupController : TOEMonoBehavior
 	{
 		GlobalData gd = getGM().globalData;
 		gd.quality = qualityButtons.selectedButton.gameObject.name.Replace("Checkbox", string.Empty);
-		setQualityLevel(gd.quality);
+		oldQuality = gd.quality;
 		gd.ctznVoiceOn = voiceCheckbox.isChecked;
 		AudioSceneController.getController("voice").UpdateVolume();
 
@@ -39,9 +39,16 @@ public class OptionsPopupController : TOEMonoBehavior
 
 	public void cancelChanges()
 	{
-		qualityButtons.SetSelected(oldQuality);
-		setQualityLevel(oldQuality);
 		closeModal();
+	}
+
+	/// <summary>
+	/// However the popup closes (OK, cancel, or an Escape that the main scene's menu or the city's
+	/// HUD turns into a plain close), the quality left is the one saved.
+	/// </summary>
+	void OnDestroy()
+	{
+		setQualityLevel(oldQuality);
 	}
 
 	private static void setQualityLevel(string name)

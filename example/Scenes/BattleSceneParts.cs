@@ -33,7 +33,7 @@ public static class BattleSceneParts
 		lm.LootPrefab = EngineHost.NewPrefab("Prefabs/Loot");
 		lm.LootPrefab.AddComponent<LootController>();
 		lm.LootPrefab.AddComponent<BoxCollider>();
-		EngineHost.NewPrefab("Prefabs/pfx/CollectLoot");
+		OneShot(EngineHost.NewPrefab("Prefabs/pfx/CollectLoot"));
 		GameObject troop = EngineHost.NewPrefab("Prefabs/Troop");
 		troop.AddComponent<Animator>();
 		troop.AddComponent<AnimatorController>();
@@ -75,7 +75,17 @@ public static class BattleSceneParts
 
 	static GameObject Blank(string name)
 	{
-		return EngineHost.NewPrefab("Prefabs/pfx/Missile" + name);
+		GameObject pfx = EngineHost.NewPrefab("Prefabs/pfx/Missile" + name);
+		return name.StartsWith("Hit") ? OneShot(pfx) : pfx;
+	}
+
+	/// <summary>A one-shot effect removes itself a second after it is placed, as its particles end.</summary>
+	static GameObject OneShot(GameObject pfx)
+	{
+		TimedObjectDestruct timer = pfx.AddComponent<TimedObjectDestruct>();
+		timer.timeLeft = 1f;
+		timer.initSet = true;
+		return pfx;
 	}
 
 	/// <summary>The battle bar: 6 gear, 6 spell and 2 troop slots from the slot prefabs under the folder.</summary>

@@ -108,6 +108,7 @@ public static class HomeCityScene
 		BuildingRightPanelItemDetail detail = rcc.MiddlePanelContainer.AddComponent<BuildingRightPanelItemDetail>();
 		detail.slideOutPanel = MainScene.Child(pop, "ItemDetail").transform;
 		detail.bigDisplayItem = Icon(MainScene.Child(detail.slideOutPanel.gameObject, "BigItem"));
+		detail.bigDisplayItem.displayOnly = true;
 		detail.itemName = MainScene.Child(detail.slideOutPanel.gameObject, "ItemName").AddComponent<UILabel>();
 		detail.itemDesc = MainScene.Child(detail.slideOutPanel.gameObject, "ItemDesc").AddComponent<UILabel>();
 		detail.selectorItem = MainScene.Child(pop, "Selector").AddComponent<UISprite>();
@@ -149,6 +150,7 @@ public static class HomeCityScene
 		cost.CostTypeLabel = MainScene.Child(costPanel, "CostType").AddComponent<UILabel>();
 		cost.UnitCostsContainer = MainScene.Child(costPanel, "Costs").transform;
 		cost.bigDisplayItem = Icon(MainScene.Child(costPanel, "BigItem"));
+		cost.bigDisplayItem.displayOnly = true;
 		cost.UnitCostsRenderer = EngineHost.NewPrefab("Prefabs/City/UnitCostRenderer");
 		cost.UnitCostsRenderer.AddComponent<UnitCostRendererController>();
 		MainScene.Child(cost.UnitCostsRenderer, "Sprite").AddComponent<UISprite>();
