@@ -228,6 +228,9 @@ public class BattleTests
 		foreach (MobController mob in lm.liveMobs) mob.takeDamage(100, MOB_DAMAGE_TYPES.GEAR, null);
 		Run(0.5f);
 		Assert.Equal(1, Logged("ended: victory"));
+		// The mobs killed last still die away after the level ended.
+		Run(1f);
+		Assert.Null(UnityEngine.Object.FindObjectOfType(typeof(MobController)));
 		Assert.Equal(2, Player.stats.getHighestLevelBeaten());
 		Assert.True(Player.hasPlayerResearchedGearRecipe("Catapult"));
 		int triads = Player.triadsOwned;

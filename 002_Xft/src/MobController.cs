@@ -30,10 +30,11 @@ public class MobController : TOEMonoBehavior
 
 	void Update()
 	{
-		if(isGamePaused || mobInfo == null || laneManager.isLevelOver)
+		if(isGamePaused || mobInfo == null)
 		{
 			return;
 		}
+		// A dying mob goes even after the level ended (the last kill ends it).
 		if(state == MOB_STATE.DIEING)
 		{
 			timer -= Time.deltaTime;
@@ -42,6 +43,10 @@ public class MobController : TOEMonoBehavior
 				state = MOB_STATE.DEAD;
 				Destroy(gameObject);
 			}
+			return;
+		}
+		if(laneManager.isLevelOver)
+		{
 			return;
 		}
 		if(state == MOB_STATE.IDLE)
