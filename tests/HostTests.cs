@@ -40,7 +40,7 @@ public class HostTests
 		Directory.CreateDirectory(Path.Combine(saves, "Documents"));
 		try
 		{
-			Program.Run(new StringReader("key LeftAlt+P\nkey LeftAlt+Return"), new StringWriter(), saves);
+			Program.Run(new StringReader("key LeftAlt+P\nkey LeftAlt+Return\nquit"), new StringWriter(), saves);
 		}
 		finally
 		{
@@ -48,6 +48,9 @@ public class HostTests
 		}
 		Assert.True(File.Exists(Path.Combine(saves, "Documents", ScreenshotHandler.COMPANY_NAME, ScreenshotHandler.FOLDER_NAME,
 			"Screenshots", ScreenshotHandler.DEFAULT_FILENAME + "_0.png")));
+		Assert.True(UnityEngine.Screen.fullScreen);
+		// The next start keeps the switch.
+		Session(saves);
 		Assert.True(UnityEngine.Screen.fullScreen);
 	}
 

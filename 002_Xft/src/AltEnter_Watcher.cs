@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Alt+Enter switches between full screen and a window.
+/// Alt+Enter switches between full screen and a window; the global data keeps the switch (with the
+/// present size) for the next start, as Options' OK keeps a resolution.
 /// </summary>
 public class AltEnter_Watcher : MonoBehaviour
 {
@@ -9,7 +10,10 @@ public class AltEnter_Watcher : MonoBehaviour
 	{
 		if ((Input.GetKey(KeyCode.LeftAlt) || Input.GetKey(KeyCode.RightAlt)) && Input.GetKeyUp(KeyCode.Return))
 		{
-			Screen.fullScreen = !Screen.fullScreen;
+			GlobalData gd = GetComponent<GlobalManager>().globalData;
+			gd.UpdateResolutionDisplay(true);
+			gd.fullScreen = !Screen.fullScreen;
+			Screen.fullScreen = gd.fullScreen;
 		}
 	}
 }
