@@ -122,7 +122,7 @@ public static class Program
 			foreach (string k in cmd[1].Split('+'))
 			{
 				KeyCode code;
-				if (!Enum.TryParse(k, true, out code)) return "unknown key " + k;
+				if (!Enum.TryParse(k, true, out code) || !char.IsLetter(k[0])) return "unknown key " + k;
 				keys.Add(code);
 			}
 			foreach (KeyCode k in keys) EngineHost.SetKey(k, cmd[0] != "keyup");
