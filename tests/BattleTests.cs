@@ -232,6 +232,7 @@ public class BattleTests
 		Run(1f);
 		Assert.Null(UnityEngine.Object.FindObjectOfType(typeof(MobController)));
 		Assert.Equal(2, Player.stats.getHighestLevelBeaten());
+		Assert.True(Player.achievements.hasAchievement("First Blood"));
 		Assert.True(Player.hasPlayerResearchedGearRecipe("Catapult"));
 		int triads = Player.triadsOwned;
 		Player.earnBattleRewards(new LevelInfo { level = 1 });

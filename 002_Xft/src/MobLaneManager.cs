@@ -189,6 +189,8 @@ public class MobLaneManager : TOEMonoBehavior
 		{
 			rule.LevelEnded(isVictory);
 		}
+		// The stats have changed: what they earn is noticed here, beside the castle.
+		getPlayerData().achievements.CompareAchievementsToStats();
 	}
 
 	/// <summary>Spawns a copy of the mob at a random lane; false when it cannot. The caller counts it in totalMobsSpawned (the boss rules count theirs).</summary>
