@@ -328,6 +328,10 @@ public class CityTests
 	public void NowAndThenAnOnScreenCitizenThinksAThoughtThatLaterGoes()
 	{
 		NewCity("Republic", 0);
+		TOEMonoBehavior.isGamePaused = true;
+		EngineHost.RunFrames(160, DT);
+		Assert.Null(UnityEngine.Object.FindObjectOfType(typeof(ThoughtBubble)));
+		TOEMonoBehavior.isGamePaused = false;
 		ThoughtBubble bubble = null;
 		for (int i = 0; i < 160 && bubble == null; i++)
 		{

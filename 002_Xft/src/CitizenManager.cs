@@ -83,7 +83,8 @@ public class CitizenManager : TOEMonoBehavior
 	void Update()
 	{
 		currentMousePosition = Input.mousePosition;
-		if (!citySet)
+		// While the game is paused (a menu or popup is up), no one thinks, as no one walks.
+		if (!citySet || isGamePaused)
 		{
 			return;
 		}
