@@ -103,6 +103,12 @@ public class BoardTests
 		Match3TileScript blocked = At(1, 1);
 		PlayerMatch(3, 0, 0);
 		Assert.DoesNotContain(blocked, All());
+		// One two rows above the match is no neighbour: it only falls.
+		Normal();
+		blocked = At(1, 2);
+		blocked.setType(TT.BLOCKED);
+		PlayerMatch(3, 0, 0);
+		Assert.Same(blocked, At(1, 1));
 	}
 
 	[Fact]

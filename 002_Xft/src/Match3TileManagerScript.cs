@@ -5,8 +5,9 @@ using UnityEngine;
 /// <summary>
 /// The match-3 board. boardTiles[x, y] with y = 0 the bottom row. The player clicks a tile, then a
 /// neighbour, to swap them; runs of three or more equal runes become MatchedTileGroups, are removed,
-/// the tiles above fall and new runes fill the top. Each pass is handed to tilesMatched; falls that
-/// match by themselves are resolved as cascades. Tiles move at once (no animation).
+/// the tiles above fall and new runes fill the top. Each pass is handed to tilesMatched, its groups
+/// before the fall and its new tiles after; falls that match by themselves are resolved as
+/// cascades. Tiles move at once (no animation).
 /// </summary>
 public class Match3TileManagerScript : MonoBehaviour
 {
@@ -249,6 +250,11 @@ public class Match3TileManagerScript : MonoBehaviour
 				Destroy(t.gameObject);
 			}
 		}
+		// The groups are handed on before the fall, while the tiles beside a match still stand there.
+		if(tilesMatched != null && groups.Count > 0)
+		{
+			tilesMatched(groups, new List<Match3TileScript>());
+		}
 		List<Match3TileScript> newTiles = new List<Match3TileScript>();
 		for(int x = 0; x < gameBoardWidth; ++x)
 		{
@@ -270,9 +276,9 @@ public class Match3TileManagerScript : MonoBehaviour
 				newTiles.Add(t);
 			}
 		}
-		if(tilesMatched != null)
+		if(tilesMatched != null && (newTiles.Count > 0 || groups.Count == 0))
 		{
-			tilesMatched(groups, newTiles);
+			tilesMatched(new List<MatchedTileGroup>(), newTiles);
 		}
 	}
 	
