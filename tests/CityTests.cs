@@ -386,6 +386,10 @@ public class CityTests
 		Assert.True(market.WalkPathRequest(ctzn, out flight, out enter));
 		Assert.NotNull(flight);
 		Assert.Equal(market.GetComponent<FlyPath_Multiple>().paths[1].path.points[0], ctzn.transform.localPosition);
+		// A paused game holds the walker where it is.
+		TOEMonoBehavior.isGamePaused = true;
+		EngineHost.RunFrames(10, DT);
+		Assert.Equal(market.GetComponent<FlyPath_Multiple>().paths[1].path.points[0], ctzn.transform.localPosition);
 	}
 
 	[Fact]

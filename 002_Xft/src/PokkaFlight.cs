@@ -29,7 +29,8 @@ public class PokkaFlight : MonoBehaviour
 
 	void Update()
 	{
-		if (path == null)
+		// The flight waits while the game is paused, as the city's regions do.
+		if (path == null || TOEMonoBehavior.isGamePaused)
 		{
 			return;
 		}
