@@ -109,6 +109,16 @@ public class BoardTests
 		blocked.setType(TT.BLOCKED);
 		PlayerMatch(3, 0, 0);
 		Assert.Same(blocked, At(1, 1));
+		// Two groups in one pass: what the first clears does not let the tiles fall before the second is heard.
+		Normal();
+		Paint();
+		for (int y = 0; y < 3; y++) At(1, y).tileValue = At(3, y).tileValue = "void";
+		At(0, 0).setType(TT.BLOCKED);
+		blocked = At(3, 4);
+		blocked.setType(TT.BLOCKED);
+		tm.compressGameBoard(new List<Match3TileScript> { At(7, tm.gameBoardHeight - 1) });
+		Assert.Same(blocked, Assert.Single(tm.getTilesByType(TT.BLOCKED)));
+		Assert.Same(blocked, At(3, 1));
 	}
 
 	[Fact]

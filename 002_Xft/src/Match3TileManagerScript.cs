@@ -25,6 +25,7 @@ public class Match3TileManagerScript : MonoBehaviour
 	
 	private Match3TileScript selectedTile;
 	private bool resolving;
+	private bool handingOn;
 	
 	public void buildBoard(Match3BoardLayout layout, TileSet tileSet)
 	{
@@ -250,10 +251,23 @@ public class Match3TileManagerScript : MonoBehaviour
 				Destroy(t.gameObject);
 			}
 		}
+		// Tiles that a rule removes while a pass's groups are handed on fall with the pass's own.
+		if(handingOn)
+		{
+			return;
+		}
 		// The groups are handed on before the fall, while the tiles beside a match still stand there.
 		if(tilesMatched != null && groups.Count > 0)
 		{
-			tilesMatched(groups, new List<Match3TileScript>());
+			handingOn = true;
+			try
+			{
+				tilesMatched(groups, new List<Match3TileScript>());
+			}
+			finally
+			{
+				handingOn = false;
+			}
 		}
 		List<Match3TileScript> newTiles = new List<Match3TileScript>();
 		for(int x = 0; x < gameBoardWidth; ++x)
