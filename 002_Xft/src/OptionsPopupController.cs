@@ -28,10 +28,13 @@ public class OptionsPopupController : TOEMonoBehavior
 		gd.ctznVoiceOn = voiceCheckbox.isChecked;
 		AudioSceneController.getController("voice").UpdateVolume();
 
-		// The list holds "1024x768" style sizes.
+		// The list holds "1024x768" style sizes. The chosen size is recorded, then applied: Unity
+		// changes Screen's size only when the frame ends.
 		string[] size = resolutionOptions.popupList.selection.Split('x');
-		Screen.SetResolution(int.Parse(size[0]), int.Parse(size[1]), Screen.fullScreen);
-		gd.UpdateResolutionDisplay(true);
+		gd.resolutionWidth = int.Parse(size[0]);
+		gd.resolutionHeight = int.Parse(size[1]);
+		gd.fullScreen = Screen.fullScreen;
+		gd.UpdateResolutionDisplay(false);
 
 		getGM().save();
 		closeModal();
