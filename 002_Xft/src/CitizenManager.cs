@@ -83,7 +83,7 @@ public class CitizenManager : TOEMonoBehavior
 	void Update()
 	{
 		currentMousePosition = Input.mousePosition;
-		// While the game is paused (a menu or popup is up), no one thinks, as no one walks.
+		// While the game is paused (the system menu or a tutorial is up), no one thinks, as no one walks.
 		if (!citySet || isGamePaused)
 		{
 			return;

@@ -290,7 +290,7 @@ public class Match3TileManagerScript : MonoBehaviour
 				newTiles.Add(t);
 			}
 		}
-		if(tilesMatched != null && (newTiles.Count > 0 || groups.Count == 0))
+		if(tilesMatched != null && newTiles.Count > 0)
 		{
 			tilesMatched(new List<MatchedTileGroup>(), newTiles);
 		}
