@@ -160,10 +160,11 @@ public static class Program
 			string target = string.Join(" ", cmd, 1, cmd.Length - (state ? 2 : 1));
 			GameObject go = FindPath(target);
 			if (go == null) return "no object at " + target;
-			// The mouse reaches an object through its collider: one switched off (a disabled button) takes nothing.
+			// The mouse reaches an object through its collider: a hidden one or one switched off (a disabled button) takes nothing.
 			Collider col = go.GetComponent<Collider>();
 			if (col != null && !col.enabled) return target + " takes no mouse (its collider is off)";
 			bool on = !state || last == "down" || last == "on";
+			if (on && !go.activeInHierarchy) return target + " is not shown";
 			// The mouse goes over the object first, for scripts that raycast from it, and rests there until it leaves.
 			if (Camera.main != null) EngineHost.SetMousePosition(Camera.main.WorldToScreenPoint(go.transform.position));
 			EngineHost.SetMouseOver(cmd[0] == "hover" && !on ? null : go);
