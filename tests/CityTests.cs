@@ -227,6 +227,11 @@ public class CityTests
 		EngineHost.RunFrames(3, DT);
 		Assert.Equal(-17f, bounce.ArrowObject.localPosition.y);
 		Assert.NotEqual(0f, bounce.ArrowObject.localPosition.x);
+		// They stay open when the city is loaded again.
+		Application.LoadLevel(Strings.SCENE_CITY);
+		EngineHost.Step(DT);
+		foreach (GameObject lot in Find<CityManager>("_GameLogic").lots)
+			Assert.True(lot.activeSelf);
 	}
 
 	/// <summary>A city back from its first won battle: the policies tutorial shows; its Close button is clicked.</summary>
