@@ -260,6 +260,15 @@ public class BoardTests
 		Click(locked); Click(At(2, 0));
 		Assert.Same(locked, At(2, 1));
 		Assert.Empty(groups);
+		// Nor one that locks after it was chosen (a wall or frost reaching it): the next click chooses anew.
+		Match3TileScript chosen = At(2, 0);
+		chosen.setType(TT.LOCKED);
+		locked.setType(TT.NORMAL);
+		Click(locked);
+		Assert.Same(chosen, At(2, 0));
+		Assert.Empty(groups);
+		chosen.setType(TT.NORMAL);
+		Click(locked); Click(chosen);
 
 		// While the game is paused, clicks do nothing.
 		locked.setType(TT.NORMAL);

@@ -148,7 +148,8 @@ public class Match3TileManagerScript : MonoBehaviour
 		{
 			selectedTile = null;
 		}
-		else if(selectedTile == null || !selectedTile.isNeighbor(tile) || getTileAtXY(selectedTile.gridX, selectedTile.gridY) != selectedTile)
+		else if(selectedTile == null || !selectedTile.isNeighbor(tile) || getTileAtXY(selectedTile.gridX, selectedTile.gridY) != selectedTile
+			|| selectedTile.tileType != Match3.TILE_TYPES.NORMAL)
 		{
 			selectedTile = tile;
 		}
