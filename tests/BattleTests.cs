@@ -344,6 +344,16 @@ public class BattleTests
 		Assert.False(archer.GetBool("Walk"));
 		Assert.True(archer.GetBool("FireBow"));
 		Assert.Equal(2f, goblin.mobInfo.currentHP);
+		// A troop that is dying as the level ends still dies away.
+		goblin.mobInfo.currentHP = 1000;
+		goblin.mobInfo.damage = 20;
+		goblin.transform.position = archer.transform.position;
+		goblin.stop(100);
+		for (int i = 0; i < 200 && !archer.GetBool("Death"); i++) Run(DT);
+		Level.towerHP = 0;
+		Run(2f);
+		Assert.True(lm.isLevelOver);
+		Assert.Null(GameObject.Find("Archer"));
 	}
 
 	[Fact]

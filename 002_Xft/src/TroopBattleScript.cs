@@ -53,7 +53,7 @@ public class TroopBattleScript : BattleScript
 
 	void Update()
 	{
-		if(isGamePaused || lanes.isLevelOver || troops.Count == 0)
+		if(isGamePaused || troops.Count == 0)
 		{
 			return;
 		}
@@ -61,7 +61,9 @@ public class TroopBattleScript : BattleScript
 		List<MobController> mobs = lanes.liveMobs;
 		foreach(Troop t in troops.ToArray())
 		{
-			updateTroop(t, mobs);
+			// Once the level is over troops no longer act, but a dying one still dies away.
+			if(!lanes.isLevelOver || t.state == TROOP_STATE.DIEING)
+				updateTroop(t, mobs);
 		}
 	}
 
