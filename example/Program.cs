@@ -160,9 +160,9 @@ public static class Program
 			string target = string.Join(" ", cmd, 1, cmd.Length - (state ? 2 : 1));
 			GameObject go = FindPath(target);
 			if (go == null) return "no object at " + target;
-			// The mouse reaches an object through its collider: a hidden one or one switched off (a disabled button) takes nothing.
+			// The mouse reaches an object through its collider: one with none or one switched off (a disabled button), or a hidden one, takes nothing.
 			Collider col = go.GetComponent<Collider>();
-			if (col != null && !col.enabled) return target + " takes no mouse (its collider is off)";
+			if (col == null || !col.enabled) return target + " takes no mouse (" + (col == null ? "it has no collider)" : "its collider is off)");
 			bool on = !state || last == "down" || last == "on";
 			if (on && !go.activeInHierarchy) return target + " is not shown";
 			// The mouse goes over the object first, for scripts that raycast from it, and rests there until it leaves.

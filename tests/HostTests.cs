@@ -66,13 +66,18 @@ public class HostTests
 	}
 
 	[Fact]
-	public void TheDisabledProfileButtonTakesNoClick_ACityNamedEnablesIt()
+	public void TheDisabledProfileButtonTakesNoClick_ACityNamedEnablesIt_ADisplayOnlyIconTakesNoMouse()
 	{
 		string saves = DataTests.NewWorld(), profile = "click " + MENU + "SystemMenu/ButtonPanel/Button_Profile";
 		Assert.DoesNotContain("ProfilePopup(Clone)", Session(saves, profile, "dump", "quit"));
 		DataTests.NewWorld(saves);
 		DataTests.SaveCity(DataTests.StartGame(), "Rome");
 		Assert.Contains(MENU + "ProfilePopup(Clone)", Session(saves, profile, "dump", "quit"));
+		// The research popup's big item is display-only: it loses its collider, so it takes no hover or press.
+		string item = "_GameLogic/HUD/BuildingResearchPop(Clone)/ItemDetail/BigItem", city = Session(saves, "load HomeCity", "frames 30",
+			"click _GameLogic/HUD/BuildBar/BuildBarButton(Clone)#8", "hover " + item + " on", "press " + item + " down", "quit");
+		Assert.Contains(item + " takes no mouse", city);
+		Assert.DoesNotContain("Error:", city);
 	}
 
 	[Fact]

@@ -105,6 +105,7 @@ public static class BattleSceneParts
 	static GameObject SlotButton(string path, bool counted)
 	{
 		GameObject b = EngineHost.NewPrefab(path);
+		b.AddComponent<BoxCollider>();
 		b.AddComponent<UIButtonMessage>();
 		SpellTroopGearButtonController c = b.AddComponent<SpellTroopGearButtonController>();
 		c.sprite = MainScene.Child(b, "Sprite").AddComponent<UISprite>();

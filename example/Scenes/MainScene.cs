@@ -108,6 +108,7 @@ public static class MainScene
 			Message(box, quality, "ButtonClicked");
 		}
 		opc.voiceCheckbox = Child(pop, "VoiceCheckbox").AddComponent<UICheckbox>();
+		opc.voiceCheckbox.gameObject.AddComponent<BoxCollider>();
 		Button(pop, "OKButton", pop, "OnOKButton");
 		Button(pop, "CancelButton", pop, "cancelChanges");
 		return pop;
@@ -125,6 +126,7 @@ public static class MainScene
 		ac.AchievementItemRenderer = AchievementRow("Prefabs/Achievements/Item");
 		ac.AchieveCountLabel = Child(pop, "Count").AddComponent<UILabel>();
 		ac.completedTop = Child(pop, "CompletedTop").AddComponent<UICheckbox>();
+		ac.completedTop.gameObject.AddComponent<BoxCollider>();
 		string[] categories = { "All", "City", "Troop", "Rune", "Conquest", "Collector", "Negative" };
 		ac.categories = new UICheckbox[categories.Length];
 		for (int i = 0; i < categories.Length; i++)
@@ -140,6 +142,7 @@ public static class MainScene
 	static GameObject AchievementRow(string path)
 	{
 		GameObject row = EngineHost.NewPrefab(path);
+		row.AddComponent<BoxCollider>();
 		AchievementRendererController rc = row.AddComponent<AchievementRendererController>();
 		rc.Title = Child(row, "Title").AddComponent<UILabel>();
 		rc.Desc = Child(row, "Desc").AddComponent<UILabel>();
@@ -185,12 +188,14 @@ public static class MainScene
 	/// <summary>An NGUI image button on the object, with the collider that its isEnabled switches.</summary>
 	public static UIImageButton ImageButton(GameObject go)
 	{
-		go.AddComponent<BoxCollider>();
+		if (go.GetComponent<BoxCollider>() == null) go.AddComponent<BoxCollider>();
 		return go.AddComponent<UIImageButton>();
 	}
 
 	static GameObject Message(GameObject go, GameObject target, string functionName)
 	{
+		// An NGUI button takes the mouse through its collider.
+		if (go.GetComponent<BoxCollider>() == null) go.AddComponent<BoxCollider>();
 		UIButtonMessage msg = go.AddComponent<UIButtonMessage>();
 		msg.target = target;
 		msg.functionName = functionName;
