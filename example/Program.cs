@@ -86,6 +86,9 @@ public static class Program
 		"dump [path]                       the scene's objects (or one object's subtree)\n" +
 		"quit                              close the game (OnApplicationQuit: the city and system data are saved)";
 
+	/// <summary>The object the mouse was pressed on: a release over it is a click.</summary>
+	static GameObject pressed;
+
 	static string Execute(string[] cmd)
 	{
 		switch (cmd[0])
@@ -182,6 +185,7 @@ public static class Program
 					EngineHost.Step(FRAME_TIME);
 					Send(go, "OnPress", true);
 					Send(go, "OnMouseDown", null);
+					pressed = go;
 				}
 				if (cmd[0] == "click" || !on)
 				{
@@ -189,8 +193,9 @@ public static class Program
 					EngineHost.Step(FRAME_TIME);
 					Send(go, "OnPress", false);
 					Send(go, "OnMouseUp", null);
+					if (pressed == go) { Send(go, "OnMouseUpAsButton", null); Send(go, "OnClick", null); }
+					pressed = null;
 				}
-				if (cmd[0] == "click") { Send(go, "OnMouseUpAsButton", null); Send(go, "OnClick", null); }
 			}
 			EngineHost.Step(FRAME_TIME);
 			return cmd[0] + " " + target;

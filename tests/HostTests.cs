@@ -86,6 +86,8 @@ public class HostTests
 		string saves = DataTests.NewWorld(), options = "click " + MENU + "SystemMenu/ButtonPanel/Button_Options", pop = MENU + "OptionsPopup(Clone)/";
 		Session(saves, options, "choose " + pop + "Resolution/PopupList 1024x768", "click " + pop + "OKButton", "quit");
 		Assert.Equal(1024, UnityEngine.Screen.width);
-		Assert.Contains("PopupList : UIPopupList[selection=\"1024x768\"]", Session(saves, options, "dump " + pop + "Resolution", "quit"));
+		// A press and a release on the same button is a click.
+		string press = "press " + MENU + "SystemMenu/ButtonPanel/Button_Options ";
+		Assert.Contains("PopupList : UIPopupList[selection=\"1024x768\"]", Session(saves, press + "down", press + "up", "dump " + pop + "Resolution", "quit"));
 	}
 }
