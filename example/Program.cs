@@ -79,7 +79,7 @@ public static class Program
 		"keydown <key> | keyup <key>       hold or release a key\n" +
 		"type <path> <text>                type text into an input field (empty text clears it)\n" +
 		"click <path>                      mouse press, release and click on an object\n" +
-		"press <path> down|up              mouse press or release on an object\n" +
+		"press <path> down|up              mouse press or release on an object (a release on the pressed one clicks it)\n" +
 		"hover <path> on|off               mouse over an object (hover, enter/exit, tooltip)\n" +
 		"mouse <x> <y>                     move the mouse to a screen position\n" +
 		"choose <path> <item>              choose an item of a popup list (as a click on it)\n" +
