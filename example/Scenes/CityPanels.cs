@@ -16,7 +16,6 @@ public static class CityPanels
 		left.midSectionLabel = MainScene.Child(panel, "Info").AddComponent<UILabel>();
 		left.bottomLabel = MainScene.Child(panel, "Bottom").AddComponent<UILabel>();
 		GameObject button = MainScene.Button(panel, "UpgradeButton", panel, "OnUpgradeBuilding");
-		button.AddComponent<BoxCollider>();
 		button.AddComponent<UIImageButton>();
 		MainScene.Child(button, "Label").AddComponent<UILabel>().text = "Upgrade";
 	}

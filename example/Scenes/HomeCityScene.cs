@@ -46,13 +46,12 @@ public static class HomeCityScene
 		hud.BuildBarButtonRef = button;
 
 		hud.PolicyPopupButton = MainScene.Button(hudGo, "PolicyButton", logic, "ShowPolicyWindow");
-		hud.PolicyPopupButton.AddComponent<BoxCollider>();
 		// The policy window and notice are modals (a TOEMonoBehavior), so Escape closes them.
 		hud.PolicyPopup = PolicyPopup();
 		hud.PolicyNotify = EngineHost.NewPrefab("Prefabs/City/PolicyNotify");
 		hud.PolicyNotify.AddComponent<TOEMonoBehavior>();
 		MainScene.Child(hud.PolicyNotify, "Label").AddComponent<UILabel>().text = "A policy awaits your decision";
-		MainScene.Button(hud.PolicyNotify, "OpenButton", logic, "ShowPolicyWindow").AddComponent<BoxCollider>();
+		MainScene.Button(hud.PolicyNotify, "OpenButton", logic, "ShowPolicyWindow");
 
 		BuildRightPanelViews();
 		hud.BuildingProductionResourcesPop = Popup("BuildingProductionResourcesPop", false);
@@ -84,7 +83,6 @@ public static class HomeCityScene
 		for (int i = 0; i < ppc.AnswerLabels.Length; i++)
 		{
 			GameObject answer = MainScene.Button(pop, "Answer" + (i + 1), pop, "OnAnswerClicked");
-			answer.AddComponent<BoxCollider>();
 			ppc.AnswerLabels[i] = answer.AddComponent<UILabel>();
 		}
 		return pop;
