@@ -168,9 +168,11 @@ public static class Program
 			if (col == null || !col.enabled) return target + " takes no mouse (" + (col == null ? "it has no collider)" : "its collider is off)");
 			bool on = !state || last == "down" || last == "on";
 			if (on && !go.activeInHierarchy) return target + " is not shown";
-			// The mouse goes over the object first, for scripts that raycast from it, and rests there until it leaves.
-			if (Camera.main != null) EngineHost.SetMousePosition(Camera.main.WorldToScreenPoint(go.transform.position));
-			EngineHost.SetMouseOver(cmd[0] == "hover" && !on ? null : go);
+			// The mouse goes over the object first, for scripts that raycast from it, and rests there until it leaves (off the screen).
+			bool leaves = cmd[0] == "hover" && !on;
+			if (leaves) EngineHost.SetMousePosition(new Vector3(-1f, -1f, 0f));
+			else if (Camera.main != null) EngineHost.SetMousePosition(Camera.main.WorldToScreenPoint(go.transform.position));
+			EngineHost.SetMouseOver(leaves ? null : go);
 			if (cmd[0] == "hover")
 			{
 				Send(go, "OnHover", on);

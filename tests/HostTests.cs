@@ -66,16 +66,20 @@ public class HostTests
 	}
 
 	[Fact]
-	public void TheDisabledProfileButtonTakesNoClick_ACityNamedEnablesIt_ADisplayOnlyIconTakesNoMouse()
+	public void DisabledButtonsAndDisplayOnlyIconsTakeNoMouse_ACityNamedEnablesProfile_HoverOffHidesANamePlate()
 	{
 		string saves = DataTests.NewWorld(), profile = "click " + MENU + "SystemMenu/ButtonPanel/Button_Profile";
 		Assert.DoesNotContain("ProfilePopup(Clone)", Session(saves, profile, "dump", "quit"));
 		DataTests.NewWorld(saves);
 		DataTests.SaveCity(DataTests.StartGame(), "Rome");
 		Assert.Contains(MENU + "ProfilePopup(Clone)", Session(saves, profile, "dump", "quit"));
-		// The research popup's big item is display-only: it loses its collider, so it takes no hover or press.
-		string item = "_GameLogic/HUD/BuildingResearchPop(Clone)/ItemDetail/BigItem", city = Session(saves, "load HomeCity", "frames 30",
+		// A citizen's name plate goes when the mouse leaves it. The research popup's big item is display-only:
+		// it loses its collider, so it takes no hover or press.
+		string item = "_GameLogic/HUD/BuildingResearchPop(Clone)/ItemDetail/BigItem", citizen = "hover Market/Citizen(Clone) ";
+		string city = Session(saves, "load HomeCity", "frames 30", "click " + MENU + "TutorialPopup(Clone)/CloseButton",
+			citizen + "on", "frames 5", "dump NamePlate(Clone)", citizen + "off", "frames 5", "dump NamePlate(Clone)",
 			"click _GameLogic/HUD/BuildBar/BuildBarButton(Clone)#8", "hover " + item + " on", "press " + item + " down", "quit");
+		Assert.Matches("NamePlate\\(Clone\\) : UIPanel\\[alpha=\"1\"[\\s\\S]*NamePlate\\(Clone\\) : UIPanel\\[alpha=\"0\"", city);
 		Assert.Contains(item + " takes no mouse", city);
 		Assert.DoesNotContain("Error:", city);
 	}
