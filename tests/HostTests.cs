@@ -66,7 +66,7 @@ public class HostTests
 	}
 
 	[Fact]
-	public void DisabledButtonsAndDisplayOnlyIconsTakeNoMouse_ACityNamedEnablesProfile_HoverOffHidesANamePlate()
+	public void DisabledButtonsAndDisplayOnlyIconsTakeNoMouse_ACityNamedEnablesProfile_NamePlatesShowOnlyUnderTheMouse()
 	{
 		string saves = DataTests.NewWorld(), profile = "click " + MENU + "SystemMenu/ButtonPanel/Button_Profile";
 		Assert.DoesNotContain("ProfilePopup(Clone)", Session(saves, profile, "dump", "quit"));
@@ -78,8 +78,9 @@ public class HostTests
 		string item = "_GameLogic/HUD/BuildingResearchPop(Clone)/ItemDetail/BigItem", citizen = "hover Market/Citizen(Clone) ";
 		string city = Session(saves, "load HomeCity", "frames 30", "click " + MENU + "TutorialPopup(Clone)/CloseButton",
 			citizen + "on", "frames 5", "dump NamePlate(Clone)", citizen + "off", "frames 5", "dump NamePlate(Clone)",
-			"click _GameLogic/HUD/BuildBar/BuildBarButton(Clone)#8", "hover " + item + " on", "press " + item + " down", "quit");
-		Assert.Matches("NamePlate\\(Clone\\) : UIPanel\\[alpha=\"1\"[\\s\\S]*NamePlate\\(Clone\\) : UIPanel\\[alpha=\"0\"", city);
+			"click _GameLogic/HUD/BuildBar/BuildBarButton(Clone)#8", "dump NamePlate(Clone)", "hover " + item + " on", "press " + item + " down", "quit");
+		// The build bar is below the city: a click on it is not over a citizen.
+		Assert.Matches("NamePlate\\(Clone\\) : UIPanel\\[alpha=\"1\"[\\s\\S]*NamePlate\\(Clone\\) : UIPanel\\[alpha=\"0\"[\\s\\S]*BuildBarButton[\\s\\S]*NamePlate\\(Clone\\) : UIPanel\\[alpha=\"0\"", city);
 		Assert.Contains(item + " takes no mouse", city);
 		Assert.DoesNotContain("Error:", city);
 	}

@@ -39,6 +39,8 @@ public static class HomeCityScene
 		hud.PopulationDisplay = Counter(hudGo, "Population");
 
 		hud.BuildBarPanel = MainScene.Child(hudGo, "BuildBar").AddComponent<UIPanel>();
+		// At the bottom of the screen, below the city, so a click on the bar is not over a citizen.
+		hud.BuildBarPanel.transform.localPosition = new Vector3(0f, -4f, 0f);
 		GameObject button = EngineHost.NewPrefab("Prefabs/City/BuildBarButton");
 		button.AddComponent<BoxCollider>();
 		button.AddComponent<ButtonUI>();
