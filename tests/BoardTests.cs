@@ -41,6 +41,19 @@ public class BoardTests
 	/// <summary>Paints the board so that nothing matches: no three equal in a line.</summary>
 	void Paint() { foreach (Match3TileScript t in All()) t.tileValue = P[(t.gridX + 2 * t.gridY) % 4]; }
 	void Normal() { foreach (Match3TileScript t in All()) t.setType(TT.NORMAL); }
+	bool Matchable(Match3TileScript t) { return t != null && t.tileType == TT.NORMAL && !t.ClickConsumeTile; }
+
+	/// <summary>Whether three matchable runes of one value stand in a row or a column.</summary>
+	bool AnyLineOfThree()
+	{
+		foreach (Match3TileScript t in All())
+			foreach (int[] d in new[] { new[] { 1, 0 }, new[] { 0, 1 } })
+			{
+				Match3TileScript b = At(t.gridX + d[0], t.gridY + d[1]), c = At(t.gridX + 2 * d[0], t.gridY + 2 * d[1]);
+				if (Matchable(t) && Matchable(b) && Matchable(c) && b.tileValue == t.tileValue && c.tileValue == t.tileValue) return true;
+			}
+		return false;
+	}
 
 	/// <summary>The player's swap that makes a row of len "void" runes starting at (x, y).</summary>
 	void PlayerMatch(int len, int x, int y)
@@ -102,6 +115,13 @@ public class BoardTests
 		At(1, 1).setType(TT.BLOCKED);
 		Match3TileScript blocked = At(1, 1);
 		PlayerMatch(3, 0, 0);
+		Assert.DoesNotContain(blocked, All());
+		// So does a special rune clicked next to it.
+		Normal();
+		blocked = At(1, 0);
+		blocked.setType(TT.BLOCKED);
+		tm.createSpecialTileAt(Strings.SPECIAL_TILE_HEAL, 0, 0, null);
+		Click(At(0, 0));
 		Assert.DoesNotContain(blocked, All());
 		// One two rows above the match is no neighbour: it only falls.
 		Normal();
@@ -207,6 +227,17 @@ public class BoardTests
 	}
 
 	[Fact]
+	public void NewBoards_HoldNoLineOfThree()
+	{
+		Battle(2);
+		for (int i = 0; i < 30; i++)
+		{
+			tm.buildBoard(bfl.battleLevel.gameBoardLayout, tm.currentTileSet);
+			Assert.False(AnyLineOfThree());
+		}
+	}
+
+	[Fact]
 	public void Compress_TilesAboveFall_NewRunesFillTheTop()
 	{
 		Battle(2);
@@ -225,7 +256,7 @@ public class BoardTests
 	}
 
 	[Fact]
-	public void GroupShapes_LAndT()
+	public void GroupShapes_LTSixAndEight_CascadesFireNoMissile()
 	{
 		Battle(2);
 		Paint();
@@ -239,6 +270,17 @@ public class BoardTests
 		tm.compressGameBoard(new List<Match3TileScript>());
 		Assert.Equal(TILE_GROUP_SHAPE.MATCH5T, groups.First().getNormalShape());
 		Assert.Equal(5, groups.First().getAllCount());
+		// A row of six, and with two more above and below its end, eight.
+		foreach (TILE_GROUP_SHAPE shape in new[] { TILE_GROUP_SHAPE.MATCH6, TILE_GROUP_SHAPE.MATCH8PLUS })
+		{
+			groups.Clear();
+			Paint();
+			for (int x = 0; x < 6; x++) At(x, 4).tileValue = "void";
+			if (shape == TILE_GROUP_SHAPE.MATCH8PLUS) At(0, 3).tileValue = At(0, 5).tileValue = "void";
+			tm.compressGameBoard(new List<Match3TileScript>());
+			Assert.Equal(shape, groups.First().getNormalShape());
+		}
+		Assert.Null(UnityEngine.Object.FindObjectOfType(typeof(MissileController)));
 	}
 
 	[Fact]
@@ -251,6 +293,18 @@ public class BoardTests
 		Assert.Same(a, At(0, 0));
 		Assert.Same(b, At(1, 0));
 		Assert.Empty(groups);
+		// Only a tile beside the chosen one swaps: not a diagonal, nor one two away.
+		At(0, 0).tileValue = At(1, 0).tileValue = At(3, 1).tileValue = At(2, 2).tileValue = "void";
+		Click(At(2, 0)); Click(At(3, 1));
+		Click(At(2, 0)); Click(At(2, 2));
+		Assert.Empty(groups);
+		// A locked rune, or three special runes of a kind, in a line do not match.
+		At(2, 0).tileValue = "void";
+		At(2, 0).setType(TT.LOCKED);
+		for (int x = 0; x < 3; x++) tm.createSpecialTileAt(Strings.SPECIAL_TILE_TRIAD, x, 4, null);
+		tm.compressGameBoard(new List<Match3TileScript>());
+		Assert.Empty(groups);
+		At(2, 0).setType(TT.NORMAL);
 
 		// Would match, but a locked tile does not swap.
 		Paint();
@@ -282,15 +336,25 @@ public class BoardTests
 	}
 
 	[Fact]
-	public void SpecialRunes_AreConsumedByAClick_BombClearsAround_HealHealsTheTower()
+	public void SpecialRunes_AreConsumedByAClick_BombsClearAround_HealHealsTheTowerUpToItsMaximum()
 	{
-		Battle(2);
-		Paint();
-		tm.createSpecialTileAt(Strings.SPECIAL_TILE_SMALL_BOMB, 3, 3, null);
-		List<Match3TileScript> area = tm.getAllTilesXYWH(2, 2, 3, 3, false);
-		Click(At(3, 3));
-		Assert.All(area, t => Assert.DoesNotContain(t, All()));
-		Assert.Equal(tm.gameBoardWidth * tm.gameBoardHeight, All().Count);
+		Battle(5);
+		foreach (string bomb in new[] { Strings.SPECIAL_TILE_SMALL_BOMB, Strings.SPECIAL_TILE_ULTRA_BOMB })
+		{
+			int r = bomb == Strings.SPECIAL_TILE_SMALL_BOMB ? 1 : 2;
+			Paint();
+			groups.Clear();
+			// Two void runes above the blast fall beside a third and match in turn.
+			At(1, 2).tileValue = At(2, 5).tileValue = At(3, 5).tileValue = "void";
+			tm.createSpecialTileAt(bomb, 3, 3, null);
+			List<Match3TileScript> area = tm.getAllTilesXYWH(3 - r, 3 - r, 2 * r + 1, 2 * r + 1, false);
+			Match3TileScript outside = At(3 - r - 1, 3);
+			Click(At(3, 3));
+			Assert.All(area, t => Assert.DoesNotContain(t, All()));
+			Assert.True(All().Contains(outside) || groups.Exists(g => g.tiles.Contains(outside)), "only a match takes a tile outside the blast");
+			Assert.Equal(tm.gameBoardWidth * tm.gameBoardHeight, All().Count);
+			Assert.False(AnyLineOfThree());
+		}
 
 		Paint();
 		bfl.battleLevel.towerHPMax = 100;
@@ -301,6 +365,12 @@ public class BoardTests
 		Assert.Equal(60, bfl.battleLevel.towerHP);
 		Assert.DoesNotContain(heal, All());
 		Assert.Contains(right, All());
+		Assert.True(bfl.questManager.isQuestOver);
+		// Not beyond the tower's maximum.
+		bfl.battleLevel.towerHP = 95;
+		tm.createSpecialTileAt(Strings.SPECIAL_TILE_HEAL, 0, 0, null);
+		Click(At(0, 0));
+		Assert.Equal(100, bfl.battleLevel.towerHP);
 	}
 
 	[Fact]
@@ -319,17 +389,14 @@ public class BoardTests
 	[Fact]
 	public void RuneMatchQuest_CountsThePlayersMatchesOfItsRuneAndSize()
 	{
-		Battle(2);
-		RuneMatchQuest q = new GameObject("Quest").AddComponent<RuneMatchQuest>();
-		EngineHost.Step(0.02f);
+		Battle(4);
+		RuneMatchQuest q = Assert.IsType<RuneMatchQuest>(bfl.questManager.quest);
 		Assert.True(q.initFromString("void:3:2"));
-		List<bool> done = new List<bool>();
-		onPass = p => { foreach (MatchedTileGroup g in groups) done.Add(q.performQuestAction(g)); groups.Clear(); };
 		PlayerMatch(3, 0, 0);
 		PlayerMatch(4, 0, 3);
 		Assert.Equal(1, q.matchesCurrent);
+		Assert.False(bfl.questManager.isQuestOver);
 		PlayerMatch(3, 2, 2);
-		Assert.Equal(2, q.matchesCurrent);
-		Assert.True(done.Last(d => d));
+		Assert.True(bfl.questManager.isQuestOver);
 	}
 }
