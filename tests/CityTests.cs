@@ -62,7 +62,11 @@ public class CityTests
 		for (float t = 0; t < 12f; t += DT)
 		{
 			foreach (Citizen c in walkers)
+			{
 				if (!released.ContainsKey(c) && c.currentAction != null) released[c] = t;
+				// They walk at their place's speed, 2 in this scene.
+				if (c.GetComponent<PokkaFlight>() != null) Assert.Equal(2f, c.GetComponent<PokkaFlight>().speed);
+			}
 			EngineHost.Step(DT);
 		}
 		List<float> times = new List<float>(released.Values);
@@ -83,7 +87,10 @@ public class CityTests
 		Assert.Equal(CITIZEN_ACTION.TALKING, market[0].currentAction.action);
 		Assert.Equal(2, market[0].currentAction.confirmedCitizens.Count);
 		foreach (Citizen c in market)
+		{
 			Assert.True(c.GetComponent<Animation>().IsPlaying("talk"));
+			Assert.True(c.isOnScreen);
+		}
 	}
 
 	[Fact]
@@ -239,6 +246,9 @@ public class CityTests
 	{
 		PlayerInfo player = NewCity(null, 0);
 		player.stats.addCount("levels", 1);
+		// The policies tutorial waits for the city: a battle shows none.
+		player.setTutorialViewed("Battle");
+		Assert.Null(player.getSceneTutorial(Strings.SCENE_BATTLE));
 		EngineHost.RunFrames(2, DT);
 		Assert.Equal("Policies", Find<TutorialPopupController>("TutorialPopup(Clone)").getTutName());
 		GameObject.Find("TutorialPopup(Clone)").transform.Find("CloseButton").SendMessage("OnClick");
@@ -345,11 +355,29 @@ public class CityTests
 		}
 		Assert.NotNull(bubble);
 		Assert.True(bubble.ctzn.bubble);
-		Assert.NotNull(bubble.thought);
+		Assert.Equal(bubble.thought.description, bubble.GetComponentInChildren<UILabel>().text);
 		Assert.StartsWith("Sounds/voice_over/", AudioSceneController.getController("voice").clip);
-		EngineHost.RunFrames(105, DT);
+		// A popup holds the bubble up; the thinker, left alone in the city, gets no second one.
+		foreach (Citizen c in UnityEngine.Object.FindObjectsOfType(typeof(Citizen)))
+			if (c != bubble.ctzn) UnityEngine.Object.Destroy(c.gameObject);
+		TOEMonoBehavior.IS_MODAL_ON = true;
+		EngineHost.RunFrames(110, DT);
+		Assert.True(bubble != null);
+		Assert.Single(bubble.ctzn.GetComponentsInChildren<ThoughtBubble>());
+		TOEMonoBehavior.IS_MODAL_ON = false;
+		for (int i = 0; i < 105 && bubble != null; i++)
+			EngineHost.Step(DT);
 		Assert.True(bubble == null);
 		Assert.False(bubble.ctzn.bubble);
+		// Its later thoughts differ.
+		HashSet<string> said = new HashSet<string>();
+		for (int i = 0; i < 600; i++)
+		{
+			EngineHost.Step(DT);
+			foreach (ThoughtBubble b in UnityEngine.Object.FindObjectsOfType(typeof(ThoughtBubble)))
+				said.Add(b.thought.description);
+		}
+		Assert.True(said.Count > 1);
 	}
 
 	[Fact]

@@ -104,6 +104,9 @@ public class MenuTests
 		Load(Strings.SCENE_MAIN);
 		EngineHost.Step(DT);
 		Assert.Equal(new[] { "Play", "Options", "Profile", "Quit" }, Buttons());
+		// The main scene's menu stands to the right, without the in-game menu's background.
+		Assert.Equal(new Vector3(381f, -58f, -10f), Menu.transform.Find("SystemMenu/ButtonPanel").localPosition);
+		Assert.False(Menu.transform.Find("SystemMenu/ButtonPanel/MenuBackground").gameObject.activeSelf);
 		Click("SystemMenu/ButtonPanel/Button_Quit");
 		Transform popup = Menu.transform.Find("ConfirmationPopup(Clone)");
 		Assert.Equal("Quit", popup.GetComponent<ConfirmationPopupController>().Title.text);
@@ -163,7 +166,11 @@ public class MenuTests
 		Assert.Equal(0, QualitySettings.GetQualityLevel());
 		Click("OptionsPopup(Clone)/VoiceCheckbox");
 		bool voice = pop.Find("VoiceCheckbox").GetComponent<UICheckbox>().isChecked;
+		AudioSceneController voiceChannel = AudioSceneController.getController("voice");
 		Click("OptionsPopup(Clone)/OKButton");
+		// Voice starts on, so the click turned it off: the voice channel is silent at once.
+		Assert.False(voice);
+		Assert.Equal(0f, voiceChannel.source.volume);
 		Assert.Equal(1920, Screen.width);
 		GlobalData saved = TOEMonoBehavior.GLOBAL_MANAGER.gameDataManager.loadSystemData();
 		Assert.Equal("Faster", saved.quality);
@@ -172,6 +179,7 @@ public class MenuTests
 		// Opened again, the options mark the chosen level alone.
 		Click("SystemMenu/ButtonPanel/Button_Options");
 		Assert.Equal("Faster* Good Ultra", QualityMarks());
+		Assert.False(Menu.transform.Find("OptionsPopup(Clone)/VoiceCheckbox").GetComponent<UICheckbox>().isChecked);
 
 		// The next start puts the saved size and quality back.
 		Load(Strings.SCENE_MAIN, EngineHost.PersistentDataPath);
@@ -179,6 +187,7 @@ public class MenuTests
 		EngineHost.Step(DT);
 		Click("SystemMenu/ButtonPanel/Button_Options");
 		Assert.Equal("Faster* Good Ultra", QualityMarks());
+		Assert.Equal(0f, AudioSceneController.getController("voice").source.volume);
 	}
 
 	/// <summary>The open options' quality levels, the marked one with a star.</summary>
@@ -262,8 +271,20 @@ public class MenuTests
 		Load(Strings.SCENE_MAIN);
 		EngineHost.Step(DT);
 		Assert.Equal("Sounds/Music/Overture", AudioSceneController.getController("music").clip);
+		// The music loops.
+		EngineHost.RunFrames(3, DT);
+		Assert.Equal("Sounds/Music/Overture", AudioSceneController.getController("music").clip);
 		LoadBattle();
 		Assert.Equal("Sounds/Music/" + Strings.SCENE_BATTLE, AudioSceneController.getController("music").clip);
+	}
+
+	[Fact]
+	public void LoadingTheCityCountsItsLockedCultureTowardsAchievements()
+	{
+		Load(Strings.SCENE_MAIN);
+		Player.policies.lockedCulture = Strings.CITY_CULTURE_MARTIAL;
+		Application.LoadLevel(Strings.SCENE_CITY);
+		Assert.True(Player.achievements.hasAchievement("Iron Will"));
 	}
 
 	[Fact]

@@ -121,6 +121,10 @@ public class PlayerTests
 		player.oreOwned = 5;
 		cost = ClickIcon(hud, Strings.BUILDING_BLACKSMITH, "Catapult");
 		Assert.Equal("Flings a stone at the lead mob.", cost.DescriptionLabel.text);
+		// A level-1 Armory stores 5 of each gear.
+		player.addGearItem("Catapult", 5);
+		cost = ClickIcon(hud, Strings.BUILDING_BLACKSMITH, "Catapult");
+		Assert.EndsWith(red + "Armory Storage Full. ", cost.DescriptionLabel.text);
 
 		cost = ClickIcon(hud, Strings.BUILDING_TOWNHALL, "Stone Thrower");
 		Assert.EndsWith(red + "Requires Town Hall Level: 2", cost.DescriptionLabel.text);
@@ -200,6 +204,10 @@ public class PlayerTests
 		player.achievements.updateLastAchievementView();
 		player.stats.addCount("levels", 1);
 		player.addTroops("Archer", 5);
+		// Each match adds its runes: two matches reach Rune Reader's 100. A beast met starts Beast Watcher.
+		player.stats.addCount("runes", 60);
+		player.stats.addCount("runes", 40);
+		player.bestiary.getBeast("Goblin", true);
 		player.achievements.CompareAchievementsToStats();
 		menu.openProfile();
 		EngineHost.Step(0.1f);
@@ -207,10 +215,10 @@ public class PlayerTests
 		AchievementController ac = menu.GetComponentInChildren<AchievementController>();
 		List<AchievementRendererController> rows = new List<AchievementRendererController>(ac.DragPanel.GetComponentsInChildren<AchievementRendererController>());
 		rows.Sort((a, b) => b.transform.localPosition.y.CompareTo(a.transform.localPosition.y));
-		Assert.Equal(new[] { "First Blood", "Drill Sergeant", "Over-Achiever", "City Founder", "Rune Reader", "Beast Watcher", "Humbled" },
+		Assert.Equal(new[] { "Rune Reader", "First Blood", "Drill Sergeant", "Over-Achiever", "Beast Watcher", "City Founder", "Humbled" },
 			rows.ConvertAll(r => r.Title.text).ToArray());
-		Assert.Equal("2/8", ac.AchieveCountLabel.text);
-		Assert.Equal("Grow Rome to 200 citizens.", rows[3].Desc.text);
+		Assert.Equal("3/8", ac.AchieveCountLabel.text);
+		Assert.Equal("Grow Rome to 200 citizens.", rows[5].Desc.text);
 		Assert.False(player.achievements.isAchievementNew("First Blood"));
 	}
 
@@ -262,9 +270,11 @@ public class PlayerTests
 	{
 		PlayerInfo city = new PlayerInfo();
 		BuildingInfo armory = city.getBuilding(BuildingTypes.ARMORY);
+		List<int> population = new List<int>();
 		for (int level = 0; level < 5; level++)
 		{
 			BuildingUpgradeCosts costs = armory.getUpgradeCosts();
+			population.Add(costs.population);
 			city.triadsOwned = costs.coins;
 			city.woodOwned = costs.wood;
 			city.oreOwned = costs.ore;
@@ -278,6 +288,8 @@ public class PlayerTests
 			Assert.Equal(level + 1, armory.buildingLevel);
 			Assert.Equal(new[] { 0, 0, 0, costs.population }, new[] { city.triadsOwned, city.woodOwned, city.oreOwned, city.cityPopulation });
 		}
+		// The sheet's Population column, not its Ore column (equal at level 2).
+		Assert.Equal(new[] { 0, 20, 50, 100, 150 }, population);
 		city.triadsOwned = city.woodOwned = city.oreOwned = city.cityPopulation = 100000;
 		Assert.Null(armory.getUpgradeCosts());
 		Assert.False(city.canPlayerLevelUpBuilding(BuildingTypes.ARMORY));
