@@ -63,6 +63,7 @@ public class BattleTests
 	public void PlayerFireMatch_MissileKillsGoblin_CountsForKillQuestAndBestiary()
 	{
 		MobLaneManager lm = Battle(1);
+		int triads = Player.triadsOwned;
 		Assert.Equal("KillQuest", BattleFieldLogic.instance.questManager.currentQuest.questClass);
 		MobController goblin = Spawn(lm, "Goblin");
 		Match3TileManagerScript board = BattleFieldLogic.instance.tilesManager;
@@ -83,6 +84,7 @@ public class BattleTests
 		Assert.Equal("ResourceIconBasicTriads", GameObject.Find("QuestSprite").GetComponent<UISprite>().spriteName);
 		Assert.Equal("+20 Triads", GameObject.Find("QuestDescription").GetComponent<UILabel>().text);
 		Assert.Equal(1, Logged("Quest complete: Goblin Hunt"));
+		Assert.Equal(triads + 20, Player.triadsOwned);
 	}
 
 	[Fact]
@@ -96,9 +98,13 @@ public class BattleTests
 		Assert.Empty(UnityEngine.Object.FindObjectsOfType(typeof(MissileController)));
 		Assert.Null(GameObject.Find("MissileHitAir(Clone)"));
 		MobController turtoom = Spawn(lm, "Tiny Turtoom");
+		// The missile stops at the turtoom: the tutor just behind it is spared.
+		MobController tutor = Spawn(lm, "The Tutor");
+		tutor.transform.position = turtoom.transform.position + new Vector3(0.1f, 0, 0);
 		lm.launchMissile("water", 3);
 		Run(1f);
 		Assert.Equal(3f, turtoom.mobInfo.currentHP);
+		Assert.True(tutor.isAlive);
 		Assert.Empty(UnityEngine.Object.FindObjectsOfType(typeof(MissileController)));
 		Assert.NotNull(GameObject.Find("MissileHitWater(Clone)"));
 		MobController golem = Spawn(lm, "Stone Golem");
@@ -138,6 +144,15 @@ public class BattleTests
 		scroll.init(Data.GetMobInfo("Goblin"), 3);
 		lm.lootClicked(scroll);
 		Assert.Equal(1, Player.bestiary.getBeast("Goblin", false).scrollsFound);
+		// Two more piles make the 20 triads that level 3's quest asks for.
+		for (int i = 0; i < 2; i++)
+		{
+			LootController pile = (UnityEngine.Object.Instantiate(lm.LootPrefab) as GameObject).GetComponent<LootController>();
+			pile.lootType = LOOT_TYPE.COIN_PILE;
+			pile.init(Data.GetMobInfo("Goblin"), 3);
+			lm.lootClicked(pile);
+		}
+		Assert.Equal(1, Logged("Quest complete: Spoils of War"));
 		GameObject left = UnityEngine.Object.Instantiate(lm.LootPrefab, new Vector3(3, 1, 3), Quaternion.identity) as GameObject;
 		left.GetComponent<LootController>().init(Data.GetMobInfo("Goblin"), 3);
 		Run(6.5f);
@@ -187,9 +202,12 @@ public class BattleTests
 	public void TowerAtZeroHP_EndsTheLevelAsDefeatOnce()
 	{
 		MobLaneManager lm = Battle(1);
-		Level.towerHP = 2;
+		Level.towerHP = 1;
 		MobController goblin = Spawn(lm, "Goblin");
 		Run(12f);
+		// The tower's label shows 0, not -1; level 1's own mobs came too.
+		Assert.Equal("0/" + Level.towerHPMax, (UnityEngine.Object.FindObjectOfType(typeof(BattleHUD)) as BattleHUD).TowerHPLabel.text);
+		Assert.True(Level.totalMobsSpawned > 0);
 		Assert.Equal(MOB_STATE.ATTACKING, goblin.state);
 		Assert.Equal(1.5f, goblin.mobInfo.damageDelay, 3);
 		Assert.True(goblin.mobInfo.canDropScroll);
@@ -245,6 +263,8 @@ public class BattleTests
 	public void BossLevel_SpawnsItsBossAfterTwoSeconds_WonWhenItDies()
 	{
 		MobLaneManager lm = Battle(12);
+		// Level 12 has the last quest of the rotation.
+		Assert.Equal("Wall Breaker", BattleFieldLogic.instance.questManager.currentQuest.name);
 		Level.levelInfo.boss = "Grak the Destroyer";
 		BattleFieldLogic.instance.addLevelRule<BossLevelLogic>();
 		Run(1.8f);
@@ -264,6 +284,8 @@ public class BattleTests
 	[Fact]
 	public void InfinityRunAtLevel10_IsABossLevelWithTowerHP134_WonClimbsOneFloor()
 	{
+		// This seed puts the castle on the right.
+		UnityEngine.Random.seed = 1;
 		MobLaneManager lm = Battle(51, true, p => p.infinityLevel = 10);
 		Assert.Equal(134, Level.towerHP);
 		Assert.Equal(134, Level.towerHPMax);
@@ -273,7 +295,12 @@ public class BattleTests
 		MobController boss = Assert.Single(lm.liveMobs);
 		Assert.Equal("Grak the Destroyer", boss.mobInfo.name);
 		float side = lm.SpawnerScripts[0].transform.position.x - lm.Castle.position.x;
-		Assert.Equal(Level.castleLocation == CASTLE_LOCATION.LEFT, side > 0);
+		Assert.Equal(CASTLE_LOCATION.RIGHT, Level.castleLocation);
+		Assert.True(side < 0);
+		// The boss walks toward the castle.
+		float far = Math.Abs(boss.transform.position.x - lm.Castle.position.x);
+		Run(1f);
+		Assert.True(Math.Abs(boss.transform.position.x - lm.Castle.position.x) < far);
 		boss.takeDamage(100, MOB_DAMAGE_TYPES.GEAR, null);
 		Run(4f);
 		Assert.Equal(11, Player.infinityLevel); // InfinityTower's LevelEnded, once
@@ -289,6 +316,9 @@ public class BattleTests
 		SpellTroopGearButtonController slot = Slot("GearButtons", 0);
 		Assert.Equal("1", slot.label.text);
 		Assert.IsType<catapultBattleScript>(slot.battleScript);
+		// On an empty field the catapult is not spent.
+		Press(KeyCode.Alpha1);
+		Assert.Equal(2, Player.getGearCount("Catapult"));
 		MobController goblin = Spawn(lm, "Goblin");
 		Press(KeyCode.Alpha1);
 		Assert.Equal(0f, goblin.mobInfo.currentHP);
@@ -325,6 +355,40 @@ public class BattleTests
 		Assert.Equal(60, Level.towerHP);
 		Press(KeyCode.Q);
 		Assert.Equal(60, Level.towerHP);
+		// After a defeat the keys use nothing.
+		for (int i = 0; i < 5; i++) board.tilesMatched(pass, new List<Match3TileScript>());
+		Level.towerHP = 0;
+		Run(0.1f);
+		Press(KeyCode.Q);
+		Assert.Equal(0, Level.towerHP);
+	}
+
+	[Fact]
+	public void FireBallBurnsTheLeadMobsLane_FreezeStopsTheMobsForThreeSeconds_NeitherSpentOnAnEmptyField()
+	{
+		MobLaneManager lm = Battle(3, false, p => {
+			p.inventory.equipInSlot(Array.Find(Data.spellData, s => s.name == "Freeze"), 0, SLOT_TYPE.SPELL);
+			p.inventory.equipInSlot(Array.Find(Data.spellData, s => s.name == "Fire Ball"), 1, SLOT_TYPE.SPELL);
+		});
+		List<MatchedTileGroup> pass = new List<MatchedTileGroup> { new MatchedTileGroup { playerMatchedGroup = true, groupValue = "fire" } };
+		for (int i = 0; i < 8; i++) BattleFieldLogic.instance.tilesManager.tilesMatched(pass, new List<Match3TileScript>());
+		// No mob is on the field yet: neither spell is spent.
+		Press(KeyCode.Q);
+		Press(KeyCode.W);
+		MobController goblin = Spawn(lm, "Goblin");
+		Run(1f);
+		// A golem behind the goblin, in another lane.
+		MobController golem = Spawn(lm, "Stone Golem");
+		Vector3 p0 = golem.transform.position;
+		golem.transform.position = new Vector3(p0.x, p0.y, goblin.transform.position.z == 8f ? 9f : 8f);
+		Press(KeyCode.W);
+		Assert.False(goblin.isAlive);
+		Assert.Equal(12f, golem.mobInfo.currentHP);
+		Press(KeyCode.Q);
+		Run(2.5f);
+		Assert.Equal(MOB_STATE.IDLE, golem.state);
+		Run(1f);
+		Assert.Equal(MOB_STATE.WALKING, golem.state);
 	}
 
 	[Fact]

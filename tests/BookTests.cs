@@ -193,6 +193,8 @@ public class BookTests
 		StepUntil(() => first.currentState == CreditsImageInfo.ImageState.COMPLETE, 60);
 		Assert.True(tex.alpha <= 0f);
 		Assert.Equal(CreditsImageInfo.ImageState.MOVING_ONSCREEN, seq.images[1].currentState);
+		// After the last image the first comes again, on the other texture.
+		StepUntil(() => Find<UILabel>("CreditsLabel1").text == CreditsScene.IMAGE_TEXTS[0]);
 	}
 
 	[Fact]
@@ -297,5 +299,12 @@ public class BookTests
 		StepUntil(() => BattleFieldLogic.instance != null && BattleFieldLogic.instance.battleLevel != null);
 		Assert.Equal(3, BattleFieldLogic.instance.battleLevel.level);
 		Assert.False(BattleFieldLogic.instance.isInfinityTower);
+
+		// The infinity tower starts an Infinity Tower run.
+		Load(Strings.SCENE_CONQUEST);
+		BattleFieldLogic.instance = null;
+		Send("InfinityTower", "OnMouseDown");
+		StepUntil(() => BattleFieldLogic.instance != null && BattleFieldLogic.instance.battleLevel != null);
+		Assert.True(BattleFieldLogic.instance.isInfinityTower);
 	}
 }
