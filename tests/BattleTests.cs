@@ -79,6 +79,7 @@ public class BattleTests
 		Run(1f);
 		Assert.True(goblin == null || !goblin.isAlive);
 		Assert.Equal(1, Player.bestiary.getBeast("Goblin", false).beastKills);
+		Assert.Equal(1, Player.bestiary.getBeast("Goblin", false).spawnCount);
 		Assert.True(Player.stats.getCount("runes") >= 3);
 		Assert.True(BattleFieldLogic.instance.questManager.isQuestOver);
 		Assert.Equal("ResourceIconBasicTriads", GameObject.Find("QuestSprite").GetComponent<UISprite>().spriteName);
@@ -110,7 +111,9 @@ public class BattleTests
 		MobController golem = Spawn(lm, "Stone Golem");
 		Assert.False(golem.takeDamage(5, MOB_DAMAGE_TYPES.MISSILE, "earth"));
 		Assert.False(golem.takeDamage(5, MOB_DAMAGE_TYPES.GEAR, null));
+		UnityEngine.Random.seed = 9; // the loot roll is then 42: a treasure chest (40-49)
 		Assert.True(golem.takeDamage(7, MOB_DAMAGE_TYPES.MISSILE, "fire"));
+		Assert.Equal(LOOT_TYPE.TREASURE_CHEST, (UnityEngine.Object.FindObjectOfType(typeof(LootController)) as LootController).lootType);
 		Assert.False(golem.takeDamage(7, MOB_DAMAGE_TYPES.MISSILE, "fire"));
 		Assert.Equal(1, Player.bestiary.getBeast("Stone Golem", false).beastKills);
 	}
@@ -224,6 +227,9 @@ public class BattleTests
 		rune.specialValue = Strings.SPECIAL_TILE_TRIAD;
 		BattleFieldLogic.instance.tilesManager.consumableTileClicked(rune);
 		Assert.Equal(triads, Player.triadsOwned);
+		// Nor does the goblin's kill complete the Goblin Hunt.
+		goblin.takeDamage(100, MOB_DAMAGE_TYPES.MISSILE, null);
+		Assert.Equal(0, Logged("Quest complete"));
 		Run(60f);
 		Assert.Equal(0, Logged("Quest failed"));
 	}
@@ -304,6 +310,8 @@ public class BattleTests
 		boss.takeDamage(100, MOB_DAMAGE_TYPES.GEAR, null);
 		Run(4f);
 		Assert.Equal(11, Player.infinityLevel); // InfinityTower's LevelEnded, once
+		// An infinity run is no conquest level: not among the levels beaten.
+		Assert.Equal(0, Player.stats.getHighestLevelBeaten());
 	}
 
 	[Fact]
@@ -312,6 +320,8 @@ public class BattleTests
 		MobLaneManager lm = Battle(3, false, p => {
 			p.inventory.equipInSlot(Array.Find(Data.gearData, g => g.name == "Catapult"), 0, SLOT_TYPE.GEAR);
 			p.addGearItem("Catapult", 2);
+			p.inventory.equipInSlot(Array.Find(Data.gearData, g => g.name == "Spike Trap"), 1, SLOT_TYPE.GEAR);
+			p.addGearItem("Spike Trap", 1);
 		});
 		SpellTroopGearButtonController slot = Slot("GearButtons", 0);
 		Assert.Equal("1", slot.label.text);
@@ -325,6 +335,11 @@ public class BattleTests
 		Assert.Equal(1, Player.getGearCount("Catapult"));
 		CooldownController cd = slot.GetComponent<CooldownController>();
 		Assert.Equal("8s", cd.GetTooltip());
+		// The cooldown waits while the game is paused.
+		TOEMonoBehavior.isGamePaused = true;
+		Run(2f);
+		TOEMonoBehavior.isGamePaused = false;
+		Assert.Equal("8s", cd.GetTooltip());
 		Spawn(lm, "Goblin");
 		Press(KeyCode.Keypad1);
 		Assert.Equal(1, Player.getGearCount("Catapult"));
@@ -337,6 +352,10 @@ public class BattleTests
 		goblin = Spawn(lm, "Goblin");
 		Press(KeyCode.Alpha1);
 		Assert.Equal(4f, goblin.mobInfo.currentHP);
+		// Key 2's spike trap wounds every mob, the farthest from the castle too.
+		Press(KeyCode.Alpha2);
+		List<MobController> mobs = lm.liveMobs;
+		Assert.Equal(2f, mobs[mobs.Count - 1].mobInfo.currentHP);
 	}
 
 	[Fact]
@@ -381,9 +400,13 @@ public class BattleTests
 		MobController golem = Spawn(lm, "Stone Golem");
 		Vector3 p0 = golem.transform.position;
 		golem.transform.position = new Vector3(p0.x, p0.y, goblin.transform.position.z == 8f ? 9f : 8f);
+		// Grak, behind the goblin in its lane, resists fire.
+		MobController grak = Spawn(lm, "Grak the Destroyer");
+		grak.transform.position = new Vector3(p0.x, p0.y, goblin.transform.position.z);
 		Press(KeyCode.W);
 		Assert.False(goblin.isAlive);
 		Assert.Equal(12f, golem.mobInfo.currentHP);
+		Assert.Equal(60f, grak.mobInfo.currentHP);
 		Press(KeyCode.Q);
 		Run(2.5f);
 		Assert.Equal(MOB_STATE.IDLE, golem.state);
@@ -397,9 +420,13 @@ public class BattleTests
 		MobLaneManager lm = Battle(3, false, p => {
 			p.inventory.equipInSlot(Array.Find(Data.troopData, t => t.name == "Archer"), 0, SLOT_TYPE.TROOP);
 			p.addTroops("Archer", 1);
+			p.inventory.equipInSlot(Array.Find(Data.troopData, t => t.name == "Healer"), 1, SLOT_TYPE.TROOP);
+			p.addTroops("Healer", 1);
 		});
+		Level.towerHP = 50;
 		MobController goblin = Spawn(lm, "Goblin");
 		Press(KeyCode.Alpha7);
+		Press(KeyCode.Alpha8);
 		Run(0.2f);
 		Assert.Equal(0, Player.getTroopCount("Archer"));
 		Animator archer = GameObject.Find("Archer").GetComponent<Animator>();
@@ -408,12 +435,15 @@ public class BattleTests
 		Assert.False(archer.GetBool("Walk"));
 		Assert.True(archer.GetBool("FireBow"));
 		Assert.Equal(2f, goblin.mobInfo.currentHP);
+		Assert.Equal(55, Level.towerHP); // the healer's heal=5
 		// A troop that is dying as the level ends still dies away.
 		goblin.mobInfo.currentHP = 1000;
 		goblin.mobInfo.damage = 20;
 		goblin.transform.position = archer.transform.position;
 		goblin.stop(100);
 		for (int i = 0; i < 200 && !archer.GetBool("Death"); i++) Run(DT);
+		// Inside its minimum range (2) the archer does not shoot.
+		Assert.Equal(1000f, goblin.mobInfo.currentHP);
 		Level.towerHP = 0;
 		Run(2f);
 		Assert.True(lm.isLevelOver);
