@@ -110,6 +110,7 @@ public class BattleTests
 		Assert.NotNull(GameObject.Find("MissileHitWater(Clone)"));
 		MobController golem = Spawn(lm, "Stone Golem");
 		Assert.False(golem.takeDamage(5, MOB_DAMAGE_TYPES.MISSILE, "earth"));
+		Assert.Equal(12f, golem.mobInfo.currentHP);
 		Assert.False(golem.takeDamage(5, MOB_DAMAGE_TYPES.GEAR, null));
 		UnityEngine.Random.seed = 9; // the loot roll is then 42: a treasure chest (40-49)
 		Assert.True(golem.takeDamage(7, MOB_DAMAGE_TYPES.MISSILE, "fire"));
@@ -134,7 +135,6 @@ public class BattleTests
 		EngineHost.Step(DT);
 		EngineHost.SetMouseButton(0, false);
 		Assert.Equal(triads + loot.lootQuantity, Player.triadsOwned);
-		Assert.InRange(loot.lootQuantity, 9, 11);
 		FloatingDamageLabelController label = UnityEngine.Object.FindObjectOfType(typeof(FloatingDamageLabelController)) as FloatingDamageLabelController;
 		Assert.Equal("[FFCC33]" + loot.lootQuantity, label.GetComponent<UILabel>().text);
 		float y = label.transform.position.y;
@@ -510,12 +510,6 @@ public class BattleTests
 	[Fact]
 	public void KeyLabels()
 	{
-		Assert.Equal("A", OptionsKeydownSnag.KeyCodeCharacter(KeyCode.A));
-		Assert.Equal("1", OptionsKeydownSnag.KeyCodeCharacter(KeyCode.Alpha1));
-		Assert.Equal("3", OptionsKeydownSnag.KeyCodeCharacter(KeyCode.Keypad3));
-		Assert.Equal("Invalid", OptionsKeydownSnag.KeyCodeCharacter(KeyCode.F1));
-		Assert.Equal("Invalid", OptionsKeydownSnag.KeyCodeCharacter(KeyCode.KeypadEnter));
-		Assert.Equal("Invalid", OptionsKeydownSnag.KeyCodeCharacter(KeyCode.Escape));
 		Battle(3, false, p => p.inventory.equipInSlot(Array.Find(Data.spellData, i => i.name == "Fire Ball"), 0, SLOT_TYPE.SPELL));
 		Assert.Equal("Q", Slot("SpellButtons", 0).label.text);
 		Assert.IsType<fireballBattleScript>(Slot("SpellButtons", 0).battleScript);

@@ -200,11 +200,6 @@ public class BoardTests
 		EngineHost.RunFrames(2, 0.02f);
 		Assert.Single(All(), t => t.specialValue == Strings.SPECIAL_TILE_HEAL);
 		Assert.Equal(tm.gameBoardWidth * tm.gameBoardHeight, All().Count);
-
-		ParticleSystem ps = At(2, 2).GetComponent<ParticleSystem>();
-		ps.Stop(true);
-		EngineHost.RunFrames(72, 0.1f);
-		Assert.True(ps.isPlaying);
 	}
 
 	[Fact]

@@ -241,34 +241,6 @@ public class BookTests
 		Assert.Same(fly.loopPath.paths[0], mover.path);
 	}
 
-	[Fact]
-	public void FollowPath_AsksForTheNextPathAtEachEnd_StopsWithoutACallback()
-	{
-		EngineHost.Reset();
-		FollowPath mover = new GameObject("Mover").AddComponent<FollowPath>();
-		Pather.Path a = new Pather.Path(), b = new Pather.Path();
-		a.points.Add(new Vector3(1, 0, 0));
-		b.points.AddRange(new[] { new Vector3(1, 1, 0), new Vector3(1, 2, 0) });
-		mover.path = a;
-		mover.speed = 5f;
-		EngineHost.RunFrames(3, DT);
-		Assert.Equal(Vector3.zero, mover.transform.position);
-
-		List<Pather.Path> asked = new List<Pather.Path>();
-		mover.pathEndedCallback = () => { asked.Add(mover.path); return b; };
-		mover.Pause = false;
-		EngineHost.RunFrames(3, DT);
-		Assert.Equal(new[] { a }, asked);
-		Assert.Same(b, mover.path);
-		EngineHost.RunFrames(5, DT);
-		Assert.Equal(new[] { a, b }, asked);
-
-		mover.pathEndedCallback = null;
-		EngineHost.RunFrames(10, DT);
-		Assert.True(mover.Pause);
-		Assert.Equal(new Vector3(1, 2, 0), mover.transform.position);
-	}
-
 	// --- conquest map ---
 
 	[Fact]

@@ -40,7 +40,7 @@ public class Issue2BehaviourTests
 	{
 		EngineHost.Reset();
 		var cam = Go("cam").AddComponent<Camera>();
-		cam.transform.position = new Vector3(0, 0, 10);
+		cam.transform.position = new Vector3(10, 0, 0);
 		var face = Go("face").AddComponent<FaceCamera>();
 		face.faceCamera = cam;
 		var spin = Go("spin").AddComponent<SpinCam>();
@@ -54,7 +54,7 @@ public class Issue2BehaviourTests
 		hint.sprite = Go("pointer").AddComponent<UISprite>();
 
 		EngineHost.Step(0.1f);
-		Assert.True(face.transform.forward == new Vector3(0, 0, 1));
+		Assert.True(face.transform.forward == new Vector3(1, 0, 0));
 		Near(27f, spin.transform.rotation.eulerAngles.y);
 		Near(0f, rot.transform.rotation.eulerAngles.y);
 		Assert.InRange(bob.transform.localPosition.y, 1e-6f, 3e-5f);
