@@ -16,10 +16,6 @@ public class BuildingInfo : InfoBase
 	/// <summary>Set while an order of this building runs; nothing in the game starts one yet.</summary>
 	public bool orderInProcess;
 
-	public BuildingInfo()
-	{
-	}
-
 	public BuildingInfo(BuildingTypes type)
 	{
 		buildingType = type;

@@ -119,7 +119,6 @@ namespace UnityEngine
 		readonly string m_text;
 		internal TextAsset(string text, string name) { m_text = text; this.name = name; }
 		public string text { get { return m_text; } }
-		public override string ToString() { return m_text; }
 	}
 
 	public static class QualitySettings
@@ -136,9 +135,7 @@ namespace UnityEngine
 
 	public static class Cursor
 	{
-		/// <summary>The image and hotspot of the last SetCursor (nothing is drawn).</summary>
-		public static Texture2D texture { get; private set; }
-		public static Vector2 hotspot { get; private set; }
-		public static void SetCursor(Texture2D cursor, Vector2 hot, CursorMode cursorMode) { texture = cursor; hotspot = hot; }
+		/// <summary>Nothing is drawn.</summary>
+		public static void SetCursor(Texture2D cursor, Vector2 hot, CursorMode cursorMode) { }
 	}
 }
