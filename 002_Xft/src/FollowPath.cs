@@ -3,7 +3,7 @@ using CricketsUtilities;
 
 /// <summary>
 /// Moves its object through the points of path at speed units a second. At the path's end the
-/// callback gives the path to follow next; without a callback the mover stops.
+/// callback gives the path to follow next.
 /// </summary>
 public class FollowPath : MonoBehaviour
 {
@@ -27,10 +27,7 @@ public class FollowPath : MonoBehaviour
 			if (nextPoint >= path.points.Count)
 			{
 				nextPoint = 0;
-				if (pathEndedCallback != null)
-					path = pathEndedCallback();
-				else
-					Pause = true;
+				path = pathEndedCallback();
 			}
 		}
 	}
