@@ -119,15 +119,22 @@ public class BattleTests
 		Assert.Equal(1, Player.bestiary.getBeast("Stone Golem", false).beastKills);
 	}
 
+	/// <summary>A goblin's loot of the given kind, dropped at level 3.</summary>
+	LootController Loot(MobLaneManager lm, LOOT_TYPE type, Vector3 at)
+	{
+		LootController loot = (UnityEngine.Object.Instantiate(lm.LootPrefab, at, Quaternion.identity) as GameObject).GetComponent<LootController>();
+		loot.lootType = type;
+		loot.init(Data.GetMobInfo("Goblin"), 3);
+		return loot;
+	}
+
 	[Fact]
 	public void CoinPileClicked_AddsQuantityToTriads_WithFloatingLabel()
 	{
 		MobLaneManager lm = Battle(3);
 		int triads = Player.triadsOwned;
-		GameObject go = UnityEngine.Object.Instantiate(lm.LootPrefab, new Vector3(3, 1, 3), Quaternion.identity) as GameObject;
-		LootController loot = go.GetComponent<LootController>();
-		loot.lootType = LOOT_TYPE.COIN_PILE;
-		loot.init(Data.GetMobInfo("Goblin"), 3);
+		LootController loot = Loot(lm, LOOT_TYPE.COIN_PILE, new Vector3(3, 1, 3));
+		GameObject go = loot.gameObject;
 		loot.lootClickedHandler = lm.lootClicked;
 		Run(1f);
 		EngineHost.SetMousePosition(Camera.main.WorldToScreenPoint(go.transform.position));
@@ -142,22 +149,13 @@ public class BattleTests
 		Assert.True(label.transform.position.y > y);
 		Run(1.5f);
 		Assert.True(label == null && go == null);
-		LootController scroll = (UnityEngine.Object.Instantiate(lm.LootPrefab, new Vector3(3, 1, 3), Quaternion.identity) as GameObject).GetComponent<LootController>();
-		scroll.lootType = LOOT_TYPE.SCROLL;
-		scroll.init(Data.GetMobInfo("Goblin"), 3);
-		lm.lootClicked(scroll);
+		lm.lootClicked(Loot(lm, LOOT_TYPE.SCROLL, new Vector3(3, 1, 3)));
 		Assert.Equal(1, Player.bestiary.getBeast("Goblin", false).scrollsFound);
 		// Two more piles make the 20 triads that level 3's quest asks for.
 		for (int i = 0; i < 2; i++)
-		{
-			LootController pile = (UnityEngine.Object.Instantiate(lm.LootPrefab) as GameObject).GetComponent<LootController>();
-			pile.lootType = LOOT_TYPE.COIN_PILE;
-			pile.init(Data.GetMobInfo("Goblin"), 3);
-			lm.lootClicked(pile);
-		}
+			lm.lootClicked(Loot(lm, LOOT_TYPE.COIN_PILE, Vector3.zero));
 		Assert.Equal(1, Logged("Quest complete: Spoils of War"));
-		GameObject left = UnityEngine.Object.Instantiate(lm.LootPrefab, new Vector3(3, 1, 3), Quaternion.identity) as GameObject;
-		left.GetComponent<LootController>().init(Data.GetMobInfo("Goblin"), 3);
+		GameObject left = Loot(lm, LOOT_TYPE.SCROLL, new Vector3(3, 1, 3)).gameObject;
 		Run(6.5f);
 		Assert.Equal(0f, left.transform.position.y);
 		Run(1f);
@@ -171,13 +169,9 @@ public class BattleTests
 		Player.goldDropBonus = 1.5f;
 		for (int i = 0; i < 20; i++)
 		{
-			LootController coin = (UnityEngine.Object.Instantiate(lm.LootPrefab) as GameObject).GetComponent<LootController>();
-			coin.lootType = LOOT_TYPE.COIN_PILE;
-			coin.init(Data.GetMobInfo("Goblin"), 3);
+			LootController coin = Loot(lm, LOOT_TYPE.COIN_PILE, Vector3.zero);
 			Assert.InRange(coin.lootQuantity, 13, 16);
-			LootController chest = (UnityEngine.Object.Instantiate(lm.LootPrefab) as GameObject).GetComponent<LootController>();
-			chest.lootType = LOOT_TYPE.TREASURE_CHEST;
-			chest.init(Data.GetMobInfo("Goblin"), 3);
+			LootController chest = Loot(lm, LOOT_TYPE.TREASURE_CHEST, Vector3.zero);
 			Assert.InRange(chest.lootQuantity, 18, 45);
 			Assert.True(chest.transform.position.x <= lm.SpawnerScripts[0].transform.position.x - 0.66f);
 		}
