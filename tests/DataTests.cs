@@ -57,6 +57,16 @@ public class DataTests
 	}
 
 	[Fact]
+	public void ADamagedSystemDataIsReplacedByTheDefaults()
+	{
+		string folder = NewWorld();
+		File.WriteAllText(Path.Combine(folder, "system.t2d"), "damaged");
+
+		GlobalManager gm = StartGame();
+		Assert.NotNull(gm.gameDataManager.loadSystemData());
+	}
+
+	[Fact]
 	public void StartLoadsTheLastPlayedCity()
 	{
 		string folder = NewWorld();

@@ -45,7 +45,7 @@ public class SaveableData : ISerializable
 	
 	public static object loadFromFile( string filePath ){
 		
-		Stream stream = File.Open(filePath, FileMode.Open);    
+		using Stream stream = File.Open(filePath, FileMode.Open);    
 		BinaryFormatter bformatter = new BinaryFormatter();
 		bformatter.Binder = new VersionDeserializationBinder();
 		object thisData = bformatter.Deserialize(stream);
