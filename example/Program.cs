@@ -180,22 +180,24 @@ public static class Program
 			}
 			else
 			{
-				// The left button goes down (and up) over frames, so scripts that read Input see the click.
+				// The left button goes down (and up) over frames, so scripts that read Input see the click; as Unity does,
+				// the mouse events come before the Update of the frame that sees the button change, NGUI's after it.
 				if (cmd[0] == "click" || on)
 				{
 					EngineHost.SetMouseButton(0, true);
+					Send(go, "OnMouseDown", null);
 					EngineHost.Step(FRAME_TIME);
 					Send(go, "OnPress", true);
-					Send(go, "OnMouseDown", null);
 					pressed = go;
 				}
 				if (cmd[0] == "click" || !on)
 				{
 					EngineHost.SetMouseButton(0, false);
+					Send(go, "OnMouseUp", null);
+					if (pressed == go) Send(go, "OnMouseUpAsButton", null);
 					EngineHost.Step(FRAME_TIME);
 					Send(go, "OnPress", false);
-					Send(go, "OnMouseUp", null);
-					if (pressed == go) { Send(go, "OnMouseUpAsButton", null); Send(go, "OnClick", null); }
+					if (pressed == go) Send(go, "OnClick", null);
 					pressed = null;
 				}
 			}

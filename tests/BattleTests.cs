@@ -120,7 +120,7 @@ public class BattleTests
 	}
 
 	/// <summary>A goblin's loot of the given kind, dropped at level 3.</summary>
-	LootController Loot(MobLaneManager lm, LOOT_TYPE type, Vector3 at)
+	internal static LootController Loot(MobLaneManager lm, LOOT_TYPE type, Vector3 at)
 	{
 		LootController loot = (UnityEngine.Object.Instantiate(lm.LootPrefab, at, Quaternion.identity) as GameObject).GetComponent<LootController>();
 		loot.lootType = type;

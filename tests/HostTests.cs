@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.IO;
 using Xunit;
 
@@ -94,5 +96,32 @@ public class HostTests
 		// A press and a release on the same button is a click.
 		string press = "press " + MENU + "SystemMenu/ButtonPanel/Button_Options ";
 		Assert.Contains("PopupList : UIPopupList[selection=\"1024x768\"]", Session(saves, press + "down", press + "up", "dump " + pop + "Resolution", "quit"));
+	}
+
+	/// <summary>Typed lines, with the test's own steps run between them (where a player waits for a mob's loot).</summary>
+	class Typed : TextReader
+	{
+		readonly Queue<object> steps;
+		public Typed(params object[] steps) { this.steps = new Queue<object>(steps); }
+		public override string ReadLine()
+		{
+			while (steps.Count > 0 && steps.Peek() is Action) ((Action)steps.Dequeue())();
+			return steps.Count > 0 ? (string)steps.Dequeue() : null;
+		}
+	}
+
+	[Fact]
+	public void APressedLootPlaysItsPickupSoundButNotWhilePaused()
+	{
+		string saves = DataTests.NewWorld();
+		StringWriter output = new StringWriter();
+		Action drop = () => BattleTests.Loot(BattleFieldLogic.instance.LaneManager, LOOT_TYPE.COIN_PILE, new UnityEngine.Vector3(3, 1, 3))
+			.lootClickedHandler = BattleFieldLogic.instance.LaneManager.lootClicked;
+		Program.Run(new Typed("load Battle 3", "frames 30", "click " + MENU + "TutorialPopup(Clone)/CloseButton", drop, "key Escape",
+			"press Loot(Clone) down", "press Loot(Clone) up", "dump AudioSceneController_sound", "dump Loot(Clone)", "key Escape",
+			"frames 3", "press Loot(Clone) down", "dump AudioSceneController_sound", "dump Loot(Clone)", "quit"), output, saves);
+		string text = output.ToString();
+
+		Assert.Matches("isPlaying=\"False\"\\]\\s*> dump Loot\\(Clone\\)\\s*Loot\\(Clone\\) :[\\s\\S]*coin_collection[\\s\\S]*no object at Loot", text);
 	}
 }
