@@ -20,35 +20,43 @@ public class PlayerTests
 		return GameObject.Find("_GameLogic").GetComponent<BuildingHUDManager>();
 	}
 
+	/// <summary>The building's popup opened as a build-bar click opens it; its left panel.</summary>
+	static LeftPanelController LeftPanel(BuildingHUDManager hud, string building)
+	{
+		hud.showPopup(building);
+		EngineHost.Step(0.1f);
+		return hud.GetComponentInChildren<LeftPanelController>();
+	}
+
 	[Fact]
-	public void TheLeftPanelUpgradesAnAffordableBuildingAndSavesAndTellsTheHud()
+	public void TheLeftPanelBuildsTheLibraryFromItsPopup_SavesOpensTheLotsAndShowsTheArrow()
 	{
 		BuildingHUDManager hud = City();
-		LeftPanelController left = hud.GetComponentInChildren<LeftPanelController>();
 		player.triadsOwned = 60;
 		player.woodOwned = 25;
 		BuildingInfo library = player.getBuilding(BuildingTypes.LIBRARY);
-		left.setBuildingInfo(library);
+		LeftPanelController left = LeftPanel(hud, Strings.BUILDING_LIBRARY);
 		Assert.Equal(Strings.PURPOSE_LIBRARY, left.headerLabel.text);
 		Assert.Equal("Library\nNot built yet", left.midSectionLabel.text);
 
 		left.transform.FindChild("UpgradeButton").gameObject.SendMessage("OnClick");
+		EngineHost.Step(0.1f);
 		Assert.Equal(1, library.buildingLevel);
 		Assert.Equal(new[] { 10, 5 }, new[] { player.triadsOwned, player.woodOwned });
-		Assert.Equal("Library\nLevel 1 of 5", left.midSectionLabel.text);
 		Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "pf_rome.t2d")));
-		// The HUD's level-up: the library's first level shows the conquest arrow once.
-		Assert.True(player.hasViewedTutorial("GotoConquest1"));
+		// The HUD hears the level-up: the popup closes, the lots open and the conquest arrow shows.
+		Assert.True(left == null);
+		Assert.True(hud.GetComponent<CityManager>().lots[0].activeSelf);
+		Assert.Single(UnityEngine.Object.FindObjectsOfType(typeof(ConquestArrowBounce)));
 	}
 
 	[Fact]
 	public void TheLeftPanelRefusesAShortUpgrade()
 	{
 		BuildingHUDManager hud = City();
-		LeftPanelController left = hud.GetComponentInChildren<LeftPanelController>();
 		player.triadsOwned = 49;
 		player.woodOwned = 25;
-		left.setBuildingInfo(player.getBuilding(BuildingTypes.LIBRARY));
+		LeftPanelController left = LeftPanel(hud, Strings.BUILDING_LIBRARY);
 		GameObject button = left.transform.FindChild("UpgradeButton").gameObject;
 		Assert.False(button.GetComponent<UIImageButton>().isEnabled);
 		Assert.Equal("You possess insufficient\n resources to upgrade\n this building.", left.bottomLabel.text);

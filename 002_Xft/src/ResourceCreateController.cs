@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// A building's popup: its info panel, its items as icons in the middle panel, and an icon's
+/// A building's popup: its info panel, its upgrade panel, its items as icons in the middle panel, and an icon's
 /// costs in the right panel when it is clicked.
 /// </summary>
 public class ResourceCreateController : TOEMonoBehavior
@@ -10,6 +10,7 @@ public class ResourceCreateController : TOEMonoBehavior
 	public GameObject MiddlePanelContainer;
 	public ResourceIconDisplay ResourceIconDisplay;
 	public RightPanelController rightPanel;
+	public LeftPanelController leftPanel;
 
 	private BuildingInfo building;
 
@@ -21,6 +22,7 @@ public class ResourceCreateController : TOEMonoBehavior
 	{
 		building = getPlayerData().getBuilding(type);
 		rightPanel.setBuildingInfo(building);
+		leftPanel.setBuildingInfo(building);
 
 		if (type == BuildingTypes.TOWN_HALL)
 		{

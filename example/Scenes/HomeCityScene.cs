@@ -16,7 +16,6 @@ public static class HomeCityScene
 		GameObject logic = new GameObject("_GameLogic");
 		logic.AddComponent<Cheats_ControlGameSpeed>();
 		BuildHUD(logic);
-		CityPanels.Add(logic.transform);
 		// After the HUD, so that an Escape closing the HUD's modal is not heard by the system menu too.
 		MainScene.AddSystemMenu();
 		MainScene.AddTutorialPanel("HomeCity", 1);
@@ -91,8 +90,9 @@ public static class HomeCityScene
 	}
 
 	/// <summary>
-	/// A building popup: its items in the middle panel with the item detail beside them, and the
-	/// right panel for the building's info and an item's costs.
+	/// A building popup: the left panel (LeftPanelController: the building's info and one upgrade button, which builds
+	/// a building not built yet), its items in the middle panel with the item detail beside them, and the right panel for
+	/// the building's info and an item's costs. Its level-up goes upwards to the HUD's BuildingHUDManager.
 	/// </summary>
 	static GameObject Popup(string name, bool townHall)
 	{
@@ -102,6 +102,14 @@ public static class HomeCityScene
 		{
 			pop.AddComponent<TownHallController>();
 		}
+		GameObject left = MainScene.Child(pop, "LeftPanel");
+		rcc.leftPanel = left.AddComponent<LeftPanelController>();
+		rcc.leftPanel.headerLabel = MainScene.Child(left, "Header").AddComponent<UILabel>();
+		rcc.leftPanel.midSectionLabel = MainScene.Child(left, "Info").AddComponent<UILabel>();
+		rcc.leftPanel.bottomLabel = MainScene.Child(left, "Bottom").AddComponent<UILabel>();
+		GameObject upgrade = MainScene.Button(left, "UpgradeButton", left, "OnUpgradeBuilding");
+		MainScene.ImageButton(upgrade);
+		MainScene.Child(upgrade, "Label").AddComponent<UILabel>().text = "Upgrade";
 		rcc.MiddlePanelContainer = MainScene.Child(pop, "MiddlePanel");
 		rcc.ResourceIconDisplay = Icon(EngineHost.NewPrefab("Prefabs/City/ResourceIcon"));
 
