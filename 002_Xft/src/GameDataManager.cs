@@ -232,9 +232,9 @@ public class GameDataManager
 		{
 			return SaveableData.loadFromFile(path);
 		}
-		catch (Exception e)
+		catch (Exception)
 		{
-			Debug.Log("Could not read " + fname + ": " + e.Message);
+			// The callers tell of it: "Global data null", "PLAYER DATA BROKEN!".
 			return null;
 		}
 	}
