@@ -222,8 +222,7 @@ public class CityTests
 		foreach (GameObject lot in hud.GetComponent<CityManager>().lots)
 			Assert.False(lot.activeSelf);
 		player.triadsOwned = player.woodOwned = player.oreOwned = player.cityPopulation = 100000;
-		BuildingInfoDisplayController info = ClickBuildBar(Strings.BUILDING_LIBRARY).GetComponentInChildren<BuildingInfoDisplayController>();
-		info.OnUpgradeBuilding(info.BuyButtonlabel.transform.parent.gameObject);
+		ClickBuildBar(Strings.BUILDING_LIBRARY).GetComponentInChildren<LeftPanelController>().transform.FindChild("UpgradeButton").gameObject.SendMessage("OnClick");
 		BuildingInfo library = player.getBuilding(BuildingTypes.LIBRARY);
 		Assert.Equal(1, library.buildingLevel);
 		foreach (GameObject lot in hud.GetComponent<CityManager>().lots)

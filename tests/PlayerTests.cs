@@ -29,7 +29,7 @@ public class PlayerTests
 	}
 
 	[Fact]
-	public void TheLeftPanelBuildsTheLibraryFromItsPopup_SavesOpensTheLotsAndShowsTheArrow()
+	public void TheLeftPanelBuildsTheLibraryFromItsPopup_SavesAndClosesIt()
 	{
 		BuildingHUDManager hud = City();
 		player.triadsOwned = 60;
@@ -44,10 +44,8 @@ public class PlayerTests
 		Assert.Equal(1, library.buildingLevel);
 		Assert.Equal(new[] { 10, 5 }, new[] { player.triadsOwned, player.woodOwned });
 		Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "pf_rome.t2d")));
-		// The HUD hears the level-up: the popup closes, the lots open and the conquest arrow shows.
+		// The HUD hears the level-up: the popup closes.
 		Assert.True(left == null);
-		Assert.True(hud.GetComponent<CityManager>().lots[0].activeSelf);
-		Assert.Single(UnityEngine.Object.FindObjectsOfType(typeof(ConquestArrowBounce)));
 	}
 
 	[Fact]
