@@ -20,12 +20,13 @@ public class PlayerTests
 		return GameObject.Find("_GameLogic").GetComponent<BuildingHUDManager>();
 	}
 
-	/// <summary>The building's popup opened as a build-bar click opens it; its left panel.</summary>
-	static LeftPanelController LeftPanel(BuildingHUDManager hud, string building)
+	/// <summary>The building's popup, opened as a build-bar click opens it.</summary>
+	static ResourceCreateController Popup(BuildingHUDManager hud, string building)
 	{
 		hud.showPopup(building);
+		// The previous popup goes at the end of the frame.
 		EngineHost.Step(0.1f);
-		return hud.GetComponentInChildren<LeftPanelController>();
+		return hud.GetComponentInChildren<ResourceCreateController>();
 	}
 
 	[Fact]
@@ -35,7 +36,7 @@ public class PlayerTests
 		player.triadsOwned = 60;
 		player.woodOwned = 25;
 		BuildingInfo library = player.getBuilding(BuildingTypes.LIBRARY);
-		LeftPanelController left = LeftPanel(hud, Strings.BUILDING_LIBRARY);
+		LeftPanelController left = Popup(hud, Strings.BUILDING_LIBRARY).leftPanel;
 		Assert.Equal(Strings.PURPOSE_LIBRARY, left.headerLabel.text);
 		Assert.Equal("Library\nNot built yet", left.midSectionLabel.text);
 
@@ -54,7 +55,7 @@ public class PlayerTests
 		BuildingHUDManager hud = City();
 		player.triadsOwned = 49;
 		player.woodOwned = 25;
-		LeftPanelController left = LeftPanel(hud, Strings.BUILDING_LIBRARY);
+		LeftPanelController left = Popup(hud, Strings.BUILDING_LIBRARY).leftPanel;
 		GameObject button = left.transform.FindChild("UpgradeButton").gameObject;
 		Assert.False(button.GetComponent<UIImageButton>().isEnabled);
 		Assert.Equal("You possess insufficient\n resources to upgrade\n this building.", left.bottomLabel.text);
@@ -93,10 +94,7 @@ public class PlayerTests
 
 	static UnitCostInfoController ClickIcon(BuildingHUDManager hud, string building, string item)
 	{
-		hud.showPopup(building);
-		// The previous popup goes at the end of the frame.
-		EngineHost.Step(0.1f);
-		ResourceCreateController popup = hud.GetComponentInChildren<ResourceCreateController>();
+		ResourceCreateController popup = Popup(hud, building);
 		foreach (ResourceIconDisplay icon in popup.MiddlePanelContainer.GetComponentsInChildren<ResourceIconDisplay>())
 		{
 			if (icon.itemData.name == item)
