@@ -182,8 +182,10 @@ public static class Program
 			{
 				// The left button goes down (and up) over frames, so scripts that read Input see the click; as Unity does,
 				// the mouse events come before the Update of the frame that sees the button change, NGUI's after it.
+				// The mouse arrives first: a frame leaves the last object (OnMouseExit) and enters this one before the press.
 				if (cmd[0] == "click" || on)
 				{
+					EngineHost.Step(FRAME_TIME);
 					EngineHost.SetMouseButton(0, true);
 					Send(go, "OnMouseDown", null);
 					EngineHost.Step(FRAME_TIME);

@@ -135,7 +135,7 @@ public class BookTests
 	}
 
 	[Fact]
-	public void Bestiary_DeskGemsPlayTheMobsAnimations_RotateButtonsTurnThePedestal()
+	public void Bestiary_DeskGemsPlayTheMobsAnimations()
 	{
 		Bestiary(0);
 		Send("CardRight1", "OnMouseDown");
@@ -149,15 +149,6 @@ public class BookTests
 		Assert.False(Gem("Walk"));
 		Assert.True(Gem("Death"));
 
-		Transform pedestal = Find<Transform>("MobPedestal");
-		float y0 = pedestal.localEulerAngles.y;
-		// The pedestal turns in each frame that the mouse rests on the held button, and stops when it is let go.
-		EngineHost.SetMouseOver(GameObject.Find("RotateLeft"));
-		Send("RotateLeft", "OnMouseDown");
-		EngineHost.RunFrames(3, DT);
-		Send("RotateLeft", "OnMouseUp");
-		EngineHost.RunFrames(3, DT);
-		Assert.Equal(y0 + 30f, pedestal.localEulerAngles.y, 1);
 
 		// gem7 goes back to the book; there the gems are ignored.
 		Send("gem7", "OnMouseDown");

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 public class HostTests
@@ -123,5 +124,21 @@ public class HostTests
 		string text = output.ToString();
 
 		Assert.Matches("isPlaying=\"False\"\\]\\s*> dump Loot\\(Clone\\)\\s*Loot\\(Clone\\) :[\\s\\S]*coin_collection[\\s\\S]*no object at Loot", text);
+	}
+	[Fact]
+	public void AfterAGemClickAHeldRotateButtonTurnsTheBestiarysPedestalUntilLetGo_TheOtherTurnsItBack()
+	{
+		// The mouse moves from the lit gem to the rotate button and presses it there, as a player's does.
+		List<float> turns = new List<float>();
+		Action own = () => TOEMonoBehavior.GLOBAL_MANAGER.playerData.bestiary.getBeast(
+			TOEMonoBehavior.GLOBAL_MANAGER.gameDataManager.mobData.First(m => m != null && m.canDropScroll && !m.isBoss).name, true);
+		Action turn = () => turns.Add((UnityEngine.GameObject.Find("MobPedestal").transform.localEulerAngles.y + 180f) % 360f - 180f);
+		Program.Run(new Typed(own, "load Bestiary", "frames 90", "click Bestiary/ColliderItems/CardRight1", "click _GameLogic/gem2",
+			"press _GameLogic/RotateLeft down", "frames 9", "press _GameLogic/RotateLeft up", turn, "frames 9", turn,
+			"press _GameLogic/RotateRight down", "frames 9", "press _GameLogic/RotateRight up", turn, "quit"), new StringWriter(), DataTests.NewWorld());
+
+		Assert.True(turns[0] > 30f);
+		Assert.Equal(turns[0], turns[1]);
+		Assert.Equal(0f, turns[2], 1);
 	}
 }
