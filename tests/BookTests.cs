@@ -149,7 +149,6 @@ public class BookTests
 		Assert.False(Gem("Walk"));
 		Assert.True(Gem("Death"));
 
-
 		// gem7 goes back to the book; there the gems are ignored.
 		Send("gem7", "OnMouseDown");
 		Assert.True(Find<BestiarySceneController>("_GameLogic").zoomedIn);

@@ -125,6 +125,7 @@ public class HostTests
 
 		Assert.Matches("isPlaying=\"False\"\\]\\s*> dump Loot\\(Clone\\)\\s*Loot\\(Clone\\) :[\\s\\S]*coin_collection[\\s\\S]*no object at Loot", text);
 	}
+
 	[Fact]
 	public void AfterAGemClickAHeldRotateButtonTurnsTheBestiarysPedestalUntilLetGo_TheOtherTurnsItBack()
 	{
