@@ -250,7 +250,7 @@ public class Citizen : TOEMonoBehavior
 			}
 		}
 
-		myHead.localPosition = Vector3.zero;
+		namePlate.transform.localPosition = Vector3.zero;
 
 		NameplateManager._leash = namePlate.AddComponent<ThoughtLeash>();
 		NameplateManager._leash.offset = normalPlateOffset;

@@ -32,7 +32,7 @@ public class SaveableData : ISerializable
 	
 	public void saveToFile( string filePath ){
 		
-		Stream stream = File.Open(filePath, FileMode.Create); 
+		using Stream stream = File.Open(filePath, FileMode.Create); 
 		BinaryFormatter formatter = new BinaryFormatter();
 		formatter.Binder = new VersionDeserializationBinder();
 		formatter.Serialize(stream,this);

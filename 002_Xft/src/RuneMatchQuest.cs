@@ -44,6 +44,8 @@ public class RuneMatchQuest : BattleQuestBase
       {
         if (tileGroup.getAllCount() == this.runeCountPerPatch || this.runeCountPerPatch == -1)
           ++this.matchesCurrent;
+        else if (this.consecutive)
+          this.matchesCurrent = 0;
         flag = this.matchesCurrent >= this.matchesCount;
       }
       else if (this.consecutive)

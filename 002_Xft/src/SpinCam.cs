@@ -19,7 +19,7 @@ public class SpinCam : MonoBehaviour
         {
             Quaternion compare = gameObject.transform.rotation;
             // Each frame covers 3 * deltaTime of the remaining yaw gap, about 5% at 60 fps.
-            float targetAngle = Mathf.Lerp(compare.eulerAngles.y, spinCam.y, 3 * Time.deltaTime);
+            float targetAngle = Mathf.LerpAngle(compare.eulerAngles.y, spinCam.y, 3 * Time.deltaTime);
             float amount = targetAngle - compare.eulerAngles.y; // how much we have to go.
             gameObject.transform.Rotate(0f, amount, 0f);
         }

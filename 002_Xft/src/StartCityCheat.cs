@@ -34,6 +34,7 @@ public class StartCityCheat : TOEMonoBehavior
         else
         {
             DestroyImmediate(gameObject);
+            return;
         }
         DontDestroyOnLoad(gameObject);
     }

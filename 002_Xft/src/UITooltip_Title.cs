@@ -76,7 +76,7 @@ public class UITooltip_Title : UITooltip
                     CurrentZ = z;
                 }else
                 {
-                    CurrentZ += z;
+                    CurrentZ += (action == "inc") ? z : -z;
                 }
 
                 for (int i = 0; i < n; ++i)

@@ -176,7 +176,7 @@ public class UnitCostInfoController : TOEMonoBehavior
 					renderer1.setData(troop.populationMin,"population");
 					renderer1.transform.localPosition = new Vector3(0, nextUnitCostY, -1f);
 					
-					purchCost = troop.purchaseCost;
+					purchCost = cost;
 					reqFood = troop.foodCost;
 					reqPop = troop.populationMin;
 				}
@@ -194,7 +194,7 @@ public class UnitCostInfoController : TOEMonoBehavior
 					renderer1.setData(work.populationMin,"population");
 					renderer1.transform.localPosition = new Vector3(0, nextUnitCostY, -1f);
 					
-					purchCost = work.purchaseCost;
+					purchCost = cost;
 					reqFood = work.foodCost;
 					reqPop = work.populationMin;
 					

@@ -9,6 +9,8 @@ public class WaveData
 	public int mobSpawnSpeedMax;
 	public float nextSpawnTime;
 	public List<MobInfo> mobsToSpawn;
+	// One generator for all waves: new ones made within one clock tick would repeat each other.
+	private static System.Random rando = new System.Random();
 	
 	public WaveData ()
 	{
@@ -24,7 +26,6 @@ public class WaveData
 		{
 			// Each mob handed out uses one spawn. The method returns null once none remain.
 			mobsLeftToSpawn--;
-			System.Random rando = new System.Random();
 			int listNum = rando.Next(0, mobsToSpawn.Count);
 			returned = mobsToSpawn[listNum];
 		}
@@ -34,7 +35,6 @@ public class WaveData
 	
 	public int getSpawnTimeRandom ()
 	{
-		System.Random rando = new System.Random();
 		// The upper bound is exclusive, so with the defaults this returns 100 to 999.
 		return rando.Next(mobSpawnSpeedMin, mobSpawnSpeedMax);
 	}

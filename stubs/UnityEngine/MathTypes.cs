@@ -283,6 +283,12 @@ namespace UnityEngine
 		public static float Clamp01(float value) { return value < 0f ? 0f : (value > 1f ? 1f : value); }
 		/// <summary>Clamped linear interpolation.</summary>
 		public static float Lerp(float from, float to, float t) { return from + (to - from) * Clamp01(t); }
+		/// <summary>Lerp along the shorter way round the circle of degrees.</summary>
+		public static float LerpAngle(float a, float b, float t)
+		{
+			float delta = ((b - a) % 360f + 360f) % 360f;
+			return a + (delta > 180f ? delta - 360f : delta) * Clamp01(t);
+		}
 		public static float Max(float a, float b) { return a > b ? a : b; }
 		public static float Min(float a, float b) { return a < b ? a : b; }
 		public static int Max(int a, int b) { return a > b ? a : b; }

@@ -28,8 +28,8 @@ namespace CricketsUtilities {
 		/// <returns>The int: total</returns>
 		/// <param name="array">Array.</param>
 		public static int Sum(int[] array) {
-			int total= array[0];
-			for(int i= 1; i<array.Length; i++) {
+			int total= 0;
+			for(int i= 0; i<array.Length; i++) {
 				total += array[i];
 			}
 			return total;
@@ -40,8 +40,8 @@ namespace CricketsUtilities {
 		/// </summary>
 		/// <param name="array">Array.</param>
 		public static int Sum(bool[] array) {
-			int total= array[0]? 1: 0;
-			for(int i= 1; i<array.Length; i++) {
+			int total= 0;
+			for(int i= 0; i<array.Length; i++) {
 				total += array[i]? 1: 0;
 			}
 			return total;

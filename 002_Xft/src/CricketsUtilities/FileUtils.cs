@@ -35,7 +35,7 @@ namespace CricketsUtilities {
 				// Remove the inclusion of the Dir paths, for ways that preferer strings
 				if(removePaths && retArray != null) {
 					for(int i= 0; i<retArray.Length; i++) {
-						retArray[i]= retArray[i].Replace(dirPath, string.Empty);
+						retArray[i]= retArray[i].Substring(dirPath.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar).Length);
 
 						if(retArray[i].Length > 1) {
 							retArray[i]= retArray[i].Substring(1);
@@ -61,7 +61,7 @@ namespace CricketsUtilities {
 				// Remove the inclusion of the Dir paths, for ways that preferer strings
 				if(justNames && retArray != null) {
 					for(int i= 0; i<retArray.Length; i++) {
-						retArray[i]= retArray[i].Replace(dirPath, string.Empty);
+						retArray[i]= retArray[i].Substring(dirPath.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar).Length);
 
 						if(retArray[i].Length > 1) {
 							retArray[i]= retArray[i].Substring(1);

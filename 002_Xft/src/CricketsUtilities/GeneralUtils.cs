@@ -13,7 +13,7 @@ namespace CricketsUtilities {
 		/// <param name="methodName">The methodName.</param>
 		public static bool HasMethod(object objectToCheck, string methodName) {
 			 var type = objectToCheck.GetType();
-			 return type.GetMethod(methodName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic) != null;
+			 return System.Array.Exists(type.GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic), m => m.Name == methodName);
 		}
 
 		/// <summary>
