@@ -353,6 +353,19 @@ public class BattleTests
 	}
 
 	[Fact]
+	public void AKeypadKeyWithNoNumberRowTwin_RunsItsSlot()
+	{
+		MobLaneManager lm = Battle(3, false, p => {
+			TOEMonoBehavior.GLOBAL_MANAGER.globalData.keybindingData.bb_GearButtons[0] = KeyCode.KeypadEnter;
+			p.inventory.equipInSlot(Array.Find(Data.gearData, g => g.name == "Catapult"), 0, SLOT_TYPE.GEAR);
+			p.addGearItem("Catapult", 1);
+		});
+		MobController goblin = Spawn(lm, "Goblin");
+		Press(KeyCode.KeypadEnter);
+		Assert.Equal(0f, goblin.mobInfo.currentHP);
+	}
+
+	[Fact]
 	public void HealSpell_ReadyAfterItsRunesToMatchPlayerMatches_FromTheStartAndAfterEachCast()
 	{
 		Battle(3, false, p => p.inventory.equipInSlot(Array.Find(Data.spellData, s => s.name == "Heal"), 0, SLOT_TYPE.SPELL));

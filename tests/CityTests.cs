@@ -94,6 +94,25 @@ public class CityTests
 	}
 
 	[Fact]
+	public void DestroyingTheCitizensOfARegionEndsItsQueuedWalkersAndActions()
+	{
+		NewCity("Republic", 0);
+		EngineHost.RunFrames(3, DT);
+		CitizenRegion plaza = Find<CitizenRegion>("Plaza"), market = Find<CitizenRegion>("Market");
+		Assert.NotNull(market.GetComponent<CitizenActionHandler>());
+		List<Citizen> queued = Citizens(plaza).FindAll(c => c.currentAction == null);
+		Assert.NotEmpty(queued);
+		plaza.DestroyAllCitizens();
+		market.DestroyAllCitizens();
+		EngineHost.RunFrames(100, DT);
+		Assert.Empty(Citizens(plaza));
+		// The walkers that waited to be released are not set walking once destroyed.
+		Assert.True(queued.TrueForAll(c => c.currentAction == null));
+		Assert.Null(market.GetComponent<CitizenActionHandler>());
+		Assert.False(CitizenActionHandler.destroyAllActions);
+	}
+
+	[Fact]
 	public void HoveringACitizenShowsItsNamePlate()
 	{
 		NewCity("Republic", 0);
@@ -425,7 +444,7 @@ public class CityTests
 	}
 
 	[Fact]
-	public void AnActionWithTooFewCitizensIsCancelledAndOneLeftShortTimesOut()
+	public void AnActionWithTooFewCitizensIsCancelledAndOneShortOfItsMaximumStartsWhenTheRoundsRunOut()
 	{
 		NewCity("Republic", 0);
 		EngineHost.RunFrames(3, DT);
@@ -439,14 +458,17 @@ public class CityTests
 		market.BuildActionHandler(tooBig).SendRequests();
 		Assert.Null(a.currentAction);
 
-		CitizenAction crowd = new CitizenAction(a) { action = CITIZEN_ACTION.PROTEST, citizenCount_Range = new Vector2(2f, 3f), retries = 1 };
+		// A protest takes 2 to 4: both of the market's two join, and it starts once its rounds are out.
+		CitizenAction crowd = new CitizenAction(a) { retries = 1 };
+		crowd.LoadAction(GameDataManager.Instance().citizenDataManager.GetCitizenActionInfo("PROTEST"));
 		a.currentAction = crowd;
 		market.BuildActionHandler(crowd).SendRequests();
 		Assert.Same(crowd, b.currentAction);
 		EngineHost.RunFrames(45, DT);
-		Assert.Same(crowd, a.currentAction);
+		Assert.False(a.GetComponent<Animation>().IsPlaying("protest"));
 		EngineHost.RunFrames(10, DT);
-		Assert.Null(a.currentAction);
-		Assert.Null(b.currentAction);
+		Assert.Same(crowd, a.currentAction);
+		Assert.Same(crowd, b.currentAction);
+		Assert.True(a.GetComponent<Animation>().IsPlaying("protest"));
 	}
 }

@@ -125,6 +125,12 @@ public class Issue2BehaviourTests
 		scaler.scale = 1.5f;
 		EngineHost.Step(0.02f);
 		Assert.Equal(new[] { 3f, 0.5f }, new[] { own.startSize, child.startSize });
+		// A zero scale on the way to another value leaves the sizes to scale from.
+		scaler.scale = 0f;
+		EngineHost.Step(0.02f);
+		scaler.scale = 3f;
+		EngineHost.Step(0.02f);
+		Assert.Equal(new[] { 6f, 1f }, new[] { own.startSize, child.startSize });
 
 		var tile = Go("tile");
 		var ps = tile.AddComponent<ParticleSystem>();
@@ -386,8 +392,13 @@ public class Issue2BehaviourTests
 		Assert.Equal(new[] { "A", "C" }, Unity3DUtils.GetClassAttributesFromList<string, GameObject>(new List<GameObject> { a, c }, "name"));
 
 		Assert.True(Unity3DUtils.ParseVector3("(1,2,3)") == new Vector3(1, 2, 3));
+		System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+		try { Assert.True(Unity3DUtils.ParseVector3("(1.5, 2, 3)") == new Vector3(1.5f, 2, 3)); }
+		finally { System.Globalization.CultureInfo.CurrentCulture = culture; }
 		Assert.True(Unity3DUtils.ChangeVector3(Vector3.zero, "Y", 4) == new Vector3(0, 4, 0));
 		Assert.True(Unity3DUtils.ChangeVector3(new Hashtable { { "original", Vector3.one }, { "z", 7 } }) == new Vector3(1, 1, 7));
+		Assert.True(Unity3DUtils.ChangeVector3(new Hashtable { { "original", Vector3.one }, { "x", 0.5f } }) == new Vector3(0.5f, 1, 1));
 		Assert.True(Unity3DUtils.BasicCalculationsForV3(new Vector3(2, 3, 4), new Vector3(2, 2, 2), '*') == new Vector3(4, 6, 8));
 		Assert.True(Unity3DUtils.MoveToPoint(Vector3.zero, new Vector3(10, 0, 0), 4) == new Vector3(4, 0, 0));
 		Near(90f, Unity3DUtils.CalculateAngle(Vector3.zero, Vector3.right, new Vector3(0, 1, 0)));

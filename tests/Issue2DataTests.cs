@@ -136,6 +136,8 @@ public class Issue2DataTests
 		var range = (Vector2)troop.getBattleDataValue("attackRange", null);
 		Assert.Equal(new[] { 2f, 5f }, new[] { range.x, range.y });
 		Assert.Equal(7f, troop.getBattleDataValue("speed", 7f));
+		troop.setString(8, "damage=3;");
+		Assert.Equal(7f, troop.getBattleDataValue("speed", 7f));
 		Assert.Equal(2, troop.getResourceUnitCost("foodCost"));
 		Assert.Equal(10, troop.getResourceUnitCost("purchaseCost"));
 		Assert.Equal(1, troop.tierUnlocked);
@@ -259,8 +261,12 @@ public class Issue2DataTests
 		Assert.False(MathUtils.Rand100(0));
 		Assert.True(MathUtils.Rand100(100));
 		Assert.Equal(2, MathUtils.BagofNumbers(3, 0, 1));
-		Vector3[] arch = MathUtils.BuildArch(Vector3.zero, new Vector3(4, 0, 0), 2f, 4);
+		Assert.Equal(1f, MathUtils.FindSign(0f));
+		Assert.True(MathUtils.MultipleComparisons("ab", new[] { new string(new[] { 'a', 'b' }) }));
+		Vector3[] arch = MathUtils.BuildArch(Vector3.zero, new Vector3(4, 0, 0), 2f, 5);
 		Assert.Equal(2f, arch[2].y, 3);
+		Assert.True(arch[4] == new Vector3(4, 0, 0));
+		Assert.Contains(2, Enumerable.Range(0, 50).Select(i => new MagicDice(1, 2).Roll()));
 	}
 
 	[Fact]
@@ -269,10 +275,17 @@ public class Issue2DataTests
 		var mob = new TroopInfo { name = "Archer", foodCost = 4 };
 		TroopInfo back = StringUtils.DeserializeString(new TroopInfo(), StringUtils.SerializeToString(mob));
 		Assert.Equal(new object[] { "Archer", 4 }, new object[] { back.name, back.foodCost });
+		// The string ends with the stream's end record, not with unused buffer space.
+		Assert.Equal(11, Convert.FromBase64String(StringUtils.SerializeToString(mob)).Last());
 		Assert.Equal("The Lord of the Rings", StringUtils.ToTitleFormat("the LORD of the rings"));
+		Assert.Equal("Red  Fox", StringUtils.ToTitleFormat("red  fox"));
 		Assert.Equal(new[] { "b", "d" }, StringUtils.FindTextBetween("a[b]c[d]e", "[", "]"));
 		Assert.Equal(new[] { "[b]" }, StringUtils.FindTextBetween("a[b]c", "[", "]", true));
+		Assert.Equal(new[] { "b" }, StringUtils.FindTextBetween("a[b]c[d", "[", "]"));
+		Assert.Equal(new[] { "c" }, StringUtils.FindTextBetween("a]b[c]", "[", "]"));
 		Assert.Equal("aaa\nbbb", StringUtils.SetTextWidth("aaa bbb", 4));
+		Assert.Equal("aaa\nbbb\nccc", StringUtils.SetTextWidth("aaa bbb ccc", 5));
+		OutUtils.DataOutput(Pair.pair("none", new int[0]));
 		Assert.True(StringUtils.StringContains("red fox", "&", "red", "fox"));
 		Assert.False(StringUtils.StringContains("red fox", "&", "red", "dog"));
 		Assert.True(StringUtils.StringContains("red fox", "|", "dog", "fox"));

@@ -6,6 +6,7 @@ using UnityEngine;
 public class AchievementRendererController : TOEMonoBehavior
 {
 	private AchievementProgressInfo _progressInfo;
+	private AchievementInfo _info;
 	public UILabel Title;
 	public UILabel Desc;
 	public UISprite icon;
@@ -13,11 +14,11 @@ public class AchievementRendererController : TOEMonoBehavior
 	public UISprite Indicator;
 	public UISprite NewIndicator;
 	/// <summary>
-	/// Only setAchievementProgressInfo stores the info read here; setAchievementInfo does not.
+	/// The info that setAchievementInfo last showed, so a pop-up row has it too.
 	/// </summary>
 	public AchievementInfo achievementInfo
 	{
-		get {return _progressInfo.ach;}
+		get {return _info;}
 	}
 	private string TOOLTIP = ("[current] of [total] = [percent]%");
 
@@ -62,6 +63,7 @@ public class AchievementRendererController : TOEMonoBehavior
 	
 	public void setAchievementInfo(AchievementInfo info, bool playerKnows)
 	{
+		_info = info;
 		string desc = info.description;
 		// The [CityName] placeholder in a description is replaced with the player's city name.
 		if (desc.IndexOf("[CityName]") > -1)

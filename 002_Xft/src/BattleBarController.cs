@@ -48,18 +48,21 @@ public class BattleBarController : TOEMonoBehavior {
 
     /// <summary>
     /// Pairs each number-row key with its keypad key, e.g. Alpha3 with Keypad3. A binding named
-    /// Keypad or Alpha with no counterpart makes Enum.Parse throw.
+    /// Keypad or Alpha with no counterpart (KeypadEnter) keeps its own key alone.
     /// </summary>
     private UnityEngine.KeyCode[] alternateKeys(UnityEngine.KeyCode key) {
         System.Collections.Generic.List<UnityEngine.KeyCode> retVal = new System.Collections.Generic.List<UnityEngine.KeyCode>(new UnityEngine.KeyCode[] { key });
         string strKey = key.ToString();
         string num = string.Empty;
+        UnityEngine.KeyCode twin;
         if(strKey.Contains("Alpha")) {
             num = strKey.Replace("Alpha",string.Empty);
-            retVal.Add((UnityEngine.KeyCode)System.Enum.Parse(typeof(UnityEngine.KeyCode), "Keypad" + num));
+            if(System.Enum.TryParse("Keypad" + num, out twin))
+                retVal.Add(twin);
         } else if(strKey.Contains("Keypad")) {
             num = strKey.Replace("Keypad",string.Empty);
-            retVal.Add((UnityEngine.KeyCode)System.Enum.Parse(typeof(UnityEngine.KeyCode), "Alpha" + num));
+            if(System.Enum.TryParse("Alpha" + num, out twin))
+                retVal.Add(twin);
         }
         return retVal.ToArray();
     }

@@ -100,9 +100,9 @@ public class CitizenActionHandler : TOEMonoBehavior
 		
 		if ( requestTimeoutIn > 0.0)
 		{
-			// The action starts only when the count reaches the maximum exactly. If the rounds run
-			// out, it is cancelled even when the minimum was met. For example, retries 2 allows up
-			// to 7.5 seconds.
+			// The action starts as soon as the count reaches the maximum. If the rounds run out, it
+			// starts with those who joined when the minimum was met, and is cancelled otherwise.
+			// For example, retries 2 allows up to 7.5 seconds.
 			if ( action.confirmedCitizens.Count == action.citizenCount_Range.y)
 			{
 				StartAction();
@@ -118,6 +118,11 @@ public class CitizenActionHandler : TOEMonoBehavior
 				{
 					action.retries--;
 					requestTimeoutIn = REQUEST_TIMEOUT;
+				}
+				else if (action.confirmedCitizens.Count >= action.citizenCount_Range.x)
+				{
+					StartAction();
+					requestTimeoutIn = -1.0f;
 				}
 				else
 				{

@@ -167,13 +167,18 @@ public class CitizenRegion : TOEMonoBehavior {
   }
 	
 	public void DestroyAllCitizens() {
-	  // The static flag is raised only while this population is destroyed and is lowered
-	  // afterwards.
+	  // The static flag is raised here and lowered in LateUpdate, once the handlers' Updates of
+	  // this frame have seen it and removed themselves.
 	  CitizenActionHandler.destroyAllActions = true;
 	  for (int i = 0; i < regionPopulation.Count; i++) {
 		  Destroy(regionPopulation[i].gameObject);
 	  }
 	  regionPopulation.Clear();
+	  walkerQ.Clear();
+	  walkerRegionPosQ.Clear();
+	}
+
+	void LateUpdate() {
 	  CitizenActionHandler.destroyAllActions = false;
 	}
 	
@@ -239,7 +244,7 @@ public class CitizenRegion : TOEMonoBehavior {
 			float pop = (float)pathPopulation[pathStr];
 			int max = 0;
 			// Re-roll while the chosen path was used under 9 s ago, giving up after about 50
-			// tries. A rolled path with no entry leaves pop unchanged.
+			// tries. A rolled path with no entry was never handed out, so it is free.
 			while (pop < TIME_BETWEEN_WALKERS*2) {
 				if (max > 50) {break;}
 				pathIndx = MathUtils.Rand(walkPaths.paths.Length);
@@ -247,6 +252,7 @@ public class CitizenRegion : TOEMonoBehavior {
 				if( pathPopulation.ContainsKey(pathStr) ){
 					pop = (float)pathPopulation[pathStr];
 				}
+				else {break;}
 				max++;
 			}
 		}

@@ -36,13 +36,15 @@ public class LeftPanelController : TOEMonoBehavior
             if (btn)
             {
                 // The button is hidden above level 4 or while an order runs. Otherwise it is
-                // disabled and dimmed, with a message, when resources fall short.
+                // disabled and dimmed, with a message, when resources fall short, and shown
+                // enabled when they suffice.
                 if (building.buildingLevel > 4 || building.isProcessingOrder())
                 {
                     btn.SetActive(false);
                 }
                 else if (!getPlayerData().canPlayerLevelUpBuilding(currentBuilding.buildingType))
                 {
+                    btn.SetActive(true);
                     UIImageButton uiBtn = btn.GetComponent<UIImageButton>();
                     uiBtn.isEnabled = false;
                     UILabel labelWhite = btn.transform.GetComponentInChildren<UILabel>();
@@ -51,6 +53,17 @@ public class LeftPanelController : TOEMonoBehavior
                         labelWhite.alpha = 0.25f;
                     }
                     bottomLabel.text = "You possess insufficient\n resources to upgrade\n this building.";
+                }
+                else
+                {
+                    btn.SetActive(true);
+                    btn.GetComponent<UIImageButton>().isEnabled = true;
+                    UILabel labelWhite = btn.transform.GetComponentInChildren<UILabel>();
+                    if (labelWhite)
+                    {
+                        labelWhite.alpha = 1f;
+                    }
+                    bottomLabel.text = string.Empty;
                 }
             }
         }

@@ -27,6 +27,11 @@ public class ParticleSystemScaler : MonoBehaviour
 	
 	public void UpdateSettings()
 	{
+		// A zero scale is not applied: sizes at zero could not be scaled back from it.
+		if (scale == 0f)
+		{
+			return;
+		}
 		if (includeChildren == false)
 		{
 			ParticleSystem pSystem = GetComponent<ParticleSystem>();

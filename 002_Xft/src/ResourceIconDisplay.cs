@@ -61,6 +61,7 @@ public class ResourceIconDisplay : TOEMonoBehavior
         {
             sprite.spriteName = imageName;
             spriteName = imageName;
+            sprite.enabled = true;
         }
         else
         {
@@ -89,7 +90,9 @@ public class ResourceIconDisplay : TOEMonoBehavior
 
     public virtual void OnHover(bool isOver)
     {
-        selectedIndicator.enabled = isOver;
+        // A display-only icon has no selection indicator after Start.
+        if (selectedIndicator != null)
+            selectedIndicator.enabled = isOver;
     }
 
     public void setDisplayState(RESOURCE_ICON_DISPLAY_STATE val = RESOURCE_ICON_DISPLAY_STATE.NONE)

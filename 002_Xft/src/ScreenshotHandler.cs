@@ -48,7 +48,7 @@ public class ScreenshotHandler : MonoBehaviour {
         }
     }
 
-    void FixedUpdate()
+    void Update()
     {
         #region [ Trigger listeners ]
         if (triggers.Count == 0) return;

@@ -115,9 +115,10 @@ public class TroopInfo : ItemInfo
 		if (battleData == null)
 			return defaultRet;
 		
+		// An entry without "=" (a trailing ';') was stored as null.
 		for (int a = 0; a < battleData.Length; a++)
 		{
-			if (battleData[a].dataName.Equals(dataName))
+			if (battleData[a] != null && battleData[a].dataName.Equals(dataName))
 				return battleData[a].data;
 		}
 		

@@ -128,6 +128,9 @@ public class UIQuestManager : TOEMonoBehavior
 
     private void openPanel()
     {
+        // A new quest cancels the last one's pending close and its slide.
+        waitToClose = -1f;
+        StopAllCoroutines();
         StartCoroutine(moveToPosition(new Vector3(0f, 0f, 0f)));
         // Reopening always resets the icon from a previous complete or fail state.
         QuestSprite.spriteName = "QuestIcon_Quest";

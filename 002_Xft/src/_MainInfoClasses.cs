@@ -182,6 +182,8 @@ public class MobInfo : InfoBase
                         isBoss = isBoss, minLevel = minLevel, maxLevel = maxLevel,
                         damage = damage, prefabName = prefabName, achievementKey = achievementKey,
                         damageDelay = damageDelay, canDropScroll = canDropScroll,
+                        level = level, nameXY = nameXY, cardSpriteName = cardSpriteName,
+                        bossVictoryMsg = bossVictoryMsg, bossDefeatMsg = bossDefeatMsg,
                         mobDeathSFX = mobDeathSFX};
 
         return mi;

@@ -25,7 +25,7 @@ namespace CricketsUtilities {
 		/// A Random Number Dice roll, abating the standard alebit longer Unity3D function in place
 		/// </summary>
 		public int Roll() {
-			return UnityEngine.Random.Range(min, max);
+			return UnityEngine.Random.Range(min, max+1);
 		}
 	}
 }

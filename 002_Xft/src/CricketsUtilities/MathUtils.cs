@@ -14,7 +14,7 @@ namespace CricketsUtilities {
 		/// <returns>The sign of the input value <1>. Return values are -1 and 1</returns>
 		/// <param name="val">The original value.</param>
 		public static float FindSign(float val) {
-			return val / Mathf.Abs(val);
+			return val < 0 ? -1f : 1f;
 		}
 
 		/// <summary>
@@ -36,7 +36,7 @@ namespace CricketsUtilities {
 		/// <param name="matches">Matches.</param>
 		public static bool MultipleComparisons<T>(T matcher, T[] matches) where T : class {
 			for(int i= 0; i<matches.Length; i++) {
-				if(matcher != matches[i]) {
+				if(!Equals(matcher, matches[i])) {
 					return false;
 				}
 			}
@@ -162,7 +162,7 @@ namespace CricketsUtilities {
 			Vector3[] pts= new Vector3[steps];
 			float yBase= sPt.y;
 			for (int i= 0; i<steps; i++) {
-				float ratio = (float)i/(float)steps;
+				float ratio = (float)i/(float)Mathf.Max(steps-1, 1);
 				Vector3 tmpPt= Vector3.Lerp(sPt, ePt, ratio);
 				tmpPt.y= (archRadius * Mathf.Sin(ratio * Mathf.PI)) + yBase;
 				pts[i]= tmpPt;

@@ -14,14 +14,14 @@ namespace CricketsUtilities {
 			string outAddon= "Data Output:";
 			foreach(Pair pr in output) {
 				outAddon += "\n" + pr.Text + " ";
-				if(pr.Value.GetType() == typeof(int[])) {
+				if(pr.Value is int[]) {
 					outAddon += Arr(MathUtils.ConvertObject<int[]>(pr.Value));
-				} else if(pr.Value.GetType() == typeof(float[])) {
+				} else if(pr.Value is float[]) {
 					outAddon += Arr(MathUtils.ConvertObject<float[]>(pr.Value));
-				} else if(pr.Value.GetType() == typeof(string[])) {
+				} else if(pr.Value is string[]) {
 					outAddon += Arr(MathUtils.ConvertObject<string[]>(pr.Value));
 				} else {
-					outAddon += pr.Value.ToString();
+					outAddon += pr.Value;
 				}
 			}
 			Debug.Log(outAddon + "\n");
@@ -38,7 +38,7 @@ namespace CricketsUtilities {
 		/// <returns>The arr.</returns>
 		/// <param name="vals">Vals.</param>
 		private static string Arr(int[] vals) {
-			string retStr= "{" + vals[0].ToString();
+			string retStr= "{" + (vals.Length > 0 ? vals[0].ToString() : string.Empty);
 			for(int i= 1; i<vals.Length; i++) {
 				retStr += "," + vals[i].ToString();
 			}
@@ -47,7 +47,7 @@ namespace CricketsUtilities {
 		}
 
 		private static string Arr(float[] vals) {
-			string retStr= "{" + vals[0].ToString();
+			string retStr= "{" + (vals.Length > 0 ? vals[0].ToString() : string.Empty);
 			for(int i= 1; i<vals.Length; i++) {
 				retStr += "," + vals[i].ToString();
 			}
@@ -56,7 +56,7 @@ namespace CricketsUtilities {
 		}
 
 		private static string Arr(string[] vals) {
-			string retStr= "{\"" + vals[0] + "\"";
+			string retStr= "{" + (vals.Length > 0 ? "\"" + vals[0] + "\"" : string.Empty);
 			for(int i= 1; i<vals.Length; i++) {
 				retStr += ",\"" + vals[i] + "\"";
 			}

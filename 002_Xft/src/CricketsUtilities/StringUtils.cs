@@ -19,7 +19,7 @@ namespace CricketsUtilities {
 			MemoryStream memStream= new MemoryStream();
 			BinaryFormatter binForm= new BinaryFormatter();
 			binForm.Serialize(memStream, obj);
-			return Convert.ToBase64String(memStream.GetBuffer());
+			return Convert.ToBase64String(memStream.ToArray());
 		}
 
 		/// <summary>
@@ -53,7 +53,8 @@ namespace CricketsUtilities {
 					outStr += " " + str;
 				} else {
 					char[] ch= str.ToCharArray();
-					ch[0]= ch[0].ToString().ToUpper().ToCharArray()[0];
+					if(ch.Length > 0)
+						ch[0]= ch[0].ToString().ToUpper().ToCharArray()[0];
 					if(outStr.ToCharArray().Length > 0)
 						outStr += " ";
 					outStr += new string(ch);
@@ -78,19 +79,18 @@ namespace CricketsUtilities {
 			string retStr= string.Empty;
 			while(searchText.Contains(beginningText)) {
 				int sPos= searchText.IndexOf(beginningText);
-				int ePos= searchText.IndexOf(endingText);
-				ePos += enLen-1;
-
+				int ePos= searchText.IndexOf(endingText, sPos+stLen);
 				if(ePos < 0) {
-					ePos= 0;
+					break;
 				}
+				ePos += enLen-1;
 
 				if(includeBoundaryText) {
 					retStr= searchText.Substring(sPos, (ePos-sPos)+1);
 				} else {
 					// Handles an edge-cases that might arise into void values
-					if(searchText.IndexOf(endingText)-(sPos+stLen) >= 0) {
-						retStr= searchText.Substring(sPos+stLen, searchText.IndexOf(endingText)-(sPos+stLen));
+					if(searchText.IndexOf(endingText, sPos+stLen)-(sPos+stLen) >= 0) {
+						retStr= searchText.Substring(sPos+stLen, searchText.IndexOf(endingText, sPos+stLen)-(sPos+stLen));
 					} else {
 						retStr= string.Empty;
 					}
@@ -144,10 +144,10 @@ namespace CricketsUtilities {
 				if(ch == '\n') {
 					pass= 0;
 
-				// Character length exceeded, add end of line and reset the string count
-				} else if(pass > charWidth) {
+				// Character length exceeded, add end of line before the word so far, which starts the new line
+				} else if(pass > charWidth && pass > tmpWord.Length) {
 					outText += newLine;
-					pass= 0;
+					pass= tmpWord.Length;
 				}
 			}
 			outText += tmpWord;	// Add whatever is left at the end.

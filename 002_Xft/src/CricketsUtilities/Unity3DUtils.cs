@@ -196,15 +196,15 @@ namespace CricketsUtilities {
 			}
 
 			if(args.ContainsKey("x")) {
-				retVect.x= (int) args["x"];
+				retVect.x= Convert.ToSingle(args["x"]);
 			}
 
 			if(args.ContainsKey("y")) {
-				retVect.y= (int) args["y"];
+				retVect.y= Convert.ToSingle(args["y"]);
 			}
 
 			if(args.ContainsKey("z")) {
-				retVect.z= (int) args["z"];
+				retVect.z= Convert.ToSingle(args["z"]);
 			}
 
 			return retVect;
@@ -241,11 +241,11 @@ namespace CricketsUtilities {
 			string[] ptns= str.Split(new char[] { ',' });
 
 			if(ptns.Length > 0) {
-				retVect.x= float.Parse(ptns[0].ToString());
+				retVect.x= float.Parse(ptns[0].ToString(), System.Globalization.CultureInfo.InvariantCulture);
 				if(ptns.Length > 1) {
-					retVect.y= float.Parse(ptns[1].ToString());
+					retVect.y= float.Parse(ptns[1].ToString(), System.Globalization.CultureInfo.InvariantCulture);
 					if(ptns.Length > 2) {
-						retVect.z= float.Parse(ptns[2].ToString());
+						retVect.z= float.Parse(ptns[2].ToString(), System.Globalization.CultureInfo.InvariantCulture);
 					}
 				}
 			}
