@@ -14,7 +14,7 @@ public class LevelData {
 	/// sharing a field form one area: 2 training, 3 Old Tower, 5 each for the next three, 10 each
 	/// for Chemer and Troj, 4 Shontan, 6 Your Tower, 5 Sundered Lands.
 	/// </summary>
-	protected string TRANING_TOWER = "The Old Tower: Training";
+	protected string TRAINING_TOWER = "The Old Tower: Training";
 	protected string OLD_TOWER     = "The Old Tower";
 	protected string NOT_COLD      = "Not Cold";
 	protected string ASKAGARD      = "Askagard";
@@ -42,8 +42,8 @@ public class LevelData {
 		// plain objects under string keys, so readers must cast, e.g. (int)h["waves"] or
 		// (bool)h["boss"], and a misspelt key is not caught at compile time.
 		LEVELS = new List(new object[] {
-			new Hash { {"level",  1}, {"levelName", TRANING_TOWER},  {"map", "tutorial"},    {"waves", 1}, {"mobcount",  1}, {"towerhp", 100}, {"boss", false} },
-			new Hash { {"level",  2}, {"levelName", TRANING_TOWER},  {"map", "small_basic"}, {"waves", 1}, {"mobcount",  5}, {"towerhp", 100}, {"boss", false} },
+			new Hash { {"level",  1}, {"levelName", TRAINING_TOWER},  {"map", "tutorial"},    {"waves", 1}, {"mobcount",  1}, {"towerhp", 100}, {"boss", false} },
+			new Hash { {"level",  2}, {"levelName", TRAINING_TOWER},  {"map", "small_basic"}, {"waves", 1}, {"mobcount",  5}, {"towerhp", 100}, {"boss", false} },
 
 			new Hash { {"level",  3}, {"levelName", OLD_TOWER},      {"map", "small_basic"}, {"waves", 2}, {"mobcount", 10}, {"towerhp", 100}, {"boss", false} },
 			new Hash { {"level",  4}, {"levelName", OLD_TOWER},      {"map", "basic"},       {"waves", 2}, {"mobcount", 10}, {"towerhp", 100}, {"boss", false} },
