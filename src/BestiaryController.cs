@@ -56,8 +56,7 @@ public class BestiaryController : TOEMonoBehavior
 
   private void Start()
   {
-    System.Type type = (System.Type) typeof (BestiarySceneController);
-    this.sceneController = UnityEngine.Object.FindObjectOfType(type) as BestiarySceneController;
+    this.sceneController = UnityEngine.Object.FindObjectOfType(typeof (BestiarySceneController)) as BestiarySceneController;
     this.pagesTime = 0.0f;
     this.pagesAdded = false;
     this.maxPages = 25;
@@ -67,13 +66,12 @@ public class BestiaryController : TOEMonoBehavior
     this.isMouseOver = false;
     this.LeftPageStack = new List<TurnPageController>();
     this.RightPageStack = new List<TurnPageController>();
-    if ((bool) ((UnityEngine.Object) this.TheBook))
+    if (this.TheBook)
       this.TheBook.animation.Play();
     // Encoded once; each new page decodes it into its own texture, so painting one page leaves the
     // others untouched.
     this.sourceBG = this.BlankPage.EncodeToPNG();
-    UIAtlas component = this.MobCardAtlas.GetComponent<UIAtlas>();
-    UnityEngine.Texture2D texture = (UnityEngine.Texture2D) component.texture;
+    UnityEngine.Texture2D texture = (UnityEngine.Texture2D) this.MobCardAtlas.GetComponent<UIAtlas>().texture;
     // Atlas pixels are read once and reused for every page's card copy.
     this.mobCardPixels = texture.GetPixels32();
     this.bookData = new BestiaryBookData();
@@ -87,7 +85,7 @@ public class BestiaryController : TOEMonoBehavior
     {
       this.pagesTime += Time.deltaTime;
       // The first page is added once, a third of the way through the book's opening animation.
-      if ((double) this.pagesTime > (double) this.TheBook.animation.clip.length / 3.0 && !this.pagesAdded)
+      if (this.pagesTime > this.TheBook.animation.clip.length / 3.0 && !this.pagesAdded)
       {
         this.pagesAdded = true;
         this.addPage();
@@ -110,7 +108,7 @@ public class BestiaryController : TOEMonoBehavior
     {
       // Once the turn and the book animation have both finished, only the top page of each stack
       // is left active.
-      if (this.pageTurnAnimating && ((UnityEngine.Object) this.activePage == (UnityEngine.Object) null || !this.activePage.isTurning()) && !this.TheBook.animation.isPlaying)
+      if (this.pageTurnAnimating && (this.activePage == null || !this.activePage.isTurning()) && !this.TheBook.animation.isPlaying)
       {
         this.pageTurnAnimating = false;
         this.disableNonVisible();
@@ -121,7 +119,7 @@ public class BestiaryController : TOEMonoBehavior
       // While hovering, the top page on the edge under the mouse curls.
       if (this.currentState == BestiaryController.BOOK_STATES.CURL_PAGE)
       {
-        TurnPageController turnPageController = (TurnPageController) null;
+        TurnPageController turnPageController = null;
         if (this.isRightEdgeMouse())
         {
           if (this.RightPageStack.Count > 0)
@@ -129,7 +127,7 @@ public class BestiaryController : TOEMonoBehavior
         }
         else if (this.isLeftEdgeMouse() && this.LeftPageStack.Count > 0)
           turnPageController = this.LeftPageStack[this.LeftPageStack.Count - 1];
-        if (!(bool) ((UnityEngine.Object) turnPageController))
+        if (!turnPageController)
           return;
         turnPageController.Curl();
       }
@@ -137,10 +135,10 @@ public class BestiaryController : TOEMonoBehavior
       {
         // After a turn ends, the book returns to curling if the mouse is still over it, and
         // otherwise to idle.
-        if (this.currentState != BestiaryController.BOOK_STATES.LEFT_TO_RIGHT && this.currentState != BestiaryController.BOOK_STATES.RIGHT_TO_LEFT || !((UnityEngine.Object) this.activePage != (UnityEngine.Object) null) || this.activePage.animation.isPlaying)
+        if (this.currentState != BestiaryController.BOOK_STATES.LEFT_TO_RIGHT && this.currentState != BestiaryController.BOOK_STATES.RIGHT_TO_LEFT || !(this.activePage != null) || this.activePage.animation.isPlaying)
           return;
         this.disableNonVisible();
-        this.activePage = (TurnPageController) null;
+        this.activePage = null;
         if (this.isMouseOver)
           this.currentState = BestiaryController.BOOK_STATES.CURL_PAGE;
         else
@@ -155,47 +153,43 @@ public class BestiaryController : TOEMonoBehavior
   /// </summary>
   private TurnPageController addPage()
   {
-    GameObject gameObject = UnityEngine.Object.Instantiate((UnityEngine.Object) this.TurnablePage) as GameObject;
-    gameObject.transform.parent = this.TheBook.transform;
-    gameObject.transform.position = new UnityEngine.Vector3(0.0f, 0.0f, 0.0f);
-    gameObject.transform.localPosition = new UnityEngine.Vector3(0.0f, 0.0f, 0.0f);
-    gameObject.transform.localScale = new UnityEngine.Vector3(1f, 1f, 1f);
-    gameObject.transform.localRotation = UnityEngine.Quaternion.identity;
-    TurnPageController turnPageController = gameObject.GetComponent<TurnPageController>();
+    GameObject pageObj = UnityEngine.Object.Instantiate(this.TurnablePage) as GameObject;
+    pageObj.transform.parent = this.TheBook.transform;
+    pageObj.transform.position = new UnityEngine.Vector3(0.0f, 0.0f, 0.0f);
+    pageObj.transform.localPosition = new UnityEngine.Vector3(0.0f, 0.0f, 0.0f);
+    pageObj.transform.localScale = new UnityEngine.Vector3(1f, 1f, 1f);
+    pageObj.transform.localRotation = UnityEngine.Quaternion.identity;
+    TurnPageController turnPageController = pageObj.GetComponent<TurnPageController>();
     turnPageController.isRightSide = true;
     this.RightPageStack.Add(turnPageController);
-    this.setPageCards(gameObject.transform.Find("TurnPage"));
+    this.setPageCards(pageObj.transform.Find("TurnPage"));
     this.restackPages();
     return turnPageController;
   }
 
   private void restackPages()
   {
-    int num1 = 0;
-    TurnPageController turnPageController1 = (TurnPageController) null;
-    foreach (TurnPageController leftPageStack in this.LeftPageStack)
+    int leftIndex = 0;
+    foreach (TurnPageController page in this.LeftPageStack)
     {
       // Later entries sit higher. The third page is at y 0.0053, so the last in each list draws on
       // top.
-      leftPageStack.transform.localPosition = new UnityEngine.Vector3(0.0f, 0.005f + (float) (num1 + 1) * 0.0001f, 0.0f);
+      page.transform.localPosition = new UnityEngine.Vector3(0.0f, 0.005f + (leftIndex + 1) * 0.0001f, 0.0f);
       // Pages on the side being uncovered are shown during the turn; disableNonVisible hides them
       // again afterwards.
       if (this.currentState == BestiaryController.BOOK_STATES.LEFT_TO_RIGHT)
-        leftPageStack.gameObject.SetActive(true);
-      ++num1;
-      turnPageController1 = leftPageStack;
-      turnPageController1.name = "PageLeftSide";
+        page.gameObject.SetActive(true);
+      ++leftIndex;
+      page.name = "PageLeftSide";
     }
-    int num2 = 0;
-    TurnPageController turnPageController2 = (TurnPageController) null;
-    foreach (TurnPageController rightPageStack in this.RightPageStack)
+    int rightIndex = 0;
+    foreach (TurnPageController page in this.RightPageStack)
     {
-      turnPageController2 = rightPageStack;
-      turnPageController2.name = "PageRightSide";
-      turnPageController2.transform.localPosition = new UnityEngine.Vector3(0.0f, 0.005f + (float) (num2 + 1) * 0.0001f, 0.0f);
+      page.name = "PageRightSide";
+      page.transform.localPosition = new UnityEngine.Vector3(0.0f, 0.005f + (rightIndex + 1) * 0.0001f, 0.0f);
       if (this.currentState == BestiaryController.BOOK_STATES.RIGHT_TO_LEFT)
-        turnPageController2.gameObject.SetActive(true);
-      ++num2;
+        page.gameObject.SetActive(true);
+      ++rightIndex;
     }
   }
 
@@ -207,34 +201,34 @@ public class BestiaryController : TOEMonoBehavior
   {
     int pageCount = this.getPageCount();
     List<MobInfo> mobsOnPage = this.bookData.getMobsOnPage(pageCount);
-    int val1 = 572;
-    int num1 = 40;
+    int rightPageX = 572;
+    int gap = 40;
     // Slot origins in texture pixels, bottom-left based. Slots 0 to 5 use x 572 and 788, slots 6
     // to 11 use x 40 and 256, and rows fall at y 632, 336 and 40.
-    UnityEngine.Vector2[] vector2Array = new UnityEngine.Vector2[12]
+    UnityEngine.Vector2[] slotOrigins = new UnityEngine.Vector2[12]
     {
-      new UnityEngine.Vector2((float) val1, (float) (num1 * 3 + 512)),
-      new UnityEngine.Vector2((float) (val1 + 256 - 40), (float) (num1 * 3 + 512)),
-      new UnityEngine.Vector2((float) val1, (float) (num1 * 2 + 256)),
-      new UnityEngine.Vector2((float) (val1 + 256 - 40), (float) (num1 * 2 + 256)),
-      new UnityEngine.Vector2((float) val1, (float) num1),
-      new UnityEngine.Vector2((float) (val1 + 256 - 40), (float) num1),
-      new UnityEngine.Vector2(40f, (float) (num1 * 3 + 512)),
-      new UnityEngine.Vector2(256f, (float) (num1 * 3 + 512)),
-      new UnityEngine.Vector2(40f, (float) (num1 * 2 + 256)),
-      new UnityEngine.Vector2(256f, (float) (num1 * 2 + 256)),
-      new UnityEngine.Vector2(40f, (float) num1),
-      new UnityEngine.Vector2(256f, (float) num1)
+      new UnityEngine.Vector2(rightPageX, gap * 3 + 512),
+      new UnityEngine.Vector2(rightPageX + 256 - 40, gap * 3 + 512),
+      new UnityEngine.Vector2(rightPageX, gap * 2 + 256),
+      new UnityEngine.Vector2(rightPageX + 256 - 40, gap * 2 + 256),
+      new UnityEngine.Vector2(rightPageX, gap),
+      new UnityEngine.Vector2(rightPageX + 256 - 40, gap),
+      new UnityEngine.Vector2(40f, gap * 3 + 512),
+      new UnityEngine.Vector2(256f, gap * 3 + 512),
+      new UnityEngine.Vector2(40f, gap * 2 + 256),
+      new UnityEngine.Vector2(256f, gap * 2 + 256),
+      new UnityEngine.Vector2(40f, gap),
+      new UnityEngine.Vector2(256f, gap)
     };
-    Material material = UnityEngine.Object.Instantiate((UnityEngine.Object) this.CardMaterial) as Material;
+    Material material = UnityEngine.Object.Instantiate(this.CardMaterial) as Material;
     material.name = "pageMat" + pageCount.ToString();
-    Texture2D texture2D1 = new Texture2D(1024, 1024);
-    texture2D1.LoadImage(this.sourceBG);
-    material.SetTexture("_MainTex", (UnityEngine.Texture) texture2D1);
-    UIAtlas component = this.MobCardAtlas.GetComponent<UIAtlas>();
-    int width = component.texture.width;
-    Color32[] color32Array = this.mobCardPixels;
-    int index1 = 0;
+    Texture2D pageTexture = new Texture2D(1024, 1024);
+    pageTexture.LoadImage(this.sourceBG);
+    material.SetTexture("_MainTex", pageTexture);
+    UIAtlas atlas = this.MobCardAtlas.GetComponent<UIAtlas>();
+    int width = atlas.texture.width;
+    Color32[] atlasPixels = this.mobCardPixels;
+    int slot = 0;
     BeastManager bestiary = this.getPlayerData().bestiary;
     foreach (MobInfo mob in mobsOnPage)
     {
@@ -243,44 +237,43 @@ public class BestiaryController : TOEMonoBehavior
       // differ.
       if (!bestiary.ownsBeast(mob.name))
         inName = this.BlankCardNames[(this.cardCounter + 1) % this.BlankCardNames.Length];
-      UIAtlas.Sprite sprite = component.GetSprite(inName);
+      UIAtlas.Sprite sprite = atlas.GetSprite(inName);
       if (sprite != null)
       {
-        UnityEngine.Vector2 vector2 = vector2Array[index1];
+        UnityEngine.Vector2 slotOrigin = slotOrigins[slot];
         Rect outer = sprite.outer;
-        float f1 = outer.x;
-        float f2 = outer.y;
-        int num2 = (int) outer.height;
-        int num3 = (int) outer.width;
+        float spriteX = outer.x;
+        float spriteY = outer.y;
+        int spriteHeight = (int) outer.height;
+        int spriteWidth = (int) outer.width;
         // Converts the sprite's top-based y into a bottom-based row, using a 2048-high atlas and a
         // 256-high card. For example, outer.y 0 starts at row 1792.
-        int num4 = 2048 - Mathf.FloorToInt(f2) - 256;
-        for (int index2 = 0; index2 < num2; ++index2)
+        int firstRow = 2048 - Mathf.FloorToInt(spriteY) - 256;
+        for (int row = 0; row < spriteHeight; ++row)
         {
-          for (int index3 = 0; index3 < num3; ++index3)
+          for (int col = 0; col < spriteWidth; ++col)
           {
             // Index into the flat GetPixels32 array, row by row from the bottom, with width being
             // the atlas width.
-            int index4 = (index2 + num4) * width + (index3 + Mathf.FloorToInt(f1));
-            Color color = (Color) color32Array[index4];
-            texture2D1.SetPixel(index3 + (int) vector2.x, index2 + (int) vector2.y, color);
+            int pixelIndex = (row + firstRow) * width + (col + Mathf.FloorToInt(spriteX));
+            pageTexture.SetPixel(col + (int) slotOrigin.x, row + (int) slotOrigin.y, atlasPixels[pixelIndex]);
           }
         }
       }
-      ++index1;
+      ++slot;
       ++this.cardCounter;
     }
     // Uploads the SetPixel writes; until then the page shows only the blank background.
-    texture2D1.Apply();
-    Material[] materials1 = renderObj.renderer.materials;
+    pageTexture.Apply();
+    Material[] oldMaterials = renderObj.renderer.materials;
     // renderer.materials hands back a copy, so a longer array holding the page material is built
     // and assigned back.
-    Material[] materials2 = new Material[materials1.Length + 1];
-    for (int index = 0; index < materials1.Length; ++index)
-      materials2[index] = materials1[index];
-    material.SetTexture("_MainTex", (UnityEngine.Texture) texture2D1);
-    materials2[materials1.Length] = material;
-    renderObj.renderer.materials = materials2;
+    Material[] newMaterials = new Material[oldMaterials.Length + 1];
+    for (int index = 0; index < oldMaterials.Length; ++index)
+      newMaterials[index] = oldMaterials[index];
+    material.SetTexture("_MainTex", pageTexture);
+    newMaterials[oldMaterials.Length] = material;
+    renderObj.renderer.materials = newMaterials;
   }
 
   /// <summary>
@@ -291,7 +284,7 @@ public class BestiaryController : TOEMonoBehavior
   {
     if (this.scalingDown)
       return;
-    TurnPageController turnPageController = (TurnPageController) null;
+    TurnPageController turnPageController = null;
     if (this.isRightEdgeMouse())
     {
       if (this.RightPageStack.Count <= 0)
@@ -313,7 +306,7 @@ public class BestiaryController : TOEMonoBehavior
       this.RightPageStack.Add(item);
       turnPageController = item;
     }
-    if (!(bool) ((UnityEngine.Object) turnPageController))
+    if (!turnPageController)
       return;
     this.activePage = turnPageController;
     this.scalingDown = true;
@@ -338,31 +331,29 @@ public class BestiaryController : TOEMonoBehavior
   /// </summary>
   public void HandleMouseDown(BookClickHandler gobj)
   {
-    string str = gobj.gameObject.name;
-    if (str.IndexOf("Turn") > -1)
+    string colliderName = gobj.gameObject.name;
+    if (colliderName.IndexOf("Turn") > -1)
     {
       this.OnMouseDown();
     }
     else
     {
-      int num1 = 1;
-      int num2 = -1;
-      if (str.IndexOf("CardLeft") > -1)
+      int pageOffset = 1;
+      int slot = -1;
+      if (colliderName.IndexOf("CardLeft") > -1)
       {
-        num1 = -1;
-        string oldValue = str.Replace("CardLeft", string.Empty);
+        pageOffset = -1;
+        string cardNumber = colliderName.Replace("CardLeft", string.Empty);
         // The collider name must end in an integer, or int.Parse throws.
-        int num4 = int.Parse(oldValue);
-        num2 = num4 + 5;
+        slot = int.Parse(cardNumber) + 5;
       }
-      else if (str.IndexOf("CardRight") > -1)
+      else if (colliderName.IndexOf("CardRight") > -1)
       {
-        num1 = 0;
-        string oldValue = str.Replace("CardRight", string.Empty);
-        int num4 = int.Parse(oldValue);
-        num2 = num4 - 1;
+        pageOffset = 0;
+        string cardNumber = colliderName.Replace("CardRight", string.Empty);
+        slot = int.Parse(cardNumber) - 1;
       }
-      MobInfo mobOnPage = this.bookData.getMobOnPage(this.LeftPageStack.Count + 1 + num1, num2);
+      MobInfo mobOnPage = this.bookData.getMobOnPage(this.LeftPageStack.Count + 1 + pageOffset, slot);
       // Only owned mobs open the showcase.
       if (mobOnPage == null || !this.getPlayerData().bestiary.ownsBeast(mobOnPage.name))
         return;
@@ -392,28 +383,27 @@ public class BestiaryController : TOEMonoBehavior
   private UnityEngine.Vector3 mouseLoc()
   {
     UnityEngine.Vector3 mousePosition = Input.mousePosition;
-    UnityEngine.Camera first = (UnityEngine.Camera) null;
-    foreach (UnityEngine.Camera allCamera in UnityEngine.Camera.allCameras)
+    UnityEngine.Camera first = null;
+    foreach (UnityEngine.Camera cam in UnityEngine.Camera.allCameras)
     {
-      if (allCamera.name.IndexOf("Main ") > -1)
+      if (cam.name.IndexOf("Main ") > -1)
       {
-        first = allCamera;
+        first = cam;
         break;
       }
     }
-    float num = UnityEngine.Vector3.Distance(this.transform.position, first.transform.position);
-    mousePosition.z = num;
+    mousePosition.z = UnityEngine.Vector3.Distance(this.transform.position, first.transform.position);
     return first.ScreenToWorldPoint(mousePosition);
   }
 
   private bool isRightSideMouse()
   {
-    return (double) this.mouseLoc().x >= 0.0;
+    return this.mouseLoc().x >= 0.0;
   }
 
   private bool isLeftSideMouse()
   {
-    return (double) this.mouseLoc().x <= 0.0;
+    return this.mouseLoc().x <= 0.0;
   }
 
   /// <summary>
@@ -422,12 +412,12 @@ public class BestiaryController : TOEMonoBehavior
   /// </summary>
   private bool isLeftEdgeMouse()
   {
-    return (double) this.mouseLoc().x <= -0.0399999991059303;
+    return this.mouseLoc().x <= -0.0399999991059303;
   }
 
   private bool isRightEdgeMouse()
   {
-    return (double) this.mouseLoc().x >= 0.0379999987781048;
+    return this.mouseLoc().x >= 0.0379999987781048;
   }
 
   /// <summary>
