@@ -38,35 +38,35 @@ public class BestiaryBookData
     }
     // For example, 25 minions at 12 per page give 3 pages (12, 12, 1), and 5 bosses give 1, so
     // totalPages is 4.
-    this.minionPageCount = Mathf.CeilToInt((float) this.minionList.Count / this.mobsPerpage);
-    this.bossPageCount = Mathf.CeilToInt((float) this.bossList.Count / this.mobsPerpage);
+    this.minionPageCount = Mathf.CeilToInt(this.minionList.Count / this.mobsPerpage);
+    this.bossPageCount = Mathf.CeilToInt(this.bossList.Count / this.mobsPerpage);
     this.totalPages = this.bossPageCount + this.minionPageCount;
   }
 
   public List<MobInfo> getMobsOnPage(int pageNdx)
   {
-    List<MobInfo> mobInfoList1;
+    List<MobInfo> mobInfoList;
     // With 3 minion pages, pages 1 to 3 map to minion pages 0 to 2, and page 4 becomes boss page
     // 0.
     if (pageNdx <= this.minionPageCount)
     {
-      mobInfoList1 = this.minionList;
+      mobInfoList = this.minionList;
       --pageNdx;
     }
     else
     {
-      mobInfoList1 = this.bossList;
+      mobInfoList = this.bossList;
       pageNdx -= this.minionPageCount + 1;
     }
-    List<MobInfo> mobInfoList2 = new List<MobInfo>();
-    int num1 = pageNdx * (int) this.mobsPerpage;
-    int num2 = num1 + (int) this.mobsPerpage;
+    List<MobInfo> pageMobs = new List<MobInfo>();
+    int first = pageNdx * (int) this.mobsPerpage;
+    int end = first + (int) this.mobsPerpage;
     // The last page is clamped to the list end, so it may hold fewer than 12 mobs.
-    if (num2 > mobInfoList1.Count)
-      num2 = mobInfoList1.Count;
-    for (int index = num1; index < num2; ++index)
-      mobInfoList2.Add(mobInfoList1[index]);
-    return mobInfoList2;
+    if (end > mobInfoList.Count)
+      end = mobInfoList.Count;
+    for (int index = first; index < end; ++index)
+      pageMobs.Add(mobInfoList[index]);
+    return pageMobs;
   }
 
   /// <summary>
@@ -75,8 +75,8 @@ public class BestiaryBookData
   /// </summary>
   public MobInfo getMobOnPage(int pageNdx, int offset)
   {
-    if (pageNdx < 0 || pageNdx > this.totalPages || (offset < 0 || (double) offset >= (double) this.mobsPerpage))
-      return (MobInfo) null;
+    if (pageNdx < 0 || pageNdx > this.totalPages || (offset < 0 || offset >= this.mobsPerpage))
+      return null;
     List<MobInfo> mobInfoList;
     if (pageNdx <= this.minionPageCount)
     {
@@ -91,6 +91,6 @@ public class BestiaryBookData
     int index = pageNdx * (int) this.mobsPerpage + offset;
     if (index < mobInfoList.Count && index >= 0)
       return mobInfoList[index];
-    return (MobInfo) null;
+    return null;
   }
 }
