@@ -33,10 +33,10 @@ public class BestiaryHUDController : TOEMonoBehavior
       MobBestiaryData beast = this.getPlayerData().bestiary.getBeast(mi.name, false);
       if (beast != null)
       {
-        string oldValue1 = str + "\n\nMob Spawns: " + (object) beast.spawnCount;
-        string oldValue2 = oldValue1 + "\nMob Kills: " + (object) beast.beastKills;
-        string oldValue3 = oldValue2 + "\nScrolls Found: " + (object) beast.scrollsFound;
-        str = oldValue3 + "\nTower Damage: " + (object) beast.totalTowerDamage;
+        str += "\n\nMob Spawns: " + beast.spawnCount;
+        str += "\nMob Kills: " + beast.beastKills;
+        str += "\nScrolls Found: " + beast.scrollsFound;
+        str += "\nTower Damage: " + beast.totalTowerDamage;
       }
       this.MobDesc.text = str;
     }
