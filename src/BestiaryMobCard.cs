@@ -20,10 +20,10 @@ public class BestiaryMobCard
 
   public BestiaryMobCard()
   {
-    this.mobInfo = (MobInfo) null;
+    this.mobInfo = null;
     this.hasScroll = false;
     this.isVisible = false;
-    this.model = (GameObject) null;
+    this.model = null;
     this.percBetweenScale = 1f;
   }
 
@@ -32,7 +32,7 @@ public class BestiaryMobCard
     this.mobInfo = info;
     this.hasScroll = false;
     this.isVisible = false;
-    this.model = (GameObject) null;
+    this.model = null;
     this.percBetweenScale = 1f;
   }
 

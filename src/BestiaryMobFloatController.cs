@@ -13,7 +13,7 @@ public class BestiaryMobFloatController : MonoBehaviour
   {
     if (!this.enabled)
       return;
-    if ((Object) this.trans == (Object) null)
+    if (this.trans == null)
       this.trans = this.transform;
     this.tAngle += Time.deltaTime * this.angleSpeed;
     // A sine-driven local offset is applied every frame, at most 3e-5 units per frame.
