@@ -39,7 +39,7 @@ public class BattleFieldLogic : MonoBehaviour
 		addLevelRule<BlockedTileGenerator>();
 		addLevelRule<PowerWellManager>();
 		addLevelRule<SpecialTileGenerator>();
-		// battle: a boss level and an Infinity Tower run have their own rules
+		// A boss level and an Infinity Tower run have their own rules
 		if(!string.IsNullOrEmpty(battleLevel.levelInfo.boss))
 		{
 			addLevelRule<BossLevelLogic>();
@@ -97,7 +97,7 @@ public class BattleFieldLogic : MonoBehaviour
 				}
 			}
 			questAction(BATTLE_QUEST_ACTIONS.TILE_MATCH, group);
-			// battle: each player match brings the spells nearer to ready and counts its runes (the "runes" stat)
+			// Each player match brings the spells nearer to ready and counts its runes (the "runes" stat)
 			if(group.playerMatchedGroup)
 			{
 				TOEMonoBehavior.GLOBAL_MANAGER.playerData.stats.addCount("runes", group.getAllCount());
@@ -106,7 +106,7 @@ public class BattleFieldLogic : MonoBehaviour
 					cd.playerMatched();
 				}
 			}
-			// battle: each player match fires a missile of its rune at the mobs
+			// Each player match fires a missile of its rune at the mobs
 			if(group.playerMatchedGroup && LaneManager != null)
 			{
 				LaneManager.launchMissile(group.groupValue, group.getAllCount());
@@ -164,7 +164,7 @@ public class BattleFieldLogic : MonoBehaviour
 		TOEMonoBehavior.isGamePaused = pause;
 	}
 	
-	/// <summary>battle: the tutorial popup closed (TutorialPopupController's message).</summary>
+	/// <summary>The tutorial popup closed (TutorialPopupController's message).</summary>
 	void TutorialClosed(string tutName)
 	{
 		PauseGame(false);

@@ -36,7 +36,7 @@ public class BattleLevel
 		levelInfo.boss = info.boss;
 		levelInfo.battleLocation = info.battleLocation;
 		boardLayoutName = (string)row["map"];
-		// battle: the tower, the waves and the castle side
+		// The tower, the waves and the castle side
 		towerHP = (int)row["towerhp"];
 		towerHPMax = towerHP;
 		totalWaves = (int)row["waves"];
