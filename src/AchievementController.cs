@@ -190,11 +190,11 @@ public class AchievementController : TOEMonoBehavior
 		for(int i = 1; i < inprogress.Count; i++)
 		{
 			AchievementProgressInfo key = inprogress[i];
-			float val = (float)key.progress[0] / (float)key.progress[1];
+			float val = (float)key.progress[0] / key.progress[1];
 			for(int j = i - 1; j >= 0; j--)
 			{
 				AchievementProgressInfo test = inprogress[j];
-				float itval = (float)test.progress[0] / (float)test.progress[1];
+				float itval = (float)test.progress[0] / test.progress[1];
 		        if(val > itval)
 				{
 		            inprogress[j + 1] = test;

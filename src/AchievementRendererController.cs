@@ -52,7 +52,7 @@ public class AchievementRendererController : TOEMonoBehavior
 			// For example, 1 of 3 shows "1 of 3 = 33%".
 			if (progress[1] >= 2 && progress[0] < progress[1])
 			{
-				float percent = Mathf.Round(((float)progress[0] / (float)progress[1]) * 100);
+				float percent = Mathf.Round(((float)progress[0] / progress[1]) * 100);
 				string wording = TOOLTIP.Replace("[current]", progress[0].ToString()).Replace("[total]", progress[1].ToString()).Replace("[percent]", percent.ToString());
 				UITooltip_Title.ShowTitleText(_progressInfo.ach.name, wording, true);
 				return;
@@ -113,7 +113,7 @@ public class AchievementRendererController : TOEMonoBehavior
 		int[] progress = pi.progress;
 		// The bar width is 86.3 times the ratio, so 3 of 4 gives 64.7. With a ratio of 0 the bar
 		// stays hidden.
-		float ratio = (float)progress[0]/(float)progress[1];
+		float ratio = (float)progress[0]/progress[1];
 		if(ratio > 0)
 		{
 			IndicatorBG.enabled = true;
