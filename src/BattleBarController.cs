@@ -53,15 +53,15 @@ public class BattleBarController : TOEMonoBehavior {
     private UnityEngine.KeyCode[] alternateKeys(UnityEngine.KeyCode key) {
         System.Collections.Generic.List<UnityEngine.KeyCode> retVal = new System.Collections.Generic.List<UnityEngine.KeyCode>(new UnityEngine.KeyCode[] { key });
         string strKey = key.ToString();
-        string num = string.Empty;
+        string suffix = string.Empty;
         UnityEngine.KeyCode twin;
         if(strKey.Contains("Alpha")) {
-            num = strKey.Replace("Alpha",string.Empty);
-            if(System.Enum.TryParse("Keypad" + num, out twin))
+            suffix = strKey.Replace("Alpha",string.Empty);
+            if(System.Enum.TryParse("Keypad" + suffix, out twin))
                 retVal.Add(twin);
         } else if(strKey.Contains("Keypad")) {
-            num = strKey.Replace("Keypad",string.Empty);
-            if(System.Enum.TryParse("Alpha" + num, out twin))
+            suffix = strKey.Replace("Keypad",string.Empty);
+            if(System.Enum.TryParse("Alpha" + suffix, out twin))
                 retVal.Add(twin);
         }
         return retVal.ToArray();
@@ -135,9 +135,7 @@ public class BattleBarController : TOEMonoBehavior {
             SLOT_TYPE slotType = scr.slotType;
             int slotNum = scr.slotNumber;
 
-            PlayerInfo playerInfo = getPlayerData();
-            InventoryManager invMan = playerInfo.inventory;
-            EquippedItem equippedItem = invMan.getEquippedItem(slotNum, slotType);
+            EquippedItem equippedItem = getPlayerData().inventory.getEquippedItem(slotNum, slotType);
             if(null != equippedItem) {
                 if(null != scr.battleScript)
                     scr.battleScript.Execute();
