@@ -13,8 +13,7 @@ public class BossLevelLogic : LevelLogicBase
 	
 	void SpawnIt(){
 		string bossName = battleLevel.levelInfo.boss;
-		BattleFieldLogic bfl = BattleFieldLogic.instance;
-		MobLaneManager laneMan = bfl.LaneManager;
+		MobLaneManager laneMan = BattleFieldLogic.instance.LaneManager;
 		// Flags and counters are set before the spawn call, so they stay set even if spawning
 		// fails.
 		battleLevel.hasBoss = true;
