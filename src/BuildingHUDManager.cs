@@ -88,8 +88,7 @@ public class BuildingHUDManager : TOEMonoBehavior
 
     public void ShowPolicyNotify()
     {
-        GameObject go = NGUITools.AddChild ( UIHUD, PolicyNotify );
-        openModal ( go );
+        openModal ( NGUITools.AddChild ( UIHUD, PolicyNotify ) );
     }
 
     public void buildBarButtonCallback(ButtonUI button)
@@ -197,8 +196,7 @@ public class BuildingHUDManager : TOEMonoBehavior
             if (!this.getPlayerData().hasViewedTutorial("GotoConquest1"))
             {
                 this.getPlayerData().setTutorialViewed("GotoConquest1");
-                GameObject obj = Resources.Load("Prefabs/Tutorial/ConquestArrow") as GameObject;
-                NGUITools.AddChild(UIHUD, obj);
+                NGUITools.AddChild(UIHUD, Resources.Load("Prefabs/Tutorial/ConquestArrow") as GameObject);
             }
         }
 
@@ -208,7 +206,6 @@ public class BuildingHUDManager : TOEMonoBehavior
 
     public void ShowPolicyWindow()
     {
-        GameObject pol = NGUITools.AddChild(UIHUD, PolicyPopup);
-        openModal(pol);
+        openModal(NGUITools.AddChild(UIHUD, PolicyPopup));
     }
 }
