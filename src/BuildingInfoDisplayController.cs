@@ -45,7 +45,7 @@ public class BuildingInfoDisplayController : TOEMonoBehavior
             headerLabel.text = building.purpose;
             
             // Levels 0 to 4 show the costs; at level 5 the section hides.
-            if (building.buildingLevel < 5)
+            if (building.buildingLevel < BuildingInfo.MAX_LEVEL)
             {
                 UpgradeSection.SetActive(true);
                 UpgradeLabel.text = "Upgrade Costs";
