@@ -23,8 +23,7 @@ public class BuildingRightPanelItemDetail : UnityEngine.MonoBehaviour {
     // Update is called once per frame
     private void Update() {
         if(showSlideOut) {
-            UnityEngine.Vector3 pos = slideOutPanel.localPosition;
-            float xval = pos.x;
+            float xval = slideOutPanel.localPosition.x;
             if(xval < slideOutStartX) {
                 xval += 1000 * UnityEngine.Time.deltaTime;
                 slideOutPanel.localPosition = new UnityEngine.Vector3(xval,5f,1f);
