@@ -35,10 +35,10 @@ public class ButtonUI : UnityEngine.MonoBehaviour
 		UnityEngine.Transform child = transform.Find("Sprite");
 		if (child)
 		{
-			UISprite lbl = child.gameObject.GetComponent<UISprite>();
-			if (lbl != null)
+			UISprite sprite = child.gameObject.GetComponent<UISprite>();
+			if (sprite != null)
 			{
-				lbl.spriteName = spriteName;
+				sprite.spriteName = spriteName;
 			}
 		}
 	}
