@@ -12,14 +12,12 @@ public class CheatsKeyPressScript : MonoBehaviour
 		// An empty runeSpawn turns this cheat off entirely, whatever key is pressed.
 		if ( runeSpawn != "" && Input.GetKeyUp(key) )
 		{
-			BattleFieldLogic battleLogic = BattleFieldLogic.instance;
-			Match3TileManagerScript manager = battleLogic.tilesManager;
+			Match3TileManagerScript manager = BattleFieldLogic.instance.tilesManager;
 			List<Match3TileScript> tiles = manager.getAllTiles(false);
 			if ( tiles != null && tiles.Count > 0 )
 			{
 				//get a random tile from the board.
-				int rand = Random.Range( 0, tiles.Count );
-				Match3TileScript tile = tiles[rand];
+				Match3TileScript tile = tiles[Random.Range( 0, tiles.Count )];
 				string type = Strings.SPECIAL_TILE_ULTRA_BOMB;
 				// The default is the ultra bomb. "small" is checked before "heal", so a value
 				// containing both spawns a small bomb.
