@@ -118,8 +118,7 @@ public class Citizen : TOEMonoBehavior
 			return;
 		}
 
-		GameDataManager gameData = getGameData();
-		CitizenActionInfo info = gameData.citizenDataManager.GetCitizenActionInfo( action.ToString());
+		CitizenActionInfo info = getGameData().citizenDataManager.GetCitizenActionInfo( action.ToString());
 		if ( info == null)
 		{
 			Debug.Log("Couldn't find action data for " + action.ToString());
@@ -159,18 +158,18 @@ public class Citizen : TOEMonoBehavior
 
 		ThoughtBubble bubble = thoughtBubbleObj.GetComponent<ThoughtBubble>();
 
-		Transform bubbleParent = thoughtBubbleObj.transform;
+		Transform bubbleTransform = thoughtBubbleObj.transform;
 		hookObject[] hooks = gameObject.GetComponentsInChildren<hookObject>();
 		for ( int i = 0; i < hooks.Length; i++)
 		{
 			if ( hooks[i].hookName == "head root")
 			{
-				bubbleParent.parent = hooks[i].transform;
+				bubbleTransform.parent = hooks[i].transform;
 				break;
 			}
 		}
 
-		if ( bubbleParent.parent == null)
+		if ( bubbleTransform.parent == null)
 		{
 			Debug.Log("Can't find head root for thought bubble placement.", gameObject);
 			GameObject.Destroy(thoughtBubbleObj);
@@ -179,8 +178,8 @@ public class Citizen : TOEMonoBehavior
 
 		// Zeroing under the head hook takes the head's position. Reparenting to the root then
 		// keeps that world position but stops the bubble following head animation.
-		bubbleParent.localPosition = Vector3.zero;
-		bubbleParent.parent = transform;
+		bubbleTransform.localPosition = Vector3.zero;
+		bubbleTransform.parent = transform;
 
 		thoughtBubbleObj.GetComponent<FaceCamera>().faceCamera = controller.getTheCamera();
 
@@ -197,8 +196,7 @@ public class Citizen : TOEMonoBehavior
 
 	public void VoiceSoundFX( CitizenThoughtInfo thoughtInfo)
 	{
-		GlobalData gd = getGM().globalData;
-		if (!gd.ctznVoiceOn)
+		if (!getGM().globalData.ctznVoiceOn)
 		{
 			return;
 		}
