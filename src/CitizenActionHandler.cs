@@ -151,11 +151,11 @@ public class CitizenActionHandler : TOEMonoBehavior
 
 	void StartAction()
 	{
-		Citizen citizen = action.creator;
+		Citizen creator = action.creator;
 		for ( int i = 0; i < action.confirmedCitizens.Count; i++)
 		{
 			Citizen ctzn = action.confirmedCitizens[i];
-			if ( ctzn == citizen)
+			if ( ctzn == creator)
 			{
 				ctzn.controller.PerformAction(action.action.ToString());
 			}
@@ -163,8 +163,7 @@ public class CitizenActionHandler : TOEMonoBehavior
 			{
 				// Joining citizens play a random reaction from causality, so causality must be
 				// non-empty whenever others join.
-				int randIndex = MathUtils.Rand( action.causality.Count);
-				ctzn.controller.PerformAction(action.causality[randIndex].ToString());
+				ctzn.controller.PerformAction(action.causality[MathUtils.Rand( action.causality.Count)].ToString());
 			}
 		}
 	}
