@@ -80,8 +80,7 @@ public class CitizenRegion : TOEMonoBehavior {
     walkerQCooldown = Mathf.Max(walkerQCooldown-dTime,0);
     if (walkerQCooldown == 0 && walkerQ.Count > 0) {
 			Citizen curCtzn = walkerQ.Dequeue();
-			int rPos = walkerRegionPosQ.Dequeue();
-			CitizenRegionPosition regionPos = regionPositions[rPos];
+			CitizenRegionPosition regionPos = regionPositions[walkerRegionPosQ.Dequeue()];
 			curCtzn.SetCitizen(this, regionPos.preferredAction, regionPos);
       // SetCitizen has already read the role and items, so clear them before the next citizen is
       // placed at this position.
@@ -125,22 +124,22 @@ public class CitizenRegion : TOEMonoBehavior {
     // Only plain walkers with no troop can get an item. Example: a republic at 2500 culture gives
     // a 40% chance of a sign.
     if (regionPos.preferredAction == CITIZEN_ACTION.WALKING && ctzn.troop == string.Empty) {
-      int rand = 0;
+      int itemChance = 0;
       if (manager.currentCityType == CITIZEN_CITY_TYPE_REQ.REPUBLIC) {
-        if (manager.cultureValue >= 500) { rand = 10; }
-        if (manager.cultureValue >= 2500) { rand = 40; }
+        if (manager.cultureValue >= 500) { itemChance = 10; }
+        if (manager.cultureValue >= 2500) { itemChance = 40; }
       }
       else if (manager.currentCityType == CITIZEN_CITY_TYPE_REQ.MARTIAL) {
-        if (manager.cultureValue >= 500) { rand = 10; }
-        if (manager.cultureValue >= 2500) { rand = 40; }
+        if (manager.cultureValue >= 500) { itemChance = 10; }
+        if (manager.cultureValue >= 2500) { itemChance = 40; }
       }
       else if (manager.currentCityType == CITIZEN_CITY_TYPE_REQ.ELEMENTAL) {
-        if (manager.cultureValue >= 750) { rand = 10; }
+        if (manager.cultureValue >= 750) { itemChance = 10; }
       }
       
       // Only the martial case changes the action to armed walking; a sign or wand only sets a
       // flag.
-      if (rand > 0 && MathUtils.Rand100(rand)) {
+      if (itemChance > 0 && MathUtils.Rand100(itemChance)) {
         if (manager.currentCityType == CITIZEN_CITY_TYPE_REQ.REPUBLIC) {
           regionPos.hasSign = true;
         }
@@ -242,18 +241,18 @@ public class CitizenRegion : TOEMonoBehavior {
 		}
 		else if (pathPopulation.ContainsKey(pathStr)) {
 			float pop = (float)pathPopulation[pathStr];
-			int max = 0;
+			int tries = 0;
 			// Re-roll while the chosen path was used under 9 s ago, giving up after about 50
 			// tries. A rolled path with no entry was never handed out, so it is free.
 			while (pop < TIME_BETWEEN_WALKERS*2) {
-				if (max > 50) {break;}
+				if (tries > 50) {break;}
 				pathIndx = MathUtils.Rand(walkPaths.paths.Length);
 				pathStr = "path" + pathIndx;
 				if( pathPopulation.ContainsKey(pathStr) ){
 					pop = (float)pathPopulation[pathStr];
 				}
 				else {break;}
-				max++;
+				tries++;
 			}
 		}
 		
