@@ -20,10 +20,10 @@ public class HealthChangeQuest : BattleQuestBase
 
   public override bool performQuestAction(params object[] args)
   {
-    bool flag = false;
+    bool goalReached = false;
     if (args.Length == 1 && args[0] is string)
-      flag = this.changeValue(args[0] as string);
-    return flag;
+      goalReached = this.changeValue(args[0] as string);
+    return goalReached;
   }
 
   /// <summary>
@@ -42,26 +42,26 @@ public class HealthChangeQuest : BattleQuestBase
     catch
     {
     }
-    bool flag = this.useGoalCurrent >= this.useGoalMax;
+    bool goalReached = this.useGoalCurrent >= this.useGoalMax;
     if (this.useGoalMax < 0)
-      flag = this.useGoalCurrent <= this.useGoalMax;
-    return flag;
+      goalReached = this.useGoalCurrent <= this.useGoalMax;
+    return goalReached;
   }
 
   public override bool initFromString(string parms)
   {
-    bool flag = false;
-    Debug.Log((object) ("INIT FROM STRING..." + parms));
+    bool parsed = false;
+    Debug.Log("INIT FROM STRING..." + parms);
     try
     {
       this.useGoalMax = int.Parse(parms);
-      flag = true;
+      parsed = true;
     }
     catch
     {
       return false;
     }
-    Debug.Log((object) (this.useGoalMax.ToString() + " " + (object) flag));
-    return flag;
+    Debug.Log(this.useGoalMax.ToString() + " " + parsed);
+    return parsed;
   }
 }
