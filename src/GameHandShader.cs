@@ -18,8 +18,7 @@ public class SaveableData : ISerializable
 
 	public virtual void GetObjectData(SerializationInfo objInfo, StreamingContext streamContext){
 		
-		Type type1 = this.GetType();
-		FieldInfo[] fInfo = type1.GetFields();
+		FieldInfo[] fInfo = this.GetType().GetFields();
 		
 		foreach (FieldInfo currFInfo in fInfo){
 			try{
