@@ -74,11 +74,11 @@ public class GameDataManager
 			ArrayList row = new ArrayList();
 			foreach (string cell in line.Split('\t'))
 			{
-				double num;
+				double number;
 				if (cell.Length == 0)
 					row.Add(null);
-				else if (double.TryParse(cell, NumberStyles.Float, CultureInfo.InvariantCulture, out num))
-					row.Add(num);
+				else if (double.TryParse(cell, NumberStyles.Float, CultureInfo.InvariantCulture, out number))
+					row.Add(number);
 				else
 					row.Add(cell);
 			}
