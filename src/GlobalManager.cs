@@ -426,9 +426,9 @@ public class GlobalManager : TOEMonoBehavior {
         {
             string fname = cityFiles[i];
             // "pf_rome.t2d" becomes "pf_rome"; names are returned without the extension.
-            if (fname.Contains(".t2d"))
+            if (fname.Contains(GameDataManager.PLAYER_FILE_EXT))
             {
-                fname = fname.Replace(".t2d", string.Empty);
+                fname = fname.Replace(GameDataManager.PLAYER_FILE_EXT, string.Empty);
 
                 if (CricketsUtilities.RegexUtils.isMatch(fname, "^pf_"))
                 {
@@ -445,8 +445,7 @@ public class GlobalManagerInstancer : MonoBehaviour {
 	void Awake () {
 		// Created only if no object of that name exists; renaming drops the "(Clone)" suffix so
 		// the lookup matches in later scenes.
-		GameObject gos = GameObject.Find("_GlobalManager");
-		if(!gos){
+		if(!GameObject.Find("_GlobalManager")){
 			GameObject go = Instantiate(Resources.Load("prefabs/_GlobalManager")) as GameObject;
 			go.name = "_GlobalManager";
 		}
