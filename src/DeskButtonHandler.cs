@@ -7,9 +7,7 @@ public class DeskButtonHandler : MonoBehaviour
     void Start()
     {
         // The scene controller is looked up on the object named _GameLogic.
-        GameObject go = GameObject.Find("_GameLogic");
-
-        sceneControl = go.GetComponent<BestiarySceneController>();
+        sceneControl = GameObject.Find("_GameLogic").GetComponent<BestiarySceneController>();
     }
 
     // Update is called once per frame
