@@ -162,7 +162,7 @@ namespace CricketsUtilities {
 			Vector3[] pts= new Vector3[steps];
 			float yBase= sPt.y;
 			for (int i= 0; i<steps; i++) {
-				float ratio = (float)i/(float)Mathf.Max(steps-1, 1);
+				float ratio = (float)i/Mathf.Max(steps-1, 1);
 				Vector3 tmpPt= Vector3.Lerp(sPt, ePt, ratio);
 				tmpPt.y= (archRadius * Mathf.Sin(ratio * Mathf.PI)) + yBase;
 				pts[i]= tmpPt;
