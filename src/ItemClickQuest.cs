@@ -16,10 +16,10 @@ public class ItemClickQuest : BattleQuestBase
 
   public override bool performQuestAction(params object[] args)
   {
-    bool flag = false;
-    if ((int) args.Length == 2 && args[0] is string)
-      flag = this.pickupItem(args[0] as string, (int) args[1]);
-    return flag;
+    bool goalReached = false;
+    if (args.Length == 2 && args[0] is string)
+      goalReached = this.pickupItem(args[0] as string, (int) args[1]);
+    return goalReached;
   }
 
   public bool pickupItem(string item, int qty)
@@ -38,23 +38,23 @@ public class ItemClickQuest : BattleQuestBase
   /// </summary>
   public override bool initFromString(string parms)
   {
-    bool flag1 = false;
-    string[] strArray = parms.Split(':');
-    if (strArray.Length == 2)
+    bool parsed = false;
+    string[] parts = parms.Split(':');
+    if (parts.Length == 2)
     {
-      this.itemName = strArray[0];
+      this.itemName = parts[0];
       if (this.itemName != null)
         this.itemName = this.itemName.ToLower();
       try
       {
-        this.useGoalMax = int.Parse(strArray[1]);
-        flag1 = true;
+        this.useGoalMax = int.Parse(parts[1]);
+        parsed = true;
       }
       catch
       {
-        flag1 = false;
+        parsed = false;
       }
     }
-    return flag1;
+    return parsed;
   }
 }
