@@ -17,11 +17,11 @@ public class KillQuest : BattleQuestBase
 
   public override bool performQuestAction(params object[] args)
   {
-    bool flag = false;
+    bool goalReached = false;
     // args[1] must be a boxed int; it is unboxed before the cast to the damage type.
     if (args != null && args.Length >= 2)
-      flag = this.killMob(args[0] as MobInfo, (MOB_DAMAGE_TYPES) (int) args[1]);
-    return flag;
+      goalReached = this.killMob(args[0] as MobInfo, (MOB_DAMAGE_TYPES) (int) args[1]);
+    return goalReached;
   }
 
   public bool killMob(MobInfo mob, MOB_DAMAGE_TYPES damageType)
@@ -40,31 +40,31 @@ public class KillQuest : BattleQuestBase
   /// </summary>
   public override bool initFromString(string parms)
   {
-    bool flag = false;
-    string[] strArray = parms.Split(':');
-    if (strArray.Length == 3)
+    bool parsed = false;
+    string[] parts = parms.Split(':');
+    if (parts.Length == 3)
     {
-      this.mobName = strArray[0];
+      this.mobName = parts[0];
       this.mobName = this.mobName.ToLower();
-      string str = strArray[2];
-      if (str == "gear")
+      string how = parts[2];
+      if (how == "gear")
         this.killedHow = MOB_DAMAGE_TYPES.GEAR;
-      else if (str == "troop")
+      else if (how == "troop")
         this.killedHow = MOB_DAMAGE_TYPES.TROOP;
-      else if (str == "*")
+      else if (how == "*")
         this.killedHow = MOB_DAMAGE_TYPES.NONE;
-      else if (str == "missile")
+      else if (how == "missile")
         this.killedHow = MOB_DAMAGE_TYPES.MISSILE;
       try
       {
-        this.killGoal = int.Parse(strArray[1]);
-        flag = true;
+        this.killGoal = int.Parse(parts[1]);
+        parsed = true;
       }
       catch
       {
-        flag = false;
+        parsed = false;
       }
     }
-    return flag;
+    return parsed;
   }
 }
