@@ -160,8 +160,8 @@ public class PortalRegion : CitizenRegion {
     
     endPoint.IncomingPortal(ctzn);
     
-    float time2 = 0;
-    while (time2 < 1.5f) { yield return 0; time2 += Time.deltaTime; }
+    float tailTime = 0;
+    while (tailTime < 1.5f) { yield return 0; tailTime += Time.deltaTime; }
     ClosePortal();
     // Both flags are cleared only after the 1.5 s tail, so spontaneous opens stay blocked until
     // then.
@@ -187,8 +187,8 @@ public class PortalRegion : CitizenRegion {
     // fromTeleporter makes the arrival walk from position 0 instead of taking a slot by count.
     AddCitizen(ctzn, true);
     
-    float time2 = 0;
-    while (time2 < 1.5f) { yield return 0; time2 += Time.deltaTime; }
+    float tailTime = 0;
+    while (tailTime < 1.5f) { yield return 0; tailTime += Time.deltaTime; }
     soloBlock = false;
     inUse = false;
   }
