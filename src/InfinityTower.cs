@@ -36,8 +36,7 @@ public class InfinityTower : LevelLogicBase
 			bl.mobSpawnSides = MOB_SPAWN_SIDE.LEFT;
 		}
 		
-		InfinityTowerData data = getPlayerData().getScoutReportData();
-		bl.boardLayoutName = data.selectedTower;
+		bl.boardLayoutName = getPlayerData().getScoutReportData().selectedTower;
 		
 		rndBlSide = UnityEngine.Random.Range(0, 4);
 		string[] battleGrounds = new string[]{"katayv", "mitralon", "taraekhet", "akanee"};
@@ -131,8 +130,7 @@ public class InfinityTower : LevelLogicBase
 	
 	public void spawnBossInGame(MobInfo inf)
 	{
-		BattleFieldLogic bfl = BattleFieldLogic.instance;
-		MobLaneManager laneMan = bfl.LaneManager;
+		MobLaneManager laneMan = BattleFieldLogic.instance.LaneManager;
 		battleLevel.totalWaves = 1;
 		battleLevel.totalMobsSpawned++;
 		battleLevel.bossInPlay = true;

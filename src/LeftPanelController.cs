@@ -45,8 +45,7 @@ public class LeftPanelController : TOEMonoBehavior
                 else if (!getPlayerData().canPlayerLevelUpBuilding(currentBuilding.buildingType))
                 {
                     btn.SetActive(true);
-                    UIImageButton uiBtn = btn.GetComponent<UIImageButton>();
-                    uiBtn.isEnabled = false;
+                    btn.GetComponent<UIImageButton>().isEnabled = false;
                     UILabel labelWhite = btn.transform.GetComponentInChildren<UILabel>();
                     if (labelWhite)
                     {

@@ -56,8 +56,7 @@ public class MakeSpecialTile : MonoBehaviour {
 
 	void SetSpecial( string special )
 	{
-		Match3TileManagerScript manager = BattleFieldLogic.instance.tilesManager;
-		manager.createSpecialTileAt(special, tile.gridX, tile.gridY, null );
+		BattleFieldLogic.instance.tilesManager.createSpecialTileAt(special, tile.gridX, tile.gridY, null );
         // The newly created special tile takes this cell, so the whole old tile object goes.
         Destroy( gameObject );
 	}
