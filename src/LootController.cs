@@ -138,8 +138,7 @@ public class LootController : TOEMonoBehavior {
 			
 			if(lootType == LOOT_TYPE.COIN_PILE || lootType == LOOT_TYPE.TREASURE_CHEST)
 			{
-				BattleFieldLogic bfl = BattleFieldLogic.instance;
-				FloatingDamageLabelController l = bfl.battleHUD.showBattlefieldLabel(transform.position, "[FFCC33]"+lootQuantity);
+				FloatingDamageLabelController l = BattleFieldLogic.instance.battleHUD.showBattlefieldLabel(transform.position, Strings.HEXCOLOR_GOLD+lootQuantity);
 				l.autoScale = 1.005f;
 				l.velY = 50;
 				l.fadeBase = 1;
