@@ -20,14 +20,14 @@ public class RuneMatchQuest : BattleQuestBase
 
   public override bool performQuestAction(params object[] args)
   {
-    bool flag = false;
+    bool questComplete = false;
     if (args != null && args.Length == 1)
     {
       MatchedTileGroup inGroup = args[0] as MatchedTileGroup;
       if (inGroup != null)
-        flag = this.checkMatchGroup(inGroup);
+        questComplete = this.checkMatchGroup(inGroup);
     }
-    return flag;
+    return questComplete;
   }
 
   /// <summary>
@@ -36,25 +36,24 @@ public class RuneMatchQuest : BattleQuestBase
   /// </summary>
   public bool checkMatchGroup(MatchedTileGroup tileGroup)
   {
-    bool flag = false;
+    bool questComplete = false;
     if (tileGroup.playerMatchedGroup)
     {
-      string str = tileGroup.groupValue.ToLower();
-      if (str == this.runeValue.ToLower() || this.runeValue == "*")
+      if (tileGroup.groupValue.ToLower() == this.runeValue.ToLower() || this.runeValue == "*")
       {
         if (tileGroup.getAllCount() == this.runeCountPerPatch || this.runeCountPerPatch == -1)
           ++this.matchesCurrent;
         else if (this.consecutive)
           this.matchesCurrent = 0;
-        flag = this.matchesCurrent >= this.matchesCount;
+        questComplete = this.matchesCurrent >= this.matchesCount;
       }
       else if (this.consecutive)
       {
-        flag = false;
+        questComplete = false;
         this.matchesCurrent = 0;
       }
     }
-    return flag;
+    return questComplete;
   }
 
   /// <summary>
@@ -63,13 +62,13 @@ public class RuneMatchQuest : BattleQuestBase
   /// </summary>
   public override bool initFromString(string parms)
   {
-    bool flag = false;
-    string[] strArray = parms.Split(':');
-    if (strArray.Length >= 3)
+    bool parsed = false;
+    string[] parts = parms.Split(':');
+    if (parts.Length >= 3)
     {
-      this.runeValue = strArray[0];
+      this.runeValue = parts[0];
       this.runeValue = this.runeValue.ToLower();
-      if (strArray[1].ToString() == "*")
+      if (parts[1] == "*")
       {
         this.runeCountPerPatch = -1;
       }
@@ -77,29 +76,29 @@ public class RuneMatchQuest : BattleQuestBase
       {
         try
         {
-          this.runeCountPerPatch = int.Parse(strArray[1]);
+          this.runeCountPerPatch = int.Parse(parts[1]);
         }
         catch
         {
-          Debug.Log((object) "Could not parse RUNE COUNT MATCH REQUIREMENT");
+          Debug.Log("Could not parse RUNE COUNT MATCH REQUIREMENT");
           return false;
         }
       }
       try
       {
-        this.matchesCount = int.Parse(strArray[2]);
-        flag = true;
+        this.matchesCount = int.Parse(parts[2]);
+        parsed = true;
       }
       catch
       {
         return false;
       }
-      if (strArray.Length >= 4)
+      if (parts.Length >= 4)
       {
         try
         {
           // Any nonzero integer turns consecutive mode on.
-          this.consecutive = int.Parse(strArray[3]) != 0;
+          this.consecutive = int.Parse(parts[3]) != 0;
         }
         catch
         {
@@ -107,6 +106,6 @@ public class RuneMatchQuest : BattleQuestBase
         }
       }
     }
-    return flag;
+    return parsed;
   }
 }

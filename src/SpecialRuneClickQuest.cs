@@ -16,10 +16,10 @@ public class SpecialRuneClickQuest : BattleQuestBase
 
   public override bool performQuestAction(params object[] args)
   {
-    bool flag = false;
+    bool questComplete = false;
     if (args != null && args.Length >= 1)
-      flag = this.checkTile(args[0].ToString());
-    return flag;
+      questComplete = this.checkTile(args[0].ToString());
+    return questComplete;
   }
 
   /// <summary>
@@ -38,22 +38,22 @@ public class SpecialRuneClickQuest : BattleQuestBase
   /// </summary>
   public override bool initFromString(string parms)
   {
-    bool flag = false;
-    string[] strArray = parms.Split(':');
-    if (strArray.Length == 2)
+    bool parsed = false;
+    string[] parts = parms.Split(':');
+    if (parts.Length == 2)
     {
-      this.runeToClick = strArray[0].ToString();
+      this.runeToClick = parts[0];
       this.runeToClick = this.runeToClick.ToLower();
       try
       {
-        this.goalClickCount = int.Parse(strArray[1]);
-        flag = true;
+        this.goalClickCount = int.Parse(parts[1]);
+        parsed = true;
       }
       catch
       {
-        flag = false;
+        parsed = false;
       }
     }
-    return flag;
+    return parsed;
   }
 }
