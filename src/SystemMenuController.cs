@@ -201,21 +201,19 @@ public class SystemMenuController : TOEMonoBehavior
     private void showButtons(GameObject menu)
     {
         string level = Application.loadedLevelName;
-        Transform mt = this.transform.Find("SystemMenu");
-        SystemMenu mtScript = mt.GetComponent<SystemMenu>();
-        mtScript.buttonClickHandler = new ButtonUI.BUTTON_PRESS_HANDLER( OnButtonClick );
+        SystemMenu systemMenu = this.transform.Find("SystemMenu").GetComponent<SystemMenu>();
+        systemMenu.buttonClickHandler = new ButtonUI.BUTTON_PRESS_HANDLER( OnButtonClick );
 
         if (level == Strings.SCENE_BATTLE)
         {
-            GameObject battleController = GameObject.Find("_GameLogic");
-            BattleFieldLogic battleScript = battleController.GetComponent<BattleFieldLogic>();
+            BattleFieldLogic battleScript = GameObject.Find("_GameLogic").GetComponent<BattleFieldLogic>();
             if (battleScript.battleLevel == null)
             {
                 // battleLabels is reused on every opening. The main menu entry is replaced by null
                 // for this call only and restored below.
                 battleLabels[2] = null;
             }
-            mtScript.addButtons( battleLabels, MenuButtonRef );
+            systemMenu.addButtons( battleLabels, MenuButtonRef );
             if (battleLabels[2] == null)
             {
                 battleLabels[2] = Strings.MENU_MAIN_MENU;
@@ -223,23 +221,23 @@ public class SystemMenuController : TOEMonoBehavior
         }
         else  if (level == Strings.SCENE_MAIN)
         {
-            mtScript.addButton( mainMenuLabel, MenuButtonRef );
+            systemMenu.addButton( mainMenuLabel, MenuButtonRef );
         }
         else
         {
-            mtScript.addButtons( miscLabels, MenuButtonRef );
+            systemMenu.addButtons( miscLabels, MenuButtonRef );
         }
         // The general buttons always come after the scene-specific ones.
-        mtScript.addButtons( generalLabels, MenuButtonRef );
+        systemMenu.addButtons( generalLabels, MenuButtonRef );
     }
 
 
     // Manages the button clicks of the SystemMenu
-    public void OnButtonClick(ButtonUI buttonScipt)
+    public void OnButtonClick(ButtonUI buttonScript)
     {
         // Buttons are matched by their val string. The literal values below must match the button
         // setup exactly.
-        string val = buttonScipt.val;
+        string val = buttonScript.val;
         if (val == Strings.MENU_QUIT)
         {
             confirmAction(val);
@@ -276,9 +274,7 @@ public class SystemMenuController : TOEMonoBehavior
             closeModal();
 
             // restarts the current level
-            GameObject go = GameObject.Find("_GameLogic").gameObject;
-            BattleFieldLogic bfl = go.GetComponent<BattleFieldLogic>();
-            bfl.restartLevel();
+            GameObject.Find("_GameLogic").GetComponent<BattleFieldLogic>().restartLevel();
         }
 
         else if( val == Strings.SCENE_CREDITS)
@@ -363,10 +359,10 @@ public class SystemMenuController : TOEMonoBehavior
             Transform t = sysMenu.Find("ButtonPanel");
             t.localPosition = new Vector3(381f, -58f, -10f);
 
-            Transform t2 = t.transform.Find("MenuBackground");
-            if (t2)
+            Transform background = t.transform.Find("MenuBackground");
+            if (background)
             {
-                t2.gameObject.SetActive(false);
+                background.gameObject.SetActive(false);
             }
         }
     }
@@ -452,8 +448,7 @@ public class SystemMenuController : TOEMonoBehavior
 
         // Acts only when tower data exists and the current battle is an infinity tower battle.
         PlayerInfo pi = getPlayerData();
-        InfinityTowerData itd = pi.infinityTowerData;
-        if (itd != null && BattleFieldLogic.instance != null
+        if (pi.infinityTowerData != null && BattleFieldLogic.instance != null
             && BattleFieldLogic.instance.isInfinityTower)
         {
             pi.infinityTowerOver(false);
