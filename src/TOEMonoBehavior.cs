@@ -48,8 +48,7 @@ public class TOEMonoBehavior : MonoBehaviour
         if (modal)
         {
             currentModal = modal;
-            Vector3 _pos = new Vector3(modalObj.transform.localPosition.x, modalObj.transform.localPosition.y, -400);
-            modalObj.transform.localPosition = _pos;
+            modalObj.transform.localPosition = new Vector3(modalObj.transform.localPosition.x, modalObj.transform.localPosition.y, -400);
         }
 
         // Dimming happens even when modalObj has no TOEMonoBehavior. In that case currentModal is
@@ -74,8 +73,7 @@ public class TOEMonoBehavior : MonoBehaviour
         {
             IS_MODAL_ON = true;
 
-            Camera[] allCameras = Camera.allCameras;
-            foreach (Camera cam in allCameras)
+            foreach (Camera cam in Camera.allCameras)
             {
                 // Skips NGUI UI cameras and cameras that already have a plane, so repeated opens
                 // never stack planes.
@@ -83,7 +81,7 @@ public class TOEMonoBehavior : MonoBehaviour
                 {
                     float camNear = cam.nearClipPlane;
 
-                    GameObject modal = NGUITools.AddChild(cam.gameObject, SystemMenuController.instance.modalPlane) as GameObject;
+                    GameObject modal = NGUITools.AddChild(cam.gameObject, SystemMenuController.instance.modalPlane);
                     modal.name = "ModalPlane";
                     Transform modalTrans = modal.transform;
                     Transform camTrans = cam.transform;
@@ -123,19 +121,16 @@ public class TOEMonoBehavior : MonoBehaviour
     {
         List<Camera> cameras = new List<Camera>(Camera.allCameras);
         // Returns the first camera whose GameObject has that name, or null.
-        Camera cameraFound = cameras.Find(delegate(Camera obj) { return obj.gameObject.name == name; });
-        return cameraFound;
+        return cameras.Find(delegate(Camera obj) { return obj.gameObject.name == name; });
     }
 
     public Camera FindCamera<T>() where T : MonoBehaviour
     {
         List<Camera> cameras = new List<Camera>(Camera.allCameras);
-        Camera cameraFound = cameras.Find(delegate(Camera obj) 
+        return cameras.Find(delegate(Camera obj) 
                 {
-                    T temp = obj.GetComponent<T>();
-                    return temp != null;
+                    return obj.GetComponent<T>() != null;
                 });
-        return cameraFound;
     }
 
     protected IEnumerator WaitTime(float waitTime)
