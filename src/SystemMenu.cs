@@ -54,15 +54,15 @@ public class SystemMenu : TOEMonoBehavior {
 		if(buttonTxt == Strings.MENU_PROFILE) {
 			PlayerInfo pi = getPlayerData();
 			UIImageButton uib = obj.GetComponent<UIImageButton>();
-			bool disableButton = false;
+			bool enableButton = false;
 			if(pi != null){
 				string cityName = getPlayerData().cityName;
 				if(cityName != null && cityName.Length > 0) {
-					disableButton = true;
+					enableButton = true;
 				}
 			}
 			// The Profile button is enabled only when the player has a non-empty city name.
-			uib.isEnabled = disableButton;
+			uib.isEnabled = enableButton;
 			
 		}
 	}
