@@ -23,8 +23,7 @@ public class RightPanelController : MonoBehaviour
 	// Update is called once per frame
 	void Update() {
 		if (showSlideOut) {
-			Vector3 vecPos = this.transform.localPosition;
-			float x = vecPos.x;
+			float x = this.transform.localPosition.x;
 			if (x < slideOutStartX) {
 				// At 1000 units per second the 290-unit slide takes about 0.29 s; the else branch
 				// snaps any overshoot back to the stored x.
@@ -37,8 +36,7 @@ public class RightPanelController : MonoBehaviour
 			}
 		}
 		if (hideSlideOut) {
-			Vector3 vecPos = this.transform.localPosition;
-			float x = vecPos.x;
+			float x = this.transform.localPosition.x;
 			if (x > slideOutStartX) {
 				x -= 1000f * Time.deltaTime;
 				this.transform.localPosition = new Vector3(x, 5f, 1f);
@@ -70,8 +68,7 @@ public class RightPanelController : MonoBehaviour
 		}
 		if (unitCostDisplay == null) {
 			GameObject myGO = NGUITools.AddChild(this.gameObject, UnitCostDisplay);
-			Transform trans = myGO.transform;
-			myGO.transform.localPosition = new Vector3(0f, trans.position.y, -2f);
+			myGO.transform.localPosition = new Vector3(0f, myGO.transform.position.y, -2f);
 			unitCostDisplay = myGO.GetComponent<UnitCostInfoController>();
 		}
 		if (unitCostDisplay != null) {

@@ -66,12 +66,11 @@ public class ScreenshotHandler : MonoBehaviour {
     bool SpecialKeyDown(int idx)
     {
         if (idx >= triggers.Count) return false;
-        List<KeyCode> list = triggers[idx].SPECIAL_KEY_HOLD;
-        if (list.Count == 0) return true;
-        for (int i = 0; i < list.Count; i++)
+        List<KeyCode> holdKeys = triggers[idx].SPECIAL_KEY_HOLD;
+        if (holdKeys.Count == 0) return true;
+        for (int i = 0; i < holdKeys.Count; i++)
         {
-            KeyCode key = list[i];
-            if (Input.GetKey(key)) return true;
+            if (Input.GetKey(holdKeys[i])) return true;
         }
         return false;
     }
@@ -82,8 +81,7 @@ public class ScreenshotHandler : MonoBehaviour {
 
     void ActivateScreenshot()
     {
-        string fileName = this.NameScreenshot();
-        this.TakeScreenshot(fileName);
+        this.TakeScreenshot(this.NameScreenshot());
     }
 
     /// <summary>

@@ -85,9 +85,8 @@ public class SpellTroopGearButtonController : TOEMonoBehavior {
 		if( plyrinfo == null || externalLock )
 			return;
 		UpdateBinding();
-		InventoryManager pinv = plyrinfo.inventory;
 		
-		EquippedItem itemInfo = pinv.getEquippedItem(slotNumber, slotType);
+		EquippedItem itemInfo = plyrinfo.inventory.getEquippedItem(slotNumber, slotType);
 		
 		// This also calls SetDataFromPlayerInfo, so the sprite, label and count are refreshed
 		// here.
@@ -147,8 +146,7 @@ public class SpellTroopGearButtonController : TOEMonoBehavior {
 			}
 		} else {
 			// An empty slot gets no battle script, and its cooldown is locked instead.
-			CooldownController cc = GetComponent<CooldownController>();
-			cc.Locked = true;
+			GetComponent<CooldownController>().Locked = true;
 		}
 	}
 
@@ -175,8 +173,7 @@ public class SpellTroopGearButtonController : TOEMonoBehavior {
 	}
 
 	public void UpdateBinding() {
-		GlobalData gd = getGM().globalData;
-		KeyBindingData kbd = gd.keybindingData;
+		KeyBindingData kbd = getGM().globalData.keybindingData;
 		if(kbd == null){
 			binding = KeyCode.None;
 			return;	

@@ -138,10 +138,7 @@ public class StaticPolicyData : InfoBase
 			ArrayList curArr = inarr[a] as ArrayList;
 			if (curArr != null)
 			{
-				object obj = curArr[3];
-				double temp = (double)(obj);
-				
-				int polNum = (int)temp;
+				int polNum = (int)(double)curArr[3];
 				
 				// The first row of a question fills both the question fields and its first answer.
 				if (polNum != lastPolicyNumber)

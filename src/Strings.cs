@@ -168,10 +168,7 @@ public class Strings
 	/// </summary>
 	public static string Capitalize(string instr)
 	{
-		string a = instr.Substring(0,1);
-		string aUpper = a.ToUpper();
-		string capitalized = aUpper + instr.Substring(1);
-		return capitalized;
+		return instr.Substring(0,1).ToUpper() + instr.Substring(1);
 	}
 	
 	#endregion
