@@ -44,7 +44,7 @@ public class ResolutionOptions : TOEMonoBehavior
             // Remove resolutions that aren't our ratios.
             float fourThreeRatio = (float)4/3;
             float sixteenNineRatio = (float)16/9;
-            float resolutionRatio = (float)obj.width / (float)obj.height;
+            float resolutionRatio = (float)obj.width / obj.height;
             if (resolutionRatio != fourThreeRatio && resolutionRatio != sixteenNineRatio) {
                 return true;
             }
