@@ -16,10 +16,10 @@ public class ThingDestroyedQuest : BattleQuestBase
 
   public override bool performQuestAction(params object[] args)
   {
-    bool flag = false;
+    bool goalMet = false;
     if (args.Length > 1 && args[0] is string)
-      flag = this.checkThing(args[0] as string, (int) args[1]);
-    return flag;
+      goalMet = this.checkThing(args[0] as string, (int) args[1]);
+    return goalMet;
   }
 
   /// <summary>
@@ -41,23 +41,23 @@ public class ThingDestroyedQuest : BattleQuestBase
   /// </summary>
   public override bool initFromString(string parms)
   {
-    bool flag = false;
-    string[] strArray = parms.Split(':');
-    if (strArray.Length == 2)
+    bool parsed = false;
+    string[] parts = parms.Split(':');
+    if (parts.Length == 2)
     {
-      this.thingName = strArray[0];
+      this.thingName = parts[0];
       if (this.thingName != null)
         this.thingName = this.thingName.ToLower();
       try
       {
-        this.useGoalMax = int.Parse(strArray[1]);
-        flag = true;
+        this.useGoalMax = int.Parse(parts[1]);
+        parsed = true;
       }
       catch
       {
-        flag = false;
+        parsed = false;
       }
     }
-    return flag;
+    return parsed;
   }
 }
