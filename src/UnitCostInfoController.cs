@@ -58,8 +58,8 @@ public class UnitCostInfoController : TOEMonoBehavior
 		{
 			// add a cost renderer for coins
 			GameObject obj = NGUITools.AddChild(UnitCostsContainer.gameObject, UnitCostsRenderer);
-			UnitCostRendererController renderer1 = obj.GetComponent<UnitCostRendererController>();
-			renderer1.setData(info.researchCost,"coin");
+			UnitCostRendererController costRenderer = obj.GetComponent<UnitCostRendererController>();
+			costRenderer.setData(info.researchCost,"coin");
 			CostTypeLabel.text = "Research Cost:";
 			
 			if(building.buildingLevel < info.tierUnlocked)
@@ -88,11 +88,11 @@ public class UnitCostInfoController : TOEMonoBehavior
 			CostTypeLabel.text = "Per Unit Costs:";
 			// add a cost renderer for coins
 			GameObject obj = NGUITools.AddChild(UnitCostsContainer.gameObject, UnitCostsRenderer);
-			UnitCostRendererController renderer1 = obj.GetComponent<UnitCostRendererController>();
+			UnitCostRendererController costRenderer = obj.GetComponent<UnitCostRendererController>();
 			
 			int cost = info.purchaseCost;
 			
-			renderer1.setData(cost,"coin");
+			costRenderer.setData(cost,"coin");
 			
 			PlayerInfo pi = getPlayerData();
 			
@@ -101,19 +101,19 @@ public class UnitCostInfoController : TOEMonoBehavior
 				nextUnitCostY -=28;
 				
 				obj = NGUITools.AddChild(UnitCostsContainer.gameObject, UnitCostsRenderer);
-				renderer1 = obj.GetComponent<UnitCostRendererController>();
+				costRenderer = obj.GetComponent<UnitCostRendererController>();
 				// Blacksmith items are expected to be GearInfo, since their ore and wood are read
 				// from it.
-				GearInfo ab = info as GearInfo;
-				renderer1.setData(ab.ore,"ore");
-				renderer1.transform.localPosition = new Vector3(0, nextUnitCostY, -1f);
+				GearInfo gear = info as GearInfo;
+				costRenderer.setData(gear.ore,"ore");
+				costRenderer.transform.localPosition = new Vector3(0, nextUnitCostY, -1f);
 				
 				nextUnitCostY -=28;
 				
 				obj = NGUITools.AddChild(UnitCostsContainer.gameObject, UnitCostsRenderer);
-				renderer1 = obj.GetComponent<UnitCostRendererController>();
-				renderer1.setData(ab.wood,"wood");
-				renderer1.transform.localPosition = new Vector3(0, nextUnitCostY, -1f);
+				costRenderer = obj.GetComponent<UnitCostRendererController>();
+				costRenderer.setData(gear.wood,"wood");
+				costRenderer.transform.localPosition = new Vector3(0, nextUnitCostY, -1f);
 				
 				// Checks run in order: recipe researched, then Armory space left, then triads, ore
 				// and wood.
@@ -127,12 +127,12 @@ public class UnitCostInfoController : TOEMonoBehavior
 				}
 				else
 				{
-					GearInfo any = info as GearInfo;
-					if(any != null)
+					GearInfo gearItem = info as GearInfo;
+					if(gearItem != null)
 					{
-						if(player.triadsOwned < any.purchaseCost 
-						   || player.oreOwned < any.ore
-						   || player.woodOwned < any.wood)
+						if(player.triadsOwned < gearItem.purchaseCost 
+						   || player.oreOwned < gearItem.ore
+						   || player.woodOwned < gearItem.wood)
 						{
 							descr += "\n\n[FF0000]Not enough resources!";
 						}
@@ -145,15 +145,14 @@ public class UnitCostInfoController : TOEMonoBehavior
 				float discount = pi.policies.getTownhallCostBonus();
 				if(discount > 0)
 				{
-					float percentFloat = (float)cost;
-					cost -= Mathf.FloorToInt( percentFloat * discount );
-					renderer1.setData(cost,"coin");
+					cost -= Mathf.FloorToInt( cost * discount );
+					costRenderer.setData(cost,"coin");
 				}
 				
 				nextUnitCostY -=28;
 				
 				obj = NGUITools.AddChild(UnitCostsContainer.gameObject, UnitCostsRenderer);
-				renderer1 = obj.GetComponent<UnitCostRendererController>();
+				costRenderer = obj.GetComponent<UnitCostRendererController>();
 				
 				TroopInfo troop = info as TroopInfo;
 				// locks becomes false once a worker message has been added, which suppresses the
@@ -166,15 +165,15 @@ public class UnitCostInfoController : TOEMonoBehavior
 				// neither, it keeps its template data and position.
 				if(troop != null)
 				{
-					renderer1.setData(troop.foodCost,"food");
-					renderer1.transform.localPosition = new Vector3(0, nextUnitCostY, -1f);
+					costRenderer.setData(troop.foodCost,"food");
+					costRenderer.transform.localPosition = new Vector3(0, nextUnitCostY, -1f);
 					
 					nextUnitCostY -=28;
 					
 					obj = NGUITools.AddChild(UnitCostsContainer.gameObject, UnitCostsRenderer);
-					renderer1 = obj.GetComponent<UnitCostRendererController>();
-					renderer1.setData(troop.populationMin,"population");
-					renderer1.transform.localPosition = new Vector3(0, nextUnitCostY, -1f);
+					costRenderer = obj.GetComponent<UnitCostRendererController>();
+					costRenderer.setData(troop.populationMin,"population");
+					costRenderer.transform.localPosition = new Vector3(0, nextUnitCostY, -1f);
 					
 					purchCost = cost;
 					reqFood = troop.foodCost;
@@ -184,15 +183,15 @@ public class UnitCostInfoController : TOEMonoBehavior
 				
 				if(work != null)
 				{
-					renderer1.setData(work.foodCost,"food");
-					renderer1.transform.localPosition = new Vector3(0, nextUnitCostY, -1f);
+					costRenderer.setData(work.foodCost,"food");
+					costRenderer.transform.localPosition = new Vector3(0, nextUnitCostY, -1f);
 					
 					nextUnitCostY -=28;
 					
 					obj = NGUITools.AddChild(UnitCostsContainer.gameObject, UnitCostsRenderer);
-					renderer1 = obj.GetComponent<UnitCostRendererController>();
-					renderer1.setData(work.populationMin,"population");
-					renderer1.transform.localPosition = new Vector3(0, nextUnitCostY, -1f);
+					costRenderer = obj.GetComponent<UnitCostRendererController>();
+					costRenderer.setData(work.populationMin,"population");
+					costRenderer.transform.localPosition = new Vector3(0, nextUnitCostY, -1f);
 					
 					purchCost = cost;
 					reqFood = work.foodCost;
