@@ -18,8 +18,8 @@ public class UnitCostRendererController : MonoBehaviour
     private void init()
     {
         // Takes the first UISprite and UILabel found on this object or its children.
-        sprite = this.gameObject.GetComponentInChildren<UISprite>() as UISprite;
-        label = this.gameObject.GetComponentInChildren<UILabel>() as UILabel;
+        sprite = this.gameObject.GetComponentInChildren<UISprite>();
+        label = this.gameObject.GetComponentInChildren<UILabel>();
     }
 
     public void setData(int value, string type)
