@@ -53,7 +53,7 @@ public class TutorialPopupController : TOEMonoBehavior {
         GameObject tutObj = Resources.Load(tutPath) as GameObject;
         if (tutObj != null)
         {
-            GameObject tutGo = NGUITools.AddChild(TutorialContainer, tutObj);
+            NGUITools.AddChild(TutorialContainer, tutObj);
         }
     }
 
