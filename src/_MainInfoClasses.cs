@@ -95,10 +95,10 @@ public class MobInfo : InfoBase
             isBoss = val != null && val.ToLower().IndexOf("bosses") > -1;
             if (val != null)
             {
-                int num = val.LastIndexOf("/");
-                if (num > -1)
+                int slashIndex = val.LastIndexOf("/");
+                if (slashIndex > -1)
                 {
-                    cardSpriteName = val.Substring(num + 1);
+                    cardSpriteName = val.Substring(slashIndex + 1);
                 }
                 else
                 {
@@ -156,11 +156,11 @@ public class MobInfo : InfoBase
         }
         else if (ndx == 7)
         {
-            int a = (int)val;
+            int sheetDamage = (int)val;
             // Only values above 1 replace the default, so 0 or 1 leaves damage at 1.
-            if (a > 1)
+            if (sheetDamage > 1)
             {
-                damage = a;
+                damage = sheetDamage;
             }
         }
         else if (ndx == 9)
@@ -177,7 +177,7 @@ public class MobInfo : InfoBase
 
     public MobInfo clone()
     {
-        MobInfo mi = new MobInfo() { currentHP = currentHP, name = name, description = description,
+        return new MobInfo() { currentHP = currentHP, name = name, description = description,
                         maxHP = maxHP, resists = resists, moveSpeed = moveSpeed,
                         isBoss = isBoss, minLevel = minLevel, maxLevel = maxLevel,
                         damage = damage, prefabName = prefabName, achievementKey = achievementKey,
@@ -185,8 +185,6 @@ public class MobInfo : InfoBase
                         level = level, nameXY = nameXY, cardSpriteName = cardSpriteName,
                         bossVictoryMsg = bossVictoryMsg, bossDefeatMsg = bossDefeatMsg,
                         mobDeathSFX = mobDeathSFX};
-
-        return mi;
     }
 
     public string getMobType()
@@ -196,8 +194,7 @@ public class MobInfo : InfoBase
         // "A/B/C" gives "A". A path without "/" gives "Unknown".
         if (prefabName.Contains("/"))
         {
-            string[] arr = prefabName.Split("/"[0]);
-            mtype = arr[0];
+            mtype = prefabName.Split("/"[0])[0];
         }
         return mtype;
     }
@@ -209,16 +206,16 @@ public class MobInfo : InfoBase
         // Row 0 is the header and is skipped.
         for (int i = 1; i < inarr.Count; i++)
         {
-            ArrayList ar2 = inarr[i] as ArrayList;
-            if (ar2 != null)
+            ArrayList row = inarr[i] as ArrayList;
+            if (row != null)
             {
                 // Column 10 is the enable flag. Only a boxed double equal to 1 is kept, and any
                 // other boxed type throws on the cast.
-                if (ar2 == null || ar2[10] == null) continue;
-                if ((double)ar2[10] == 1)
+                if (row == null || row[10] == null) continue;
+                if ((double)row[10] == 1)
                 {
                     MobInfo mi = new MobInfo();
-                    mi.fromArrayList(ar2);
+                    mi.fromArrayList(row);
                     
                     // Rows whose name is missing, the "bosses" label or the constructor default
                     // are dropped.
