@@ -27,7 +27,7 @@ public class HealthChangeQuest : BattleQuestBase
   }
 
   /// <summary>
-  /// The total only grows with positive changes, so a negative goal flips the test: with goal -50,
+  /// Every change is added to the total, and a negative goal flips the test: with goal -50,
   /// changes of -20 and -30 complete it at -50.
   /// </summary>
   public bool changeValue(string val)
